@@ -1,0 +1,10 @@
+namespace GalroRio
+{
+    /// <summary>
+    /// Holds one boom instance under the name cabin.
+    /// </summary>
+    public class SingleBoom
+    {
+        public Cl_Boom_Garlador cabin { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace AllaTor
+{
+    public partial class App : Application
+    {
+    }
+}

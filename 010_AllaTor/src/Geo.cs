@@ -1,0 +1,13 @@
+using aldenorGEO;
+using VectorDraw.Geometry;
+
+namespace AllaTor
+{
+    /// <summary>
+    /// Holds no state or behaviour; only the default constructor.
+    /// </summary>
+    class Geo
+    {
+        public Geo() { }
+    }
+}

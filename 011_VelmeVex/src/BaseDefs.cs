@@ -1,0 +1,37 @@
+namespace VelmeVex
+{
+    /// <summary>
+    /// The numeric values go over the wire, so only append new members after NONE. Reordering or
+    /// inserting would shift the later values.
+    /// </summary>
+    public enum eClientType
+    {
+        NMEA = 0,
+        MODBUS,
+        CANBUS,
+        MOBA,
+        MONITOR,
+        CONNECTIONFAKE,
+        NONE
+    };
+
+    /// <summary>
+    /// As with eClientType, numbering starts at 0 and new members belong at the end.
+    /// </summary>
+    public enum eInfoType
+    {
+        InitSiteFinished = 0,
+        InitMachineFinished,
+        SubscriptionFinished,
+        ConnectFinished,
+        ConnectFailed,
+        FakeRunning,
+        None
+    }
+
+    /// <summary>
+    /// Reports whether buffer was processed. buflen gives the valid length, which may be less than
+    /// buffer.Length.
+    /// </summary>
+    public delegate bool ResultProcess_delegate(byte[] buffer, int buflen);
+}

@@ -1,0 +1,10 @@
+namespace CyneLia
+{
+    /// <summary>
+    /// Members are numbered by position; reordering changes the values passed to
+    /// NmeaWaitTimeElapsed.
+    /// </summary>
+    public enum eNmea { GGA, HDT, GSA, GST, GMP, GSV, HRP, RBP, RBD, RRE };
+
+    public delegate void Nmea_NoAnswer_delegate(eNmea nmea);
+}
