@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
 using obmeno.Util;
+using ObviZa;
 
 namespace Util
 {

@@ -23,7 +23,7 @@ namespace ObviZa
 		rightLeft,
 		end
 		}
-	public enum eBucketTipLocation { left, mid, right };
+	public enum eBucketTipLocation { left, mid, right, bucketArrowandTip, unten, poo, roo };
 
 	/// <summary>
 	/// Values are single bits so that corners can be combined with the | operator; All sets all

@@ -9,6 +9,7 @@ using OxyPlot;
 using OxyPlot.Axes;
 using OxyPlot.Series;
 using OxyPlot.WindowsForms;
+using TickStyle = OxyPlot.Axes.TickStyle;
 
 namespace ObviZa
 	{
