@@ -82,7 +82,7 @@ namespace SELNOZO
 
             try
             {
-                docRead = XDocument.Load(newPath+"userConfig.xml");
+                docRead = XDocument.Parse(File.ReadAllText(newPath+"userConfig.xml"));
 
                 // ElementAt(0) throws when the element is missing. Boolean.Parse accepts only true
                 // or false, ignoring case.

@@ -189,7 +189,7 @@ namespace SELNOZO
                         Control.logFile = avalogfile;
                     }
 
-                    docRead = XDocument.Load(Control.pathOBMENO + "/OBMENO-AVA/userConfig.xml");
+                    docRead = XDocument.Parse(File.ReadAllText(Control.pathOBMENO + "/OBMENO-AVA/userConfig.xml"));
 
                     bool bool_useLog = Boolean.Parse(docRead.Descendants("Log").ElementAt(0).Value);
                     Control.logCAN = bool_useLog;

@@ -28,10 +28,4 @@ namespace VelmeVex
         FakeRunning,
         None
     }
-
-    /// <summary>
-    /// Reports whether buffer was processed. buflen gives the valid length, which may be less than
-    /// buffer.Length.
-    /// </summary>
-    public delegate bool ResultProcess_delegate(byte[] buffer, int buflen);
 }

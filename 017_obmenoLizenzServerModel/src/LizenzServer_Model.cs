@@ -32,8 +32,9 @@ namespace obmeno.LizenzServer.Model
         public enum eLizenzIDTyp { Unknown=0,  Anbauverdichter=1, Rover=2, Rechner=3}
 
         private eAldenorLanguage m_eAldenorLanguage=eAldenorLanguage.eGerman;
-        private string m_csAdressLizenz = "https://license.vendor.example/GetLicense.ashx?";
-        private string m_csAdressVersion = "https://license.vendor.example/SetVersion.ashx?";
+        private static readonly string m_csServer = Environment.GetEnvironmentVariable("OBMENO_LIZENZSERVER") ?? "https://license.vendor.example/";
+        private string m_csAdressLizenz = m_csServer + "GetLicense.ashx?";
+        private string m_csAdressVersion = m_csServer + "SetVersion.ashx?";
         private eParentAssembly m_eParentAssembly = eParentAssembly.WPF;
 
         private LizenzServer_Model()
@@ -310,7 +311,7 @@ namespace obmeno.LizenzServer.Model
                         break;
                 }
                 
-                return true;
+                return false;
             }
         }
 
@@ -326,6 +327,8 @@ namespace obmeno.LizenzServer.Model
             string sMotherboard = string.Empty;
 
 
+            try
+            {
             ManagementClass mc = new ManagementClass("win32_processor");
             ManagementObjectCollection moc = mc.GetInstances();
             foreach (ManagementObject mo in moc)
@@ -341,6 +344,12 @@ namespace obmeno.LizenzServer.Model
             foreach (ManagementObject mo in mos.Get())
             {
                 sMotherboard = mo["SerialNumber"].ToString();
+            }
+            }
+            catch (Exception e) // no WMI (e.g. Mono): no hardware ids
+            {
+                Logger.writeToLogFile("LizenzServer: Get_Rechner_ID WMI failed: " + e.Message);
+                sProzessorType = sMotherboard = "NOID";
             }
 
             if (sMotherboard.Contains("fill")) sMotherboard = "NOID";

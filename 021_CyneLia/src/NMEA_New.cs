@@ -5,7 +5,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Globalization;
 
-using CyneLia.Nmea;
 
 namespace CyneLia
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using CyneLia.Nmea;
 
 using Timer = System.Timers.Timer;
 

@@ -4,7 +4,6 @@ using System.ServiceModel;
 
 using obmeno.Util;
 
-using CyneLia.Nmea;
 
 
 namespace CyneLia {

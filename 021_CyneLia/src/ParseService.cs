@@ -211,6 +211,11 @@ namespace CyneLia
             return result;
         }
 
+        public bool Reconnect(out string detailMessage, string id)
+        {
+            return Control.connCallBack.pipeProxy.Reconnect(out detailMessage, id);
+        }
+
         public void StayAlive()
         {
             // stay alive
@@ -341,8 +346,8 @@ namespace CyneLia
 
         public void SendMobaError(string id, int error)
         {
-            // This throws if no controller client is connected, because Gmoba is then null.
-            Control.Gmoba.SendError(error);
+            if (Control.Gmoba != null)
+                Control.Gmoba.SendError(error);
         }
 
     }

@@ -134,9 +134,9 @@ namespace CyneLia
                                     + "\r\n BaseStation: " + NMEA.lastGGA.BaseStationId);
 
                                 // Whatever the client returns for the GGA is passed to the machine
-                                // controller. This needs a connected controller client, because
-                                // Gmoba is read here.
-                                Control.connCallBack.pipeProxy.Send(Control.Gmoba.Id, rtcmtoSend, rtcmtoSend.Length);
+                                // controller, when one is connected.
+                                if (Control.Gmoba != null)
+                                    Control.connCallBack.pipeProxy.Send(Control.Gmoba.Id, rtcmtoSend, rtcmtoSend.Length);
 
                                 if (Control.parseMonitorCallback != null)
                                 {
@@ -182,7 +182,7 @@ namespace CyneLia
                                 rtcmtoSend = Control.parseCallBack.DataReceivedGST(id, NMEA.lastGST.sdev_latitude, NMEA.lastGST.sdev_longitude, NMEA.lastGST.sdev_altitude);
                                 // A GST reply shorter than 12 bytes is taken as carrying no
                                 // correction data and is not forwarded.
-                                if (rtcmtoSend.Length >= 12)
+                                if (rtcmtoSend.Length >= 12 && Control.Gmoba != null)
                                 {
                                     Control.connCallBack.pipeProxy.Send(Control.Gmoba.Id, rtcmtoSend, rtcmtoSend.Length);
                                 }

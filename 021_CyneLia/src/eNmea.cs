@@ -5,6 +5,4 @@ namespace CyneLia
     /// NmeaWaitTimeElapsed.
     /// </summary>
     public enum eNmea { GGA, HDT, GSA, GST, GMP, GSV, HRP, RBP, RBD, RRE };
-
-    public delegate void Nmea_NoAnswer_delegate(eNmea nmea);
 }

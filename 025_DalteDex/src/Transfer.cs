@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using OBMENOTastatur;
 using OBMENOMessageBoxen;
+using OBMENO_Controls;
 
 namespace DalteDex
 {
@@ -908,7 +909,7 @@ namespace DalteDex
             folderViewer.AfterSelect += new TreeViewEventHandler(folderViewer_AfterSelect);
             folderViewer.DoubleClick += new EventHandler(folderViewer_DoubleClick);
             // VerzeichnisseUndBilderListe
-            VerzeichnisseUndBilderListe.ImageStream = (ImageListStreamer)resources.GetObject("VerzeichnisseUndBilderListe.ImageStream");
+            VerzeichnisseUndBilderListe.Images.AddRange(new Image[] { new Bitmap(16, 16), new Bitmap(16, 16) }); // blank placeholders (image list resource missing)
             VerzeichnisseUndBilderListe.TransparentColor = Color.Transparent;
             VerzeichnisseUndBilderListe.Images.SetKeyName(0, "fold2.ico");
             VerzeichnisseUndBilderListe.Images.SetKeyName(1, "all.ico");
@@ -995,7 +996,7 @@ namespace DalteDex
             TXT_Bild_Groesse.TabIndex = 23;
             TXT_Bild_Groesse.TextAlign = HorizontalAlignment.Center;
             // imageList
-            imageList.ImageStream = (ImageListStreamer)resources.GetObject("imageList.ImageStream");
+            imageList.Images.Add(new Bitmap(16, 16)); // blank placeholder (image list resource missing)
             imageList.TransparentColor = Color.Transparent;
             imageList.Images.SetKeyName(0, "arrow_out.png");
             // PIC_Preview

@@ -11,27 +11,26 @@ namespace obmeno.Util
         private static bool measurementOnly;
         private static string detailFile;
 
-        public static string LogDirectory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
+        private static readonly string LogDirectory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
 
         private static string ProgramName
         {
             get { Assembly a = Assembly.GetEntryAssembly(); return a != null ? a.GetName().Name : "obmeno"; }
         }
 
-        public static string LogFilePath
+        private static string LogFilePath
         {
             get { return Path.Combine(LogDirectory, ProgramName + "_" + DateTime.Now.ToString("yyyyMMdd") + ".log"); }
         }
 
-        /// <summary>true: only measurement lines are written, ordinary messages are dropped.</summary>
+        /// <summary>true: measurement lines are logged, into their own file that holds measurements only.</summary>
         public static void LogOnlyMeasurements(bool only) { measurementOnly = only; }
 
         public static bool MeasurementOnly() { return measurementOnly; }
 
         public static void writeToLogFile(string text)
         {
-            if (!measurementOnly)
-                Append(LogFilePath, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " " + text);
+            Append(LogFilePath, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " " + text);
         }
 
         /// <summary>Starts a new measurement file; following measurement lines go there until detailLoggingStop.</summary>
@@ -45,11 +44,12 @@ namespace obmeno.Util
             lock (sync) detailFile = null;
         }
 
+        /// <summary>Written while detail logging runs (its file) or LogOnlyMeasurements is on (daily measurement file); else dropped.</summary>
         public static void writeMeasurementToLogFile(string text)
         {
             string file;
-            lock (sync) file = detailFile ?? Path.Combine(LogDirectory, ProgramName + "_Measurement_" + DateTime.Now.ToString("yyyyMMdd") + ".log");
-            Append(file, DateTime.Now.ToString("HH:mm:ss.fff") + ";" + text);
+            lock (sync) file = detailFile ?? (!measurementOnly ? null : Path.Combine(LogDirectory, ProgramName + "_Measurement_" + DateTime.Now.ToString("yyyyMMdd") + ".log"));
+            if (file != null) Append(file, DateTime.Now.ToString("HH:mm:ss.fff") + ";" + text);
         }
 
         private static void Append(string file, string line)

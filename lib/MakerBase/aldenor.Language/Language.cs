@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace aldenor.Language
+{
+    /// <summary>Languages, in all the spellings the callers use.</summary>
+    public enum eAldenorLanguage
+    {
+        eAldenorLanguage_de_DE, eAldenorLanguage_dev_DE, eAldenorLanguage_en_GB, eAldenorLanguage_fr_FR, eAldenorLanguage_it_IT,
+        eAldenorLanguage_es_ES, eAldenorLanguage_pl_PL, eAldenorLanguage_cz_CZ, eAldenorLanguage_ru_RU,
+        DE, EN, PL, RU, TH, deDE, enUS, frFR, caCA, Deutsch, GERMAN, ENGLISH, FRENCH, CZECH, eGerman, Unknown
+    }
+
+    /// <summary>
+    /// Translation table of one program and language. No translation data ships with this build
+    /// (the program resources are not in the source), so every lookup gives the caller's own text.
+    /// </summary>
+    public class CL_aldenorLanguageSettings
+    {
+        private readonly Dictionary<string, string> strings = new Dictionary<string, string>();
+
+        /// <summary>true: always use the texts built into the program (the callers' defaults).</summary>
+        public bool m_bUseInternal;
+
+        public eAldenorLanguage AktLanguage { get; set; }
+
+        /// <summary>Text for key, or defaultText when the table has none.</summary>
+        public string Translate(string key, string defaultText)
+        {
+            string s;
+            return !m_bUseInternal && key != null && strings.TryGetValue(key, out s) ? s : defaultText;
+        }
+
+        /// <summary>Text of a resource key in the current language, or the key itself.</summary>
+        public string GetResourceTranslation(string key) { return Translate(key, key); }
+
+        /// <summary>Text of key in the given language; only the current language's table is loaded, others give the key.</summary>
+        public string GetTranslation(string key, eAldenorLanguage language)
+        {
+            return language == AktLanguage ? Translate(key, key) : key;
+        }
+
+        /// <summary>Sets the language; the string file (.gxres) is a packed resource this build does not read.</summary>
+        public void LoadStringsFromFile(string path, eAldenorLanguage language)
+        {
+            AktLanguage = language;
+            strings.Clear();
+            if (!File.Exists(path)) obmeno.Util.Logger.writeToLogFile("Language file not found: " + path);
+        }
+    }
+}
+
+namespace obmeno.Util
+{
+    using aldenor.Language;
+
+    public interface ITranslation
+    {
+        CL_aldenorLanguageSettings Init(string program, byte[] resource, eAldenorLanguage language);
+    }
+
+    /// <summary>Creates the translation table of a program; its packed resource is not decoded here, so callers keep their own texts.</summary>
+    public sealed class Translation : ITranslation
+    {
+        public static readonly Translation Instance = new Translation();
+
+        private Translation() { }
+
+        public CL_aldenorLanguageSettings Init(string program, byte[] resource, eAldenorLanguage language)
+        {
+            return new CL_aldenorLanguageSettings { AktLanguage = language };
+        }
+    }
+
+    public static class Language
+    {
+        /// <summary>eAldenorLanguage to the two-letter code the keypads and 009's language lists use (DE, EN, FR, ...).</summary>
+        public static string FromBribeliaToHermann(eAldenorLanguage language)
+        {
+            string n = language.ToString().Replace("eAldenorLanguage_", "").ToUpperInvariant();
+            switch (n)
+            {
+                case "DEUTSCH": case "GERMAN": case "EGERMAN": case "DEV_DE": return "DE";
+                case "ENGLISH": case "EN_GB": case "ENUS": return "EN";
+                case "FRENCH": return "FR";
+                case "CZECH": return "CZ";
+                case "CACA": return "CA";
+                default: return n.Length >= 2 ? n.Substring(0, 2) : "DE";
+            }
+        }
+    }
+}
