@@ -5,12 +5,12 @@ using talreLia;
 
 namespace GalroRio
 {
-    public class Cl_Boom_Garlador
+    public class Cl_Boom_Hls
     {
         internal bool m_bIsStick;
         internal bool m_bBucketSensorRight;
 
-        internal Cl_BoomDimensions_Garlador m_clDimensions;
+        internal Cl_BoomDimensions m_clDimensions;
 
         internal double m_dMeasuredAngleRad;    //	Gemessener Winkel
         internal double m_dNormalizedAngleRad;  // Normalisierter Winkel nach Sensor-Kalibrierung
@@ -27,11 +27,11 @@ namespace GalroRio
         internal Point3D m_clLastPointPosition1 = null;     // Startposition
         internal Point3D m_clLastPointPosition2 = null;     // Endposition
 
-        public Cl_Boom_Garlador()
+        public Cl_Boom_Hls()
         {
             m_bIsStick = false;
             m_bBucketSensorRight = true;
-            m_clDimensions = new Cl_BoomDimensions_Garlador();
+            m_clDimensions = new Cl_BoomDimensions();
 
             m_dMeasuredAngleRad = 0.0;
             m_dNormalizedAngleRad = 0.0;
@@ -53,7 +53,7 @@ namespace GalroRio
             set { m_bBucketSensorRight = value; }
         }
 
-        public Cl_BoomDimensions_Garlador Dimensions
+        public Cl_BoomDimensions Dimensions
         {
             get { return m_clDimensions; }
             set { m_clDimensions = value; }

@@ -422,6 +422,9 @@ namespace GalroRio
                 // the old point keep the unrotated value.
                 m_clAusleger1.m_clPosition1 = m_clZRotationMatrix.Multiply(this.m_clAusleger1.m_clPosition1);
                 m_clAusleger1.m_clPosition1.Add(this.m_clAktBasePnt_Ausleger0);
+                m_clAusleger1.m_clPosition2.Add(clPnt1);
+                m_clAusleger1.m_clPosition2 = m_clZRotationMatrix.Multiply(this.m_clAusleger1.m_clPosition2);
+                m_clAusleger1.m_clPosition2.Add(this.m_clAktBasePnt_Ausleger0);
                 
                
             }
@@ -455,6 +458,7 @@ namespace GalroRio
             
             // Drehung des Ausleger 0 bzw. 1
             this.m_clAusleger1.m_clPosition1 = m_clZRotationMatrix.Multiply(this.m_clAusleger1.m_clPosition1);            
+            this.m_clAusleger1.m_clPosition2 = m_clZRotationMatrix.Multiply(this.m_clAusleger1.m_clPosition2);
 
             // Rückgängigmachen der Verschiebung -> Grundlage Schwenkkranz-Grundpunkt     
             Point3D clShift = new Point3D(m_clAktGPS_Position);
@@ -467,6 +471,7 @@ namespace GalroRio
             m_clAktGPS_Position.Add(clShift);
             m_clSchwenkauslegerAchspunkt.Add(clShift);
             m_clAusleger1.m_clPosition1.Add(clShift);
+            m_clAusleger1.m_clPosition2.Add(clShift);
             TestAlB = m_clAusleger1;
             return TestAlB;
         }

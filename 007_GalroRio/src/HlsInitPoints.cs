@@ -177,9 +177,8 @@ namespace GalroRio
             listListTwoPoints.Clear();
           
             listThreePoints.Add(AntennenReceiverPunkt);
-            // LiebherrPoints never sets SchwenkauslegerDrehpunkt. With a swing boom, this branch
-            // uses whatever value the property already holds, which may be null.
-            if (MitSchwenkausleger)
+            // LiebherrPoints knows no swing pivot, so without one the boom keeps its pin.
+            if (MitSchwenkausleger && SchwenkauslegerDrehpunkt != null)
             {
                 Point3D pntTemp = new Point3D();
                 listThreePoints.Add(SchwenkauslegerDrehpunkt);

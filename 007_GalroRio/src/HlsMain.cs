@@ -21,9 +21,9 @@ namespace GalroRio
 
         //--------------------------------------------------------------------
         // wenn Neigungssensoren vorhanden sind...
-        public Cl_AngleCalibrationUpperCarriage SensorCalibrationOberwagenNeigung_X { get; set; }
-        public Cl_AngleCalibrationUpperCarriage SensorCalibrationOberwagenNeigung_Y { get; set; }
-        public Cl_AngleCalibration_Schwenkausleger SensorCalibrationSchwenkausleger { get; set; }
+        public Cl_AngleCalibrationUpperCarriage SensorCalibrationOberwagenNeigung_X { get; set; } = new Cl_AngleCalibrationUpperCarriage();
+        public Cl_AngleCalibrationUpperCarriage SensorCalibrationOberwagenNeigung_Y { get; set; } = new Cl_AngleCalibrationUpperCarriage();
+        public Cl_AngleCalibration_Schwenkausleger SensorCalibrationSchwenkausleger { get; set; } = new Cl_AngleCalibration_Schwenkausleger();
 
         public List<Cl_Boom_Hls> listCabinPoints { get; set; }
 
@@ -49,6 +49,9 @@ namespace GalroRio
             showResult.DataFromHlsMain(this);
 
             listCabinPoints = new List<Cl_Boom_Hls>();
+            // starts with the 10 status points at (0,0,0); the host calls oneTimeInit and
+            // DataFromNaviChanged only while this list is not empty
+            for (int c = 0; c < 10; c++) listCabinPoints.Add(new Cl_Boom_Hls());
 
             listAdd = new List<Cl_Boom_Hls>();
         }

@@ -13,9 +13,9 @@ namespace GalroRio
         
         bool MitSchwenkausleger { get; set; }
 
-        List<Cl_Boom_Garlador> listCabinPoints { get; set; }
+        List<Cl_Boom_Hls> listCabinPoints { get; set; }
 
-        Cl_Boom_Garlador OutAusleger { get; set; }
+        Cl_Boom_Hls OutAusleger { get; set; }
 
         Cl_AngleCalibration_Schwenkausleger SensorCalibrationSchwenkausleger { get; set; }
 

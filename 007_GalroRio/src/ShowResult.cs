@@ -9,21 +9,21 @@ namespace GalroRio
     {
         public string showPoints { get; set; }
 
-        private GarladorMain garladorMain = null;
-        public List<Cl_Boom_Garlador> listAddBoom = null;
+        private HlsMain garladorMain = null;
+        public List<Cl_Boom_Hls> listAddBoom = null;
 
         public ShowResult()
         {
-            listAddBoom = new List<Cl_Boom_Garlador>();
+            listAddBoom = new List<Cl_Boom_Hls>();
         }
 
-        public void DataFromGarladorMain(GarladorMain hMain)
+        public void DataFromHlsMain(HlsMain hMain)
         {
             garladorMain = hMain;
         }
 
         /// <summary>
-        /// DataFromGarladorMain must have been called first, or garladorMain is null and this
+        /// DataFromHlsMain must have been called first, or garladorMain is null and this
         /// throws.
         /// </summary>
         public string showLines()

@@ -5,6 +5,6 @@ namespace GalroRio
     /// </summary>
     public class SingleBoom
     {
-        public Cl_Boom_Garlador cabin { get; set; }
+        public Cl_Boom_Hls cabin { get; set; }
     }
 }

@@ -1,10 +1,10 @@
 namespace GalroRio
 {
     /// <summary>
-    /// Wraps a single GarladorCabinPointChanged instance.
+    /// Wraps a single HlsCabinPointChanged instance.
     /// </summary>
     public class SingleExcavator
     {
-        public GarladorCabinPointChanged Excavator { get; set; }
+        public HlsCabinPointChanged Excavator { get; set; }
     }
 }

@@ -1,6 +1,5 @@
-using OBMENO_PaL;
-using OBMENO_Util;
 using System;
+using OBMENO_Util;
 using System.Collections.Concurrent;
 using System.ServiceModel;
 using System.Timers;

@@ -2,9 +2,7 @@ using System;
 using System.ServiceModel;
 using System.Globalization;
 using System.Diagnostics;
-using obmenoGeoLib;
 using aldenor.GEO;
-using obmeno.Transformation;
 using obmeno.Util;
 using talreLia;
 

@@ -21,10 +21,10 @@ namespace AllaTor
         public static Boolean m_bNeu = false;
 
         /// <summary>
-        /// GetEntryAssembly returns null when called from unmanaged code, and this static
-        /// initializer would then throw.
+        /// GetEntryAssembly returns null when called from unmanaged code or a host; the broker's own
+        /// assembly name is taken then.
         /// </summary>
-        public static String m_csApplicationName = System.Reflection.Assembly.GetEntryAssembly().GetName().Name;
+        public static String m_csApplicationName = (System.Reflection.Assembly.GetEntryAssembly() ?? typeof(CL_GalvoNix_Global).Assembly).GetName().Name;
 
         public static String m_csUserPointSymbolFile = Path.Combine(@"C:\obmeno-pilot-data\UserSymbols", "UserPointSymbolTable.upst"); 
         public static String m_csUserLineSymbolFile = Path.Combine(@"C:\obmeno-pilot-data\UserSymbols", "UserLineSymbolTable.ulst");

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using OBMENO_PaL;
 using System.IO;
 using aldenor.GEO;
 using obmeno.Util;

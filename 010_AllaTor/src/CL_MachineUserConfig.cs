@@ -1,5 +1,4 @@
 using System;
-using OBMENO_PaL;
 using System.Xml.Serialization;
 using System.IO;
 

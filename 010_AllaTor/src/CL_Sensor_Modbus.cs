@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using obmeno.Util;
-using obmeno.Settings;
 using System.Collections.Generic;
 using System.Windows;
 using talreLia;
@@ -354,7 +353,7 @@ namespace AllaTor
       {eSensor.None, "None"},
       {eSensor.Fabrikneusensor, "Fabrikneusensor"},
       {eSensor.OberwagenLaengsNeigungssensor, "OberwagenLaengsNeigungssensor"},
-      { eSensor.AnbaugeraeteWechsel, "AnbaugeraeteWechsel"}, {eSensor.OberwagenQuerNeigungssensor, "OberwagenQuerNeigungssensor"},
+      { eSensor.Notdefined3, "AnbaugeraeteWechsel"}, {eSensor.OberwagenQuerNeigungssensor, "OberwagenQuerNeigungssensor"},
       {eSensor.Schwenkauslegersensor, "Schwenkauslegersensor"}, {eSensor.Auslegersensor, "Auslegersensor"},
       {eSensor.Notdefined7, "Notdefined7"}, {eSensor.Verstellauslegersensor, "Verstellauslegersensor"},
       {eSensor.Ausleger3sensor, "Ausleger3sensor"}, {eSensor.Stielsensor, "Stielsensor"},

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using obmeno.Util;
-using obmeno.Settings;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Documents;

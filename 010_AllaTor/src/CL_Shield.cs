@@ -1,4 +1,3 @@
-using OBMENO_PaL;
 using System.IO;
 using obmeno.Util;
 using talreLia;

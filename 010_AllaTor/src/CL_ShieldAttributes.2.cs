@@ -1,14 +1,9 @@
 using System;
 
-using OBMENO_Paj;
-using GleisbauLib;
 
 using System.Xml.Serialization;
 using OBMENO_Dat;
-using OBMENO_Motor;
 using System.Windows.Forms;
-using aldenor.Utilities;
-using QUAVEVO.Data;
 
 namespace AllaTor
 {

@@ -35,12 +35,12 @@ namespace AllaTor
         public Cl_Löffel()
         {
             m_clDimensions = new Cl_BucketDimensions();
-            m_sensorSchwenk = new CL_Sensor_Modbus("Schwenklöffelsensor", eSensor.tilt);
+            m_sensorSchwenk = new CL_Sensor_Modbus("Schwenklöffelsensor", eSensor.LoeffelNeigungssensor);
             // The Modbus address comes from the sensor type's enum value, so both sensors get
             // distinct addresses only while their types differ.
             m_sensorSchwenk.Adresse = (Byte)m_sensorSchwenk.SensorTyp;
 
-            m_sensorTilt = new CL_Sensor_Modbus("LöffelRotatorsensor", eSensor.rotation);
+            m_sensorTilt = new CL_Sensor_Modbus("LöffelRotatorsensor", eSensor.LoeffelRotatorsensor);
             m_sensorTilt.Adresse = (Byte)m_sensorTilt.SensorTyp;
         }
 

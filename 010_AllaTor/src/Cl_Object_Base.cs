@@ -1,7 +1,5 @@
 namespace AllaTor
 {
-    using obmeno.Calculator;
-    using OBMENO_PaL.OBMENO_GEO;
 
 
     /// <summary>

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using obmeno.Settings;
 using System.Windows.Forms;
 using obmeno.Util;
 

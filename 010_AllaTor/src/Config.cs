@@ -1,5 +1,4 @@
 using System.IO;
-using OBMENO_PaL;
 
 
 namespace AllaTor

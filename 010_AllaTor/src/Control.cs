@@ -3,10 +3,6 @@ using System.ServiceModel;
 using System.Threading;
 using System.Windows.Forms;
 using VectorDraw.Professional.Control;
-using OBMENO_PaL.OBMENO_NMEA_Parser;
-using OBMENO_PaL.OBMENO_Trans_Parser;
-using OBMENO_PaL.OBMENO_GEO;
-using OBMENO_PaL.OBMENO_Moba_Parser;
 using obmeno.Util;
 
 namespace AllaTor

@@ -1,6 +1,5 @@
 #region Using directives
 using System;
-using obmenoGeoLib;
 using aldenor.GEO;
 #endregion
 

@@ -1,4 +1,3 @@
-using aldenorGEO;
 using VectorDraw.Geometry;
 
 namespace AllaTor

@@ -1,7 +1,6 @@
 namespace AllaTor
 {
     using System;
-    using OBMENO_PaL;
     using obmeno.Util;
     using System.IO;
 

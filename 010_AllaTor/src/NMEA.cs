@@ -1,4 +1,3 @@
-using obmenoGeoLib;
 
 namespace AllaTor
 {

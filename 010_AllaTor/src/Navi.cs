@@ -17,11 +17,9 @@ using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.Control;
 using VectorDraw.Professional.Constants;
 using VectorDraw.Professional.ActionUtilities;
-using VectorDraw.Professional.PrdComponents;
 
 using aldenor.VDRAW;
 
-using OBMENO_PaL;
 using OBMENO_Transformation;
 using System.Drawing;
 using System.IO;
@@ -98,8 +96,6 @@ namespace AllaTor
         bool m_Ready = false;
         bool m_moba = false;
 
-        private Warnings.NaviWarning.NaviWarningInfo m_actWarning = Warnings.NaviWarning.GetLast(0);
-
         /// <summary>
         /// Every sensor address starts as NaN, which the update path treats as "no value yet".
         /// </summary>
@@ -111,12 +107,11 @@ namespace AllaTor
         #region Messages
         static Stopwatch swUpdate = new System.Diagnostics.Stopwatch();
         /// <summary>
-        /// Construct navigation and clear pending warnings
+        /// Construct navigation
         /// </summary>
         public Navi()
         {
             Control.Log("(Navi) in Constructor");
-            Warnings.NaviWarning.Clear();
         }
 
         bool m_NeigungDefined = false;
@@ -175,9 +170,9 @@ namespace AllaTor
                 {
                     m_clAldenorDGM_VD_Ist = new CL_aldenorDGM_VDRAW(m_clDgmApp, m_vdDocument1);
                     m_clAldenorDGM_VD_Ist.LoadKomplett(dgmIst);
-                    e = CL_aldenorVDRAW.SysColorToColorIndex(m_vdDocument1, (System.Drawing.Color)colorDgm[eDgm.DGM1]);
+                    e = CL_aldenorVDRAW.SysColorToColorIndex(m_vdDocument1, (System.Drawing.Color)colorDgm[eDgm.Dgm1]);
                     m_clAldenorDGM_VD_Ist.CurrentColorIndex = e;
-                    m_clAldenorDGM_VD_Ist.DrawAsPNetz((System.Drawing.Color)colorDgm[eDgm.DGM1], 255, "GalvoNix_DGM1");
+                    m_clAldenorDGM_VD_Ist.DrawAsPNetz((System.Drawing.Color)colorDgm[eDgm.Dgm1], 255, "GalvoNix_DGM1");
                 }
             }
             catch (Exception ex)
@@ -191,9 +186,9 @@ namespace AllaTor
                 {
                     m_clAldenorDGM_VD_Soll = new CL_aldenorDGM_VDRAW(m_clDgmApp, m_vdDocument1);
                     m_clAldenorDGM_VD_Soll.LoadKomplett(dgmSoll);
-                    e = CL_aldenorVDRAW.SysColorToColorIndex(m_vdDocument1, (System.Drawing.Color)colorDgm[eDgm.DGM2]);
+                    e = CL_aldenorVDRAW.SysColorToColorIndex(m_vdDocument1, (System.Drawing.Color)colorDgm[eDgm.Dgm2]);
                     m_clAldenorDGM_VD_Soll.CurrentColorIndex = e;
-                    m_clAldenorDGM_VD_Soll.DrawAsPNetz((System.Drawing.Color)colorDgm[eDgm.DGM2], 255, "GalvoNix_DGM2");
+                    m_clAldenorDGM_VD_Soll.DrawAsPNetz((System.Drawing.Color)colorDgm[eDgm.Dgm2], 255, "GalvoNix_DGM2");
                 }
             }
             catch (Exception ex)
@@ -277,7 +272,7 @@ namespace AllaTor
             clRaupe.Transparency = 180;
             clRaupe.AktuellesDGM = m_clAldenorDGM_VD_Akt;
             
-            clRaupe.EquipmentReferencePointPosition = eEquipmentReference.eCentralBalkenLeft;
+            clRaupe.EquipmentReferencePointPosition = eEquipmentReference.Left;
 
             m_lastGGA = new GPGGA_Data();
             clRaupe.DataChanged(m_clGpsPoint, m_dRotation, 0, 0);
@@ -290,7 +285,8 @@ namespace AllaTor
         {
             aldenor.GEO.Point3D pnt;
             sLocal local = new sLocal { X = 0.0, Y = 0.0, Z = 0.0 };
-            try { local = transform.Trans.WGS84ToLocal(new sWGS84 { Latitude = x, Longitude = y, Altitude = z }, eAngleFormat.Degree); }
+            // CyneLia passes GGA latitude/longitude as sent (ddmm.mmmm); the transformation takes degrees.
+            try { local = transform.Trans.WGS84ToLocal(new sWGS84 { Latitude = Math.Truncate(x / 100) + (x % 100) / 60, Longitude = Math.Truncate(y / 100) + (y % 100) / 60, Altitude = z }, eAngleFormat.Degree); }
             catch (Exception e) { obmeno.Util.Logger.writeToLogFile("Exception caught in GpsPointSet! Message: " + e.Message); }
             pnt = new aldenor.GEO.Point3D(local.X, local.Y, local.Z);
             m_clGpsPoint.Set(pnt.X, pnt.Y, pnt.Z);
@@ -380,7 +376,7 @@ namespace AllaTor
 
                 // The mast angle comes from the CAN bus table. Every address starts as NaN, so
                 // until SetCanbusSensorValue stores a mast value, every update ends with error 3.
-                m_dWklMastsensor = dictCanbus[eCanbusSensorAdresse.P_Bm_ElevationMast];
+                m_dWklMastsensor = dictCanbus[eCanbusSensorAdresse.MastSensor];
                 if (double.IsNaN(m_dWklMastsensor))
                 {
                     Control.parseCallBack.pipeProxy.SendMobaError(id, 3); toMoba = GenMobaErrorString(3);
@@ -400,9 +396,9 @@ namespace AllaTor
                 // Heights are taken at the left and right blade reference points and at the
                 // middle, each relative to the active terrain model and shifted by the vertical
                 // offset from SetOffset.
-                double dhLeft = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.eCentralBalkenLeft, m_clOffsetParameter.m_dVertDist);
-                double dhRight = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.eCentralBalkenRight, m_clOffsetParameter.m_dVertDist);
-                double dhMiddle = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.eMiddle, m_clOffsetParameter.m_dVertDist);
+                double dhLeft = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Left, m_clOffsetParameter.m_dVertDist);
+                double dhRight = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Right, m_clOffsetParameter.m_dVertDist);
+                double dhMiddle = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Middle, m_clOffsetParameter.m_dVertDist);
 
                 // NaN at either edge, for example when the blade lies outside the terrain model,
                 // is sent as error 7. The middle value is checked only by the range test below.
@@ -415,13 +411,13 @@ namespace AllaTor
                     return toMoba;
                 }
                 //Neigung berechnen
-                aldenor.GEO.Point3D pntLeft = m_clBaseMaschine.EquipmentReferencePoint(eEquipmentReference.eCentralBalkenLeft);
+                aldenor.GEO.Point3D pntLeft = m_clBaseMaschine.EquipmentReferencePoint(eEquipmentReference.Left);
                 // This is the terrain height under the left edge: the point height minus its delta
                 // height.
                 double dZLeft = pntLeft.Z - dhLeft;
 
-                aldenor.GEO.Point3D pntRight = m_clBaseMaschine.EquipmentReferencePoint(eEquipmentReference.eCentralBalkenRight);
-                double dZRight = pntRight.Z - m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.eCentralBalkenRight, m_clOffsetParameter.m_dVertDist);
+                aldenor.GEO.Point3D pntRight = m_clBaseMaschine.EquipmentReferencePoint(eEquipmentReference.Right);
+                double dZRight = pntRight.Z - m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Right, m_clOffsetParameter.m_dVertDist);
 
                 // The cross slope is the height difference over the horizontal distance between
                 // the edges. For edges 3.0 m apart with the right side 0.06 m higher, it is 0.02.
@@ -468,9 +464,9 @@ namespace AllaTor
 
             m_clAldenorDGM_VD_Ist = new CL_aldenorDGM_VDRAW(m_clDgmApp, m_vdDocument1);
             m_clAldenorDGM_VD_Ist.LoadKomplett(dgm);
-            e = CL_aldenorVDRAW.SysColorToColorIndex(m_vdDocument1, (System.Drawing.Color)colorDgm[eDgm.DGM1]);
+            e = CL_aldenorVDRAW.SysColorToColorIndex(m_vdDocument1, (System.Drawing.Color)colorDgm[eDgm.Dgm1]);
             m_clAldenorDGM_VD_Ist.CurrentColorIndex = e;
-            m_clAldenorDGM_VD_Ist.DrawAsPNetz((System.Drawing.Color)colorDgm[eDgm.DGM1], 255, "GalvoNix_DGM1");
+            m_clAldenorDGM_VD_Ist.DrawAsPNetz((System.Drawing.Color)colorDgm[eDgm.Dgm1], 255, "GalvoNix_DGM1");
             m_clAldenorDGM_VD_Akt = m_clAldenorDGM_VD_Ist;
             m_clBaseUnit.AktuellesDGM = m_clAldenorDGM_VD_Ist;
             m_vdDocument1.Redraw(true);
@@ -481,11 +477,11 @@ namespace AllaTor
 
         private Dictionary<eDgm, Color> colorDgm = new Dictionary<eDgm, Color>
         {
-             {eDgm.DGM1    ,Color.FromArgb( 125, 128, 128)}
-            ,{eDgm.DGM2    ,Color.FromArgb(  31, 137,  35)}
-            ,{eDgm.Empty   ,Color.FromArgb( 240, 128, 128)}
-            ,{eDgm.Vermarkt,Color.FromArgb( 125, 128, 128)}
-            ,{eDgm.DGM3    ,Color.FromArgb( 152, 251, 152)}
+             {eDgm.Dgm1    ,Color.FromArgb( 125, 128, 128)}
+            ,{eDgm.Dgm2    ,Color.FromArgb(  31, 137,  35)}
+            ,{eDgm.None    ,Color.FromArgb( 240, 128, 128)}
+            ,{eDgm.Plane   ,Color.FromArgb( 125, 128, 128)}
+            ,{eDgm.OwnDgm  ,Color.FromArgb( 152, 251, 152)}
         };
 
         #region textboxin("Neigungtext")
@@ -587,11 +583,12 @@ namespace AllaTor
 
                 toMoba[7] = Convert.ToByte('0');
                 toMoba[8] = Convert.ToByte('0');
-                // The two digits are 2^(bit-1) in hex: bit 1 gives 01, bit 3 gives 04, bit 4 gives
-                // 08, and bit 7 gives 40. Any other number is sent as bit 1.
+                // The two digits are 2^(bit-1) in hex: bit 1 gives 01, bit 2 gives 02, bit 3 gives
+                // 04, bit 4 gives 08, and bit 7 gives 40. Any other number is sent as bit 1.
                 switch (bit)
                 {
                     case 1: toMoba[9] = Convert.ToByte('0'); toMoba[10] = Convert.ToByte('1'); break;
+                    case 2: toMoba[9] = Convert.ToByte('0'); toMoba[10] = Convert.ToByte('2'); break;
                     case 3: toMoba[9] = Convert.ToByte('0'); toMoba[10] = Convert.ToByte('4'); break;
                     case 4: toMoba[9] = Convert.ToByte('0'); toMoba[10] = Convert.ToByte('8'); break;
                     case 7: toMoba[9] = Convert.ToByte('4'); toMoba[10] = Convert.ToByte('0'); break;

@@ -8,9 +8,6 @@ namespace AllaTor
     using System.Net.Sockets;
     using System.Globalization;
 
-    using OBMENO_PaL.OBMENO_NMEA_Parser;
-    using OBMENO_PaL.OBMENO_Trans_Parser;
-    using OBMENO_PaL.OBMENO_Moba_Parser;
     using obmeno.Util;
     using System.Timers;
 

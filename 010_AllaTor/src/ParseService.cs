@@ -1,4 +1,3 @@
-using OBMENO_PaL;
 using OBMENO_Transformation;
 using OBMENO_Util;
 using System;

@@ -1,9 +1,7 @@
 using System;
 using System.IO;
 using System.Windows;
-using aldenorDGM;
 using aldenor.GEO;
-using obmeno.DirectoryManager;
 using obmeno.Util;
 
 namespace AllaTor

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using OBMENO_Excavator;
 
-using OBMENO_PaL;
 
 namespace AllaTor
 {

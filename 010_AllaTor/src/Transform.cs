@@ -1,6 +1,4 @@
 using OBMENO_Transformation;
-using OBMENO_Trafo;
-using OBMENO_Geo;
 using System.IO;
 
 

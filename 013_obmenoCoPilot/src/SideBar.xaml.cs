@@ -147,11 +147,11 @@ namespace obmeno.CoPilot
           break;
         case eStatus.running:
           Img.Visibility = Visibility.Visible;
-          Img.Source = new System.Windows.Media.ImageSourceConverter().ConvertFromString("pack://application:,,,/Images/green_round_button.png") as ImageSource;
+          Img.Source = new System.Windows.Media.ImageSourceConverter().ConvertFromString("pack://application:,,,/OBMENO-CoPilot;component/Images/green_round_button.png") as ImageSource;
           break;
         case eStatus.fault:
           Img.Visibility = Visibility.Visible;
-          Img.Source = new System.Windows.Media.ImageSourceConverter().ConvertFromString("pack://application:,,,/Images/red_round_button.png") as ImageSource;
+          Img.Source = new System.Windows.Media.ImageSourceConverter().ConvertFromString("pack://application:,,,/OBMENO-CoPilot;component/Images/red_round_button.png") as ImageSource;
           break;
       }
     }

@@ -6,10 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
 
-using obmeno.StaticLib;
-using obmeno.StaticLib.OBMENO_Errorhandling;
-using obmeno.StaticLib.OBMENO_Filehandler;
-using obmeno.StaticLib.OBMENO_Str;
 using obmeno.WPF.OBMENO_Button;
 
 namespace obmeno.PaLSelection

@@ -637,10 +637,10 @@ namespace obmeno.Schüttlagenassistent
                 int nPointIndex = -1;
                 // The corners are named "1" to "4" in the order ptP1 to ptP4. In cases 2 and 3
                 // this runs around the square; in case 1 it runs in a crossed order.
-                m_clNewDgm.Punkte.AddNewPunkt(ptP1, "1", ref nPointIndex);
-                m_clNewDgm.Punkte.AddNewPunkt(ptP2, "2", ref nPointIndex);
-                m_clNewDgm.Punkte.AddNewPunkt(ptP3, "3", ref nPointIndex);
-                m_clNewDgm.Punkte.AddNewPunkt(ptP4, "4", ref nPointIndex);
+                m_clNewDgm.Punkte.AddNewPunkt(ptP1, "1", out nPointIndex);
+                m_clNewDgm.Punkte.AddNewPunkt(ptP2, "2", out nPointIndex);
+                m_clNewDgm.Punkte.AddNewPunkt(ptP3, "3", out nPointIndex);
+                m_clNewDgm.Punkte.AddNewPunkt(ptP4, "4", out nPointIndex);
 
                 // The old surface is cleared before the new one is triangulated. If triangulation
                 // then fails, nothing is shown until the next point.
@@ -669,7 +669,7 @@ namespace obmeno.Schüttlagenassistent
             foreach (Point3D clPoint in List)
             {
                 int nPoint = -1;
-                m_clNewDgm.Punkte.AddNewPunkt(clPoint, nPointIndex.ToString(), ref nPoint);
+                m_clNewDgm.Punkte.AddNewPunkt(clPoint, nPointIndex.ToString(), out nPoint);
             }
 
             if (m_clAktDgm != null)

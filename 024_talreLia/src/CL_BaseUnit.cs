@@ -6,18 +6,13 @@ using System.IO;
 
 using aldenor.GEO;
 using aldenor.GEO.aldenorTools;
-using aldenor.PAL;
 
-using aldenor.XLS;
-using aldenor.QM;
 using aldenor.DGM;
-using aldenor.BAST;
 using aldenor.DGM_VD;
 using aldenor.VDRAW;
 
 using VectorDraw.Geometry;
 using VectorDraw.Professional.Constants;
-using VectorDraw.Professional.GUI;
 using VectorDraw.Render;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdCollections;
@@ -331,7 +326,7 @@ namespace talreLia
         public CL_aldenorColor ColorSpurInterpoliert
         {
             get { return m_clColorSpurInterpoliert1; }
-            set { m_clColorSpurInterpoliert1 = value; }
+            set { m_clColorSpurInterpoliert1 = value; m_clColorSpurInterpoliert1_New = value; }
         }
         [XmlIgnore]
         public CL_aldenorColor ColorSpurInterpoliert_DGM2
@@ -341,7 +336,7 @@ namespace talreLia
             {
                 m_clColorSpurInterpoliert2 = value;
                 // Setting this property also updates the colour used by the alternative cut
-                // branch. The first model's colour property does not do this.
+                // branch.
                 m_clColorSpurInterpoliert2_New = value;
             }
         }
@@ -361,7 +356,7 @@ namespace talreLia
         public double WidthSpurInterpoliert_DGM2
         {
             get { return m_dWidthSpurInterpoliert2; }
-            set { m_dWidthSpurInterpoliert2 = value; }
+            set { m_dWidthSpurInterpoliert2 = value; m_dWidthSpurInterpoliert2_New = value; }
         }
 
         public double CutLengthBack
@@ -1238,6 +1233,18 @@ namespace talreLia
             m_vdHDL_PolyCutDgm2_CW = iClearSchnittItem(m_vdHDL_PolyCutDgm2_CW);
             m_vdHDL_PolyCutDgm2WithOffset_CW = iClearSchnittItem(m_vdHDL_PolyCutDgm2WithOffset_CW);
 
+            // the cuts of iDrawSchnitt's second branch (lengthwise view) are kept in the _New handles
+            m_vdHDL_PolyCutSpur1_LW_New = iClearSchnittItem(m_vdHDL_PolyCutSpur1_LW_New);
+            m_vdHDL_PolyCutSpur1_CW_New = iClearSchnittItem(m_vdHDL_PolyCutSpur1_CW_New);
+            m_vdHDL_PolyCutDgm1_LW_New = iClearSchnittItem(m_vdHDL_PolyCutDgm1_LW_New);
+            m_vdHDL_PolyCutDgm1WithOffset_LW_New = iClearSchnittItem(m_vdHDL_PolyCutDgm1WithOffset_LW_New);
+            m_vdHDL_PolyCutDgm1_CW_New = iClearSchnittItem(m_vdHDL_PolyCutDgm1_CW_New);
+            m_vdHDL_PolyCutDgm1WithOffset_CW_New = iClearSchnittItem(m_vdHDL_PolyCutDgm1WithOffset_CW_New);
+            m_vdHDL_PolyCutDgm2_LW_New = iClearSchnittItem(m_vdHDL_PolyCutDgm2_LW_New);
+            m_vdHDL_PolyCutDgm2WithOffset_LW_New = iClearSchnittItem(m_vdHDL_PolyCutDgm2WithOffset_LW_New);
+            m_vdHDL_PolyCutDgm2_CW_New = iClearSchnittItem(m_vdHDL_PolyCutDgm2_CW_New);
+            m_vdHDL_PolyCutDgm2WithOffset_CW_New = iClearSchnittItem(m_vdHDL_PolyCutDgm2WithOffset_CW_New);
+
         }
 
         /// <summary>
@@ -1252,6 +1259,7 @@ namespace talreLia
             m_vdHDL_PolyCutSpur1_CW = iClearSchnittItem(m_vdHDL_PolyCutSpur1_CW);
             m_vdHDL_PolyCutDgm1_CW = iClearSchnittItem(m_vdHDL_PolyCutDgm1_CW);
             m_vdHDL_PolyCutDgm1WithOffset_CW = iClearSchnittItem(m_vdHDL_PolyCutDgm1WithOffset_CW);
+            if (clAldenorDGM_VD_Akt == null) return;
 
 
             vdRect vdRect = new vdRect(m_vdDocument, new gPoint(clAldenorDGM_VD_Akt.R_min, clAldenorDGM_VD_Akt.H_min, 0d),
@@ -1285,10 +1293,6 @@ namespace talreLia
             if (m_bDebugDrawSpur)
                 m_vdHDL_PolyCutSpur1_CW = CL_aldenorVDRAW.CreatePolyline3D(m_vdDocument, pl3D, m_csLayerOfCut_CW_DGM1, 1, null);
 
-
-            // This check comes after the bounding rectangle was already built from the same model,
-            // so a null model fails above before it reaches here.
-            if (clAldenorDGM_VD_Akt == null) return;
 
             double dZ_min;
             double dZ_max = clAldenorDGM_VD_Akt.Punkte.m_dZ_max + 10.0;

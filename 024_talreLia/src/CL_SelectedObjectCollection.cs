@@ -9,7 +9,6 @@ using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.vdObjects;
-using obmeno.PaL.EarthMoving;
 using obmeno.PaL.VDTools;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;

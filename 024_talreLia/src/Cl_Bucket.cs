@@ -3,7 +3,6 @@ using System.Drawing;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
-using VectorDraw.Professional.ComponentOthers;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Geometry;
 using aldenor.VDRAW;
@@ -164,13 +163,8 @@ namespace talreLia
 		        // used as the side-tilt angle.
 		        dMeasLoeffel_X_Rad = aldenorGeo.Angle2Rad(dOberwagenNeigung_Y,_eUnitAngle);
             
-		        if (m_clTiltRotator.m_clDimensions.WithAngelOffset_GTR)
-		        {
-			        double dOffsetRad = 0.0;
-					dOffsetRad = aldenorGeo.Angle2Rad(-m_clTiltRotator.m_clDimensions.AngelOffset_GTR,eAldenorUnitAngle.Degree);
-			        m_clPosition3.Rotation_Y_Axis(m_clPosition1,dOffsetRad);
-			        m_clPosition4.Rotation_Y_Axis(m_clPosition1,dOffsetRad);
-		        }
+		        // the tilt-rotator angle offset turns the edge once it is built below (as in V2)
+		        double dOffsetRad = aldenorGeo.Angle2Rad(-m_clTiltRotator.m_clDimensions.AngelOffset_GTR,eAldenorUnitAngle.Degree);
             
 		        double dBetaRad180 = 0.0;
 		        double dBetaRad180_neu = 0.0;
@@ -196,6 +190,8 @@ namespace talreLia
 				        m_clPosition4.X -= m_clDimensions.Length_GI;
 				        m_clPosition4.Y += m_clDimensions.m_dBreite*0.5;
 				        m_clPosition4.Z -= m_clDimensions.Length_KJ;
+				        m_clPosition3.Rotation_Y_Axis(m_clPosition1,dOffsetRad);
+				        m_clPosition4.Rotation_Y_Axis(m_clPosition1,dOffsetRad);
 
 				        double dTilt_Y_Rad = m_clTiltCalibration.NormalizedAngleRad(m_dEquipmentMeasured_Y_Rad,
 					        eAldenorUnitAngle.Rad);
@@ -261,6 +257,8 @@ namespace talreLia
 			        m_clPosition4.X -= m_clDimensions.Length_GI;
 			        m_clPosition4.Y += m_clDimensions.m_dBreite*0.5;
 			        m_clPosition4.Z -= m_clDimensions.Length_IJ;
+			        m_clPosition3.Rotation_Y_Axis(m_clPosition1,dOffsetRad);
+			        m_clPosition4.Rotation_Y_Axis(m_clPosition1,dOffsetRad);
 
 
 

@@ -8,11 +8,9 @@ using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
-using VectorDraw.Professional.ConstantParameters;
 using aldenor.VDRAW;
 using aldenor.GEO;
 using aldenor.DGM_VD;
-using aldenor.Document;
 using obmeno.Util;
 namespace talreLia
 {
@@ -206,7 +204,7 @@ namespace talreLia
       {
         m_clGPS_Position.Set(clNewPosition);
         m_clShield.SetPosition(clNewPosition, dNewNeigung_X, dNewNeigung_Y, dNewRichtung,
-          aldenor.GEO.eAldenorUnitAngle.Radiant);
+          m_eUnitAngles);
         m_clAktBasePnt.Set(m_clShield.m_cl_Shield_BasePoint);
       }
       catch (Exception)

@@ -4,13 +4,11 @@ using System.Windows.Forms;    // for MessageBox
 using aldenor.GEO;
 using aldenor.Matrix;
 using aldenor.VDRAW;
-using VectorDraw.Serialize;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Geometry;
-using VectorDraw.Professional.ActionCollection;
 using VectorDraw.Professional.Constants;
 using VectorDraw.Actions;
 
@@ -186,6 +184,7 @@ namespace talreLia
         /// <summary>
         /// 
         /// </summary>
+        [System.Xml.Serialization.XmlIgnore] // a setting of the document, not of the machine
         public int PickSize
         {
             get { return this.m_vdDocument.GlobalRenderProperties.PickSize; }
@@ -2826,7 +2825,7 @@ namespace talreLia
                 aldenor.GEO.Point3D clBasisPunkt;
                 if (eAktView == eView.Top)
                 {
-                    ClipViewOff();
+                    ClipViewOff(-1);
                     if (this.m_bAutoZoomCenter)
                     {
                         double dDeltaX = Math.Abs(this.m_vdDocument.ActiveLayOut.ViewCenter.x - m_clEquipment.ActualReferencePoint.X);
@@ -2871,7 +2870,7 @@ namespace talreLia
                     // Top_Forward does nothing unless AutoZoomToCenter is set, not even clip
                     // removal.
                     if (!AutoZoomToCenter)return;
-                    ClipViewOff();
+                    ClipViewOff(-1);
                     clBasisPunkt = new Point3D(AktBasisPkt_Drehkreuz);
                     // The view axes follow the machine heading, so forward points up on screen.
                     Vector clXDir = new Vector(aldenorGeo.Grad2Rad(90 - dParRotation));
@@ -2975,10 +2974,10 @@ namespace talreLia
                         aldenor.GEO.Point3D clBucketMidPoint = new aldenor.GEO.Point3D(m_clEquipment.ActualMidPoint);
                         aldenorGeo.Rotate(clBucketMidPoint, clBasisPunkt, -dRiWkl);
                         double dDist = clBucketMidPoint.X - clBasisPunkt.X;
-                        ClipView(clBasisPunkt, dRiWkl, dDist + m_dClipDistBucketFront, -(dDist - m_dClipDistBucketBack));
+                        ClipView(clBasisPunkt, dRiWkl, dDist + m_dClipDistBucketFront, -(dDist - m_dClipDistBucketBack), -1);
                     }
                     else
-                        ClipView(AktBasisPkt_Drehkreuz, dRiWkl, m_dClipDistLeft, m_dClipDistRight);
+                        ClipView(AktBasisPkt_Drehkreuz, dRiWkl, m_dClipDistLeft, m_dClipDistRight, -1);
 
                 }
             }
@@ -3361,7 +3360,9 @@ namespace talreLia
                     // The stick is calibrated against the bucket only when the equipment type is
                     // Bucket. For cube or cylinder equipment this step is skipped.
                     if (clRetVal.m_eEquipmentType == eEquipmentType.Bucket)
-                        clRetVal.m_clStiel.BucketCalibration(clRetVal.m_clLoeffel, null, null);
+                        clRetVal.m_clStiel.BucketCalibration(clRetVal.m_clLoeffel,
+                            clRetVal.m_clLoeffel.WithQuickHitch ? clRetVal.m_clLoeffel.m_clQuickHitch.m_clDimensions : null,
+                            clRetVal.m_clLoeffel.WithTiltrotator ? clRetVal.m_clLoeffel.m_clTiltRotator.m_clDimensions : null);
 
                     return clRetVal;
                 }

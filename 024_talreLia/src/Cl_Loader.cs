@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using aldenor.GEO;
 using aldenor.Matrix;
 using aldenor.VDRAW;
-using aldenor.VECTORDRAW;
 
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
@@ -88,6 +87,7 @@ namespace talreLia
         {
             Initialize();
         }
+        [System.Xml.Serialization.XmlIgnore] // a setting of the document, not of the machine
         public int PickSize
         {
             get { return m_vdDocument.GlobalRenderProperties.PickSize;  }

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using aldenor.GEO;
-using aldenor.XLS;
 
 namespace talreLia
 {

@@ -1,6 +1,5 @@
 using aldenor.GEO;
 using aldenor.DGM;
-using aldenor.XLS;
 
 namespace talreLia
 {

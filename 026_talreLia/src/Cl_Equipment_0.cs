@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using System.Drawing;
 
 using aldenor.GEO;
-using aldenor.CL_KOMTRAX;
 using aldenor.VDRAW;
 using aldenor.Matrix;
 
@@ -16,6 +15,7 @@ using VectorDraw.Professional.vdPrimaries;
 
 namespace talreLia
 {
+#if TALRELIA_026_OLD // older copies of Cl_QuickHitch, Cl_TiltRotatorDimensions, Cl_TiltRotator; 024 builds these
    /// <summary>
    /// Holds the quick hitch's dimensions, its live reference points G and GS, their start values,
    /// and the drawing items that show it.
@@ -615,7 +615,7 @@ namespace talreLia
          }
       }
    }
-
+#endif
 
 //////////////////////////////////////////////////////////////////////////////////////
 

@@ -25,6 +25,15 @@ namespace VectorDraw.Professional.Constants
 namespace VectorDraw.Actions
 {
     public enum StatusCode { Success = 0, Cancel = 1, Error = 2 }
+    // user actions: none run in the stand-in, since nothing is drawn to pick on
+    public class BaseAction
+    {
+        public gPoint OrthoPoint { get; set; }
+        public VectorDraw.Render.vdRender Render { get; set; }
+        public static OsnapPoints.OsnapCrossPointsAddenum OsnapCrossPointsAddvalue { get; set; }
+    }
+    public class ActionGetPoint : BaseAction { }
+    public class OsnapPoints { public enum OsnapCrossPointsAddenum { None, All } }
 }
 
 namespace VectorDraw.Render

@@ -197,8 +197,8 @@ namespace VectorDraw.Professional.vdPrimaries
     public class vdPrint
     {
         public bool LandScape { get; set; }
-        public double PrintScale { get; set; } = 1;
-        public System.Drawing.Printing.Margins margins { get; set; } = new System.Drawing.Printing.Margins();
+        public PrinterScale PrintScale { get; set; } = new PrinterScale(1, 1);
+        public MARGINS margins { get; set; } = new MARGINS(0, 0, 0, 0);
         public void InitializePreviewFormProperties(bool a, bool b, bool c, bool d) { }
         public void PrintExtents() { }
         public void PrintScaleToFit() { }
@@ -227,6 +227,8 @@ namespace VectorDraw.Professional.vdObjects
         public PDFExportPropertiesFlags PDFExportProperties { get; set; }
     }
 
+    public class PrinterScale { public double Paper, Drawing; public PrinterScale(double paper, double drawing) { Paper = paper; Drawing = drawing; } }
+    public struct MARGINS { public int Left, Top, Right, Bottom; public MARGINS(int l, int t, int r, int b) { Left = l; Top = t; Right = r; Bottom = b; } }
     public class vdRenderProperties
     {
         public int PickSize { get; set; } = 5;

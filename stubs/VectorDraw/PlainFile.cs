@@ -1,5 +1,5 @@
 // Stand-in for the outside CAD component VectorDraw (not the real component): the stand-in's own plain text drawing file.
-// .vdml/.vdcl/.dxf and any other name are all read and written in this one form.
+// .vdml/.vdcl/.dxf/.vdf names are all read and written in this one form; other formats (e.g. .pdf) are refused.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

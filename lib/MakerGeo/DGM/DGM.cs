@@ -101,7 +101,7 @@ namespace aldenor.DGM
     public static class CL_aldenorDGM_Boeschung
     {
         /// <summary>
-        /// Runs a slope from the polygon (at steps of m_dStep along it) out to the chosen side, rising (or falling with m_bAbwaerts)
+        /// Runs a slope from the polygon (at steps of m_dStep along it, sweeping round corners that open to the slope side) out to the chosen side, rising (or falling with m_bAbwaerts)
         /// at WinkelGon, until it meets the terrain model; the meeting points form clBoeschKopf. False when no slope line met the model.
         /// </summary>
         public static bool Create_BoeschungFromPoly(CL_aldenorDGM clDgm, PolyLine3D clPoly, CL_aldenorDGM_BoeschParameter p, ref PolyLine3D clBoeschKopf)
@@ -110,22 +110,39 @@ namespace aldenor.DGM
             clBoeschKopf.Clear();
             if (clDgm == null || clPoly == null || clPoly.Count < 2) return false;
             double dTan = Math.Tan(aldenorGeo.Gon2Rad(p.WinkelGon)) * (p.m_bAbwaerts ? -1 : 1);
-            double dMax = Math.Max(clDgm.R_max - clDgm.R_min, clDgm.H_max - clDgm.H_min) + 1;
+            double dMax = Math.Max(clDgm.R_max - clDgm.R_min, clDgm.H_max - clDgm.H_min) + 1, dStep = Math.Max(p.m_dStep, 1e-3);
             int n = clPoly.Closed ? clPoly.Count : clPoly.Count - 1;
+            var nrm = new double[n][];
             for (int i = 0; i < n; i++)
             {
                 Point3D a = clPoly[i], b = clPoly[(i + 1) % clPoly.Count];
-                double len = a.Distance2D(b);
-                if (len == 0) continue;
-                double nx = -(b.Y - a.Y) / len, ny = (b.X - a.X) / len;   // left normal
-                if (!p.m_bDoLinksVomPolygon) { nx = -nx; ny = -ny; }
-                int nSteps = Math.Max(1, (int)Math.Ceiling(len / Math.Max(p.m_dStep, 1e-3)));
+                double len = a.Distance2D(b), f = p.m_bDoLinksVomPolygon ? 1 : -1;   // left normal, or right for the other side
+                nrm[i] = len == 0 ? null : new[] { -(b.Y - a.Y) / len * f, (b.X - a.X) / len * f };
+            }
+            double dLast = 1;
+            for (int i = 0; i < n; i++)
+            {
+                if (nrm[i] == null) continue;
+                Point3D a = clPoly[i], b = clPoly[(i + 1) % clPoly.Count];
+                int nSteps = Math.Max(1, (int)Math.Ceiling(a.Distance2D(b) / dStep));
                 for (int k = 0; k <= nSteps; k++)
                 {
-                    if (k == nSteps && i < n - 1) break;   // the next segment starts here
+                    if (k == nSteps && (i < n - 1 || clPoly.Closed)) break;   // the next segment starts here
                     double t = (double)k / nSteps;
                     var s = new Point3D(a.X + t * (b.X - a.X), a.Y + t * (b.Y - a.Y), a.Z + t * (b.Z - a.Z));
-                    Point3D hit = clDgm.SlopeHit(s, nx, ny, dTan, dMax);
+                    Point3D hit = clDgm.SlopeHit(s, nrm[i][0], nrm[i][1], dTan, dMax);
+                    if (hit != null) { clBoeschKopf.Add(hit); dLast = hit.Distance2D(s); }
+                }
+                // at a corner that opens to the slope side the slope sweeps round the corner (cone) in steps of about m_dStep
+                int j = i + 1 < n ? i + 1 : clPoly.Closed ? 0 : -1;
+                if (j < 0 || nrm[j] == null) continue;
+                double th = Math.Atan2(nrm[i][0] * nrm[j][1] - nrm[i][1] * nrm[j][0], nrm[i][0] * nrm[j][0] + nrm[i][1] * nrm[j][1]);
+                if (p.m_bDoLinksVomPolygon ? th >= 0 : th <= 0) continue;
+                int m = Math.Max(1, (int)Math.Ceiling(Math.Abs(th) * Math.Max(dLast, dStep) / dStep));
+                for (int k = 1; k < m; k++)
+                {
+                    double w = th * k / m, c = Math.Cos(w), sn = Math.Sin(w);
+                    Point3D hit = clDgm.SlopeHit(b, nrm[i][0] * c - nrm[i][1] * sn, nrm[i][0] * sn + nrm[i][1] * c, dTan, dMax);
                     if (hit != null) clBoeschKopf.Add(hit);
                 }
             }

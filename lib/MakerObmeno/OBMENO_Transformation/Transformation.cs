@@ -57,7 +57,7 @@ namespace OBMENO_Transformation
             LocParameter p = new LocParameter { LocType = locType, Zone = zone, Vtranslation = vTranslation, StdAbweichung = stdDev, HeightMode = heightMode };
             Parameter = p;
             p.MeridianKonvergenz = Convergence(refPoint.Latitude, refPoint.Longitude);
-            baustelle = Path.ChangeExtension(baustelle, ".utm");
+            baustelle += ".utm";
             Save(baustelle);
         }
 

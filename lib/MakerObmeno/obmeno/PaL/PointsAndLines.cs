@@ -61,6 +61,16 @@ namespace obmeno.PaL
 
         public CL_obmenoPoint() { }
         public CL_obmenoPoint(Point3D pnt) { obmenoPoint = new Point3D(pnt); }
+
+        /// <summary>Copy with its own point, attributes and terrain-model keys.</summary>
+        public CL_obmenoPoint Clone()
+        {
+            CL_obmenoPoint c = (CL_obmenoPoint)MemberwiseClone();
+            c.obmenoPoint = new Point3D(obmenoPoint);
+            c.Attributes = Attributes.Clone();
+            c.KeysOfDedicatedDgms = new List<int>(KeysOfDedicatedDgms);
+            return c;
+        }
     }
 
     public class CL_obmenoLine
