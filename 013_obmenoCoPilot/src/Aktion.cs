@@ -23,22 +23,7 @@ namespace obmeno.CoPilot
     slant_Value_Change,
     slant_Direction_Change_ToPos,
     slant_Direction_Change_ToNeg,
-    Cancel,
-    /// <summary>
-    /// The names the pilot's Copilot.cs switches on: the same actions under the pilot's spelling.
-    /// </summary>
-    upperLimitOn = UpperLimit_ON,
-    upperLimitOff = UpperLimit_OFF,
-    upperValueChanged = UpperLimit_Change,
-    lowerLimitOn = LowerLimit_ON,
-    lowerLimitOff = LowerLimit_OFF,
-    lowerValueChanged = LowerLimit_Change,
-    start = SelectLine,
-    slantValueChanged = slant_Value_Change,
-    slant_Right = slant_Direction_Change_ToPos,
-    slant_Left = slant_Direction_Change_ToNeg,
-    Exit = Cancel,
-    refLineChanged
+    Cancel
   };
 
   /// <summary>
@@ -49,21 +34,13 @@ namespace obmeno.CoPilot
     LineSelected,
     ExcavatorInLine,
     AutomaticAktiv,
-    AutomaticDeaktiv,
-    // The pilot's names: line taken (step 2), start point sent (step 3), co-pilot running (step 4),
-    // co-pilot stopped (back to step 3).
-    NothingDone = LineSelected,
-    StartingPointDone = ExcavatorInLine,
-    StartingAngleDone = AutomaticAktiv,
-    BothBackwardAndGone = AutomaticDeaktiv
+    AutomaticDeaktiv
   }
 
   public enum eMenu
   {
     Slant,
-    Line,
-    /// <summary>The line page, where the start point is set (pilot's name).</summary>
-    StartPoint = Line
+    Line
   };
 
   public enum eStatus

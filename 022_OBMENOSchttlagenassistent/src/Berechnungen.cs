@@ -116,3 +116,15 @@ namespace obmeno.Schüttlagenassistent
 
     }
 }
+
+namespace obmeno.Schüttlagenassistent
+{
+    /// <summary>What the window asks of the host's compaction log.</summary>
+    public enum eAktion { None, Sollschuettgetrobt, StoppAvo, StartAvo, StopVisualize, StartVisualize }
+
+    public class Aktion : System.EventArgs
+    {
+        public eAktion Response { get; }
+        public Aktion(eAktion response) { Response = response; }
+    }
+}

@@ -28,6 +28,8 @@ namespace obmeno.Schüttlagenassistent
         public EventHandler MessungAktivieren;
         public EventHandler MessungDeaktivieren;
         public EventHandler ProtokollStatusChanged;
+        /// <summary>Actions for the compaction log of the host (start/stop, changed settings).</summary>
+        public event EventHandler<Aktion> Event_Aktion;
         private string m_csMeter = " m";
         private double m_dSchütt = 0;
         private double m_dEinbau = 0;
@@ -58,6 +60,15 @@ namespace obmeno.Schüttlagenassistent
         }
 
         public eMessungMethode MessMethode { get; set; }
+
+        /// <summary>Plate width of the chosen plate, else the compactor's standard plate; NaN without compactor.</summary>
+        public double InfoPlattenbreite { get { return m_clAuswahl.Auswahl_Platte != null ? m_clAuswahl.Auswahl_Platte.Breite : m_clVerdichter != null ? m_clVerdichter.Platte : double.NaN; } }
+        /// <summary>The lists hold no plate length: NaN.</summary>
+        public double InfoPlattenlaenge { get { return double.NaN; } }
+        public double InfoSchüttlage { get { return m_dSchütt; } }
+        public string InfoVerdichter { get { return m_clVerdichter == null ? "None" : m_clVerdichter.Typ.ToString(); } }
+        /// <summary>Switches both measuring buttons off (true) or on.</summary>
+        public bool DisableMessungen { set { btn_Einbaulage_aufnehmen.IsEnabled = btn_Rohrscheitel_aufnehmen.IsEnabled = !value; } }
 
         #endregion
 
@@ -227,6 +238,7 @@ namespace obmeno.Schüttlagenassistent
                     btn_Platte.IsEnabled = true;
                 else
                     btn_Platte.IsEnabled = false;
+                Event_Aktion?.Invoke(this, new Aktion(eAktion.Sollschuettgetrobt));
             }
         }
 
@@ -252,6 +264,7 @@ namespace obmeno.Schüttlagenassistent
                 // Choosing a plate replaces the layer thickness with the plate's value and
                 // overrides any value typed in by hand.
                 m_dSchütt = m_clAuswahl.Auswahl_Platte.Schüttlage;
+                Event_Aktion?.Invoke(this, new Aktion(eAktion.Sollschuettgetrobt));
             }
         }
 
@@ -287,6 +300,7 @@ namespace obmeno.Schüttlagenassistent
             // Raised with no null check, so the owner must subscribe before the button is used.
             // The same applies to AssistentClose, MessungAktivieren and MessungDeaktivieren.
             ProtokollStatusChanged(sender, EventArgs.Empty);
+            Event_Aktion?.Invoke(this, new Aktion(m_bProtokollIsOn ? eAktion.StartAvo : eAktion.StoppAvo));
         }
 
         #region Messung
@@ -399,7 +413,7 @@ namespace obmeno.Schüttlagenassistent
         /// <summary>
         /// Assistent wird geschlossen
         /// </summary>
-        private void Assistent_Close()
+        public void Assistent_Close()
         {
             // The owner is notified before the window closes, while the window and its state are
             // still available.

@@ -95,9 +95,11 @@ namespace VectorDraw.Professional.vdObjects
             foreach (var f in Figures(sel)) { f.Deleted = true; doc.ActiveLayOut.Entities.RemoveItem(f); doc.Model.Entities.RemoveItem(f); }
             return true;
         }
+        // "USER" (no point given): the user picks the target point
         public bool CmdMove(object sel, object from, object to)
         {
-            if (!(from is gPoint p1) || !(to is gPoint p2)) return false;
+            if (!(to is gPoint p2) && doc.ActionUtility.getUserPoint(out p2) != VectorDraw.Actions.StatusCode.Success) return false;
+            if (!(from is gPoint p1)) return false;
             var m = new Matrix(); m.TranslateMatrix(p2.x - p1.x, p2.y - p1.y, p2.z - p1.z);
             foreach (var f in Figures(sel)) f.Transformby(m);
             return true;
@@ -129,10 +131,16 @@ namespace VectorDraw.Professional.vdObjects
 
 namespace VectorDraw.Professional.ActionUtilities
 {
-    // No user picks points on a control that renders nothing: every request ends as cancelled.
+    // The control renders nothing to click on: the user's picks are the points put into UserPoints
+    // (by a host or a test); with none there a request ends as cancelled.
     public class vdActionUtility
     {
-        public VectorDraw.Actions.StatusCode getUserPoint(out gPoint p) { p = null; return VectorDraw.Actions.StatusCode.Cancel; }
+        public System.Collections.Generic.Queue<gPoint> UserPoints { get; } = new System.Collections.Generic.Queue<gPoint>();
+        public VectorDraw.Actions.StatusCode getUserPoint(out gPoint p)
+        {
+            p = UserPoints.Count > 0 ? UserPoints.Dequeue() : null;
+            return p != null ? VectorDraw.Actions.StatusCode.Success : VectorDraw.Actions.StatusCode.Cancel;
+        }
         public VectorDraw.Actions.StatusCode getUserPan() => VectorDraw.Actions.StatusCode.Cancel;
     }
 }

@@ -98,6 +98,8 @@ namespace VectorDraw.Professional.vdCollections
         {
             var doc = Doc; if (doc == null) return;
             var b = pts == null || pts.Count < 2 ? null : new Box(pts[0], pts[pts.Count - 1]);
+            // "LastObject": the figure added last
+            if (Name == "LastObject") { var l = doc.ActiveLayOut.Entities.LastOrDefault(f => f.IsVisible()); if (l != null) AddItem(l); return; }
             foreach (var f in doc.ActiveLayOut.Entities)
                 if (f.IsVisible() && (b == null || mode == RenderSelect.SelectingMode.All || mode == RenderSelect.SelectingMode.vdAll || f.BoundingBox.Points().All(b.PointInBox))) AddItem(f);
         }
@@ -333,7 +335,7 @@ namespace VectorDraw.Professional.vdObjects
         {
             byHandle.Clear(); nextHandle = 1; Register(Model);
             Views.Clear(); Layers.Clear(); Blocks.Clear(); LineTypes.Clear(); TextStyles.Clear(); LayOuts.Clear(); Selections.Clear(); Model.Entities.Clear();
-            ActiveLayer = Layers.Add("0"); ActiveTextStyle = TextStyles.Standard; ActiveLayOut = null; FileName = ""; IsModified = false;
+            ActiveLayer = Layers.Add("0"); ActiveTextStyle = TextStyles.Standard; ActiveLineType = LineTypes.Solid; ActiveLayOut = null; FileName = ""; IsModified = false;
         }
 
         public void Redraw(bool b) { RedrawCount++; }

@@ -312,8 +312,8 @@ namespace aldenor.VDRAW
         // ---- document settings ----
         public static void LinetypeSet(vdDocument doc, string csName) { var lt = doc.LineTypes.FindName(csName); if (lt != null) doc.ActiveLineType = lt; }
         public static void TextStyleSet(vdDocument doc, string csName) { var st = doc.TextStyles.FindName(csName); if (st != null) doc.ActiveTextStyle = st; }
-        public static CL_aldenorTypeTable GetLineTypeTable(vdDocument doc) { var t = new CL_aldenorTypeTable(); int i = 0; foreach (vdLineType l in doc.LineTypes) t.AddToList(i++, -1, l.Name, l); return t; }
-        public static CL_aldenorTypeTable GetTextStyleTable(vdDocument doc) { var t = new CL_aldenorTypeTable(); int i = 0; foreach (vdTextstyle s in doc.TextStyles) t.AddToList(i++, -1, s.Name, s); return t; }
+        public static CL_aldenorTypeTable GetLineTypeTable(vdDocument doc) { var t = new CL_aldenorTypeTable(); int i = 0; if (doc != null) foreach (vdLineType l in doc.LineTypes) t.AddToList(i++, -1, l.Name, l); return t; }
+        public static CL_aldenorTypeTable GetTextStyleTable(vdDocument doc) { var t = new CL_aldenorTypeTable(); int i = 0; if (doc != null) foreach (vdTextstyle s in doc.TextStyles) t.AddToList(i++, -1, s.Name, s); return t; }
 
         /// <summary>Full path of a file given plainly, relative to the working folder or to the program folder.</summary>
         public static bool FileExist(string csFile, ref string csFull)

@@ -58,6 +58,15 @@ namespace obmeno.PaL
                 PaLDraw.Point(doc, p, s == null ? null : s.FullFilename, s == null ? 1.0 : s.Scale * p.Attributes.Scale);
             }
         }
+
+        /// <summary>Removes the point from the container and its figure from the drawing.</summary>
+        public bool Remove(CL_obmenoPoint point, vdDocument doc)
+        {
+            PaLDraw.Delete(doc, point.Attributes.VdrawHandle);
+            foreach (KeyValuePair<int, CL_obmenoPoint> kv in PointEntries)
+                if (kv.Value == point) return PointEntries.Remove(kv.Key);
+            return false;
+        }
     }
 
     public partial class CL_obmenoLineContainer

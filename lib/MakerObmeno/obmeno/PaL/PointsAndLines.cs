@@ -77,6 +77,8 @@ namespace obmeno.PaL
     {
         public PolyLine3D Polyline = new PolyLine3D();
         public CL_obmenoLineAttributes Attributes = new CL_obmenoLineAttributes();
+        /// <summary>Measured points the line was built from (may be empty).</summary>
+        public CL_obmenoPointContainer ControlPoints = new CL_obmenoPointContainer();
     }
 
     public partial class CL_obmenoPointContainer

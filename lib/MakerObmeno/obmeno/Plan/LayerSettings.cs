@@ -25,6 +25,9 @@ namespace obmeno.Plan
     {
         public CL_gV_LayerSettings() { }
 
+        /// <summary>The kept state of the named layer, null when the settings hold none.</summary>
+        public CL_gV_LayerState GetLayerOrNull(string layerName) { return Find(l => l.LayerName == layerName); }
+
         public CL_gV_LayerSettings(vdDocument doc, string prefix = null)
         {
             foreach (vdLayer layer in doc.Layers)
