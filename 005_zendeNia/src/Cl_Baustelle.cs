@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 
 using obmeno;
 using obmeno.Util;
-using OBMENODateienLib;
 
 
 namespace zendeNia

@@ -16,7 +16,6 @@ using obmeno.Util;
 using zendeNia.Global;
 using zendeNia.GNSS;
 using zendeNia.Sensor;
-using zendeNia.Util;
 
 namespace zendeNia
 {

@@ -1,14 +1,11 @@
 using aldenor.Tools;
-using aldenorGeo;
 using zendeNia.Global;
-using aldenorResources;
 using zendeNia;
 using SplashScreenClientLib.Interfaces;
 using System.Linq;
 
 using obmeno.Util;
 using GalvoNix;
-using GalvoNix.DataPilotFileFormats;
 using DalteDex;
 using OBMENOMessageBoxen;
 
@@ -178,7 +175,7 @@ namespace zendeNia
             }
             string newName = string.Empty;
             string filePath = null;
-            using (Transfer transf = new Transfer("Export", DriveType.Harddisks, bname, Cl_Global.NavigationPath))
+            using (DalteDex.Transfer transf = new DalteDex.Transfer("Export", DalteDex.DriveType.Harddisks, bname, Cl_Global.NavigationPath))
             {
                 if (transf.ShowDialog() != DialogResult.OK)
                 {
@@ -223,7 +220,7 @@ namespace zendeNia
             string dirName = string.Empty;
             string unzipDir = string.Empty;
 
-            using (Transfer transf = new Transfer("Import", DriveType.Harddisks, string.Empty, Cl_Global.NavigationPath))
+            using (DalteDex.Transfer transf = new DalteDex.Transfer("Import", DalteDex.DriveType.Harddisks, string.Empty, Cl_Global.NavigationPath))
             {
                 // The dialog selects an existing source, so the overwrite question is switched
                 // off.
@@ -565,7 +562,7 @@ namespace zendeNia
             }
             string filePath = null;
             string newName = string.Empty ;
-            using (Transfer transf = new Transfer("Export", DriveType.Harddisks, ename, Cl_Global.NavigationPath))
+            using (DalteDex.Transfer transf = new DalteDex.Transfer("Export", DalteDex.DriveType.Harddisks, ename, Cl_Global.NavigationPath))
             {
                 if (transf.ShowDialog() != DialogResult.OK)
                 {
@@ -601,7 +598,7 @@ namespace zendeNia
             string fileName = string.Empty;
             string oldFileName = string.Empty;
             
-            using (Transfer transf = new Transfer("Import", DriveType.Harddisks, string.Empty, Cl_Global.NavigationPath))
+            using (DalteDex.Transfer transf = new DalteDex.Transfer("Import", DalteDex.DriveType.Harddisks, string.Empty, Cl_Global.NavigationPath))
             {
                 transf.OverwritePrompt = false;
                 
@@ -1164,7 +1161,7 @@ namespace zendeNia
             string newName = string.Empty;
             string filePath = null;
 
-            using (Transfer transf = new Transfer("Export", DriveType.Harddisks, lname, Cl_Global.NavigationPath))
+            using (DalteDex.Transfer transf = new DalteDex.Transfer("Export", DalteDex.DriveType.Harddisks, lname, Cl_Global.NavigationPath))
             {
                 if (transf.ShowDialog() != DialogResult.OK)
                 {
@@ -1219,7 +1216,7 @@ namespace zendeNia
             }
             else
             {
-                using (Transfer transf = new Transfer("Import", DriveType.Harddisks, string.Empty, Cl_Global.NavigationPath))
+                using (DalteDex.Transfer transf = new DalteDex.Transfer("Import", DalteDex.DriveType.Harddisks, string.Empty, Cl_Global.NavigationPath))
                 {
                     transf.OverwritePrompt = false; 
                     while (loop)
@@ -1385,7 +1382,7 @@ namespace zendeNia
 			string dirName = string.Empty;
 			string unzipDir = string.Empty;
 
-			using (Transfer transf = new Transfer("Import", DriveType.Harddisks, string.Empty, Cl_Global.NavigationPath))
+			using (DalteDex.Transfer transf = new DalteDex.Transfer("Import", DalteDex.DriveType.Harddisks, string.Empty, Cl_Global.NavigationPath))
 			{
 				transf.OverwritePrompt = false ;
 				while (loop)
@@ -1530,7 +1527,7 @@ namespace zendeNia
 			string dirName = string.Empty;
 			string unzipDir = string.Empty;
 
-			using (Transfer transf = new Transfer("Import", DriveType.Harddisks, string.Empty, Cl_Global.NavigationPath))
+			using (DalteDex.Transfer transf = new DalteDex.Transfer("Import", DalteDex.DriveType.Harddisks, string.Empty, Cl_Global.NavigationPath))
 			{
 				transf.OverwritePrompt = false ;
 				while (loop)
@@ -1947,7 +1944,7 @@ namespace zendeNia
 	            }
 	            string newName = string.Empty ;
 	            string filePath = null;
-	            using (Transfer transf = new Transfer("Export", DriveType.Harddisks, mname, Cl_Global.NavigationPath))
+	            using (DalteDex.Transfer transf = new DalteDex.Transfer("Export", DalteDex.DriveType.Harddisks, mname, Cl_Global.NavigationPath))
 	            {
 	                if (transf.ShowDialog() != DialogResult.OK)
 	                {
@@ -1981,7 +1978,7 @@ namespace zendeNia
             string fileName =string.Empty;
             string sourcePath = string.Empty;
 
-            using (Transfer transf = new Transfer("Import", DriveType.Harddisks, string.Empty, Cl_Global.NavigationPath))
+            using (DalteDex.Transfer transf = new DalteDex.Transfer("Import", DalteDex.DriveType.Harddisks, string.Empty, Cl_Global.NavigationPath))
             {
                 transf.OverwritePrompt = false;
                 while (loop)
@@ -2402,7 +2399,7 @@ namespace zendeNia
             string newName = string.Empty ;
             string filePath = null;
 
-            using (Transfer transf = new Transfer("Export", DriveType.Harddisks, mname, Cl_Global.NavigationPath))
+            using (DalteDex.Transfer transf = new DalteDex.Transfer("Export", DalteDex.DriveType.Harddisks, mname, Cl_Global.NavigationPath))
             {
                 if (transf.ShowDialog() != DialogResult.OK)
                 {

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using OBMENO_PaL;
 
 namespace zendeNia
 {

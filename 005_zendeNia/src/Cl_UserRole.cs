@@ -1,4 +1,3 @@
-using OBMENO_PaL;
 
 namespace zendeNia
 {

@@ -6,10 +6,7 @@ using obmeno.Plan;
 using aldenor.GEO;
 using aldenor.VDRAW;
 using zendeNia.Global;
-using ObmenoMessageBoxen;
 using System.Windows.Forms;
-using Heavy_Machines.Hardware.Excav.Base;
-using aldenor.Util;
 
 namespace zendeNia
 {
@@ -163,10 +160,10 @@ namespace zendeNia
 
 			switch (eAktView)
 			{
-				case talreLia.eView.PVIEW_TOP: _cs = "View_TOP"; break;
-				case talreLia.eView.PVIEW_TOPFORWARD: _cs = "View_TOPFORWARD"; break;
-				case talreLia.eView.PVIEW_CROSSWISE: _cs = "View_CROSSWISE"; break;
-				case talreLia.eView.PVIEW_LENGTHWISE: _cs = "View_LENGTHWISE"; break;
+				case talreLia.eView.Top: _cs = "View_TOP"; break;
+				case talreLia.eView.Top_Forward: _cs = "View_TOPFORWARD"; break;
+				case talreLia.eView.Crosswise: _cs = "View_CROSSWISE"; break;
+				case talreLia.eView.Lengthwise: _cs = "View_LENGTHWISE"; break;
 			}
 			ClearView(_cs);
 		}

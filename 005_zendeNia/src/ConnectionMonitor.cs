@@ -5,7 +5,7 @@ using System.Net.NetworkInformation;
 using zendeNia.Alarm;
 using zendeNia.Global;
 using GalvoNix;
-using GalvoNix.Cl_Connection;
+using static GalvoNix.Cl_Connection;
 
 namespace zendeNia
 {

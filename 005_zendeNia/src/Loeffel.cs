@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using zendeNia.Sensor;
+using GalvoNix;
 using talreLia;
 using aldenor.GEO;
 using aldenor.Tools;
@@ -33,11 +34,11 @@ namespace zendeNia
             // Dimensions are created here so that DefComplete finds an object to check; a
             // definition that still has zero lengths counts as incomplete.
             m_clDimensions = new Cl_BucketDimensions();
-            m_sensorSchwenk = new CL_Sensor_Modbus("Schwenklöffelsensor", eSensor.Schwenklöffelsensor);
+            m_sensorSchwenk = new CL_Sensor_Modbus("Schwenklöffelsensor", eSensor.Schwenkloeffelsensor);
             // The Modbus address is taken from the numeric value of the sensor type, so each
             // sensor kind gets its own fixed bus address.
             m_sensorSchwenk.Adresse = (byte)m_sensorSchwenk.SensorTyp;
-            m_sensorTilt = new CL_Sensor_Modbus("LöffelRotatorsensor", eSensor.Rotatorsensor);
+            m_sensorTilt = new CL_Sensor_Modbus("LöffelRotatorsensor", eSensor.LoeffelRotatorsensor);
             m_sensorTilt.Adresse = (byte)m_sensorTilt.SensorTyp;
         }
 

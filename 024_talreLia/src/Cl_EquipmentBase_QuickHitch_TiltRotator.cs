@@ -152,8 +152,8 @@ namespace talreLia
     public class Cl_Pram
     {
         public ePramStatus Status { get; set; } = ePramStatus.Undefinied;
-        [XmlIgnore] public Point3D Position { get; } = new Point3D();
-        [XmlIgnore] public double Richtung { get; private set; }
+        public Point3D Position { get; set; } = new Point3D();
+        public double Richtung { get; set; }
         [XmlIgnore] public eView AktView { get; private set; }
 
         public void DataChanged(Point3D clPoint, double dRichtung)
@@ -164,6 +164,7 @@ namespace talreLia
         }
         public void Draw(eView eAktView) { AktView = eAktView; }
         public void Delete_Pram() { Status = ePramStatus.Undefinied; }
+        public Cl_Pram Clone() { return new Cl_Pram { Status = Status, Position = new Point3D(Position), Richtung = Richtung }; }
     }
 
     /// <summary>Lengths of one boom or stick (pin D to F/G and the bucket link points).</summary>

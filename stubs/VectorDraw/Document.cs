@@ -70,6 +70,7 @@ namespace VectorDraw.Professional.vdCollections
         public vdLineTypes() { name = l => l.Name; }
         public vdLineType DPIDash => FindName("DPIDash") ?? Make("DPIDash");
         public vdLineType Solid => FindName("Solid") ?? Make("Solid");
+        public vdLineType ByLayer => FindName("ByLayer") ?? Make("ByLayer");
         vdLineType Make(string n) { var l = new vdLineType { Name = n }; AddItem(l); return l; }
     }
     public class vdTextstyles : vdNamedCollection<vdTextstyle>
@@ -318,6 +319,7 @@ namespace VectorDraw.Professional.vdObjects
             else if (o.Handle.Value >= nextHandle) nextHandle = o.Handle.Value + 1;
             o.Document = this; byHandle[o.Handle.Value] = o;
             if (o is vdFigure f && f.Layer == null) f.Layer = ActiveLayer;
+            if (o is vdFigure g && g.LineType == null) g.LineType = ActiveLineType;
             if (o is vdBlock b) b.Entities.Owner = this;
             if (o is vdLayout l) l.Entities.Owner = this;
             IsModified = true;
@@ -335,7 +337,7 @@ namespace VectorDraw.Professional.vdObjects
         {
             byHandle.Clear(); nextHandle = 1; Register(Model);
             Views.Clear(); Layers.Clear(); Blocks.Clear(); LineTypes.Clear(); TextStyles.Clear(); LayOuts.Clear(); Selections.Clear(); Model.Entities.Clear();
-            ActiveLayer = Layers.Add("0"); ActiveTextStyle = TextStyles.Standard; ActiveLineType = LineTypes.Solid; ActiveLayOut = null; FileName = ""; IsModified = false;
+            ActiveLayer = Layers.Add("0"); ActiveTextStyle = TextStyles.Standard; ActiveLineType = LineTypes.ByLayer; ActiveLayOut = null; FileName = ""; IsModified = false;
         }
 
         public void Redraw(bool b) { RedrawCount++; }

@@ -71,6 +71,7 @@ namespace VectorDraw.Professional.vdPrimaries
         public vdLayer Layer { get; set; }
         public vdColor PenColor { get; set; } = new vdColor { ByLayer = true };
         public vdLineType LineType { get; set; }
+        public override void setDocumentDefaults() { if (Document != null) LineType = Document.ActiveLineType; }
         public double LineTypeScale { get; set; } = 1;
         public VdConstLineWeight LineWeight { get; set; } = VdConstLineWeight.LW_BYLAYER;
         public VisibilityEnum visibility { get; set; }

@@ -35,7 +35,7 @@ namespace jaltaVan
             this.BUT_Signal.TabIndex = 0;
             this.BUT_Signal.UseVisualStyleBackColor = true;
 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList1.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) }); // blank placeholders: the .resx with the images is missing
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "ok.png");
             this.imageList1.Images.SetKeyName(1, "kreuz.png");

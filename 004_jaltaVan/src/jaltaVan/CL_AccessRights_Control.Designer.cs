@@ -44,7 +44,7 @@ namespace jaltaVan
             this.BUT_AdminAcc.UseVisualStyleBackColor = true;
             this.BUT_AdminAcc.Click += new System.EventHandler(this.BUT_Click);
 
-            this.imageList2.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList2.ImageStream")));
+            this.imageList2.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) }); // blank placeholders: the .resx with the images is missing
             this.imageList2.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList2.Images.SetKeyName(0, "ok.png");
             this.imageList2.Images.SetKeyName(1, "kreuz.png");

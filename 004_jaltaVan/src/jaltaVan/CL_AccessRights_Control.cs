@@ -42,7 +42,7 @@ namespace jaltaVan
             // change.
             set
             {
-                BUT_AdminAcc.ImageIndex = (value ? 2 : 3);
+                BUT_AdminAcc.ImageIndex = (value ? 0 : 1);
                 if (m_AdminAllow != value)
                 {
                     m_AdminAllow = value;

@@ -10,7 +10,6 @@ using Util;
 
 
 using aldenor.Tools;
-using aldenor.Resources;
 
 namespace jaltaVan
 {
@@ -594,7 +593,7 @@ namespace jaltaVan
             this.BUT_Cancel.Font = new System.Drawing.Font("Microsoft Sans Serif", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.BUT_Cancel.Location = new System.Drawing.Point(104, 577);
             this.BUT_Cancel.Name = "BUT_Cancel";
-            this.BUT_Cancel.RoundCorners = ((Util.Corners)(15));
+            this.BUT_Cancel.RoundCorners = ((ObviZa.Corners)(15));
             this.BUT_Cancel.Size = new System.Drawing.Size(110, 59);
             this.BUT_Cancel.TabIndex = 9;
             this.BUT_Cancel.Text = "Cancel";

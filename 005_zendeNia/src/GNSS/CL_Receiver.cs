@@ -1,4 +1,4 @@
-using GalvoNix.Cl_Connection;
+using static GalvoNix.Cl_Connection;
 
 namespace zendeNia.GNSS
 {

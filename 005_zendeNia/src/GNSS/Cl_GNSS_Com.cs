@@ -91,8 +91,8 @@ namespace zendeNia.GNSS
         private int m_actualBuflen = 0;
         private System.Text.ASCIIEncoding enc = new System.Text.ASCIIEncoding();
         private SerialClient m_serialClient;
-        private Util.AsyncTcpClient m_tcpClient;
-        private Util.AsyncTcpClient m_CorrData_tcpClient ;
+        private obmeno.Util.AsyncTcpClient m_tcpClient;
+        private obmeno.Util.AsyncTcpClient m_CorrData_tcpClient ;
         private static string ComPortRover = string.Empty;
         private ConnectionMode m_connectionMode = ConnectionMode.ConnTcp;
         private bool m_connected = false;
@@ -501,7 +501,7 @@ namespace zendeNia.GNSS
                 {
                     // IPAddress.Parse throws on a host name or malformed address. Because this is
                     // outside the try, it propagates out of the constructor.
-                    m_tcpClient = new Util.AsyncTcpClient(IPAddress.Parse(ipAddress), portNMEA);
+                    m_tcpClient = new obmeno.Util.AsyncTcpClient(IPAddress.Parse(ipAddress), portNMEA);
 
                     try
                     {
@@ -557,7 +557,7 @@ namespace zendeNia.GNSS
                         {
                             // A separate write socket is opened only when the write port differs
                             // from the NMEA port.
-                            m_CorrData_tcpClient = new Util.AsyncTcpClient(IPAddress.Parse(ipAddress), portCorrDataWrite);
+                            m_CorrData_tcpClient = new obmeno.Util.AsyncTcpClient(IPAddress.Parse(ipAddress), portCorrDataWrite);
 
                             try
                             {
@@ -2250,7 +2250,7 @@ namespace zendeNia.GNSS
 
                 if (!cancel)
                 {
-                    m_tcpClient = new Util.AsyncTcpClient(IPAddress.Parse(ipAddress), portNMEA);
+                    m_tcpClient = new obmeno.Util.AsyncTcpClient(IPAddress.Parse(ipAddress), portNMEA);
 
                     try
                     {
@@ -2297,7 +2297,7 @@ namespace zendeNia.GNSS
                     {
                         if (portCorrDataWrite != portNMEA)
                         {
-                            m_CorrData_tcpClient = new Util.AsyncTcpClient(IPAddress.Parse(ipAddress), portCorrDataWrite);
+                            m_CorrData_tcpClient = new obmeno.Util.AsyncTcpClient(IPAddress.Parse(ipAddress), portCorrDataWrite);
 
                             try
                             {

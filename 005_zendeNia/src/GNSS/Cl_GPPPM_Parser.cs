@@ -6,7 +6,6 @@ using obmeno;
 using zendeNia.Global;
 
 using obmeno.Util;
-using obmeno.Data;
 
 namespace zendeNia.GNSS
 {

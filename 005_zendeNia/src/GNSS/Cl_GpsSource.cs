@@ -3,10 +3,6 @@ using System.Windows.Forms;
 using System.Timers;
 
 using zendeNia;
-using zendeNia.SBF;
-using zendeNia.MBX;
-using zendeNia.TPS;
-using garviLor_Korrekturdaten;
 
 
 

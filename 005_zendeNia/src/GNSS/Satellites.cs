@@ -1,5 +1,5 @@
 using zendeNia.Alarm;
-using GalvoNix.Cl_Connection;
+using static GalvoNix.Cl_Connection;
 using System;
 
 namespace zendeNia.GNSS

@@ -5,7 +5,6 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using aldenor.GEO;
-using aldenor.DB;
 using zendeNia;
 using zendeNia.Sensor;
 using obmeno.Util;

@@ -6,17 +6,9 @@ using System.Drawing;
 using System.IO;
 using System.Xml.Serialization;
 using VectorDraw.Geometry;
-using aldenor_Tools.Util;
 using obmeno.PaL;
 using obmeno.Util;
 
-using PaL = obmeno.PaL.Pal;
-using pt = VectorDraw.Geometry.Point3d;
-using pt2 = VectorDraw.Geometry.Point2d;
-using line = VectorDraw.Geometry.Line3d;
-using vec = VectorDraw.Geometry.Vector3d;
-using ang = VectorDraw.Geometry.Angle;
-using obmeno.Machines;
 using zendeNia;
 
 

@@ -4,10 +4,7 @@ using System.ServiceModel;
 using System.Windows.Forms;
 
 using aldenor.GEO;
-using aldenor.GEO.XLS;
 using zendeNia;
-using aldenorResources;
-using obmenoResources;
 
 
 namespace GalvoNix

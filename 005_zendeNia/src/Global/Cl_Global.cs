@@ -11,13 +11,11 @@ using System.Threading;
 
 using GalvoNix;
 
-using zendeNia.Debug;
 using zendeNia.Logging;
 
 using obmeno.Util;
 using OBMENOLizenz;
 using zendeNia.Joystick;
-using GalvoNix.PosBucket;
 using OBMENOMessageBoxen;
 using TelvaLix;
 using SplashScreenClientLib;
@@ -394,7 +392,13 @@ namespace zendeNia.Global {
             set { m_clConfigManager = value; }
         }
 
-        private static StatusBar_delegate m_statusBarDelegate = null;
+        // Until a form takes the status bar over, the values are kept in StatusBarComps (callers do not test for null).
+        private static StatusBar_delegate m_statusBarDelegate = (item, text) => {
+            if (item == StatusBarItem.GNSS_Genauigkeit) m_statusBarComps.genauigkeit = text;
+            else if (item == StatusBarItem.Korrekturdaten) m_statusBarComps.korrekturdaten = text;
+            else if (item == StatusBarItem.PDOP) m_statusBarComps.pdop = text;
+            else m_statusBarComps.nrOfSatellites = text;
+        };
         public static StatusBar_delegate StatusBarDelegate {
             get { return m_statusBarDelegate; }
             set { m_statusBarDelegate = value; }
@@ -592,6 +596,7 @@ namespace zendeNia.Global {
 
         public static void InitApplication() {
             string computerInfo = string.Empty;
+            try { // no WMI (e.g. under Mono): model unknown
             ManagementObjectSearcher mosComputerInfo = new
                 ManagementObjectSearcher("root\\CIMV2",
                 "SELECT * FROM Win32_ComputerSystem");
@@ -599,6 +604,7 @@ namespace zendeNia.Global {
             foreach (ManagementObject moComputerInfo in mosComputerInfo.Get()) {
                 computerInfo = moComputerInfo["Model"].ToString();        
             }
+            } catch (NotImplementedException) { }
 
             // Computers whose WMI model starts with "FZ" count as Toughpad. Everything else,
             // including an empty model, counts as Notepad. If several results come back, the last
@@ -1034,7 +1040,7 @@ namespace zendeNia.Global {
                 //already initialized    
             } else {
                 m_ResizeInfo_Normal.Add(form.Name, form.Font);
-                foreach (Control c in form.Controls) {
+                foreach (System.Windows.Forms.Control c in form.Controls) {
                     m_ResizeInfo_Normal.Add(form.Name + "." + c.Name, c.Font);
                 }
             }

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Net;
 using System.Net.Sockets;
-using aldenor.Util;
-using Util = obmeno.Util;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -11,9 +9,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using zendeNia.Global;
 using zendeNia.Alarm;
-using zendeNia.Koord;
-using zendeNia.KoorTrans;
-using obmeno.Global;
 using talreLia;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -71,7 +66,7 @@ namespace zendeNia.Joystick
         static int marshaledRight = 3;
 
         // Client class variables
-        private static Util.AsyncTcpClient m_tcpClient;
+        private static obmeno.Util.AsyncTcpClient m_tcpClient;
         private System.Threading.Timer tmr_ReadMaxWait;
         private static TimerCallback m_timerDelegate;
         private static Thread MadCatzThread;
@@ -106,12 +101,12 @@ namespace zendeNia.Joystick
         //sting to eView
         private static Dictionary<string, eView> valStrViewDict = new Dictionary<string, eView>()
         {
-            {"3D",   eView.View3Dnew},
-            {"T",    eView.ViewTop},
-            {"TF",   eView.ViewTopFront},
-            {"L",    eView.ViewLeft},
-            {"C",    eView.ViewCabin},
-            {"O",    eView.ViewOff},
+            {"3D",   eView.Start_3D},
+            {"T",    eView.Top},
+            {"TF",   eView.Top_Forward},
+            {"L",    eView.Lengthwise},
+            {"C",    eView.Crosswise},
+            {"O",    eView.Unkown},
         };
         //string to eZoom
         private static Dictionary<string, eZoom> valStrZoomDict = new Dictionary<string, eZoom>()
@@ -199,7 +194,7 @@ namespace zendeNia.Joystick
             // wait some time for madcatz be initialized
             System.Threading.Thread.Sleep(5000);
             obmeno.Util.Logger.writeToLogFile("(JS_connnection) creating tcpClient");
-            m_tcpClient = new Util.AsyncTcpClient(IPAddress.Parse(IP), PORT);
+            m_tcpClient = new obmeno.Util.AsyncTcpClient(IPAddress.Parse(IP), PORT);
             m_blockBuffer = new byte[BUFSIZE];
             try
             {
@@ -217,7 +212,7 @@ namespace zendeNia.Joystick
                 if (m_tcpClient.Connected)
                 {
                     // ------ Event handling
-                    m_tcpClient.ResultProcessDelegate += new aldenor.Util.ResultProcess_delegate(this.TcpReadCallback);
+                    m_tcpClient.ResultProcessDelegate += new obmeno.Util.ResultProcess_delegate(this.TcpReadCallback);
 
                     m_Connected = true;
 
@@ -582,7 +577,7 @@ namespace zendeNia.Joystick
         {
             // Unsubscribing with a new delegate instance works because delegate removal compares
             // target and method, not the instance.
-            m_tcpClient.ResultProcessDelegate -= new aldenor.Util.ResultProcess_delegate(this.TcpReadCallback);
+            m_tcpClient.ResultProcessDelegate -= new obmeno.Util.ResultProcess_delegate(this.TcpReadCallback);
             // if me started the external exe we stop it now
             try
             {

@@ -106,7 +106,7 @@ namespace zendeNia.Sensor
 				{eSensor.RotatorSchwenksensor, false},
 				{eSensor.OberwagenLaengsNeigungssensor, false},
 				{eSensor.OberwagenQuerNeigungssensor, false},
-				{eSensor.Hubwinkelabgriff, false},
+				{eSensor.Mastsensor, false},
 				{eSensor.Notdefined17, false},
 			};
 
@@ -143,7 +143,7 @@ namespace zendeNia.Sensor
 				gsm = Cl_Global.MachineUserConfig.Schild.Sensors.MastSensor;
 				if (gsm == null)
 				{
-					gsm = new CL_Sensor_Modbus(eSensor.Hubwinkelabgriff);
+					gsm = new CL_Sensor_Modbus(eSensor.Mastsensor);
 					gsm.Name = "Mastsensor"; gsm.SmName = "Mastsensor";
 					gsm.CalibrationContainer = new Cl_AngleCalibrationContainer();
 					Cl_Global.MachineUserConfig.Schild.Sensors.MastSensor = gsm;
@@ -174,7 +174,7 @@ namespace zendeNia.Sensor
 				cl_alarm.SetAlarmStatus(cl_alarm.Alarm_Raupenmast, true);
 				cl_alarm.AlarmsRequired.Add(cl_alarm.Alarm_Raupenmast);
 
-				dict[eSensor.Hubwinkelabgriff] = true;
+				dict[eSensor.Mastsensor] = true;
 				gsm.GetValuesAnyway = true;
 				// so wird der Sensor gleich gelesen
 
@@ -692,11 +692,11 @@ namespace zendeNia.Sensor
 				{eSensor.RotatorSchwenksensor, false},
 				{eSensor.Stielsensor, false},
 				{eSensor.Verstellauslegersensor, false},
-				{eSensor.Notdefined21, false},
-				{eSensor.Notdefined1, false},
+				{eSensor.Stiel2sensor, false},
+				{eSensor.Fabrikneusensor, false},
 				{eSensor.Notdefined17, false},
-				{eSensor.Hubwinkelabgriff, false},
-				{eSensor.Notdefined0, false}
+				{eSensor.Mastsensor, false},
+				{eSensor.None, false}
 			};
 
 			List<int> listToDelete = new List<int>();

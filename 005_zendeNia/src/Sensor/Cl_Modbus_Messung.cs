@@ -13,7 +13,8 @@ using zendeNia.Global;
 using OBMENOMessageBoxen;
 using obmeno.Util;
 using GalvoNix;
-using GalvoNix.Cl_Connection;
+using static GalvoNix.Cl_Connection;
+using ConnectionMode = GalvoNix.Cl_Connection.ConnectionMode;
 using SplashScreenClientLib;
 
 using Cl_Global = zendeNia.Global.Cl_Global;
@@ -23,7 +24,6 @@ using System.Timers;
 using zendeNia.GNSS;
 using System.Management;
 using System.Reflection;
-using zendeNia.Util;
 
 namespace zendeNia.Sensor
 {

@@ -1,13 +1,6 @@
 using System.Windows.Forms;
-using obsanixOBMENO;
 using VectorDraw.Geometry;
-using VectorDraw.Serialize;
-using garviLor_Tools;
 using talreLia;
-using obsanixDigiSens;
-using obsanixDisplayControl;
-using obsanixBFA;
-using modbus;
 using System.Xml.Serialization;
 
 namespace zendeNia.Sensor

@@ -48,7 +48,7 @@ namespace zendeNia.Sensor
 				{eSensor.None                            , "None"                          } , // 0
 				{eSensor.Fabrikneusensor                 , "Fabrikneusensor"               } , // 1
 				{eSensor.OberwagenLaengsNeigungssensor   , "OberwagenLaengsNeigungssensor" } , // 2
-				{eSensor.AnbaugeraeteWechsel             , "AnbaugeraeteWechsel"           } , // 3
+				{eSensor.Notdefined3                     , "AnbaugeraeteWechsel"           } , // 3
 				{eSensor.OberwagenQuerNeigungssensor     , "OberwagenQuerNeigungssensor"   } , // 4
 				{eSensor.Schwenkauslegersensor           , "Schwenkauslegersensor"         } , // 5
 				{eSensor.Auslegersensor                  , "Auslegersensor"                } , // 6

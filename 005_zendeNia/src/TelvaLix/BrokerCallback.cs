@@ -7,6 +7,7 @@ using System.ServiceModel;
 using System.Threading;
 using System.Timers;
 using obmeno.Util;
+using zendeNia.GNSS;
 
 namespace TelvaLix
 {

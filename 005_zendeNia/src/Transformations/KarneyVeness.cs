@@ -2,7 +2,7 @@ using System;
 
 namespace Transformations
 {
-    internal class KarneyVeness
+    public class KarneyVeness
     {
         public Utm UTM
         {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using aldenor.Tools;
 using zendeNia.Global;
-using OBMENO_PaL;
 using OBMENO_Util;
 
 namespace zendeNia.Warnings

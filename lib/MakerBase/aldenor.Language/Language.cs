@@ -32,6 +32,12 @@ namespace aldenor.Language
             return !m_bUseInternal && key != null && strings.TryGetValue(key, out s) ? s : defaultText;
         }
 
+        /// <summary>Sets the control's text to the translation of key (its current text when the table has none).</summary>
+        public void Translate(string key, System.Windows.Forms.Control ctrl)
+        {
+            ctrl.Text = Translate(key, ctrl.Text);
+        }
+
         /// <summary>Text of a resource key in the current language, or the key itself.</summary>
         public string GetResourceTranslation(string key) { return Translate(key, key); }
 

@@ -51,11 +51,12 @@ namespace aldenor.GEO
             return best;
         }
 
-        /// <summary>Thins the line out: drops points closer than dTol in plan to the last kept point (the last point stays).</summary>
+        /// <summary>Thins the line out: drops points so that no neighbours stay closer than dTol in plan (first and last point stay).</summary>
         public void PunkteAusduennen_2D(double dTol)
         {
             for (int i = Count - 2, k = Count - 1; i > 0; i--)
-                if (this[i].Distance2D(this[k]) < dTol) RemoveAt(i); else k = i;
+                if (this[i].Distance2D(this[k]) < dTol) { RemoveAt(i); k--; } else k = i;
+            if (Count > 2 && this[0].Distance2D(this[1]) < dTol) RemoveAt(1);
         }
     }
 

@@ -30,6 +30,8 @@ namespace obmeno.PaL
         public double Scale = 1.0;
         public string Precision = string.Empty;
         public string DeviceInfo = string.Empty;
+        /// <summary>File attached to the point (photo, document), empty when none.</summary>
+        public string Attachment = string.Empty;
         public DateTime Date = DateTime.Now;
         [XmlIgnore] public VectorDraw.Professional.vdObjects.vdHandle VdrawHandle;
 
@@ -46,6 +48,7 @@ namespace obmeno.PaL
         public bool IsArea;
         public double Width;
         public CL_aldenorColor aldenorColor = new CL_aldenorColor();
+        public string Attachment = string.Empty;
         [XmlIgnore] public VectorDraw.Professional.vdObjects.vdHandle VdrawHandle;
 
         public CL_obmenoLineAttributes Clone() { return (CL_obmenoLineAttributes)MemberwiseClone(); }

@@ -113,6 +113,9 @@ namespace obmeno.PaL
                 Entries.Add("Solid" + c.Name, new CL_obmenoLineSymbol("Solid" + c.Name, 0.05, "Solid", "OBMENO_Lines" + c.Name, c.ToArgb(), this, "SOLID", ""));
         }
 
+        /// <summary>The guidance screen's line symbols: the standard set.</summary>
+        public void DefineStandard_Navi() { DefineStandard(); }
+
         public void LoadUserSymbolTableFromFile(string file, string directory)
         {
             if (!File.Exists(file)) return;

@@ -1,0 +1,54 @@
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using zendeNia;
+using Xunit;
+
+namespace Core.Tests
+{
+    public class DataStoreTests
+    {
+        /// <summary>The operator picks folder dir (and, for an import, the file) in the Transfer dialog and presses the button.</summary>
+        private static void Transfer(string dir, string file)
+        {
+            Ui.Schritte.Enqueue(f =>
+            {
+                Ui.Find<Label>(f, "LBL_Path").Text = dir;
+                Ui.Find<TextBox>(f, "TXT_Dateiname").Text = file != null ? Path.GetFileName(file) : "";
+                if (file != null) f.GetType().GetField("AlterDateiname", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(f, file); // the file picked in the folder tree
+                Ui.Click(f, "BTN_OK");
+            });
+        }
+
+        [Fact]
+        public void Site_ExportAsZip_Delete_ImportAgain()
+        {
+            string dir = Ui.Scratch();
+            Pilot.Start();
+            string site = Path.Combine(dir, "current", "Baustelle", "B1");
+            Directory.CreateDirectory(site);
+            File.WriteAllText(Path.Combine(site, "Festpunkte.koo"), "P1 100.0 200.0 300.0");
+            string usb = Path.Combine(dir, "usb");
+            Directory.CreateDirectory(usb);
+
+            Transfer(usb, null);
+            Assert.True(Cl_ImportExportDelete.ExportBaustelle("B1"), string.Join("\n", Ui.Dialoge));
+            string zip = Path.Combine(usb, "Baustelle", "Baustelle_B1.zip");
+            using (ZipArchive a = ZipFile.OpenRead(zip))
+                Assert.Contains("B1/Festpunkte.koo", a.Entries.Select(e => e.FullName.Replace('\\', '/')));
+
+            Assert.True(Cl_ImportExportDelete.DeleteBaustelle("B1")); // "really delete?" answered yes
+            Assert.False(Directory.Exists(site));
+            Assert.True(File.Exists(Path.Combine(dir, "deleted", "Baustelle", "B1", "Festpunkte.koo")));
+
+            string newEntry;
+            Transfer(Path.GetDirectoryName(zip), zip);
+            Assert.True(Cl_ImportExportDelete.ImportBaustelle(out newEntry), string.Join("\n", Ui.Dialoge));
+            Assert.Equal("B1", newEntry);
+            Assert.Equal("P1 100.0 200.0 300.0", File.ReadAllText(Path.Combine(site, "Festpunkte.koo")));
+            Assert.Contains("B1", File.ReadAllText(Path.Combine(dir, "modified", "ChangeLog.txt")));
+        }
+    }
+}
