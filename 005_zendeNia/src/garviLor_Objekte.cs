@@ -401,6 +401,11 @@ namespace zendeNia
 			    { eMisc.SplittedWindow, "false" },
 			    { eMisc.ToggleHighLow,  "true" },
 			    { eMisc.CoPilotEnable,  "false" },
+			    { eMisc.LogCommDebug,   "false" },
+			    { eMisc.HW_Bandit,      "true" },
+			    { eMisc.BackhoeLeftGrappleCornerTipX,  "0.5" },
+			    { eMisc.BackhoeRightGrappleCornerTipX, "0.5" },
+			    { eMisc.BackhoeRightGrappleCornerTipY, "0.5" },
 			};
 
 		// String mapping for misc data

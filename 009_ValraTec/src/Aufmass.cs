@@ -4,14 +4,10 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using aldenor.DGM;
-using aldenor.DGM.VD;
 using aldenor.VDRAW;
 using aldenor.GEO;
 using obmeno;
 using obmeno.PaL;
-using obmeno.Lizenzen;
-using obmeno.Tools.Unterstuetzung;
-using obmeno.Hoehendaten;
 using aldenor.VDRAW;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.vdCollections;
@@ -19,11 +15,6 @@ using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using obmeno.Util;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.Rendering;
-using PdfSharp;
-using PdfSharp.Pdf;
 using System.Drawing;
 
 namespace ValraTec

@@ -2,14 +2,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using obmeno.PaL;
-using obmeno.Lizenzen;
-using obmeno.Drucken;
-using obmeno.Tools;
 using obmeno.Util;
-using obmeno.Projekt.Anlegen;
 using aldenor.GEO;
 using aldenor.VDRAW;
-using obmeno.Tools.Unterstuetzung;
 
 namespace ValraTec
 {

@@ -9,6 +9,7 @@ using VectorDraw.Geometry;
 using VectorDraw.Professional.vdPrimaries;
 using aldenor.GEO;
 using aldenor.DGM_VD;
+using obmeno.Util;
 
 namespace ValraTec
 {
@@ -18,6 +19,10 @@ namespace ValraTec
     /// </summary>
     class Maincontroller
     {
+        /// <summary>Pit shape as stored in Grubenart.</summary>
+        public enum eGrubenart { Kreis = 0 }
+        /// <summary>Capture mode as stored in AufnahmeArt (keine: none chosen yet).</summary>
+        public enum PunkteAufnahmeEingabeWeise { keine = 0 }
         internal static Maincontroller m_Daten;
 
 
@@ -682,7 +687,7 @@ namespace ValraTec
                 // Example: Baustelle "A" with Gewerk "B" gives
                 // C:\obmeno-pilot-data\Current\Baustelle\A\Gewerk\B\Baugrube. Path.Combine
                 // throws on a null segment, so assigning null here fails.
-                m_SpeichernVerzeichniss = System.IO.Path.Combine("C:\\obmeno-pilot-data", "Current", "Baustelle", m_Baustelle, "Gewerk", m_Gewerk, "Baugrube");
+                m_SpeichernVerzeichniss = System.IO.Path.Combine("C:\\obmeno-pilot-data", "current", "Baustelle", m_Baustelle, "Gewerk", m_Gewerk, "Baugrube");
             }
         }
 
@@ -695,7 +700,7 @@ namespace ValraTec
                 m_Gewerk = value;
                 // Same path as the Baustelle setter. The trade folder is its parent, e.g.
                 // ...\Baustelle\A\Gewerk\B.
-                m_SpeichernVerzeichniss = System.IO.Path.Combine("C:\\obmeno-pilot-data", "Current", "Baustelle", m_Baustelle, "Gewerk", m_Gewerk, "Baugrube");
+                m_SpeichernVerzeichniss = System.IO.Path.Combine("C:\\obmeno-pilot-data", "current", "Baustelle", m_Baustelle, "Gewerk", m_Gewerk, "Baugrube");
                 // Only this setter refreshes the trade folder. If Baustelle is assigned after
                 // Gewerk, GewerkVerzeichniss still points below the previous site, so the site
                 // should be set first.

@@ -11,22 +11,19 @@ using VectorDraw.Geometry;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.ActionUtilities;
-using VectorDraw.Professional.Utilities;
 using aldenor.VDRAW;
-using aldenor.DGM_VDRAW;
 using aldenor.DGM;
-using aldenor.Tools_VDRAW;
-using aldenor.Errors;
 using OBMENOMessageBoxen;
 
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.IO;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.Rendering;
-using PdfSharp;
-using PdfSharp.Pdf;
-using PdfSharp.Drawing;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.IO;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes;
+using MigraDocCore.Rendering;
+using PdfSharpCore;
+using PdfSharpCore.Pdf;
+using PdfSharpCore.Drawing;
 using System.Threading;
 
 
@@ -39,7 +36,7 @@ namespace ValraTec
     /// </summary>
     class Messprotokoll
     {
-        private static MigraDoc.DocumentObjectModel.Document document = new MigraDoc.DocumentObjectModel.Document();
+        private static MigraDocCore.DocumentObjectModel.Document document = new MigraDocCore.DocumentObjectModel.Document();
         static OBMENO_Firmendaten.Firmendaten Firmendaten = new OBMENO_Firmendaten.Firmendaten();//1.1.1.10
         /// <summary>
         /// Empty until the signature dialogs have run, which leaves the name lines blank.
@@ -154,7 +151,8 @@ namespace ValraTec
             // A new Document every time. Reusing the static field would add a second section on
             // each render.
             document = new Document();
-            document.DefaultPageSetup.Orientation = MigraDoc.DocumentObjectModel.Orientation.Landscape;
+            if (ImageSource.ImageSourceImpl == null) ImageSource.ImageSourceImpl = new PdfSharpCore.Utils.ImageSharpImageSource<SixLabors.ImageSharp.PixelFormats.Rgba32>();
+            document.DefaultPageSetup.Orientation = MigraDocCore.DocumentObjectModel.Orientation.Landscape;
             document.Info.Title = Maincontroller.Daten.Uebersetzung.UebersetzeText("PDF_Titel","Messdaten Protokoll");//1.0.4.06
             document.Info.Subject = Maincontroller.Daten.Uebersetzung.UebersetzeText("PDF_Baustelle", "Baustelle") + "/" +
                                     Maincontroller.Daten.Uebersetzung.UebersetzeText("PDF_Gewerk", "Gewerk") + " : " +
@@ -166,7 +164,7 @@ namespace ValraTec
             // The DDL copy is only a side file; Aufraeumen deletes it.
             DdlWriter.WriteToFile(document, Path.Combine(Maincontroller.Daten.SpeichernVerzeichniss, "Messprotokoll.mdddl"));
 
-            PdfDocumentRenderer renderer = new PdfDocumentRenderer(true, PdfFontEmbedding.Default);
+            PdfDocumentRenderer renderer = new PdfDocumentRenderer(true);
             renderer.Document = document;
             renderer.RenderDocument();
 
@@ -186,7 +184,7 @@ namespace ValraTec
 
         public static void DefineStyles()
         {
-            MigraDoc.DocumentObjectModel.Style style = document.Styles["Normal"];
+            MigraDocCore.DocumentObjectModel.Style style = document.Styles["Normal"];
             style.Font.Name = "Times New Roman";
             style.Font.Size = 8;
 
@@ -194,7 +192,7 @@ namespace ValraTec
             style.Font.Name = "Tahoma";
             style.Font.Size = 14;
             style.Font.Bold = true;
-            style.Font.Color = MigraDoc.DocumentObjectModel.Colors.DarkBlue;
+            style.Font.Color = MigraDocCore.DocumentObjectModel.Colors.DarkBlue;
             // Every Heading1 starts a new page.
             style.ParagraphFormat.PageBreakBefore = true;
             style.ParagraphFormat.SpaceAfter = 4;
@@ -214,10 +212,10 @@ namespace ValraTec
             style.ParagraphFormat.SpaceAfter = 1;
 
             style = document.Styles["Header"];
-            style.ParagraphFormat.AddTabStop("1cm", MigraDoc.DocumentObjectModel.TabAlignment.Right);
+            style.ParagraphFormat.AddTabStop("1cm", MigraDocCore.DocumentObjectModel.TabAlignment.Right);
 
             style = document.Styles["Footer"];
-            style.ParagraphFormat.AddTabStop("1cm", MigraDoc.DocumentObjectModel.TabAlignment.Center);
+            style.ParagraphFormat.AddTabStop("1cm", MigraDocCore.DocumentObjectModel.TabAlignment.Center);
         }
 
         public static void CreatePage()
@@ -230,7 +228,7 @@ namespace ValraTec
             {
                 // Set here before the signature images below read it.
                 LogoVorhanden = true;
-                MigraDoc.DocumentObjectModel.Shapes.Image image = section.Headers.Primary.AddImage(Firmendaten.EigeneFirma.LogoName);
+                MigraDocCore.DocumentObjectModel.Shapes.Image image = section.Headers.Primary.AddImage(ImageSource.FromFile(Firmendaten.EigeneFirma.LogoName));
                 image.Height = "2.5cm";
                 image.LockAspectRatio = true;
                 image.RelativeVertical = RelativeVertical.Line;
@@ -310,7 +308,7 @@ namespace ValraTec
             cell = row.Cells[0];
             // The map image must already exist under this name in SpeichernVerzeichniss when the
             // page is built.
-            cell.AddImage(Path.Combine(Maincontroller.Daten.SpeichernVerzeichniss, "tempKarte" + Maincontroller.Daten.BemassungName + ".jpg"));
+            cell.AddImage(ImageSource.FromFile(Path.Combine(Maincontroller.Daten.SpeichernVerzeichniss, "tempKarte" + Maincontroller.Daten.BemassungName + ".jpg")));
             // The map spans this row plus 22 more (rows 5 to 27) and columns 0 to 3 (3 + 6 + 2 + 7
             // = 18 cm). It must end on the same row as the box drawn by SetEdge.
             cell.MergeDown = 22;
@@ -498,7 +496,7 @@ namespace ValraTec
             // picture row to the Humusabtrag row, the same span as the map image (5 + 22 = 27).
             // Adding or removing a row between them means changing this count and MergeDown
             // together.
-            table.SetEdge(4, 5, 2, 23, Edge.Box, MigraDoc.DocumentObjectModel.BorderStyle.Single, Unit.FromPoint(1.5), Colors.Black);
+            table.SetEdge(4, 5, 2, 23, Edge.Box, MigraDocCore.DocumentObjectModel.BorderStyle.Single, Unit.FromPoint(1.5), Colors.Black);
             document.LastSection.Add(table);
 
             if (File.Exists(Path.Combine(Maincontroller.Daten.SpeichernVerzeichniss, "temp1.png")))
@@ -515,7 +513,7 @@ namespace ValraTec
                 textFrame1.Top = string.Format(CultureInfo.InvariantCulture.NumberFormat, "{0:00.0cm}",HoeheUnterschrift + Convert.ToInt32(LogoVorhanden) * BildHoehe); ;
                 textFrame1.Left = "3.0cm";
                 textFrame1.RelativeVertical = RelativeVertical.Page;
-                MigraDoc.DocumentObjectModel.Shapes.Image image1 = textFrame1.AddImage(Path.Combine(Maincontroller.Daten.SpeichernVerzeichniss, "temp1.png"));
+                MigraDocCore.DocumentObjectModel.Shapes.Image image1 = textFrame1.AddImage(ImageSource.FromFile(Path.Combine(Maincontroller.Daten.SpeichernVerzeichniss, "temp1.png")));
             }
             if (File.Exists(Path.Combine(Maincontroller.Daten.SpeichernVerzeichniss, "temp0.png")))
             {
@@ -529,7 +527,7 @@ namespace ValraTec
                 textFrame.Top = string.Format(CultureInfo.InvariantCulture.NumberFormat, "{0:00.0cm}", HoeheUnterschrift + Convert.ToInt32(LogoVorhanden) * BildHoehe); ;
                 textFrame.Left = "10.5cm";
                 textFrame.RelativeVertical = RelativeVertical.Page;
-                MigraDoc.DocumentObjectModel.Shapes.Image image = textFrame.AddImage(Path.Combine(Maincontroller.Daten.SpeichernVerzeichniss, "temp0.png"));
+                MigraDocCore.DocumentObjectModel.Shapes.Image image = textFrame.AddImage(ImageSource.FromFile(Path.Combine(Maincontroller.Daten.SpeichernVerzeichniss, "temp0.png")));
             }
         }
 

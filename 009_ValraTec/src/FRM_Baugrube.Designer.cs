@@ -13,10 +13,8 @@ using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
 using aldenor.VDRAW;
-using VectorDraw.Professional.vdSelections;
 using VectorDraw.Professional.Constants;
 using VectorDraw.Geometry;
-using VectorDraw.Professional.TypeCollection;
 using Globalization = System.Globalization;
 using Threading = System.Threading;
 namespace ValraTec
@@ -1151,7 +1149,8 @@ namespace ValraTec
 			}
 			string TXT_Speichern = Maincontroller.Daten.Uebersetzung.UebersetzeText(Text);
 			int i = TXT_Speichern.LastIndexOf('/');
-			TXT_Speichern = TXT_Speichern.Insert(i, "/" + Maincontroller.Daten.Gewerk);
+			if (i >= 0)
+				TXT_Speichern = TXT_Speichern.Insert(i, "/" + Maincontroller.Daten.Gewerk);
 			OBMENOMessageBoxen.ObmenoMessageBox FormMessageBox = new OBMENOMessageBoxen.ObmenoMessageBox(OBMENOMessageBoxen.MsgTitle.Info, OBMENOMessageBoxen.ButLayout.OK, TXT_Speichern, new Point(0, 0), new Size(0, 0), Maincontroller.Daten.Uebersetzung.aktuellesLand.Code);
 			FormMessageBox.ShowDialog();
 		}
@@ -1450,7 +1449,7 @@ namespace ValraTec
 			// 
 			// IMG_50
 			// 
-			this.IMG_50.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("IMG_50.ImageStream")));
+			for (int i = 0; i < 11; i++) this.IMG_50.Images.Add(new System.Drawing.Bitmap(1, 1)); // blank placeholders (image list resource missing)
 			this.IMG_50.TransparentColor = System.Drawing.Color.Transparent;
 			this.IMG_50.Images.SetKeyName(0, "Kreis.png");
 			this.IMG_50.Images.SetKeyName(1, "Rechteck.png");

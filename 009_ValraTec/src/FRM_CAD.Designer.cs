@@ -172,7 +172,7 @@ namespace ValraTec
             // 
             // IMG_50
             // 
-            this.IMG_50.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("IMG_50.ImageStream")));
+            for (int i = 0; i < 3; i++) this.IMG_50.Images.Add(new System.Drawing.Bitmap(1, 1)); // blank placeholders (image list resource missing)
             this.IMG_50.TransparentColor = System.Drawing.Color.Transparent;
             this.IMG_50.Images.SetKeyName(0, "rueckpfeil.png");
             this.IMG_50.Images.SetKeyName(1, "Vor.png");

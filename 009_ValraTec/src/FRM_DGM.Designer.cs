@@ -125,7 +125,7 @@ namespace ValraTec
             // 
             // IMG_48
             // 
-            this.IMG_48.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("IMG_48.ImageStream")));
+            for (int i = 0; i < 2; i++) this.IMG_48.Images.Add(new System.Drawing.Bitmap(1, 1)); // blank placeholders (image list resource missing)
             this.IMG_48.TransparentColor = System.Drawing.Color.Transparent;
             this.IMG_48.Images.SetKeyName(0, "collapse.png");
             this.IMG_48.Images.SetKeyName(1, "Expand1.png");

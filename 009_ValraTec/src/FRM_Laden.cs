@@ -4,7 +4,6 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using obmeno.PaL;
-using ValraTec.settings;
 using obmeno.Util;
 
 #endregion
@@ -19,7 +18,7 @@ namespace ValraTec
         /// Read when the form is constructed, so Maincontroller.Daten.Baustelle and Gewerk must
         /// already be set before the form is created.
         /// </summary>
-        private String Verzeichnis = System.IO.Path.Combine(new string[] { @"C:\obmeno-pilot-data", "Current", "Baustelle", Maincontroller.Daten.Baustelle, "Gewerk", Maincontroller.Daten.Gewerk });
+        private String Verzeichnis = System.IO.Path.Combine(new string[] { @"C:\obmeno-pilot-data", "current", "Baustelle", Maincontroller.Daten.Baustelle, "Gewerk", Maincontroller.Daten.Gewerk });
         internal System.Drawing.Point MausPosition = new System.Drawing.Point();
         internal bool FensterBewegen = false;
         private string[] Dateien;

@@ -185,7 +185,7 @@ namespace ValraTec
 			this.BTN_Abbruch.Translate = false;
 			this.BTN_Abbruch.UseVisualStyleBackColor = false;
 			this.BTN_Abbruch.Click += new System.EventHandler(this.BTN_Abbruch_Click);
-			this.IMG_50.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject("IMG_50.ImageStream");
+			for (int i = 0; i < 1; i++) this.IMG_50.Images.Add(new System.Drawing.Bitmap(1, 1)); // blank placeholders (image list resource missing)
 			this.IMG_50.TransparentColor = System.Drawing.Color.Transparent;
 			this.IMG_50.Images.SetKeyName(0, "rueckpfeil.png");
 			this.webBrowser1.Dock = System.Windows.Forms.DockStyle.Fill;

@@ -351,7 +351,7 @@ namespace ValraTec
 			// 
 			// IMG_List_50
 			// 
-			IMG_List_50.ImageStream = ((ImageListStreamer)(resources.GetObject("IMG_List_50.ImageStream")));
+			for (int i = 0; i < 4; i++) IMG_List_50.Images.Add(new System.Drawing.Bitmap(1, 1)); // blank placeholders (image list resource missing)
 			IMG_List_50.TransparentColor = Color.Transparent;
 			IMG_List_50.Images.SetKeyName(0, "rueckpfeil.png");
 			IMG_List_50.Images.SetKeyName(1, "Ok.png");

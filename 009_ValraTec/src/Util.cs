@@ -4,6 +4,7 @@ using AdjustedPlane;
 using aldenor.GEO;
 using aldenor.DGM_VD;
 using VectorDraw.Professional.vdFigures;
+using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdObjects;
 using obmeno.PaL;
 using System.IO;
@@ -148,6 +149,8 @@ namespace ValraTec
             }
             else
             {
+                Maincontroller.Daten.GrubePolyLinie.Clear();
+                if (Maincontroller.Daten.GrubePolyLinie_VD != null) Maincontroller.Daten.GrubePolyLinie_VD.Deleted = true;
                 foreach (CL_obmenoPoint pkt in Maincontroller.Daten.PunkteUnten)
                 {
                     Maincontroller.Daten.GrubePolyLinie.Add(pkt.obmenoPoint);

@@ -4,13 +4,10 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using VectorDraw.Geometry;
-using VectorDraw.Professional.Command;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdFigures;
-using VectorDraw.Professional.vdLeaders;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
-using VectorDraw.Professional.vdPrimaries.FilterPrimaries;
 
 using aldenor.DGM;
 using aldenor.DGM_VD;
@@ -1144,7 +1141,7 @@ namespace CalteLix
                 String name = layer.Name;
                 if (name.StartsWith("ALDENOR_DGM_"))
                 {
-                    name = name.Substring(8);
+                    name = name.Substring(12);
                 }
                 
                 LBL_Test.Text = name;

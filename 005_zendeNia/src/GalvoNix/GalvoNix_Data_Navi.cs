@@ -2262,6 +2262,41 @@ namespace GalvoNix
                                                         ,{ eEntity.SchiffsBagger, eGeneralizedEntity.Bagger }
                                                         ,{ eEntity.SchiffsBaggerSimulator, eGeneralizedEntity.Bagger }
                                                         ,{ eEntity.Raupe, eGeneralizedEntity.Raupe }
+                                                        ,{ eEntity.Kran, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.Dumper, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.MoBa, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.fakeRTS, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.HLS980_GO, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.HLS980_GO_Screw, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.MACHINECORRECTION, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.SensorCalibration, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.NivelierKessel, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.CAT325Sep, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.Komatsu228Sep, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.Leibherr920, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.Leibherr920BL, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.Leibherr920Sep, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.Leibherr922Sep, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.Leibherr924Sep, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.Leibherr930, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.Leibherr970Sep, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.Liebherr912Sep, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.EraumenH33lAvant, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.EraumenT40, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.SennebogenH121SEP, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.SennebogenH122SEP, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.Waymaster2H33Ava, eGeneralizedEntity.Bagger }
+                                                        ,{ eEntity.Hls, eGeneralizedEntity.Rover }
+                                                        ,{ eEntity.LotfussAntenna, eGeneralizedEntity.Rover }
+                                                        ,{ eEntity.ReferencePoint, eGeneralizedEntity.Rover }
+                                                        ,{ eEntity.FormReferencePoint, eGeneralizedEntity.Rover }
+                                                        ,{ eEntity.FormLötfuss, eGeneralizedEntity.Rover }
+                                                        ,{ eEntity.SetHelmholtzPoint, eGeneralizedEntity.Rover }
+                                                        ,{ eEntity.FormSetHelmholtzPoint, eGeneralizedEntity.Rover }
+                                                        ,{ eEntity.EarthStation, eGeneralizedEntity.Rover }
+                                                        ,{ eEntity.RefStationGNSS, eGeneralizedEntity.Rover }
+                                                        ,{ eEntity.BaseGNSS, eGeneralizedEntity.Rover }
+                                                        ,{ eEntity.ManualMeasurement, eGeneralizedEntity.Rover }
                                                     };
         #endregion Dictionary<eEntity, eGeneralizedEntity>
 
@@ -2295,7 +2330,43 @@ namespace GalvoNix
             Hybrid,
             SchiffsBagger,
             SchiffsBaggerSimulator,
-            Ladeschaufel
+            Ladeschaufel,
+            // entities of 019's machine and measuring choices that this store has no folder of its own for
+            Kran,
+            Dumper,
+            MoBa,
+            fakeRTS,
+            HLS980_GO,
+            HLS980_GO_Screw,
+            MACHINECORRECTION,
+            SensorCalibration,
+            NivelierKessel,
+            CAT325Sep,
+            Komatsu228Sep,
+            Leibherr920,
+            Leibherr920BL,
+            Leibherr920Sep,
+            Leibherr922Sep,
+            Leibherr924Sep,
+            Leibherr930,
+            Leibherr970Sep,
+            Liebherr912Sep,
+            EraumenH33lAvant,
+            EraumenT40,
+            SennebogenH121SEP,
+            SennebogenH122SEP,
+            Waymaster2H33Ava,
+            Hls,
+            LotfussAntenna,
+            ReferencePoint,
+            FormReferencePoint,
+            FormLötfuss,
+            SetHelmholtzPoint,
+            FormSetHelmholtzPoint,
+            EarthStation,
+            RefStationGNSS,
+            BaseGNSS,
+            ManualMeasurement
         }
 
         /// <summary>
@@ -2314,7 +2385,9 @@ namespace GalvoNix
             Schild,
             Laderaupe,
             Ladeschaufel,
-            None
+            None,
+            drill, Telair, Rotator, SIMULATORMASCHINE, ExternalMachine,
+            OBMENO_Navi_Sensors_SEP, OBMENO_Navi_Sensors_AVD, OBMENO_Navi_Sensors_ERA, OBMENO_Navi_Sensors_ERA16, OBMENO_Navi_Sensors_SBSEP, OBMENO_Navi_Sensors_SBSEP3
         }
 
         /// <summary>

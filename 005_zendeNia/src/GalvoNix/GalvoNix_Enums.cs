@@ -15,7 +15,7 @@ namespace GalvoNix
 
     public enum eAnbauTyp { Hochlöffel, Tieflöffel, Anbauverdichter, Ladeschaufel, Felsfräse, Greifer, Schild, Palettengabel, None }
 
-    public enum eLöffelMerkmal { keins, schwenken, rotieren, LE, NVVL_Prahm, NVVL_SelTilt, LiDAR }
+    public enum eLöffelMerkmal { keins, schwenken, rotieren, LE, NVVL_Prahm, NVVL_SelTilt, LiDAR, Sortiergreifer }
 
     public enum eFileContentType
     {

@@ -30,7 +30,8 @@ namespace zendeNia.Global {
 
     public enum eLogWhat {
         all,
-        unknown
+        unknown,
+        Measurements, Comm, excaAngle, silent, slewingAngleData
     }
 
     //*********************************************************

@@ -8,6 +8,7 @@ namespace zendeNia.Sensor
         TwoE,
         Posital,
         Kübler,
-        Vemcon
+        Vemcon,
+        Epsilon
     }
 }

@@ -27,6 +27,18 @@ namespace zendeNia.Sensor
         Notdefined19,
         Mastsensor,
         Stiel2sensor,
+        Hub,
+        Neigung,
+        IDW_VERLAENGERUNG,
+        IDW_AUSGANG_VERSTELL,
+        IDW_AUSGANG_SCHWENKE,
+        IDW_AUSGANG_AUSLEGER,
+        IDW_AUSGANG_STIEL,
+        IDW_CYL_STATUS,
+        IDW_VEL_AUSGAUNG,
+        IDW_SCHILD,
+        IDW_VERSTELLAUSLEGER,
+        IDW_AUSGANG_S_AUSLEG,
         /// <summary>
         /// Shares value 14 with Schwenkloeffelsensor, so a cast from 14 cannot tell the two apart.
         /// </summary>

@@ -16,7 +16,8 @@ namespace zendeNia
         LogSchwenkauslegerCalib, TiltRotator_K1, TiltRotator_K2, TiltRotator_K3, TiltRotator_K4, TiltRotator_a, TiltRotator_b,
         AccuracyLimit, OrbitView, ConnectionCheckTimeout, SetBucketTipPoints, LinePenwidth, LineScale, LineType, ComPortListWithDetails,
         ServicesLog, ServicesUser, ServicesShow, ServicesInitWait, ServicesIpReceiver, ServicesPortReceiver, ServicesIpSensors,
-        ServicesPortSensors, ServicesIpMoba, ServicesPortMoba, WizAvIp, WizAvPort, SplittedWindow, ToggleHighLow, CoPilotEnable
+        ServicesPortSensors, ServicesIpMoba, ServicesPortMoba, WizAvIp, WizAvPort, SplittedWindow, ToggleHighLow, CoPilotEnable,
+        LogCommDebug, HW_Bandit, BackhoeLeftGrappleCornerTipX, BackhoeRightGrappleCornerTipX, BackhoeRightGrappleCornerTipY
     }
 
     public enum eUserRole { Novice, Expert, Administrator }
