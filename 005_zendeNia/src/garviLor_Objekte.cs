@@ -402,7 +402,7 @@ namespace zendeNia
 			    { eMisc.ToggleHighLow,  "true" },
 			    { eMisc.CoPilotEnable,  "false" },
 			    { eMisc.LogCommDebug,   "false" },
-			    { eMisc.HW_Bandit,      "true" },
+			    { eMisc.HW_Bandit,      "false" },
 			    { eMisc.BackhoeLeftGrappleCornerTipX,  "0.5" },
 			    { eMisc.BackhoeRightGrappleCornerTipX, "0.5" },
 			    { eMisc.BackhoeRightGrappleCornerTipY, "0.5" },

@@ -7,10 +7,7 @@ namespace garviLor {
     public delegate int MeasurementDelegate();
 
     internal delegate void UpdaterDelegate();
-    public delegate void Button_Click_delegate(object sender, System.EventArgs e);
 
-    public delegate void Minimize_Delegate();
-    public delegate void Exit_delegate();
     public delegate void BusyAnimationClose_delegate();
     public delegate void BusyClose_delegate();
     public delegate void UpdateBaustelle_delegate();

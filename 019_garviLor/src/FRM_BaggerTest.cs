@@ -3,14 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using aldenor.GEO;
-using aldenor.IO;
 
-using obsanixInterfaces;
 using talreLia;
-using aldenorAVA.GUI;
-using aldenorUtil;
-using aldenorUtil.Error;
-using aldenorUtil.Language;
 
 namespace garviLor
 {

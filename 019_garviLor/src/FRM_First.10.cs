@@ -100,13 +100,13 @@ namespace garviLor {
         /// These three are static, so every instance of this form shares them. Each starts with no
         /// connections, entity none and an empty name.
         /// </summary>
-        private static ConnectionConfig startConnConfig = new ConnectionConfig { receiverConn = null, sensorConn = null, entity = GalvoNix_Data_Navi.eEntity.none, name = string.Empty };
+        private static ConnectionConfig startConnConfig = new ConnectionConfig { receiverConn = null, sensorConn = null, entity = GalvoNix_Data_Navi.eEntity.None, name = string.Empty };
         /// <summary>
         /// ConnectionConfig is a struct, so assigning one of these fields to another copies its
         /// four members rather than sharing one record.
         /// </summary>
-        private static ConnectionConfig lastConnConfig = new ConnectionConfig { receiverConn = null, sensorConn = null, entity = GalvoNix_Data_Navi.eEntity.none, name = string.Empty };
-        private static ConnectionConfig currConnConfig = new ConnectionConfig { receiverConn = null, sensorConn = null, entity = GalvoNix_Data_Navi.eEntity.none, name = string.Empty };
+        private static ConnectionConfig lastConnConfig = new ConnectionConfig { receiverConn = null, sensorConn = null, entity = GalvoNix_Data_Navi.eEntity.None, name = string.Empty };
+        private static ConnectionConfig currConnConfig = new ConnectionConfig { receiverConn = null, sensorConn = null, entity = GalvoNix_Data_Navi.eEntity.None, name = string.Empty };
 
         #endregion
         private static CL_Löffel loeffelNew = null;

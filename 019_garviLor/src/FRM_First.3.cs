@@ -3,25 +3,17 @@ using System.Drawing;
 using System.IO;
 using System.Timers;
 using System.Windows.Forms;
-using garviLor.Sources.Guidance_Management;
-using garviLorLizenz;
 using jaltaVan;
 using garviLor.Sources.Forms_Configuration;
 using zendeNia.Global;
-using garviLorLocTabu;
 using OBMENOMessageBoxen;
 using OBMENOTastatur;
 using SELNOZO;
 using GalvoNix;
-using obmeno.Language;
 using Log = obmeno.Util.Logger;
-using obmeno.Sprachumschaltung;
-using obmenoExcavatorLib;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
 using VectorDraw.Render;
-using garviLor.Panel.Tacho;
-using garviLor.Panel.MessageManager;
 using MathNet.Numerics;
 
 
@@ -30,7 +22,6 @@ namespace garviLor {
 
         // START common variables and functions for ListView, Edit and Cancel
 
-        public enum editMode { None, Details, New, Edit };
 
 
         private void ListBox_Details_Click(object sender, EventArgs e)
@@ -91,13 +82,13 @@ namespace garviLor {
                     // after.
                     success = GalvoNix_Data_Navi.SetEntityObject
                             (
-                                GalvoNix_Data_Navi.eEntity.BAUSTELLE,
-                                GalvoNix_Data_Navi.eStatus.NONE,
+                                GalvoNix_Data_Navi.eEntity.Baustelle,
+                                GalvoNix_Data_Navi.eStatus.None,
                                 LISTBOX_Edit.CurSelection,
                                 string.Empty,
                                 string.Empty,
                                 string.Empty,
-                                GalvoNix_Data_Navi.eModus.NEW
+                                GalvoNix_Data_Navi.eModus.temporarily
                             );
 
                     if (!success)
@@ -119,7 +110,7 @@ namespace garviLor {
 
                     // The result of the as-cast is used without a null check. This relies on the
                     // successful SetEntityObject having stored a CL_Baustelle under NEW.
-                    baustelleNewSelected = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.BAUSTELLE, GalvoNix_Data_Navi.eModus.NEW) as GalvoNix.CL_Baustelle;
+                    baustelleNewSelected = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix_Data_Navi.eModus.temporarily) as GalvoNix.CL_Baustelle;
 
                     this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelle.Text = baustelleNewSelected.Name;
                     this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelle.BorderStyle = BorderStyle.None;
@@ -205,13 +196,13 @@ namespace garviLor {
                     // a site chosen in the list. The chosen name goes in the second key slot.
                     success = GalvoNix_Data_Navi.SetEntityObject
                                (
-                                   GalvoNix_Data_Navi.eEntity.GEWERK,
-                                   GalvoNix_Data_Navi.eStatus.NONE,
+                                   GalvoNix_Data_Navi.eEntity.Gewerk,
+                                   GalvoNix_Data_Navi.eStatus.None,
                                    this.baustelleNew.Name,
                                    LISTBOX_Edit.CurSelection,
                                    string.Empty,
                                    string.Empty,
-                                   GalvoNix_Data_Navi.eModus.NEW
+                                   GalvoNix_Data_Navi.eModus.temporarily
                                );
 
                     if (!success)
@@ -231,7 +222,7 @@ namespace garviLor {
                         return;
                     }
 
-                    gewerkNewSelected = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.GEWERK, GalvoNix_Data_Navi.eModus.NEW) as GalvoNix.CL_Gewerk;
+                    gewerkNewSelected = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.temporarily) as GalvoNix.CL_Gewerk;
 
                     this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelle.Text = baustelleNew.Name;
                     this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelle.BorderStyle = BorderStyle.None;
@@ -294,37 +285,37 @@ namespace garviLor {
                     // The entity kind is worked out from the list text alone. Machines, simulators
                     // and rovers all share one list, so the name decides which branch runs below.
                     GalvoNix.GalvoNix_Data_Navi.eEntity entity = GalvoNix.GalvoNix_Data_Navi.GetMachineTypeOfEntityName(LISTBOX_Edit.CurSelection);
-                    cl_Panel_Connections1.SelectionModus = GalvoNix_Data_Navi.eModus.NEW;
+                    cl_Panel_Connections1.SelectionModus = GalvoNix_Data_Navi.eModus.temporarily;
                     // In all three branches the result of SetEntityObject is stored in success,
                     // but it is never checked. Each branch goes straight on to GetEntityObject.
                     success = false;
 
-                    if (GalvoNix_Data_Navi.GeneralizedEntity[entity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.MASCHINE)
+                    if (GalvoNix_Data_Navi.GeneralizedEntity[entity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)
                     {
                         success = GalvoNix_Data_Navi.SetEntityObject(
-                            GalvoNix.GalvoNix_Data_Navi.eEntity.MASCHINE,
-                            GalvoNix.GalvoNix_Data_Navi.eStatus.NONE,
+                            GalvoNix.GalvoNix_Data_Navi.eEntity.Bagger,
+                            GalvoNix.GalvoNix_Data_Navi.eStatus.None,
                             string.Empty, string.Empty,
                             LISTBOX_Edit.CurSelection,
                             string.Empty,
-                            GalvoNix_Data_Navi.eModus.NEW);
-                        machineNewSelected = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.MASCHINE, GalvoNix_Data_Navi.eModus.NEW) as CL_Machine;
+                            GalvoNix_Data_Navi.eModus.temporarily);
+                        machineNewSelected = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger, GalvoNix_Data_Navi.eModus.temporarily) as CL_Machine;
                         // The machine type comes from the attribute Typ through
                         // dictMaschinentypEntity. That lookup throws if the type has no entry in
                         // the dictionary.
                         machineTypeNewSelected = GalvoNix_Data_Navi.dictMaschinentypEntity[machineNewSelected.Attributes.Typ];
                     }
                     else
-                        if (GalvoNix_Data_Navi.GeneralizedEntity[entity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.SIMULATORMASCHINE)
+                        if (GalvoNix_Data_Navi.GeneralizedEntity[entity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)
                         {
                             success = GalvoNix_Data_Navi.SetEntityObject(
-                                GalvoNix.GalvoNix_Data_Navi.eEntity.SIMULATORMASCHINE,
-                                GalvoNix.GalvoNix_Data_Navi.eStatus.NONE,
+                                GalvoNix.GalvoNix_Data_Navi.eEntity.BaggerSimulator,
+                                GalvoNix.GalvoNix_Data_Navi.eStatus.None,
                                 string.Empty, string.Empty,
                                 LISTBOX_Edit.CurSelection,
                                 string.Empty,
-                                GalvoNix_Data_Navi.eModus.NEW);
-                            machineNewSelected = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.SIMULATORMASCHINE, GalvoNix_Data_Navi.eModus.NEW) as CL_Machine;
+                                GalvoNix_Data_Navi.eModus.temporarily);
+                            machineNewSelected = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger, GalvoNix_Data_Navi.eModus.temporarily) as CL_Machine;
                             machineTypeNewSelected = GalvoNix_Data_Navi.dictMaschinentypEntity[machineNewSelected.Attributes.Typ];
                         }
                         else
@@ -333,17 +324,17 @@ namespace garviLor {
                             // handled as a rover. A rover sets its type from IsSimulator and does
                             // not use the dictionary.
                             success = GalvoNix_Data_Navi.SetEntityObject(
-                                GalvoNix.GalvoNix_Data_Navi.eEntity.ROVER,
-                                GalvoNix.GalvoNix_Data_Navi.eStatus.NONE,
+                                GalvoNix.GalvoNix_Data_Navi.eEntity.Rover,
+                                GalvoNix.GalvoNix_Data_Navi.eStatus.None,
                                 string.Empty, string.Empty,
                                 LISTBOX_Edit.CurSelection,
                                 string.Empty,
-                                GalvoNix_Data_Navi.eModus.NEW);
-                            roverNewSelected = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.ROVER, GalvoNix_Data_Navi.eModus.NEW) as CL_Rover;
+                                GalvoNix_Data_Navi.eModus.temporarily);
+                            roverNewSelected = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Rover, GalvoNix_Data_Navi.eModus.temporarily) as CL_Rover;
                             if (roverNewSelected.IsSimulator)
-                                machineTypeNewSelected = GalvoNix.GalvoNix_Data_Navi.eEntity.ROVERSIMULATOR;
+                                machineTypeNewSelected = GalvoNix.GalvoNix_Data_Navi.eEntity.RoverSimulator;
                             else
-                                machineTypeNewSelected = GalvoNix.GalvoNix_Data_Navi.eEntity.ROVER;
+                                machineTypeNewSelected = GalvoNix.GalvoNix_Data_Navi.eEntity.Rover;
                         }
                     // The fields filled by the other branch keep their previous values. For
                     // example, after a rover is chosen, machineNewSelected still holds the last
@@ -434,26 +425,26 @@ namespace garviLor {
             m_Liste.Clear();
 
             foreach (string machineName in GalvoNix_Data_Navi.GetNamesOfEntityObjects(
-                GalvoNix.GalvoNix_Data_Navi.eEntity.MASCHINE,
-                GalvoNix.GalvoNix_Data_Navi.eStatus.NONE,
+                GalvoNix.GalvoNix_Data_Navi.eEntity.Bagger,
+                GalvoNix.GalvoNix_Data_Navi.eStatus.None,
                 string.Empty, string.Empty, string.Empty))
                 m_Liste.Add(machineName);
 
             foreach (string simulatorName in GalvoNix_Data_Navi.GetNamesOfEntityObjects(
-                GalvoNix.GalvoNix_Data_Navi.eEntity.SIMULATORMASCHINE,
-                GalvoNix.GalvoNix_Data_Navi.eStatus.NONE,
+                GalvoNix.GalvoNix_Data_Navi.eEntity.BaggerSimulator,
+                GalvoNix.GalvoNix_Data_Navi.eStatus.None,
                 string.Empty, string.Empty, string.Empty))
                 m_Liste.Add(simulatorName);
 
             foreach (string roverName in GalvoNix_Data_Navi.GetNamesOfEntityObjects(
-                GalvoNix.GalvoNix_Data_Navi.eEntity.ROVER,
-                GalvoNix.GalvoNix_Data_Navi.eStatus.NONE,
+                GalvoNix.GalvoNix_Data_Navi.eEntity.Rover,
+                GalvoNix.GalvoNix_Data_Navi.eStatus.None,
                 string.Empty, string.Empty, string.Empty))
                 m_Liste.Add(roverName);
 
             switch (GalvoNix_Data_Navi.GeneralizedEntity[zendeNia.Global.Cl_Global.MachineUserConfig.ActualEntity])
             {
-                case GalvoNix_Data_Navi.eGeneralizedEntity.MASCHINE:
+                case GalvoNix_Data_Navi.eGeneralizedEntity.Bagger:
                     // The active machine is pre-selected by name. This expects
                     // MachineUserConfig.Machine to be set whenever the active entity is a machine.
                     LISTBOX_Edit.SetItems(m_Liste, zendeNia.Global.Cl_Global.MachineUserConfig.Machine.Name);
@@ -464,27 +455,27 @@ namespace garviLor {
                     {
 
                         GalvoNix_Data_Navi.SetEntityObject(
-                            GalvoNix.GalvoNix_Data_Navi.eEntity.MASCHINE,
-                            GalvoNix.GalvoNix_Data_Navi.eStatus.NONE,
+                            GalvoNix.GalvoNix_Data_Navi.eEntity.Bagger,
+                            GalvoNix.GalvoNix_Data_Navi.eStatus.None,
                             string.Empty,
                             string.Empty,
                             zendeNia.Global.Cl_Global.MachineUserConfig.Machine.Name,
                             string.Empty,
-                            GalvoNix_Data_Navi.eModus.KONFIG);
-                        machineNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.MASCHINE, GalvoNix_Data_Navi.eModus.KONFIG) as CL_Machine;
+                            GalvoNix_Data_Navi.eModus.temporarily);
+                        machineNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger, GalvoNix_Data_Navi.eModus.temporarily) as CL_Machine;
                         this.LBL_Maschine.Text = zendeNia.Global.Cl_Global.MachineUserConfig.Machine.Name;
 
                         GalvoNix_Data_Navi.WriteChangeLog(
-                             GalvoNix_Data_Navi.eGeneralizedEntity.MASCHINE,
-                             GalvoNix_Data_Navi.eTransferMode.INSERT,
+                             GalvoNix_Data_Navi.eGeneralizedEntity.Bagger,
+                             GalvoNix_Data_Navi.eTransferMode.imported,
                              machineNew.Name,
                              string.Empty,
                              string.Empty); 
 
                          // The correction entity is set up only for real machines, under the same
                          // machine name. The simulator branch below does not do this.
-                         GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.MACHINECORRECTION, GalvoNix.GalvoNix_Data_Navi.eStatus.NONE,
-                         string.Empty, string.Empty, zendeNia.Global.Cl_Global.MachineUserConfig.Machine.Name, string.Empty, GalvoNix_Data_Navi.eModus.KONFIG);
+                         GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.MACHINECORRECTION, GalvoNix.GalvoNix_Data_Navi.eStatus.None,
+                         string.Empty, string.Empty, zendeNia.Global.Cl_Global.MachineUserConfig.Machine.Name, string.Empty, GalvoNix_Data_Navi.eModus.temporarily);
                     }
                     break;
 
@@ -494,58 +485,58 @@ namespace garviLor {
                     {
 
                         GalvoNix_Data_Navi.SetEntityObject(
-                            GalvoNix.GalvoNix_Data_Navi.eEntity.SIMULATORMASCHINE,
-                            GalvoNix.GalvoNix_Data_Navi.eStatus.NONE,
+                            GalvoNix.GalvoNix_Data_Navi.eEntity.BaggerSimulator,
+                            GalvoNix.GalvoNix_Data_Navi.eStatus.None,
                             string.Empty,
                             string.Empty,
                             zendeNia.Global.Cl_Global.MachineUserConfig.Machine.Name,
                             string.Empty,
-                            GalvoNix_Data_Navi.eModus.KONFIG);
-                        machineNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.SIMULATORMASCHINE, GalvoNix_Data_Navi.eModus.KONFIG) as CL_Machine;
+                            GalvoNix_Data_Navi.eModus.temporarily);
+                        machineNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger, GalvoNix_Data_Navi.eModus.temporarily) as CL_Machine;
                         this.LBL_Maschine.Text = zendeNia.Global.Cl_Global.MachineUserConfig.Machine.Name;
                         // A simulator machine is logged under the MASCHINE group and not under a
                         // separate group of its own.
                         GalvoNix_Data_Navi.WriteChangeLog(
-                             GalvoNix_Data_Navi.eGeneralizedEntity.MASCHINE,
-                             GalvoNix_Data_Navi.eTransferMode.INSERT,
+                             GalvoNix_Data_Navi.eGeneralizedEntity.Bagger,
+                             GalvoNix_Data_Navi.eTransferMode.imported,
                              machineNew.Name,
                              string.Empty,
                              string.Empty);
                     }
                     break;
 
-                case GalvoNix_Data_Navi.eGeneralizedEntity.ROVER:
+                case GalvoNix_Data_Navi.eGeneralizedEntity.Rover:
                     if (m_editMode == editMode.New)
                     {
                         GalvoNix_Data_Navi.SetEntityObject
                             (
-                                GalvoNix.GalvoNix_Data_Navi.eEntity.ROVER,
-                                GalvoNix.GalvoNix_Data_Navi.eStatus.NONE,
+                                GalvoNix.GalvoNix_Data_Navi.eEntity.Rover,
+                                GalvoNix.GalvoNix_Data_Navi.eStatus.None,
                                 string.Empty,
                                 string.Empty,
                                 zendeNia.Global.Cl_Global.UserConfig.Rover.Name,
                                 string.Empty,
-                                GalvoNix_Data_Navi.eModus.KONFIG
+                                GalvoNix_Data_Navi.eModus.temporarily
                             );
-                        roverNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.ROVER, GalvoNix_Data_Navi.eModus.KONFIG) as CL_Rover;
+                        roverNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Rover, GalvoNix_Data_Navi.eModus.temporarily) as CL_Rover;
 
                         // A new rover also loads its rod entity with all key slots empty into
                         // KONFIG mode.
                         GalvoNix_Data_Navi.SetEntityObject
                             (
-                                GalvoNix.GalvoNix_Data_Navi.eEntity.STAB,
-                                GalvoNix.GalvoNix_Data_Navi.eStatus.NONE,
+                                GalvoNix.GalvoNix_Data_Navi.eEntity.Stab,
+                                GalvoNix.GalvoNix_Data_Navi.eStatus.None,
                                 string.Empty,
                                 string.Empty,
                                 string.Empty,
                                 string.Empty,
-                                GalvoNix_Data_Navi.eModus.KONFIG
+                                GalvoNix_Data_Navi.eModus.temporarily
                             );
-                        stabNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.STAB, GalvoNix_Data_Navi.eModus.KONFIG) as CL_Stab;
+                        stabNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Stab, GalvoNix_Data_Navi.eModus.temporarily) as CL_Stab;
 
                         GalvoNix_Data_Navi.WriteChangeLog(
-                            GalvoNix_Data_Navi.eGeneralizedEntity.ROVER,
-                            GalvoNix_Data_Navi.eTransferMode.INSERT,
+                            GalvoNix_Data_Navi.eGeneralizedEntity.Rover,
+                            GalvoNix_Data_Navi.eTransferMode.imported,
                             roverNew.Name,
                             string.Empty,
                             string.Empty);

@@ -42,12 +42,12 @@ namespace garviLor
                     LISTBOX_Edit.ImportDelegate += new jaltaVan.Import_delegate(zendeNia.Cl_ImportExportDelete.ImportMaschine);
                     LISTBOX_Edit.DeleteDelegate += new jaltaVan.Delete_delegate(zendeNia.Cl_ImportExportDelete.DeleteMaschine);
                     break;
-                case Entity.Loeffel:
+                case Entity.Löffel:
                     LISTBOX_Edit.ExportDelegate += new jaltaVan.Export_delegate(zendeNia.Cl_ImportExportDelete.ExportLöffel);
                     LISTBOX_Edit.ImportDelegate += new jaltaVan.Import_delegate(zendeNia.Cl_ImportExportDelete.ImportLöffel);
                     LISTBOX_Edit.DeleteDelegate += new jaltaVan.Delete_delegate(zendeNia.Cl_ImportExportDelete.DeleteLöffel);
                     break;
-                case Entity.Gewerk:
+                case Entity.Entwurf:
                     LISTBOX_Edit.ExportDelegate += new jaltaVan.Export_delegate(zendeNia.Cl_ImportExportDelete.ExportGewerk);
                     LISTBOX_Edit.ImportDelegate += new jaltaVan.Import_delegate(ImportGewerk);
                     LISTBOX_Edit.DeleteDelegate += new jaltaVan.Delete_delegate(zendeNia.Cl_ImportExportDelete.DeleteGewerk);
@@ -81,12 +81,12 @@ namespace garviLor
                     LISTBOX_Edit.ImportDelegate -= new jaltaVan.Import_delegate(zendeNia.Cl_ImportExportDelete.ImportMaschine);
                     LISTBOX_Edit.DeleteDelegate -= new jaltaVan.Delete_delegate(zendeNia.Cl_ImportExportDelete.DeleteMaschine);
                     break;
-                case Entity.Loeffel:
+                case Entity.Löffel:
                     LISTBOX_Edit.ExportDelegate -= new jaltaVan.Export_delegate(zendeNia.Cl_ImportExportDelete.ExportLöffel);
                     LISTBOX_Edit.ImportDelegate -= new jaltaVan.Import_delegate(zendeNia.Cl_ImportExportDelete.ImportLöffel);
                     LISTBOX_Edit.DeleteDelegate -= new jaltaVan.Delete_delegate(zendeNia.Cl_ImportExportDelete.DeleteLöffel);
                     break;
-                case Entity.Gewerk:
+                case Entity.Entwurf:
                     LISTBOX_Edit.ExportDelegate -= new jaltaVan.Export_delegate(zendeNia.Cl_ImportExportDelete.ExportGewerk);
                     LISTBOX_Edit.ImportDelegate -= new jaltaVan.Import_delegate(ImportGewerk);
                     LISTBOX_Edit.DeleteDelegate -= new jaltaVan.Delete_delegate(zendeNia.Cl_ImportExportDelete.DeleteGewerk);
@@ -180,21 +180,21 @@ namespace garviLor
         private void BUT_Löffel_Click(object sender, EventArgs e)
         {
             m_last_entity = m_entity;
-            m_entity = Entity.Loeffel;
+            m_entity = Entity.Löffel;
             BUT_Entity_Click(sender, e);
         }
 
         private void SelectFinishedLöffel()
         {
             m_last_entity = m_entity;
-            m_entity = Entity.Loeffel;
+            m_entity = Entity.Löffel;
             SelectFinishedEntity();
         }
 
         private void CancelLöffel()
         {
             m_last_entity = m_entity;
-            m_entity = Entity.Loeffel;
+            m_entity = Entity.Löffel;
             CancelEntity();
         }
 
@@ -260,21 +260,21 @@ namespace garviLor
         private void BUT_Entwurf_Click(object sender, EventArgs e)
         {
             m_last_entity = m_entity;
-            m_entity = Entity.Gewerk;
+            m_entity = Entity.Entwurf;
             BUT_Entity_Click(sender, e);
         }
 
         private void SelectFinishedEntwurf()
         {
             m_last_entity = m_entity;
-            m_entity = Entity.Gewerk;
+            m_entity = Entity.Entwurf;
             SelectFinishedEntity();
         }
 
         private void CancelEntwurf()
         {
             m_last_entity = m_entity;
-            m_entity = Entity.Gewerk;
+            m_entity = Entity.Entwurf;
             CancelEntity();
         }
 
@@ -444,20 +444,20 @@ namespace garviLor
 
                         // A wheel machine does not overwrite the remembered type, so
                         // lastMachineTypeNew keeps the type from before.
-                        if (machineTypeNew != GalvoNix.GalvoNix_Data_Navi.eEntity.Wheel)
+                        if (machineTypeNew != GalvoNix.GalvoNix_Data_Navi.eEntity.Radbagger)
                         {
                             lastMachineTypeNew = machineTypeNew;
                         }
 
                         //Sensor-Kalibrierungen (Hub und Kipp) noch verifizieren
-                        if (machineTypeNew == GalvoNix.GalvoNix_Data_Navi.eEntity.Excavator || machineTypeNew == GalvoNix.GalvoNix_Data_Navi.eEntity.Kran)
+                        if (machineTypeNew == GalvoNix.GalvoNix_Data_Navi.eEntity.Bagger || machineTypeNew == GalvoNix.GalvoNix_Data_Navi.eEntity.Kran)
                         {
                             // Both the lift and the tilt sensor have to pass verification. The
                             // first one that fails ends the loading, and no dialog is shown here.
                             mtype = eMachineType.Bagger;
                             List<eSensor> measures = new List<eSensor>();
-                            measures.Add(eSensor.Hub);
-                            measures.Add(eSensor.Tilt);
+                            measures.Add(eSensor.Auslegersensor);
+                            measures.Add(eSensor.LoeffelNeigungssensor);
                             foreach (eSensor measure in measures)
                             {                                                                
                                 if (!Cl_CalibrationVerify.CalibrationVerify(machineNew.Sensors.Sensoren.GetSensor(measure)))
@@ -479,7 +479,7 @@ namespace garviLor
                         // and blade. The left bottom corner of the blade is taken from the boom
                         // pin centre dimension.
                         if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] ==
-                            GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.BulldozerC1)
+                            GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Raupe)
                         {
                             Cl_Global.Raupe.Name = machineNew.Name;
                             Cl_Global.Raupe.Schild = new zendeNia.Cl_Schild(shieldNew.Name);

@@ -4,63 +4,19 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using log4net;
-using obmeno.AVA;
-using obmeno.Baugrube;
-using obmeno.Checkpoint;
-using obmeno.ChangeLog;
 using obmeno.CoPilot;
-using obmeno.HlsBribelia;
-using obmeno.Explorer;
-using obmeno.ErdmodellOBMENO;
-using obmeno.GeoImage;
-using obmeno.Kalibassi;
-using obmeno.Lanrero;
-using obmeno.Korrekturdaten;
-using obmeno.Presentation.Communication;
-using obmeno.LocTabu;
-using obmeno.Main.Sprache;
-using obmeno.Lizenz;
-using obmeno.Lizenzserver;
-using OBMENO.LanguageManager;
-using obmeno.Objekte;
-using obmeno.Objekte.Menue.Anzeige;
-using obmeno.Objekte.Menue.Optionen;
-using obmeno.PilotVerwaltung;
-using obmeno.PointList;
-using obmeno.Positionen;
-using obmeno.Projectmenue.Projektsetup;
-using obmeno.SLA;
 using obmeno.Util;
-using obmeno.Util.aldenorStarter;
-using obmeno.VD;
-using obmeno.Volume;
-using obmeno.Volume_VD;
-using obmeno.xmlSerializer;
 using jaltaVan;
 using zendeNia;
+using Global = zendeNia.Global;
 using zendeNia.Global;
-using zendeNia.Sprachmodul;
-using aldenorTools_VD;
-using InteropCommunication.Utility;
 using GalvoNix;
-using GalvoNix.Machine;
-using GalvoNix.Model;
-using Navi40.CoreInterfaces;
-using Navi40.CoreInterfaces.Pilot;
-using Navi40.CoreInterfaces.Pilot.Connections;
-using Navi40.CoreInterfaces.Pilot.MachineModel.Frameworks;
-using Navi40.CoreInterfaces.Pilot.MachineModel.Implements;
 using SplashScreenClientLib;
 using System.Collections.Generic;
 using VectorDraw.Professional.vdCollections;
-using Interop;
-using SearchRequest = obmeno.PointList.SearchRequest;
 
 using System.Windows.Media.Media3D;
 using System.Diagnostics.CodeAnalysis;
-using Navi40.CoreInterfaces.Pilot.Data;
-using GalvoNix.SupportingSensors;
-using obmeno.SmartPoints;
 
 
 namespace garviLor
@@ -172,9 +128,9 @@ namespace garviLor
                 // chosen.
                 if (t.Equals("Maschineneinstellungen"))
                 {
-                    Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Rover, Cl_Connections.eDisconnectReason.CloseConfiguration);
+                    Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Gnss, Cl_Connections.eDisconnectReason.normal);
 
-                    Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.PilotMachine, Cl_Connections.eDisconnectReason.CloseConfiguration);
+                    Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Sensors, Cl_Connections.eDisconnectReason.normal);
 
                     machineNew = null;
                     roverNew = null;
@@ -190,8 +146,8 @@ namespace garviLor
                     if (machineNew.Attributes != null)
                         if ((machineNew.Attributes.Typ != MaschinenTyp.System) && (machineNew.Attributes.Typ != MaschinenTyp.VMT))
                         {
-                            Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Rover, Cl_Connections.eDisconnectReason.CloseConfiguration);
-                            Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.PilotMachine, Cl_Connections.eDisconnectReason.CloseConfiguration);
+                            Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Gnss, Cl_Connections.eDisconnectReason.normal);
+                            Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Sensors, Cl_Connections.eDisconnectReason.normal);
                         }
                 }
 

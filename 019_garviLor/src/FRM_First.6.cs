@@ -31,35 +31,35 @@ namespace garviLor
           { }
           else
           {
-            foreach (string s_Filenames in System.IO.Directory.GetFiles((GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix_Data_Navi.eModus.aktuell) as CL_Baustelle).Path))
+            foreach (string s_Filenames in System.IO.Directory.GetFiles((GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix_Data_Navi.eModus.temporarily) as CL_Baustelle).Path))
             {
               AddDelFile_Baustelle_OK(s_Filenames);
             }
 
-            GalvoNix_Data_Navi.eModus e_Modus = GalvoNix_Data_Navi.eModus.aktuell;
+            GalvoNix_Data_Navi.eModus e_Modus = GalvoNix_Data_Navi.eModus.temporarily;
             // A selection with the same name as baustelleNew is the reference entry, so every path
             // lookup and update below uses Referenz mode instead of aktuell.
             if (this.baustelleNewSelected.Name == this.baustelleNew.Name)
-              e_Modus = GalvoNix_Data_Navi.eModus.Referenz;
+              e_Modus = GalvoNix_Data_Navi.eModus.permanently;
             this.baustelleNewSelected.Lokalisierung = this.cl_Panel_Define_BaustelleEntwurf.TXTLokalisierung.Text;
             this.baustelleNewSelected.Festpunkte = this.cl_Panel_Define_BaustelleEntwurf.TXTFestpunkte.Text;
-            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Baustelle, GalvoNix_Data_Navi.eStatus.New, this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelle.Text, string.Empty, string.Empty, string.Empty, e_Modus);
+            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Baustelle, GalvoNix_Data_Navi.eStatus.Current, this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelle.Text, string.Empty, string.Empty, string.Empty, e_Modus);
 
-            string s_source = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix.eFileContentType.Festpunkte, e_Modus);
-            string s_target = this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Festpunkte];
+            string s_source = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix.eFileContentType.FestpunkteKoo, e_Modus);
+            string s_target = this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.FestpunkteKoo];
             // Control-point files are compared by file name without extension only, so a
             // replacement with the same base name in another folder or with another extension
             // counts as unchanged and is not updated.
             if (!string.IsNullOrEmpty(s_target) && System.IO.Path.GetFileNameWithoutExtension(s_source) != System.IO.Path.GetFileNameWithoutExtension(s_target))
             {
               // Datei wurde ausgetauscht --> Update der Datei
-              GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix.eFileContentType.Festpunkte, "neue Festpunktdatei: " + this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Festpunkte],
-                this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Festpunkte], e_Modus);
+              GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix.eFileContentType.FestpunkteKoo, "neue Festpunktdatei: " + this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.FestpunkteKoo],
+                this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.FestpunkteKoo], e_Modus);
             }
             else if (cl_Panel_Define_BaustelleEntwurf.TXTFestpunkte.Text == string.Empty && !string.IsNullOrEmpty(s_source) && baustelleNewSelected.Path != s_source)
             {
               // Festpunkte wurden entfernt --> aktuelle Datei wird gelöscht
-              GalvoNix_Data_Navi.DeleteConfigForFile(s_source, eFileContentType.Festpunkte, "Datei gelöscht: " + s_source);
+              GalvoNix_Data_Navi.DeleteConfigForFile(s_source, eFileContentType.FestpunkteKoo, "Datei gelöscht: " + s_source);
               baustelleNewSelected.Festpunkte = string.Empty;
             }
 
@@ -90,7 +90,7 @@ namespace garviLor
               // saving twice never overwrites a copy that already exists.
               if (!System.IO.File.Exists(fullPath))
               {
-                System.IO.File.Copy(this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Festpunkte], fullPath);
+                System.IO.File.Copy(this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.FestpunkteKoo], fullPath);
               }
 
               // The CSV is read as comma-separated with en-US culture, so decimals must use a
@@ -100,10 +100,10 @@ namespace garviLor
 
             // For a reference entry, the entity is set again and baustelleNew is re-read so that
             // it reflects the saved name and files.
-            if (e_Modus == GalvoNix_Data_Navi.eModus.Referenz) // new entry
+            if (e_Modus == GalvoNix_Data_Navi.eModus.permanently) // new entry
             {
-              GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Baustelle, GalvoNix.GalvoNix_Data_Navi.eStatus.New, this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelle.Text, string.Empty, string.Empty, string.Empty, GalvoNix_Data_Navi.eModus.Referenz);
-              this.baustelleNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix_Data_Navi.eModus.Referenz) as CL_Baustelle;
+              GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Baustelle, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelle.Text, string.Empty, string.Empty, string.Empty, GalvoNix_Data_Navi.eModus.permanently);
+              this.baustelleNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix_Data_Navi.eModus.permanently) as CL_Baustelle;
             }
           }
         }
@@ -115,77 +115,77 @@ namespace garviLor
           {
             // Files in the design folder and one level of subfolders are confirmed. Anything
             // nested deeper is not passed to AddDelFile_Gewerk_OK.
-            foreach (string s_Filenames in System.IO.Directory.GetFiles((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.aktuell) as CL_Gewerk).Path))
+            foreach (string s_Filenames in System.IO.Directory.GetFiles((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.temporarily) as CL_Gewerk).Path))
               AddDelFile_Gewerk_OK(s_Filenames);
-            foreach (string dir in System.IO.Directory.GetDirectories((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.aktuell) as CL_Gewerk).Path))
+            foreach (string dir in System.IO.Directory.GetDirectories((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.temporarily) as CL_Gewerk).Path))
               foreach (string s_Filenames in System.IO.Directory.GetFiles(dir))
                 AddDelFile_Gewerk_OK(s_Filenames);
 
-            GalvoNix_Data_Navi.eModus e_Modus = GalvoNix_Data_Navi.eModus.aktuell;
+            GalvoNix_Data_Navi.eModus e_Modus = GalvoNix_Data_Navi.eModus.temporarily;
             if (this.gewerkNewSelected.Name == this.gewerkNew.Name)
-              e_Modus = GalvoNix_Data_Navi.eModus.Referenz;
+              e_Modus = GalvoNix_Data_Navi.eModus.permanently;
             this.gewerkNewSelected.Dxf = this.cl_Panel_Define_BaustelleEntwurf.TXTDxf.Text;
             this.gewerkNewSelected.Dgm1 = this.cl_Panel_Define_BaustelleEntwurf.TXTDgm1.Text;
             this.gewerkNewSelected.Dgm2 = this.cl_Panel_Define_BaustelleEntwurf.TXTDgm2.Text;
             this.gewerkNewSelected.Absteckpunkte = this.cl_Panel_Define_BaustelleEntwurf.TXTAbsteckpunkte.Text;
-            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix_Data_Navi.eStatus.New, this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelle.Text, this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelleEntwurf.Text, string.Empty, string.Empty, e_Modus);
+            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix_Data_Navi.eStatus.Current, this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelle.Text, this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelleEntwurf.Text, string.Empty, string.Empty, e_Modus);
 
-            string s_source = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.Absteckpunkte, e_Modus);
-            string s_target = this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Absteckpunkte];
+            string s_source = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.AbsteckpunkteKoo, e_Modus);
+            string s_target = this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.AbsteckpunkteKoo];
             // As with control points, stake-out files are matched by base name only. The
             // terrain-model and drawing files below are matched by full path.
             if (!string.IsNullOrEmpty(s_target) && System.IO.Path.GetFileNameWithoutExtension(s_source) != System.IO.Path.GetFileNameWithoutExtension(s_target))
             {
               // Datei wurde ausgetauscht --> Update der Datei
-              GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.Absteckpunkte, "neue Absteckpunktdatei: " + this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Absteckpunkte],
-                this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Absteckpunkte], e_Modus);
+              GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.AbsteckpunkteKoo, "neue Absteckpunktdatei: " + this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.AbsteckpunkteKoo],
+                this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.AbsteckpunkteKoo], e_Modus);
             }
             else if (cl_Panel_Define_BaustelleEntwurf.TXTAbsteckpunkte.Text == string.Empty && !string.IsNullOrEmpty(s_source))
             {
               // Absteckpunkte wurden entfernt --> aktuelle Datei wird gelöscht
-              GalvoNix_Data_Navi.DeleteConfigForFile(s_source, eFileContentType.Absteckpunkte, "Datei gelöscht: " + s_source);
+              GalvoNix_Data_Navi.DeleteConfigForFile(s_source, eFileContentType.AbsteckpunkteKoo, "Datei gelöscht: " + s_source);
             }
 
-            s_source = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.Dgm1, e_Modus);
-            s_target = this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Dgm1];
+            s_source = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.DGM1, e_Modus);
+            s_target = this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.DGM1];
             if (!string.IsNullOrEmpty(s_target) && s_source != s_target)
             {
               // Datei wurde ausgetauscht --> Update der Datei
-              GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.Dgm1, "neue DGM1-Datei: " + this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Dgm1],
-                this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Dgm1], e_Modus);
+              GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.DGM1, "neue DGM1-Datei: " + this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.DGM1],
+                this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.DGM1], e_Modus);
             }
             else if (cl_Panel_Define_BaustelleEntwurf.TXTDgm1.Text == string.Empty && !string.IsNullOrEmpty(s_source))
             {
               // DGM1 wurde entfernt --> aktuelle Datei wird gelöscht
-              GalvoNix_Data_Navi.DeleteConfigForFile(s_source, eFileContentType.Dgm1, "Datei gelöscht: " + s_source);
+              GalvoNix_Data_Navi.DeleteConfigForFile(s_source, eFileContentType.DGM1, "Datei gelöscht: " + s_source);
             }
 
-            s_source = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.Dgm2, e_Modus);
-            s_target = this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Dgm2];
+            s_source = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.DGM2, e_Modus);
+            s_target = this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.DGM2];
             if (!string.IsNullOrEmpty(s_target) && s_source != s_target)
             {
               // Datei wurde ausgetauscht --> Update der Datei
-              GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.Dgm2, "neue DGM2-Datei: " + this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Dgm2],
-                this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Dgm2], e_Modus);
+              GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.DGM2, "neue DGM2-Datei: " + this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.DGM2],
+                this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.DGM2], e_Modus);
             }
             else if (cl_Panel_Define_BaustelleEntwurf.TXTDgm2.Text == string.Empty && !string.IsNullOrEmpty(s_source))
             {
               // DGM2 wurde entfernt --> aktuelle Datei wird gelöscht
-              GalvoNix_Data_Navi.DeleteConfigForFile(s_source, eFileContentType.Dgm2, "Datei gelöscht: " + s_source);
+              GalvoNix_Data_Navi.DeleteConfigForFile(s_source, eFileContentType.DGM2, "Datei gelöscht: " + s_source);
             }
 
-            s_source = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.Dxf, e_Modus);
-            s_target = this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Dxf];
+            s_source = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.dxf, e_Modus);
+            s_target = this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.dxf];
             if (!string.IsNullOrEmpty(s_target) && s_source != s_target)
             {
               // Datei wurde ausgetauscht --> Update der Datei
-              GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.Dxf, "neue DXF-Datei: " + this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Dxf],
-                this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Dxf], e_Modus);
+              GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.eFileContentType.dxf, "neue DXF-Datei: " + this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.dxf],
+                this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.dxf], e_Modus);
             }
             else if (cl_Panel_Define_BaustelleEntwurf.TXTDxf.Text == string.Empty && !string.IsNullOrEmpty(s_source))
             {
               // DXF wurde entfernt --> aktuelle Datei wird gelöscht
-              GalvoNix_Data_Navi.DeleteConfigForFile(s_source, eFileContentType.Dxf, "Datei gelöscht: " + s_source);
+              GalvoNix_Data_Navi.DeleteConfigForFile(s_source, eFileContentType.dxf, "Datei gelöscht: " + s_source);
             }
 
             // The import uses Beschreibung as the point description and the Absteckpunkte type,
@@ -196,18 +196,18 @@ namespace garviLor
 
               if (!System.IO.File.Exists(fullPath))
               {
-                System.IO.File.Copy(this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Absteckpunkte], fullPath);
+                System.IO.File.Copy(this.cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.AbsteckpunkteKoo], fullPath);
               }
 
               CsvToPointsAndLinesXml.ReadCsv(fullPath, true, zendeNia.FileFormatConversions.separator.Komma, new System.Globalization.CultureInfo("en-US"), dateMode.TmpDate, pointDescr.Beschreibung, punktTyp.Absteckpunkte, "");
             }
 
-            if (e_Modus == GalvoNix_Data_Navi.eModus.Referenz) // new entry
+            if (e_Modus == GalvoNix_Data_Navi.eModus.permanently) // new entry
             {
-              GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix.GalvoNix_Data_Navi.eStatus.New, this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelle.Text, this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelleEntwurf.Text, string.Empty, string.Empty, GalvoNix_Data_Navi.eModus.Referenz);
+              GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelle.Text, this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelleEntwurf.Text, string.Empty, string.Empty, GalvoNix_Data_Navi.eModus.permanently);
               // Here gewerkNewSelected is refreshed, not gewerkNew. The label further down still
               // shows gewerkNew's name.
-              this.gewerkNewSelected = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.Referenz) as CL_Gewerk;
+              this.gewerkNewSelected = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.permanently) as CL_Gewerk;
             }
           }
         }
@@ -254,7 +254,7 @@ namespace garviLor
 
           if (this.m_ActiveButton == BUT_Baustelle)
           {
-            foreach (string s_Filenames in System.IO.Directory.GetFiles((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix_Data_Navi.eModus.aktuell) as CL_Baustelle).Path))
+            foreach (string s_Filenames in System.IO.Directory.GetFiles((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix_Data_Navi.eModus.temporarily) as CL_Baustelle).Path))
               AddDelFile_Baustelle_OK(s_Filenames);
 
             // The temporary folder named by m_csExtensonNew under current\Baustelle beside
@@ -265,38 +265,38 @@ namespace garviLor
           }
           else
           {
-            foreach (string s_Filenames in System.IO.Directory.GetFiles((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.aktuell) as CL_Gewerk).Path))
+            foreach (string s_Filenames in System.IO.Directory.GetFiles((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.temporarily) as CL_Gewerk).Path))
               AddDelFile_Gewerk_OK(s_Filenames);
             // The design folder is renamed in place, inside its parent, to the entered design
             // name. Like the site move, this fails if a folder with that name already exists.
-            System.IO.Directory.Move((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.aktuell) as CL_Gewerk).Path, System.IO.Path.Combine(System.IO.Directory.GetParent((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.aktuell) as CL_Gewerk).Path).FullName, cl_Panel_Define_BaustelleEntwurf.TXTBaustelleEntwurf.Text));
+            System.IO.Directory.Move((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.temporarily) as CL_Gewerk).Path, System.IO.Path.Combine(System.IO.Directory.GetParent((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.temporarily) as CL_Gewerk).Path).FullName, cl_Panel_Define_BaustelleEntwurf.TXTBaustelleEntwurf.Text));
 
             // Any previous design object is cleared before CreateGewerk builds the reference
             // design under the site path.
             if (null != gewerkNew)
               gewerkNew.Clear();
-            GalvoNix_Data_Navi.CreateGewerk(this.baustelleNew.Path, cl_Panel_Define_BaustelleEntwurf.TXTBaustelleEntwurf.Text, GalvoNix_Data_Navi.eModus.Referenz);
+            GalvoNix_Data_Navi.CreateGewerk(this.baustelleNew.Path, cl_Panel_Define_BaustelleEntwurf.TXTBaustelleEntwurf.Text, GalvoNix_Data_Navi.eModus.permanently);
 
             // Paths whose text box was cleared are blanked, so CreateFilesGewerk receives an empty
             // string instead of a stale path for that file type.
             if (cl_Panel_Define_BaustelleEntwurf.TXTAbsteckpunkte.Text == string.Empty)
-              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Absteckpunkte] = string.Empty;
+              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.AbsteckpunkteKoo] = string.Empty;
             if (cl_Panel_Define_BaustelleEntwurf.TXTDxf.Text == string.Empty)
-              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Dxf] = string.Empty;
+              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.dxf] = string.Empty;
             if (cl_Panel_Define_BaustelleEntwurf.TXTDgm1.Text == string.Empty)
-              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Dgm1] = string.Empty;
+              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.DGM1] = string.Empty;
             if (cl_Panel_Define_BaustelleEntwurf.TXTDgm2.Text == string.Empty)
-              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Dgm2] = string.Empty;
+              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.DGM2] = string.Empty;
 
-            GalvoNix_Data_Navi.CreateFilesGewerk(cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Absteckpunkte],
-              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Dgm1],
-              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Dgm2],
-              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Dxf],
-              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.LXML],
-              GalvoNix_Data_Navi.eModus.Referenz);
+            GalvoNix_Data_Navi.CreateFilesGewerk(cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.AbsteckpunkteKoo],
+              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.DGM1],
+              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.DGM2],
+              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.dxf],
+              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.PointsAndLines],
+              GalvoNix_Data_Navi.eModus.permanently);
 
-            GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix.GalvoNix_Data_Navi.eStatus.New, this.baustelleNew.Name, this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelleEntwurf.Text, string.Empty, string.Empty, GalvoNix_Data_Navi.eModus.Referenz);
-            this.gewerkNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.Referenz) as CL_Gewerk;
+            GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, this.baustelleNew.Name, this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelleEntwurf.Text, string.Empty, string.Empty, GalvoNix_Data_Navi.eModus.permanently);
+            this.gewerkNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.permanently) as CL_Gewerk;
 
             // gewerkNew is overwritten by the global user configuration's design, replacing the
             // object fetched on the line above. The import path and the change log use this value.
@@ -306,10 +306,10 @@ namespace garviLor
             {
               // The stake-out file is expected in the new design folder under the source file's
               // name, which presumes that CreateFilesGewerk copied it there.
-              string fullPath = Path.Combine(gewerkNew.Path, Path.GetFileName(cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.Absteckpunkte]));
+              string fullPath = Path.Combine(gewerkNew.Path, Path.GetFileName(cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.AbsteckpunkteKoo]));
               CsvToPointsAndLinesXml.ReadCsv(fullPath, true, zendeNia.FileFormatConversions.separator.Komma, new System.Globalization.CultureInfo("en-US"), dateMode.TmpDate, pointDescr.Beschreibung, punktTyp.Absteckpunkte, "");
             }
-            GalvoNix_Data_Navi.WriteChangeLog(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eTransferMode.Erstellt, this.baustelleNew.Name, this.gewerkNew.Name, string.Empty);
+            GalvoNix_Data_Navi.WriteChangeLog(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eTransferMode.created, this.baustelleNew.Name, this.gewerkNew.Name, string.Empty);
           }
 
           if (this.m_ActiveButton == BUT_Baustelle)
@@ -361,14 +361,14 @@ namespace garviLor
       // method.
       if (this.m_ActiveButton == BUT_Baustelle && m_editMode == editMode.Details) // restore previous state
       {
-        foreach (string s_Filenames in System.IO.Directory.GetFiles((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix_Data_Navi.eModus.aktuell) as CL_Baustelle).Path))
+        foreach (string s_Filenames in System.IO.Directory.GetFiles((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix_Data_Navi.eModus.temporarily) as CL_Baustelle).Path))
           AddDelFile_Baustelle_Cancel(s_Filenames);
       }
       if (this.m_ActiveButton == BUT_Entwurf && m_editMode == editMode.Details) // restore previous state
       {
-        foreach (string s_Filenames in System.IO.Directory.GetFiles((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.aktuell) as CL_Gewerk).Path))
+        foreach (string s_Filenames in System.IO.Directory.GetFiles((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.temporarily) as CL_Gewerk).Path))
           AddDelFile_Gewerk_Cancel(s_Filenames);
-        foreach (string dir in System.IO.Directory.GetDirectories((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.aktuell) as CL_Gewerk).Path))
+        foreach (string dir in System.IO.Directory.GetDirectories((GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.temporarily) as CL_Gewerk).Path))
           foreach (string s_Filenames in System.IO.Directory.GetFiles(dir))
             AddDelFile_Gewerk_Cancel(s_Filenames);
       }
@@ -377,15 +377,15 @@ namespace garviLor
       // reached with a null object.
       if (this.m_ActiveButton == BUT_Baustelle && m_editMode == editMode.New)
       {
-        if (GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix.GalvoNix_Data_Navi.eModus.aktuell) is CL_Baustelle)
-          System.IO.Directory.Delete((GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix.GalvoNix_Data_Navi.eModus.aktuell) as CL_Baustelle).Path, true);
+        if (GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix.GalvoNix_Data_Navi.eModus.temporarily) is CL_Baustelle)
+          System.IO.Directory.Delete((GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix.GalvoNix_Data_Navi.eModus.temporarily) as CL_Baustelle).Path, true);
         // The temporary site is cleared even when no folder was deleted.
         CL_GalvoNix_Global.m_clTmpBaustelle = null;
       }
       if (this.m_ActiveButton == BUT_Entwurf && m_editMode == editMode.New)
       {
-        if (GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.aktuell) is CL_Gewerk)
-          System.IO.Directory.Delete((GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.aktuell) as CL_Gewerk).Path, true);
+        if (GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.temporarily) is CL_Gewerk)
+          System.IO.Directory.Delete((GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.temporarily) as CL_Gewerk).Path, true);
         CL_GalvoNix_Global.m_clTmpGewerk = null;
       }
 

@@ -2,37 +2,12 @@ using System.Windows.Forms;
 using System.Configuration;
 using System.IO;
 using garviLor;
-using garviLor.Baustelledirs;
-using garviLor.General_Utilities;
 using garviLor.Sources;
 using garviLor.Sources.Forms_Configuration;
-using garviLor.Sources.Forms_Configuration_Machines;
-using garviLor.Sources.Forms_Configuration_Shields;
-using garviLor.Sources.Forms_Configuration_Baugruben;
-using garviLor.Sources.Forms_Configuration_Schleusen;
-using garviLor.Sources.Forms_Configuration_Bergwerken;
-using garviLor.Sources.Forms_Configuration_Entities;
-using garviLor.Sources.Forms_Configuration_Points;
 using garviLor;
-using garviLor.Sources.Forms_Configuration_Control;
-using garviLor.Win_FormsLogic;
 using jaltaVan;
 using zendeNia;
-using zendeNia.General;
 using zendeNia.Global;
-using zendeNia.Settings;
-using zendeNia.Tsk_Entities;
-using zendeNia.Tsk_Points;
-using zendeNia.Tsk_Entities.Srv_Events;
-using zendeNia.Tsk_Entities.Srv_ObjectsActually;
-using zendeNia.Tsk_Entities.Srv_ObjectsEditable;
-using zendeNia.Tsk_Entities.Srv_Sensor;
-using zendeNia.Tsk_GridSearch;
-using zendeNia.Tsk_Plan;
-using zendeNia.Tsk_Points.Srv_ExchangePoints;
-using zendeNia.Tsk_Points.Srv_History;
-using zendeNia.Tsk_Points.Srv_Workset;
-using OBMENO_PaL;
 using OBMENOMessageBoxen;
 using GalroRio;
 using obmeno.Util;
@@ -54,51 +29,51 @@ namespace garviLor
             this.SwitchCancelMode(CancelMode.Back);
             EnableButtons(true);
 
-            GalvoNix.GalvoNix_Data_Navi.eModus whatToDo = GalvoNix.GalvoNix_Data_Navi.eModus.nothingDone;
+            GalvoNix.GalvoNix_Data_Navi.eModus whatToDo = GalvoNix.GalvoNix_Data_Navi.eModus.temporarily;
 
             // Both drill vehicle types are saved as Bohrwagen and read back as Rover; only the
             // receiver connection is dropped, since this branch has no main sensor.
-            if ((machineTypeNewSelected == GalvoNix.GalvoNix_Data_Navi.eEntity.Bohrwagen) || (machineTypeNewSelected == GalvoNix.GalvoNix_Data_Navi.eEntity.Bohrfahrzeug))
+            if ((machineTypeNewSelected == GalvoNix.GalvoNix_Data_Navi.eEntity.Rover) || (machineTypeNewSelected == GalvoNix.GalvoNix_Data_Navi.eEntity.Rover))
             {
                 // Update mode is used only when the chosen entity keeps the name of the one loaded
                 // before; otherwise the mode stays nothingDone.
                 if ((roverNew != null) && (roverNewSelected.Name == roverNew.Name))
-                    whatToDo = GalvoNix.GalvoNix_Data_Navi.eModus.update;
+                    whatToDo = GalvoNix.GalvoNix_Data_Navi.eModus.permanently;
 
-                GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Bohrwagen, GalvoNix.GalvoNix_Data_Navi.eStatus.STANDARD, "", "", roverNewSelected.Name, "", whatToDo);
+                GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Rover, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, "", "", roverNewSelected.Name, "", whatToDo);
                 // Read the entity back after SetEntityObject so the selection holds the stored
                 // instance and not the edited copy.
                 roverNewSelected = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Rover, whatToDo) as GalvoNix.CL_Rover;
 
                 if (m_lastReceiverConnection != null)
-                    m_lastReceiverConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Receiver, Cl_Connections.eDisconnectReason.FromFrmFirst);
+                    m_lastReceiverConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Gnss, Cl_Connections.eDisconnectReason.normal);
             }
             else if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNewSelected] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
             {
                 if ((machineNew != null) && (machineNewSelected.Name == machineNew.Name))
-                    whatToDo = GalvoNix.GalvoNix_Data_Navi.eModus.update;
+                    whatToDo = GalvoNix.GalvoNix_Data_Navi.eModus.permanently;
 
-                GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eStatus.STANDARD, "", "", machineNewSelected.Name, "", whatToDo);
+                GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, "", "", machineNewSelected.Name, "", whatToDo);
                 machineNewSelected = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild, whatToDo) as GalvoNix.CL_Machine;
 
                 if (m_lastReceiverConnection != null)
-                    m_lastReceiverConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Receiver, Cl_Connections.eDisconnectReason.FromFrmFirst);
+                    m_lastReceiverConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Gnss, Cl_Connections.eDisconnectReason.normal);
                 if (m_lastSensorConnection != null)
-                    m_lastSensorConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.MainSensor, Cl_Connections.eDisconnectReason.FromFrmFirst);
+                    m_lastSensorConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Sensors, Cl_Connections.eDisconnectReason.normal);
             }
             else
             {
                 if ((machineNew != null) && (machineNewSelected.Name == machineNew.Name))
-                    whatToDo = GalvoNix.GalvoNix_Data_Navi.eModus.update;
+                    whatToDo = GalvoNix.GalvoNix_Data_Navi.eModus.permanently;
 
-                GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.KopfUndMaschine, GalvoNix.GalvoNix_Data_Navi.eStatus.STANDARD, "",
+                GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Bagger, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, "",
                                  "", machineNewSelected.Name, "", whatToDo);
-                machineNewSelected = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Maschine, whatToDo) as GalvoNix.CL_Machine;
+                machineNewSelected = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger, whatToDo) as GalvoNix.CL_Machine;
 
                 if (m_lastReceiverConnection != null)
-                    m_lastReceiverConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Receiver, Cl_Connections.eDisconnectReason.FromFrmFirst);
+                    m_lastReceiverConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Gnss, Cl_Connections.eDisconnectReason.normal);
                 if (m_lastSensorConnection != null)
-                    m_lastSensorConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.MainSensor, Cl_Connections.eDisconnectReason.FromFrmFirst);
+                    m_lastSensorConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Sensors, Cl_Connections.eDisconnectReason.normal);
             }
 
             // Leave edit mode only after the entity is stored and the connections are dropped.
@@ -231,12 +206,12 @@ namespace garviLor
                     shieldNew,
                     baustelleNew,
                     gewerkNew,
-                    Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.IpNovatel),
-                    int.Parse(Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.PortNovatel), Global.Cl_Global.cultInfo),
-                    Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.IpObmeno),
-                    int.Parse(Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.PortObmeno), Global.Cl_Global.cultInfo),
-                    Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.IpNavi),
-                    int.Parse(Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.PortNavi), Global.Cl_Global.cultInfo));
+                    Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.ServicesIpReceiver),
+                    int.Parse(Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.ServicesPortReceiver), Global.Cl_Global.cultInfo),
+                    Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.ServicesIpSensors),
+                    int.Parse(Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.ServicesPortSensors), Global.Cl_Global.cultInfo),
+                    Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.ServicesIpMoba),
+                    int.Parse(Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.ServicesPortMoba), Global.Cl_Global.cultInfo));
 
                 // Subscribe before Start so a ready signal raised during or right after Start
                 // still reaches this method.

@@ -42,7 +42,7 @@ namespace garviLor
             if ((machineTypeNew == GalvoNix_Data_Navi.eEntity.EarthStation ||
                 machineTypeNew == GalvoNix_Data_Navi.eEntity.RefStationGNSS ||
                 machineTypeNew == GalvoNix_Data_Navi.eEntity.BaseGNSS ||
-                machineTypeNew == GalvoNix_Data_Navi.eEntity.LotfussAntenne)
+                machineTypeNew == GalvoNix_Data_Navi.eEntity.LotfussAntenna)
                 && machineNew != null
                 || machineTypeNew == GalvoNix_Data_Navi.eEntity.ManualMeasurement
                 && roverNew != null)
@@ -78,8 +78,8 @@ namespace garviLor
                             // Disconnect returns true on success, so the stored flag is its
                             // negation: it stays true only if the disconnect failed.
                             m_lastReceiverConnection.Connected =
-                                !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.receiver,
-                                                          Cl_Connections.eDisconnectReason.deviceManuel);
+                                !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Gnss,
+                                                          Cl_Connections.eDisconnectReason.normal);
                             // Gives the link time to close before a new Connect is attempted on
                             // the same target; removing it risks the new connect racing the old
                             // disconnect.
@@ -96,8 +96,8 @@ namespace garviLor
                         {
                             Logger.writeToLogFile("CheckAndOrConnect: Disconnect GNSS Receiver");
                             m_lastReceiverConnection.Connected =
-                                !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.receiver,
-                                                          Cl_Connections.eDisconnectReason.deviceManuel);
+                                !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Gnss,
+                                                          Cl_Connections.eDisconnectReason.normal);
                             Thread.Sleep(1000);
                         }
                     }
@@ -111,7 +111,7 @@ namespace garviLor
                             machineTypeNew != GalvoNix_Data_Navi.eEntity.FormLötfuss &&
                             machineTypeNew != GalvoNix_Data_Navi.eEntity.SetHelmholtzPoint &&
                             machineTypeNew != GalvoNix_Data_Navi.eEntity.FormSetHelmholtzPoint &&
-                            machineTypeNew != GalvoNix_Data_Navi.eEntity.LotfussAntenne)
+                            machineTypeNew != GalvoNix_Data_Navi.eEntity.LotfussAntenna)
                         {
                             // Connect only when a receiver is configured and not already up. A
                             // link that was kept because the name did not change is therefore not
@@ -124,7 +124,7 @@ namespace garviLor
                             {
                                 Logger.writeToLogFile("CheckAndOrConnect: Connect GNSS Receiver");
                                 machineNew.Connections.ReceiverConnection.Connected =
-                                    Cl_Connections.Connect(Cl_Connections.ConnectionTarget.receiver,
+                                    Cl_Connections.Connect(Cl_Connections.ConnectionTarget.Gnss,
                                     machineNew.Connections.ReceiverConnection.ConnectionData.connMode,
                                     machineNew.Connections.ReceiverConnection.ConnectionData.ipAddress,
                                     machineNew.Connections.ReceiverConnection.ConnectionData.ipPort,
@@ -141,7 +141,7 @@ namespace garviLor
                             {
                                 Logger.writeToLogFile("CheckAndOrConnect: Connect GNSS Receiver");
                                 roverNew.Connection.Connected =
-                                    Cl_Connections.Connect(Cl_Connections.ConnectionTarget.receiver,
+                                    Cl_Connections.Connect(Cl_Connections.ConnectionTarget.Gnss,
                                                           roverNew.Connection.ConnectionData.connMode,
                                                           roverNew.Connection.ConnectionData.ipAddress,
                                                           roverNew.Connection.ConnectionData.ipPort,
@@ -172,7 +172,7 @@ namespace garviLor
                 // ManualMeasurement. The machineNew dereferences below depend on the outer guard
                 // having ensured machineNew is not null for these types.
                 if (machineTypeNew == GalvoNix_Data_Navi.eEntity.EarthStation
-                        || machineTypeNew == GalvoNix_Data_Navi.eEntity.LotfussAntenne
+                        || machineTypeNew == GalvoNix_Data_Navi.eEntity.LotfussAntenna
                         || machineTypeNew == GalvoNix_Data_Navi.eEntity.RefStationGNSS
                         || machineTypeNew == GalvoNix_Data_Navi.eEntity.BaseGNSS)
                 {
@@ -196,7 +196,7 @@ namespace garviLor
                         // re-creates the joystick only when JSconnection is null.
                         Cl_Global.JSconnection.Close();
                         Cl_Global.JSconnection = null;
-                        Cl_Global.DisableAlarms(Cl_Connections.ConnectionTarget.sensors, Cl_Connections.eDisconnectReason.deviceManuel);
+                        Cl_Global.DisableAlarms(Cl_Connections.ConnectionTarget.Sensors, Cl_Connections.eDisconnectReason.normal);
                     }
                     #endregion
                     #region disconnect sensorconn. if changed machine
@@ -207,8 +207,8 @@ namespace garviLor
                     {
                         Logger.writeToLogFile("CheckAndOrConnect: Disconnect Sensors");
                         m_lastSensorConnection.Connected =
-                            !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.sensors,
-                                                      Cl_Connections.eDisconnectReason.deviceManuel);
+                            !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Sensors,
+                                                      Cl_Connections.eDisconnectReason.normal);
                         Thread.Sleep(1000);
                     }
                     #endregion
@@ -228,7 +228,7 @@ namespace garviLor
                             {
                                 Logger.writeToLogFile("CheckAndOrConnect:    Connect Sensors");
                                 machineNew.Connections.SensorConnection.Connected =
-                                    Cl_Connections.Connect(Cl_Connections.ConnectionTarget.sensors,
+                                    Cl_Connections.Connect(Cl_Connections.ConnectionTarget.Sensors,
                                                           machineNew.Connections.SensorConnection.ConnectionData.connMode,
                                                           machineNew.Connections.SensorConnection.ConnectionData.ipAddress,
                                                           machineNew.Connections.SensorConnection.ConnectionData.ipPort,
@@ -272,8 +272,8 @@ namespace garviLor
                     if (m_lastSensorConnection != null)
                     {
                         m_lastSensorConnection.Connected =
-                            !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.sensors,
-                                                      Cl_Connections.eDisconnectReason.deviceManuel);
+                            !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Sensors,
+                                                      Cl_Connections.eDisconnectReason.normal);
                         Logger.writeToLogFile("CheckAndOrConnect: Rover Connect Status: " + m_lastSensorConnection.Connected.ToString());
                         Thread.Sleep(1000);
                     }
@@ -325,7 +325,7 @@ namespace garviLor
                 if (GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] ==
                     GalvoNix_Data_Navi.eGeneralizedEntity.ExternalMachine ||
                     GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] ==
-                    GalvoNix_Data_Navi.eGeneralizedEntity.Machine)
+                    GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)
                 {
                     // The numbered log variants only differ by which previous connections existed.
                     // Each variant avoids touching a null previous connection.
@@ -459,8 +459,8 @@ namespace garviLor
                 // name. Reselecting the same machine does not protect them here.
                 if (m_lastSensorConnection != null)
                 {
-                    m_lastSensorConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.sensors,
-                                                                              Cl_Connections.eDisconnectReason.deviceManuel);
+                    m_lastSensorConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Sensors,
+                                                                              Cl_Connections.eDisconnectReason.normal);
                     Thread.Sleep(1000);
                 }
                 #endregion
@@ -468,8 +468,8 @@ namespace garviLor
                 #region disconnect receiver
                 if (m_lastReceiverConnection != null)
                 {
-                    m_lastReceiverConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.receiver,
-                                                                              Cl_Connections.eDisconnectReason.deviceManuel);
+                    m_lastReceiverConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Gnss,
+                                                                              Cl_Connections.eDisconnectReason.normal);
                     Thread.Sleep(1000);
                 }
                 #endregion
@@ -491,7 +491,7 @@ namespace garviLor
                         machineNew.Sensors.Sensoren.AdjustToNewAddressing();
                         Cl_Global.m_clAllSensoren = machineNew.Sensors.Sensoren;
                         machineNew.Sensors.Sensoren.InitSensoren();
-                        Cl_Global.EnableAlarms(Cl_Connections.ConnectionTarget.sensors);
+                        Cl_Global.EnableAlarms(Cl_Connections.ConnectionTarget.Sensors);
                     }
                 }
                 #endregion

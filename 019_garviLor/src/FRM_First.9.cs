@@ -33,8 +33,8 @@ namespace garviLor
             {
                 GalvoNix.GalvoNix_Data_Navi.SetEntityObject(
                   GalvoNix.GalvoNix_Data_Navi.eEntity.Baustelle,
-                  GalvoNix.GalvoNix_Data_Navi.eStatus.Akt, baustelle,
-                  string.Empty, string.Empty, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.Akt);
+                  GalvoNix.GalvoNix_Data_Navi.eStatus.Current, baustelle,
+                  string.Empty, string.Empty, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
                 this.LBL_Baustelle.Text = baustelle;
             }
             else
@@ -43,10 +43,10 @@ namespace garviLor
             // active there, not with the parameter.
             this.baustelleNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(
               GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, 
-              GalvoNix.GalvoNix_Data_Navi.eModus.Akt) as GalvoNix.CL_Baustelle;
+              GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Baustelle;
             List<string> list1 = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(
-              GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerke, 
-              GalvoNix.GalvoNix_Data_Navi.eStatus.Akt, 
+              GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerk, 
+              GalvoNix.GalvoNix_Data_Navi.eStatus.Current, 
               this.baustelleNew.Name, string.Empty, string.Empty);
             // The work-package label follows three rules. If the site has packages and gewerk is
             // not among them, the first package is shown. If the site has none, the label is
@@ -63,28 +63,28 @@ namespace garviLor
                 // The work package is activated here with the label text. Further down it is set
                 // again from the caller's baustelle and gewerk.
                 GalvoNix.GalvoNix_Data_Navi.SetEntityObject(
-                  GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerke,
-                  GalvoNix.GalvoNix_Data_Navi.eStatus.Akt, this.baustelleNew.Name,
-                  this.LBL_Entwurf.Text, string.Empty, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.Akt);
+                  GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerk,
+                  GalvoNix.GalvoNix_Data_Navi.eStatus.Current, this.baustelleNew.Name,
+                  this.LBL_Entwurf.Text, string.Empty, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
                 this.gewerkNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(
                   GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, 
-                  GalvoNix.GalvoNix_Data_Navi.eModus.Akt) as GalvoNix.CL_Gewerk;
+                  GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Gewerk;
             }
             // Machines get a bucket, shield machines a shield, everything else is treated as a
             // rover with a Stab.
             if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[machineTypeOfEntityName] == 
-              GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Machine)
+              GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)
             {
                 GalvoNix.GalvoNix_Data_Navi.SetEntityObject(
-                  GalvoNix.GalvoNix_Data_Navi.eEntity.Machine,
-                  GalvoNix.GalvoNix_Data_Navi.eStatus.Akt, string.Empty, string.Empty,
-                  this.LBL_Maschine.Text, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.Akt);
+                  GalvoNix.GalvoNix_Data_Navi.eEntity.Bagger,
+                  GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty,
+                  this.LBL_Maschine.Text, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
                 this.machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(
-                  GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Machine, 
-                  GalvoNix.GalvoNix_Data_Navi.eModus.Akt) as GalvoNix.CL_Machine;
+                  GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger, 
+                  GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Machine;
                 List<string> list2 = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(
-                        GalvoNix.GalvoNix_Data_Navi.eEntity.Loeffel,
-                        GalvoNix.GalvoNix_Data_Navi.eStatus.Akt,
+                        GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet,
+                        GalvoNix.GalvoNix_Data_Navi.eStatus.Current,
                         string.Empty, machineNew.Name, string.Empty);
                 // The stored type comes from the machine's own attribute through
                 // dictMaschinentypEntity. That type must be a key there, or the indexer throws
@@ -100,18 +100,18 @@ namespace garviLor
               FRM_First.m_UserConfMachine.ActualEntity = Cl_Global.MachineUserConfig.ActualEntity;
             }
             else if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[machineTypeOfEntityName] == 
-              GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.ShieldMachine)
+              GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
             {
                 GalvoNix.GalvoNix_Data_Navi.SetEntityObject(
-                  GalvoNix.GalvoNix_Data_Navi.eEntity.ShieldMachine,
-                  GalvoNix.GalvoNix_Data_Navi.eStatus.Akt, string.Empty, string.Empty,
-                  this.LBL_Maschine.Text, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.Akt);
+                  GalvoNix.GalvoNix_Data_Navi.eEntity.Schild,
+                  GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty,
+                  this.LBL_Maschine.Text, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
                 this.machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(
-                  GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.ShieldMachine, 
-                  GalvoNix.GalvoNix_Data_Navi.eModus.Akt) as GalvoNix.CL_Machine;
+                  GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild, 
+                  GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Machine;
                 List<string> list2 = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(
-                        GalvoNix.GalvoNix_Data_Navi.eEntity.Shield,
-                        GalvoNix.GalvoNix_Data_Navi.eStatus.Akt,
+                        GalvoNix.GalvoNix_Data_Navi.eEntity.Schild,
+                        GalvoNix.GalvoNix_Data_Navi.eStatus.Current,
                         string.Empty, machineNew.Name, string.Empty);
                 this.machineTypeNew =
                   GalvoNix.GalvoNix_Data_Navi.dictMaschinentypEntity[
@@ -127,21 +127,21 @@ namespace garviLor
             {
                 GalvoNix.GalvoNix_Data_Navi.SetEntityObject(
                   GalvoNix.GalvoNix_Data_Navi.eEntity.Rover,
-                  GalvoNix.GalvoNix_Data_Navi.eStatus.Akt, string.Empty, string.Empty,
-                  this.LBL_Maschine.Text, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.Akt);
+                  GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty,
+                  this.LBL_Maschine.Text, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
                 this.roverNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(
                   GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Rover, 
-                  GalvoNix.GalvoNix_Data_Navi.eModus.Akt) as GalvoNix.CL_Rover;
+                  GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Rover;
                 GalvoNix.GalvoNix_Data_Navi.SetEntityObject(
                   GalvoNix.GalvoNix_Data_Navi.eEntity.Stab,
-                  GalvoNix.GalvoNix_Data_Navi.eStatus.Akt, string.Empty, string.Empty,
-                  string.Empty, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.Akt);
+                  GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty,
+                  string.Empty, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
               this.stabNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(
                 GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Stab, 
-                GalvoNix.GalvoNix_Data_Navi.eModus.Akt) as GalvoNix.CL_Stab;
+                GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Stab;
                 // Simulator rovers map to Rover1I, all others to Rover.
                 if (roverNew.IsSimulator)
-                    this.machineTypeNew = GalvoNix.GalvoNix_Data_Navi.eEntity.Rover1I;
+                    this.machineTypeNew = GalvoNix.GalvoNix_Data_Navi.eEntity.Rover;
                 else
                     this.machineTypeNew = GalvoNix.GalvoNix_Data_Navi.eEntity.Rover;
                 this.LBL_Löffel.Text = string.Empty;
@@ -152,9 +152,9 @@ namespace garviLor
             // name is logged.
             if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[
               FRM_First.m_UserConfMachine.ActualEntity] == 
-              GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Machine || 
+              GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger || 
               GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[FRM_First.m_UserConfMachine.ActualEntity] == 
-              GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.ShieldMachine)
+              GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
                 obmeno.Util.Logger.writeToLogFile("--- Last machine: " + this.m_last_machineName + " New machine: " + 
                   this.machineNew.Name);
             else
@@ -169,25 +169,25 @@ namespace garviLor
             {
               // Only the exact Machine type gets a bucket. Every other type, rovers included, goes
               // through the shield branch.
-              if (machineTypeOfEntityName == GalvoNix.GalvoNix_Data_Navi.eEntity.Machine)
+              if (machineTypeOfEntityName == GalvoNix.GalvoNix_Data_Navi.eEntity.Bagger)
               {
                 GalvoNix.GalvoNix_Data_Navi.SetEntityObject(
-                  GalvoNix.GalvoNix_Data_Navi.eEntity.Loeffel, 
-                  GalvoNix.GalvoNix_Data_Navi.eStatus.Akt, 
-                  string.Empty, string.Empty, machine, loeffel, GalvoNix.GalvoNix_Data_Navi.eModus.Akt);
+                  GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet, 
+                  GalvoNix.GalvoNix_Data_Navi.eStatus.Current, 
+                  string.Empty, string.Empty, machine, loeffel, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
                 FRM_First.loeffelNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(
-                  GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Loeffel, 
-                  GalvoNix.GalvoNix_Data_Navi.eModus.Akt) as GalvoNix.CL_Löffel;
+                  GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Anbaugeraet, 
+                  GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Löffel;
               }
               else
               {
                 GalvoNix.GalvoNix_Data_Navi.SetEntityObject(
-                  GalvoNix.GalvoNix_Data_Navi.eEntity.Shield, 
-                  GalvoNix.GalvoNix_Data_Navi.eStatus.Akt, 
-                  string.Empty, string.Empty, machine, loeffel, GalvoNix.GalvoNix_Data_Navi.eModus.Akt);
+                  GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, 
+                  GalvoNix.GalvoNix_Data_Navi.eStatus.Current, 
+                  string.Empty, string.Empty, machine, loeffel, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
                 this.shieldNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(
-                  GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Shield, 
-                  GalvoNix.GalvoNix_Data_Navi.eModus.Akt) as GalvoNix.CL_Shield;
+                  GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild, 
+                  GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Shield;
               }
             }
             catch
@@ -203,12 +203,12 @@ namespace garviLor
                 // This second activation uses the caller's names and replaces the package chosen
                 // from the label above.
                 GalvoNix.GalvoNix_Data_Navi.SetEntityObject(
-                  GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerke,
-                  GalvoNix.GalvoNix_Data_Navi.eStatus.Akt, baustelle, gewerk,
-                  string.Empty, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.Akt);
+                  GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerk,
+                  GalvoNix.GalvoNix_Data_Navi.eStatus.Current, baustelle, gewerk,
+                  string.Empty, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
                 this.gewerkNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(
                   GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk,
-                  GalvoNix.GalvoNix_Data_Navi.eModus.Akt) as GalvoNix.CL_Gewerk;
+                  GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Gewerk;
             }
             // Returns the screen to view mode. Labels and the navigation picture are shown, the
             // edit list is hidden, and the highlighted button gets its original colour back.
@@ -237,11 +237,11 @@ namespace garviLor
                 return;
             GalvoNix.GalvoNix_Data_Navi.SetEntityObject(
               GalvoNix.GalvoNix_Data_Navi.eEntity.Baustelle, 
-              GalvoNix.GalvoNix_Data_Navi.eStatus.Akt, this.baustelleNew.Name, 
-              string.Empty, string.Empty, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.Akt);
+              GalvoNix.GalvoNix_Data_Navi.eStatus.Current, this.baustelleNew.Name, 
+              string.Empty, string.Empty, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
             this.baustelleNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(
                 GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, 
-              GalvoNix.GalvoNix_Data_Navi.eModus.Akt) as GalvoNix.CL_Baustelle;
+              GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Baustelle;
         }
 
         private void PBOX_Navi_Click(object sender, EventArgs e)
@@ -299,13 +299,13 @@ namespace garviLor
             // pLoeffel must not be null. The bucket is bound to the machine currently held in
             // m_UserConfMachine.
             GalvoNix.GalvoNix_Data_Navi.SetEntityObject(
-              GalvoNix.GalvoNix_Data_Navi.eEntity.Loeffel, 
-              GalvoNix.GalvoNix_Data_Navi.eStatus.Akt, string.Empty, string.Empty, 
+              GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet, 
+              GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty, 
               m_UserConfMachine.Machine.Name, pLoeffel.Name, 
-              GalvoNix.GalvoNix_Data_Navi.eModus.Akt);
+              GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
             FRM_First.loeffelNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(
-              GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Loeffel, 
-              GalvoNix.GalvoNix_Data_Navi.eModus.Akt) as GalvoNix.CL_Löffel;
+              GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Anbaugeraet, 
+              GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Löffel;
             Cl_Global.CheckAndOrRegisterLöffel();
         }
 
@@ -327,12 +327,12 @@ namespace garviLor
                         // Simulator_Bagger and Simulator_Bagger_EC140 return simulation here
                         // before any joystick check. So the joystick flag below only applies to
                         // Ameisenbär, CK60 and CK46.
-                        if (m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.Simulator_Bagger ||
+                        if (m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.BaggerSimulator ||
                             m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.Simulator_Bagger_EC140) return eWorkingMode.simulation;
                         if (m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.Ameisenbär || 
                             m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.Simulator_Bagger_CK60 || 
                             m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.Simulator_Bagger_CK46 || 
-                            m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.Simulator_Bagger)
+                            m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.BaggerSimulator)
                         {
                             if (m_UserConfMachine.Machine.Connections.SensorConnection.ConnectionData.joystick)
                                 return eWorkingMode.joystick;
@@ -340,7 +340,7 @@ namespace garviLor
                         }
                     break;
                 case eMachineType.Lader:
-                    if (m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.Simulator_Lader) return eWorkingMode.simulation;
+                    if (m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.LaderSimulator) return eWorkingMode.simulation;
                     break;
                 case eMachineType.Rover:
                     if (roverNew.IsSimulator) return eWorkingMode.simulation;
@@ -348,7 +348,7 @@ namespace garviLor
                 default:
                     if (m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.Ameisenbär || 
                         m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.Simulator_Bagger_CK60 || 
-                        m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.Simulator_Bagger) return eWorkingMode.simulation;
+                        m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.BaggerSimulator) return eWorkingMode.simulation;
                     break;
             }
             switch (mt)
@@ -483,7 +483,7 @@ namespace garviLor
             this.m_Liste.Clear();
             this.m_Liste = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(
               GalvoNix.GalvoNix_Data_Navi.eEntity.Baustelle, 
-              GalvoNix.GalvoNix_Data_Navi.eStatus.Akt, string.Empty, string.Empty, string.Empty);
+              GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty, string.Empty);
             return flag;
         }
 
@@ -494,8 +494,8 @@ namespace garviLor
             this.m_Liste.Clear();
             // Lists the packages of the active site, so baustelleNew must be set.
             this.m_Liste = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(
-              GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerke, 
-              GalvoNix.GalvoNix_Data_Navi.eStatus.Akt, this.baustelleNew.Name, string.Empty, string.Empty);
+              GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerk, 
+              GalvoNix.GalvoNix_Data_Navi.eStatus.Current, this.baustelleNew.Name, string.Empty, string.Empty);
             return flag;
         }
 

@@ -9,23 +9,15 @@ using zendeNia.Global;
 using zendeNia;
 using GalvoNix;
 
-using obmeno.Kalibassi;
-using KBS = obmeno.Kalibassi;
 
 using talreLia;
 using garviLor.Sources.Forms_Configuration;
-using garviLor.Sources.Forms_Misc.OverallJobStatus;
 using MathNet.Numerics.LinearAlgebra.Double;
 using MathNet.Numerics.LinearAlgebra.Double.Solvers;
 
 using log4net;
-using zendeNia.Alignment;
-using zendeNia.AreaAssignment;
-using zendeNia.DigPlan;
 using zendeNia.Neigungen;
 using OBMENO_Sprache;
-using zendeNia.CoPilot;
-using obmeno.Util.Enums;
 using System.Drawing.Drawing2D;
 
 namespace garviLor
@@ -64,12 +56,12 @@ namespace garviLor
         private Entity m_entity = Entity.None;
         private Entity m_last_entity = Entity.None;
         private FRM_Navi frmDrawing = null;
-        private eUserRole m_lastUserRole = eUserRole.User;
+        private eUserRole m_lastUserRole = eUserRole.Novice;
         private bool m_userRoleReset = false;
         private editMode m_editMode = editMode.None;
         private bool m_BaggerRoverChange = false;
-        private MaschinenTyp m_last_machineType = MaschinenTyp.Unbekannt;
-        private MaschinenTyp m_machineType = MaschinenTyp.Unbekannt;
+        private MaschinenTyp m_last_machineType = MaschinenTyp.None;
+        private MaschinenTyp m_machineType = MaschinenTyp.None;
         private string m_last_machineName = "";
         private string m_last_BaustelleName = "";
         private string m_last_connectedMachine_Name = "";
@@ -84,12 +76,14 @@ namespace garviLor
         private CL_Rover roverNewSelected = null;
         private CL_Stab stabNew = null;
         private CL_Stab stabNewSelected = null;
-        private GalvoNix_Data_Navi.eEntity machineTypeNew = GalvoNix_Data_Navi.eEntity.NOT_USED;
-        private GalvoNix_Data_Navi.eEntity lastMachineTypeNew = GalvoNix_Data_Navi.eEntity.NOT_USED;
-        private GalvoNix_Data_Navi.eEntity machineTypeNewSelected = GalvoNix_Data_Navi.eEntity.NOT_USED;
+        private GalvoNix_Data_Navi.eEntity machineTypeNew = GalvoNix_Data_Navi.eEntity.None;
+        private GalvoNix_Data_Navi.eEntity lastMachineTypeNew = GalvoNix_Data_Navi.eEntity.None;
+        private GalvoNix_Data_Navi.eEntity machineTypeNewSelected = GalvoNix_Data_Navi.eEntity.None;
         private eMachineType mtype = eMachineType.None;
         private FRM_Sprache m_Sprache = new FRM_Sprache();
         private Util.FRM_ServicesConnection ServicesConnection = null;
+        private Cl_Workspace m_Workspace = Cl_Global.Workspace;
+        private Cl_All_Objekte_Maschine m_AllObjekteMaschine = Cl_Global.All_Objekte_Maschine;
         private IContainer components = null;
 
         /// <summary>
@@ -135,17 +129,17 @@ namespace garviLor
             // matching the current entity.
             m_UserConf.Baustelle = baustelleNew;
             m_UserConf.Gewerk = gewerkNew;
-            if (GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.BAGGER)
+            if (GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)
             {
                 m_UserConfMachine.Machine = machineNew;
                 m_UserConfMachine.Loeffel = loeffelNew;
             }
-            else if (GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.SCHILDVORTRIEB)
+            else if (GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
             {
                 m_UserConfMachine.Machine = machineNew;
                 m_UserConfMachine.Schild = shieldNew;
             }
-            else if (machineTypeNew == GalvoNix_Data_Navi.eEntity.ROVER)
+            else if (machineTypeNew == GalvoNix_Data_Navi.eEntity.Rover)
             {
                 m_UserConf.Rover = roverNew;
                 m_UserConf.Stab = stabNew;   
@@ -248,13 +242,13 @@ namespace garviLor
                 roverNew = m_UserConf.Rover;
                 // An unset entity falls back to BUCYRUS so the GeneralizedEntity lookups below
                 // always receive a configured entity.
-                if (m_UserConfMachine.ActualEntity == GalvoNix_Data_Navi.eEntity.NOT_USED) m_UserConfMachine.ActualEntity = GalvoNix_Data_Navi.eEntity.BUCYRUS; // for devMode
+                if (m_UserConfMachine.ActualEntity == GalvoNix_Data_Navi.eEntity.None) m_UserConfMachine.ActualEntity = GalvoNix_Data_Navi.eEntity.Bagger; // for devMode
 
-                if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.BAGGER
-                 || GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.SCHILDVORTRIEB)
+                if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger
+                 || GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
                 { machineTypeNew = GalvoNix_Data_Navi.dictMaschinentypEntity[machineNew.Attributes.Typ]; }
                 else
-                { machineTypeNew = roverNew.IsSimulator ? GalvoNix_Data_Navi.eEntity.ROVERSIM : GalvoNix_Data_Navi.eEntity.ROVER; }
+                { machineTypeNew = roverNew.IsSimulator ? GalvoNix_Data_Navi.eEntity.RoverSimulator : GalvoNix_Data_Navi.eEntity.Rover; }
 
                 SetGuiTexts();
 
@@ -270,8 +264,8 @@ namespace garviLor
               
                 Cl_Global.MachineType = Cl_Global.MachineUserConfig.ActualEntity;
 
-                if ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.BAGGER
-                  || GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.SCHILDVORTRIEB)
+                if ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger
+                  || GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
                  && machineNew != null && machineNew.Attributes != null)
                 {
                     LBL_Maschine.Text = machineNew.Attributes.Name;
@@ -284,15 +278,15 @@ namespace garviLor
                             Cl_Global.Zero_Calibration = obmeno.Util.Cl_XmlSerDeser<ZeroCalibration>.DeserializeXMLFile(Path.Combine(loeffelNew.Path, "ZeroCalibration.xml"));
                     }
 
-                    if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.BAGGER && loeffelNew != null && loeffelNew.Attributes != null)
+                    if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger && loeffelNew != null && loeffelNew.Attributes != null)
                         LBL_Löffel.Text = loeffelNew.Attributes.Name;
-                    else if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.SCHILDVORTRIEB && shieldNew != null && shieldNew.Attributes != null)
+                    else if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Schild && shieldNew != null && shieldNew.Attributes != null)
                         LBL_Löffel.Text = shieldNew.Attributes.Name;
 
                     m_lastReceiverConnection = machineNew.Connections.ReceiverConnection;
                     m_lastSensorConnection = machineNew.Connections.SensorConnection;
 				}
-				else if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.ROVER
+				else if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Rover
 				      && roverNew != null && !string.IsNullOrEmpty(roverNew.Name))
 				{
 					LBL_Maschine.Text = roverNew.Name;
@@ -326,7 +320,7 @@ namespace garviLor
 
                 // For CATERPILLAR the receiver connection is read again from the machine after the
                 // snapshot above, so lastConnConfig keeps the earlier value.
-                if (machineTypeNew == GalvoNix_Data_Navi.eEntity.CATERPILLAR &&
+                if (machineTypeNew == GalvoNix_Data_Navi.eEntity.Raupe &&
                        machineNew != null)
                 {
                     m_lastReceiverConnection = machineNew.Connections.ReceiverConnection;
@@ -373,13 +367,13 @@ namespace garviLor
 
             // The shield entity is registered as connected in offline mode on every load, whatever
             // machine was restored.
-            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.SCHILDVORTRIEB, GalvoNix_Data_Navi.eStatus.CONNECTED,
+            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Schild, GalvoNix_Data_Navi.eStatus.None,
                                                     string.Empty, string.Empty, string.Empty, string.Empty,
-                                                    GalvoNix_Data_Navi.eModus.OFFLINE);
+                                                    GalvoNix_Data_Navi.eModus.temporarily);
 
             // The stabiliser object is read after that registration; the "as" cast leaves stabNew
             // null if the object is not a CL_Stab.
-            stabNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.STABILISATOR, GalvoNix_Data_Navi.eModus.OFFLINE) as CL_Stab;
+            stabNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Stab, GalvoNix_Data_Navi.eModus.temporarily) as CL_Stab;
 
             Cl_Global.CheckLizenz();
         }

@@ -18,35 +18,35 @@ namespace garviLor {
             // before this runs.
             m_Liste.Clear();
             List<string> poss_Error = new List<string>();
-            if (GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Shield) {
+            if (GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild) {
                 // For shield entities the list comes from the shield store, not the bucket store.
                 // The saved Schild name is preselected and made the actual offline entity.
-                m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Shield, GalvoNix.GalvoNix_Data_Navi.eStatus.Actual, string.Empty, machineNew.Name, string.Empty);
+                m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, machineNew.Name, string.Empty);
                 if (Cl_Global.MachineUserConfig.Schild != null) {
                     LISTBOX_Edit.SetItems(m_Liste, Cl_Global.MachineUserConfig.Schild.Name);
                     // SetEntityObject has to run before GetEntityObject, because the object read
                     // back below is the one just marked as actual for this machine.
-                    GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Shield, GalvoNix.GalvoNix_Data_Navi.eStatus.Actual, string.Empty, string.Empty, machineNew.Name, Cl_Global.MachineUserConfig.Schild.Name, GalvoNix.GalvoNix_Data_Navi.eModus.Offline);
-                    shieldNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.ShieldAttachment, GalvoNix.GalvoNix_Data_Navi.eModus.Offline) as GalvoNix.CL_Shield;
+                    GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty, machineNew.Name, Cl_Global.MachineUserConfig.Schild.Name, GalvoNix.GalvoNix_Data_Navi.eModus.temporarily);
+                    shieldNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eModus.temporarily) as GalvoNix.CL_Shield;
                 } else
                     LISTBOX_Edit.SetItems(m_Liste);
             } else {
                 // Both A_Zange variants share the AZange store and the Loeffel field of the user
                 // config.
                 if (Cl_Global.MachineUserConfig.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.A_Zange || Cl_Global.MachineUserConfig.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.A_Zange_Neigung) {
-                    m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.AZange, GalvoNix.GalvoNix_Data_Navi.eStatus.Actual, string.Empty, machineNew.Name, string.Empty);
+                    m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, machineNew.Name, string.Empty);
                     if (Cl_Global.MachineUserConfig.Loeffel != null) {
                         LISTBOX_Edit.SetItems(m_Liste, Cl_Global.MachineUserConfig.Loeffel.Name);
-                        GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.AZange, GalvoNix.GalvoNix_Data_Navi.eStatus.Actual, string.Empty, string.Empty, machineNew.Name, Cl_Global.MachineUserConfig.Loeffel.Name, GalvoNix.GalvoNix_Data_Navi.eModus.Offline);
-                        loeffelNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.A_Zange, GalvoNix.GalvoNix_Data_Navi.eModus.Offline) as GalvoNix.CL_Löffel;
+                        GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty, machineNew.Name, Cl_Global.MachineUserConfig.Loeffel.Name, GalvoNix.GalvoNix_Data_Navi.eModus.temporarily);
+                        loeffelNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eModus.temporarily) as GalvoNix.CL_Löffel;
                     } else
                         LISTBOX_Edit.SetItems(m_Liste);
                 } else {
-                    m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Loeffel, GalvoNix.GalvoNix_Data_Navi.eStatus.Actual, string.Empty, machineNew.Name, string.Empty);
+                    m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, machineNew.Name, string.Empty);
                     if (Cl_Global.MachineUserConfig.Loeffel != null) {
                         LISTBOX_Edit.SetItems(m_Liste, Cl_Global.MachineUserConfig.Loeffel.Name);
-                        GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Loeffel, GalvoNix.GalvoNix_Data_Navi.eStatus.Actual, string.Empty, string.Empty, machineNew.Name, Cl_Global.MachineUserConfig.Loeffel.Name, GalvoNix.GalvoNix_Data_Navi.eModus.Offline);
-                        loeffelNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Loeffel, GalvoNix.GalvoNix_Data_Navi.eModus.Offline) as GalvoNix.CL_Löffel;
+                        GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty, machineNew.Name, Cl_Global.MachineUserConfig.Loeffel.Name, GalvoNix.GalvoNix_Data_Navi.eModus.temporarily);
+                        loeffelNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eModus.temporarily) as GalvoNix.CL_Löffel;
                     } else
                         LISTBOX_Edit.SetItems(m_Liste);
                 }
@@ -78,7 +78,7 @@ namespace garviLor {
 
             // Rover entities have no attachments, so only the machine list is refreshed, whichever
             // button was active.
-            if (m_ActiveButton != null && (Cl_Global.MachineUserConfig.ActualEntity == GalvoNix.GalvoNix_Data_Navi.eEntity.Rover || Cl_Global.MachineUserConfig.ActualEntity == GalvoNix.GalvoNix_Data_Navi.eEntity.RoverAndReceiver)) {
+            if (m_ActiveButton != null && (Cl_Global.MachineUserConfig.ActualEntity == GalvoNix.GalvoNix_Data_Navi.eEntity.Rover || Cl_Global.MachineUserConfig.ActualEntity == GalvoNix.GalvoNix_Data_Navi.eEntity.Rover)) {
                 FRM_First_Activated_after_Machine_ListBoxEdit(sender, e);
                 frmConf.Dispose();
                 frmConf = null;
@@ -109,7 +109,7 @@ namespace garviLor {
             frmDrawing.FormClosed -= new FormClosedEventHandler(frmDrawing_FormClosed);
             frmDrawing.BusyAnimationCloseDelegate -= new BusyAnimationClose_delegate(CloseBusyAnimation);
             frmDrawing.UpdateBaustelleDelegate -= new UpdateBaustelle_delegate(UpdateBaustelle);
-            if (GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Shield) {
+            if (GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild) {
                 if (Cl_Global.MachineUserConfig.Schild != null) {
                     LBL_Löffel.Text = Cl_Global.MachineUserConfig.Schild.Name;
                     shieldNew = Cl_Global.MachineUserConfig.Schild;
@@ -118,10 +118,10 @@ namespace garviLor {
             // For machines, the bucket list is rebuilt and the preselection is chosen in this
             // order: the cached entry for this machine from MaschineAnbauCache, then the
             // configured bucket, then none.
-            if (Cl_Global.MachineUserConfig.Loeffel != null && GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Machine) {
+            if (Cl_Global.MachineUserConfig.Loeffel != null && GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) {
                 LBL_Löffel.Text = Cl_Global.MachineUserConfig.Loeffel.Name;
                 loeffelNew = frmDrawing.Loeffel;
-                m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Loeffel, GalvoNix.GalvoNix_Data_Navi.eStatus.Actual, string.Empty, machineNew.Name, string.Empty);
+                m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, machineNew.Name, string.Empty);
                 string tmpLoeffelName = string.Empty;
                 if (MaschineAnbauCache.TryGetValue(machineNew.Name, out tmpLoeffelName))
                     LISTBOX_Edit.SetItems(m_Liste, tmpLoeffelName);
@@ -177,16 +177,16 @@ namespace garviLor {
             switch (m_entity) {
                 case Entity.Baustelle:
                     specialAdmin = true;
-                    m_Liste = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Baustelle, GalvoNix_Data_Navi.eStatus.Actual, string.Empty, string.Empty, string.Empty);
+                    m_Liste = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Baustelle, GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty, string.Empty);
                     if (baustelleNew != null)
                         LISTBOX_Edit.SetItems(m_Liste, baustelleNew.Name);
                     else
                         LISTBOX_Edit.SetItems(m_Liste);
                     break;
-                case Entity.Machine:
+                case Entity.Maschine:
                     // Keeps the receiver connection of the current machine or rover so that a
                     // later change of machine can be compared against it.
-                    if (machineTypeNew == GalvoNix.GalvoNix_Data_Navi.eEntity.Machine) {
+                    if (machineTypeNew == GalvoNix.GalvoNix_Data_Navi.eEntity.Bagger) {
                         if (machineNew != null)
                             m_lastReceiverConnection = machineNew.Connections.ReceiverConnection;
                     } else if (machineTypeNew == GalvoNix.GalvoNix_Data_Navi.eEntity.Rover) {
@@ -197,10 +197,10 @@ namespace garviLor {
                     // The machine list joins plain machines, machines with receiver and rovers
                     // into one list. The current machine or rover is preselected according to its
                     // generalized type.
-                    m_Liste = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Machine, GalvoNix_Data_Navi.eStatus.Actual, string.Empty, string.Empty, string.Empty); ;
-                    m_Liste.AddRange(GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.MachineAndReceiver, GalvoNix_Data_Navi.eStatus.Actual, string.Empty, string.Empty, string.Empty));
-                    m_Liste.AddRange(GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Rover, GalvoNix_Data_Navi.eStatus.Actual, string.Empty, string.Empty, string.Empty));
-                    if ((GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Machine || GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Shield) && machineNew != null)
+                    m_Liste = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Bagger, GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty, string.Empty); ;
+                    m_Liste.AddRange(GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Bagger, GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty, string.Empty));
+                    m_Liste.AddRange(GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Rover, GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty, string.Empty));
+                    if ((GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger || GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild) && machineNew != null)
                         LISTBOX_Edit.SetItems(m_Liste, machineNew.Name);
                     else if (GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Rover && roverNew != null)
                         LISTBOX_Edit.SetItems(m_Liste, roverNew.Name);
@@ -210,11 +210,11 @@ namespace garviLor {
                         LISTBOX_Edit.markAsIncomplete(str);
                     }
                     break;
-                case Entity.Gewerk:
+                case Entity.Entwurf:
                     specialAdmin = true;
                     // baustelleNew must not be null here, because its name filters the sections,
                     // so a job site has to be chosen before a section.
-                    m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix_Data_Navi.eStatus.Actual, baustelleNew.Name, string.Empty, string.Empty);
+                    m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix_Data_Navi.eStatus.Current, baustelleNew.Name, string.Empty, string.Empty);
                     if (gewerkNew != null)
                         LISTBOX_Edit.SetItems(m_Liste, gewerkNew.Name);
                     else {
@@ -225,7 +225,7 @@ namespace garviLor {
                         LISTBOX_Edit.SelectedIndex = -1;
                     }
                     break;
-                case Entity.Loeffel:
+                case Entity.Löffel:
                     specialAdmin = true;
                     LISTBOX_Edit.DetailsButton.Visible = false;
                     // An attachment needs a machine first. The method returns before
@@ -256,11 +256,11 @@ namespace garviLor {
                     // GK, GKKLA and Digger machines carry shields, the A_Zange types carry tongs,
                     // and every other type carries buckets.
                     if (machineNew.Attributes.Typ == GalvoNix.MaschinenTyp.GK || machineNew.Attributes.Typ == GalvoNix.MaschinenTyp.GKKLA || machineNew.Attributes.Typ == GalvoNix.MaschinenTyp.Digger)
-                        m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Shield, GalvoNix_Data_Navi.eStatus.Actual, string.Empty, machineNew.Name, string.Empty);
+                        m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Schild, GalvoNix_Data_Navi.eStatus.Current, string.Empty, machineNew.Name, string.Empty);
                     else if (machineNew.Attributes.Typ == GalvoNix.MaschinenTyp.A_Zange || machineNew.Attributes.Typ == GalvoNix.MaschinenTyp.A_Zange_Neigung)
-                        m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.AZange, GalvoNix_Data_Navi.eStatus.Actual, string.Empty, machineNew.Name, string.Empty);
+                        m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix_Data_Navi.eStatus.Current, string.Empty, machineNew.Name, string.Empty);
                     else
-                        m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Loeffel, GalvoNix_Data_Navi.eStatus.Actual, string.Empty, machineNew.Name, string.Empty);
+                        m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix_Data_Navi.eStatus.Current, string.Empty, machineNew.Name, string.Empty);
 
                     tmpLoeffelName = string.Empty;
                     // The cached per-machine choice wins over the global one, so that switching
@@ -280,7 +280,7 @@ namespace garviLor {
             ListboxView_Init();
             // Cl_Global.MachineUserConfig.Machine must not be null here, because its type is read
             // even for job-site and section lists.
-            if (Cl_Global.User.UserRole == zendeNia.eUserRole.Admin || specialAdmin || Cl_Global.MachineUserConfig.Machine.Attributes.Typ == MaschinenTyp.Raupe) {
+            if (Cl_Global.User.UserRole == zendeNia.eUserRole.Administrator || specialAdmin || Cl_Global.MachineUserConfig.Machine.Attributes.Typ == MaschinenTyp.Raupe) {
                 LISTBOX_Edit.DelButton.Visible = true;
                 LISTBOX_Edit.NewButton.Visible = true;
             } else {
@@ -294,7 +294,7 @@ namespace garviLor {
             // switch.
             m_ActiveButton = sender as Button;
             m_ButtonColor_Org = (sender as Button).BackColor;
-            (sender as Button).BackColor = m_ButtonColor_Selected;
+            (sender as Button).BackColor = m_ButtonColor_Feedback;
             LISTBOX_Edit.Visible = true;
         }
         #endregion Methods 

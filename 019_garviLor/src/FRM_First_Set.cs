@@ -7,20 +7,13 @@ using jaltaVan;
 
 using GalvoNix;
 
-using aldenorTools;
 using obmeno.Util;
-using obmeno.CopilotObjects;
-using obmeno.CopilotHPA;
-using dalteDex;
-using zendeNia.Entities;
 using zendeNia;
+using Global = zendeNia.Global;
 using zendeNia.Neigungen;
 using zendeNia.Alarm;
-using jaltaVan.Neigungen;
 
 
-using Navi40Kernel;
-using Navi40;
 
 namespace garviLor
 {
@@ -57,7 +50,7 @@ namespace garviLor
                     {
                         // 25.05.2017 nur dann setzen, wenn nicht dieselbe Baustelle gewählt wurde
                         if(LISTBOX_Edit.SelectedString != baustelleNew.Name)
-                            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Baustelle, GalvoNix_Data_Navi.eStatus.Global, LISTBOX_Edit.SelectedString);
+                            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Baustelle, GalvoNix_Data_Navi.eStatus.Current, LISTBOX_Edit.SelectedString, string.Empty, string.Empty, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
                         LBL_Baustelle.Text = LISTBOX_Edit.SelectedString;
                     }
                     else
@@ -69,9 +62,9 @@ namespace garviLor
 
                     // The site is read back from the data store rather than taken from the
                     // selection, so baustelleNew follows what SetEntityObject actually set.
-                    baustelleNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle) as CL_Baustelle;
+                    baustelleNew = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as CL_Baustelle;
 
-                    var lList = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix_Data_Navi.eStatus.Global, baustelleNew.Name);
+                    var lList = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix_Data_Navi.eStatus.Current, baustelleNew.Name, string.Empty, string.Empty);
                     if (lList.Count > 0)
                     {
                         string lTmp = String.Empty;
@@ -92,16 +85,16 @@ namespace garviLor
                     // cleared so a design from the previous site is not kept.
                     if (baustelleNew != null && LBL_Entwurf.Text != String.Empty)
                     {
-                        GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix_Data_Navi.eStatus.Global, baustelleNew.Name, LBL_Entwurf.Text);
+                        GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix_Data_Navi.eStatus.Current, baustelleNew.Name, LBL_Entwurf.Text, string.Empty, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
 
                         gewerkNew =
-                            GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.gewerk) as CL_Gewerk;
+                            GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as CL_Gewerk;
                     }
                     else
                         gewerkNew = null;
                     #endregion
                     break;
-                case Global.Entity.eXCavate:
+                case Global.Entity.Maschine:
                     #region eXCavate
                     #region Setzen der Maschine
                     string[] lState;
@@ -125,28 +118,28 @@ namespace garviLor
                     GalvoNix.GalvoNix_Data_Navi.eEntity second = GalvoNix.GalvoNix_Data_Navi.GetMachineTypeOfEntityName(LBL_Maschine.Text);
                     Global.Cl_Global.MachineType = second;
                     //only, if the tool was actually switched (new tool for bagger/shield or new bagger/shield),...
-                    if ((GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[second] == GalvoNix_Data_Navi.eGeneralizedEntity.machine && machineNew != null && LBL_Maschine.Text != machineNew.Name) ||
-                        (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[second] == GalvoNix_Data_Navi.eGeneralizedEntity.shield && machineNew != null && LBL_Maschine.Text != machineNew.Name) ||
-                        (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[second] == GalvoNix_Data_Navi.eGeneralizedEntity.rover && roverNew != null && LBL_Maschine.Text != roverNew.Name)
+                    if ((GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[second] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger && machineNew != null && LBL_Maschine.Text != machineNew.Name) ||
+                        (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[second] == GalvoNix_Data_Navi.eGeneralizedEntity.Schild && machineNew != null && LBL_Maschine.Text != machineNew.Name) ||
+                        (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[second] == GalvoNix_Data_Navi.eGeneralizedEntity.Rover && roverNew != null && LBL_Maschine.Text != roverNew.Name)
                         || first != second)
                     {
-                        if (second == GalvoNix.GalvoNix_Data_Navi.eEntity.eXCavate)
+                        if (second == GalvoNix.GalvoNix_Data_Navi.eEntity.Bagger)
                         {
-                            GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.eXCavate, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, String.Empty, String.Empty, LBL_Maschine.Text);
+                            GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Bagger, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, String.Empty, LBL_Maschine.Text, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
                             BUT_Löffel.Visible = true;
 
-                            mtype = Global.eMachineType.eXCavate;
+                            mtype = eMachineType.eXCavate;
 
-                            machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.machine) as GalvoNix.CL_Machine;
+                            machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Machine;
 
                             // RTS machine types take their attachment from the Drehkranz list;
                             // every other machine type takes it from the eXCavate_Loeffel list.
                             // The same type test at line 142 must stay in step with this one, or
                             // the names looked up here will not match the entity set there.
                             if (machineNew.Attributes.Typ == GalvoNix.MaschinenTyp.Tieflöffeleinsatz_RTS || machineNew.Attributes.Typ == GalvoNix.MaschinenTyp.Schürfkübeleinsatz_RTS)
-                                lList = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Drehkranz, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, "", machineNew.Name);
+                                lList = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, "", machineNew.Name, string.Empty);
                             else
-                                lList = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.eXCavate_Loeffel, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, String.Empty, machineNew.Name);
+                                lList = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, machineNew.Name, string.Empty);
 
                             String arm = String.Empty;
                             if (lList.Count > 0)
@@ -165,14 +158,14 @@ namespace garviLor
 
                             if (machineNew.Attributes.Typ == GalvoNix.MaschinenTyp.Tieflöffeleinsatz_RTS || machineNew.Attributes.Typ == GalvoNix.MaschinenTyp.Schürfkübeleinsatz_RTS)
                             {
-                                mtype = Global.eMachineType.eXCavate_Lkr;
-                                if (GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Drehkranz, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, String.Empty, String.Empty, LBL_Maschine.Text, arm))
-                                    loeffelNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.drehkranz) as CL_Löffel;
+                                mtype = eMachineType.eXCavate_Lkr;
+                                if (GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, String.Empty, LBL_Maschine.Text, arm, GalvoNix.GalvoNix_Data_Navi.eModus.permanently))
+                                    loeffelNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as CL_Löffel;
                             }
                             else
                             {
-                                if (GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.eXCavate_Loeffel, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, String.Empty, String.Empty, LBL_Maschine.Text, arm))
-                                    loeffelNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.eXCavate_Loeffel) as CL_Löffel;
+                                if (GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, String.Empty, LBL_Maschine.Text, arm, GalvoNix.GalvoNix_Data_Navi.eModus.permanently))
+                                    loeffelNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as CL_Löffel;
                             }
 
 
@@ -198,13 +191,13 @@ namespace garviLor
                         }
                         else if (second == GalvoNix.GalvoNix_Data_Navi.eEntity.Schild)
                         {
-                            GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, String.Empty, String.Empty, LBL_Maschine.Text);
+                            GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, String.Empty, LBL_Maschine.Text, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
                             BUT_Löffel.Visible = true;
 
-                            mtype = Global.eMachineType.Schild;
+                            mtype = eMachineType.Schild;
 
-                            machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.shield) as GalvoNix.CL_Machine;
-                            lList = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild_Anbauteil, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, String.Empty, machineNew.Name);
+                            machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Machine;
+                            lList = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, machineNew.Name, string.Empty);
 
                             String arm = String.Empty;
                             if (lList.Count > 0)
@@ -217,8 +210,8 @@ namespace garviLor
                                 else
                                     arm = lList[0];
                             }
-                            if (GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild_Anbauteil, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, String.Empty, String.Empty, LBL_Maschine.Text, arm))
-                                shieldNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.schild) as CL_Shield;
+                            if (GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, String.Empty, LBL_Maschine.Text, arm, GalvoNix.GalvoNix_Data_Navi.eModus.permanently))
+                                shieldNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as CL_Shield;
 
                             if (lList.Count == 0)
                             {
@@ -237,17 +230,17 @@ namespace garviLor
                         {
                             BUT_Löffel.Visible = false;
 
-                            GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Rover, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, String.Empty, String.Empty, LBL_Maschine.Text);
-                            roverNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.rover) as CL_Rover;
-                            GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Stab, GalvoNix.GalvoNix_Data_Navi.eStatus.Global);
-                            stabNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.stab) as CL_Stab;
+                            GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Rover, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, String.Empty, LBL_Maschine.Text, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
+                            roverNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Rover, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as CL_Rover;
+                            GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Stab, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty, string.Empty, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
+                            stabNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Stab, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as CL_Stab;
 
                             if (roverNew.IsSimulator)
                                 machineTypeNew = GalvoNix.GalvoNix_Data_Navi.eEntity.RoverSimulator;
                             else
                                 machineTypeNew = GalvoNix.GalvoNix_Data_Navi.eEntity.Rover;
 
-                            mtype = Global.eMachineType.Rover;
+                            mtype = eMachineType.Rover;
                             LBL_Löffel.Text = String.Empty;
                         }
 
@@ -258,10 +251,10 @@ namespace garviLor
                     else
                     {
                         //maschine wurde nicht getauscht aber eventuell wird nur der lfl getauscht
-                        if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.machine)
+                        if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)
                         {
-                            machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.machine) as GalvoNix.CL_Machine;
-                            lList = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.eXCavate_Loeffel, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, String.Empty, machineNew.Name);
+                            machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Machine;
+                            lList = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, machineNew.Name, string.Empty);
                             machineTypeNew = GalvoNix.GalvoNix_Data_Navi.dictMaschinentypEntity[machineNew.Attributes.Typ];
                             if (loeffelNew != null)
                                 LBL_Löffel.Text = loeffelNew.Name;
@@ -273,10 +266,10 @@ namespace garviLor
                                     LBL_Löffel.Text = String.Empty;
                             }
                         }
-                        else if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.shield)
+                        else if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
                         {
-                            machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.shield) as GalvoNix.CL_Machine;
-                            lList = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild_Anbauteil, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, String.Empty, machineNew.Name);
+                            machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Machine;
+                            lList = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, machineNew.Name, string.Empty);
                             machineTypeNew = GalvoNix.GalvoNix_Data_Navi.dictMaschinentypEntity[machineNew.Attributes.Typ];
                             if (shieldNew != null)
                                 LBL_Löffel.Text = shieldNew.Name;
@@ -290,7 +283,7 @@ namespace garviLor
                         }
                         else
                         {
-                            roverNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.rover) as CL_Rover;
+                            roverNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Rover, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as CL_Rover;
                             if (roverNew.IsSimulator)
                                 machineTypeNew = GalvoNix.GalvoNix_Data_Navi.eEntity.RoverSimulator;
                             else
@@ -304,8 +297,8 @@ namespace garviLor
                     // This reads ActualEntity, which holds the new entity only if the branch above
                     // replaced the machine. The log line chooses machineNew or roverNew to match
                     // that entity.
-                    if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.machine ||
-                        GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.shield)
+                    if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger ||
+                        GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
                     {
                         obmeno.Util.Logger.writeToLogFile("--- Last machine: " + m_last_machineName + " New machine: " + machineNew.Name);
                     }
@@ -322,8 +315,8 @@ namespace garviLor
                     // when this screen is in machine edit mode. For RoverSimulator only the rover
                     // branch below could match, and it compares against Rover alone, so a
                     // simulator keeps its connections open.
-                    if (m_editMode == editMode.Maschine && (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.machine ||
-                       GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.shield))
+                    if (m_editMode == editMode.Details && (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger ||
+                       GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild))
                     {
                         if (machineNew.Sensors.Sensoren != null)
                         {
@@ -336,19 +329,19 @@ namespace garviLor
                         }
                         // Connected becomes true only when Disconnect returns false. A successful
                         // disconnect therefore marks the connection as not connected.
-                        if (m_lastReceiverConnection != null) m_lastReceiverConnection.Connected = Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Receiver) == false;
-                        if (m_lastSensorConnection != null) m_lastSensorConnection.Connected = Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Sensors) == false;
+                        if (m_lastReceiverConnection != null) m_lastReceiverConnection.Connected = Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Gnss, Cl_Connections.eDisconnectReason.normal) == false;
+                        if (m_lastSensorConnection != null) m_lastSensorConnection.Connected = Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Sensors, Cl_Connections.eDisconnectReason.normal) == false;
                     }
-                    else if (m_editMode == editMode.Maschine && machineTypeNew == GalvoNix.GalvoNix_Data_Navi.eEntity.Rover)
+                    else if (m_editMode == editMode.Details && machineTypeNew == GalvoNix.GalvoNix_Data_Navi.eEntity.Rover)
                     {
-                        if (m_lastReceiverConnection != null) m_lastReceiverConnection.Connected = Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Receiver) == false;
-                        if (m_lastSensorConnection != null) m_lastSensorConnection.Connected = Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Sensors) == false;
+                        if (m_lastReceiverConnection != null) m_lastReceiverConnection.Connected = Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Gnss, Cl_Connections.eDisconnectReason.normal) == false;
+                        if (m_lastSensorConnection != null) m_lastSensorConnection.Connected = Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Sensors, Cl_Connections.eDisconnectReason.normal) == false;
                     }
 
                     #endregion
                     #endregion eXCavate
                     break;
-                case Global.Entity.eXCavate_Loeffel:
+                case Global.Entity.Löffel:
                     #region eXCavate_Loeffel
                     #region setze den aktuellen/selektierten Löffel
 
@@ -397,7 +390,7 @@ namespace garviLor
                         Cl_Alarm ChangealarmRotator = null;
                         bool ChangeDoNotUseSchwenk = false;
                         bool ChangeGetValuesAnyWaySchwenk = true;
-                        eLöffelMerkmal ChangeLoeffelMerkmal = eLöffelMerkmal.None;
+                        eLöffelMerkmal ChangeLoeffelMerkmal = eLöffelMerkmal.keins;
                         if (loeffelNew != null)
                         {
                             ChangeLoeffelMerkmal = loeffelNew.Attributes.Merkmal;
@@ -412,17 +405,17 @@ namespace garviLor
                         }
 
 
-                        if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[gText] == GalvoNix_Data_Navi.eGeneralizedEntity.machine)
+                        if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[gText] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)
                         {
                             if (machineNew.Attributes.Typ == GalvoNix.MaschinenTyp.Tieflöffeleinsatz_RTS || machineNew.Attributes.Typ == GalvoNix.MaschinenTyp.Schürfkübeleinsatz_RTS)
                             {
-                                GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Drehkranz, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, String.Empty, String.Empty, machineNew.Name, LBL_Löffel.Text);
-                                loeffelNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.drehkranz) as CL_Löffel;
+                                GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, String.Empty, machineNew.Name, LBL_Löffel.Text, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
+                                loeffelNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as CL_Löffel;
                             }
                             else
                             {
-                                GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.eXCavate_Loeffel, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, String.Empty, String.Empty, machineNew.Name, LBL_Löffel.Text);
-                                loeffelNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.eXCavate_Loeffel) as CL_Löffel;
+                                GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, String.Empty, machineNew.Name, LBL_Löffel.Text, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
+                                loeffelNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as CL_Löffel;
                                 // The swing sensor settings carry over only when both the old and
                                 // the new bucket have the LE feature. In that case the new bucket
                                 // must have a SchwenkSensor, or the NullReferenceException sends
@@ -447,8 +440,8 @@ namespace garviLor
                         }
                         else
                         {
-                            GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild_Anbauteil, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, String.Empty, String.Empty, machineNew.Name, LBL_Löffel.Text);
-                            shieldNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.schild) as CL_Shield;
+                            GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, String.Empty, machineNew.Name, LBL_Löffel.Text, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
+                            shieldNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as CL_Shield;
                         }
                     }
                     catch
@@ -459,14 +452,14 @@ namespace garviLor
                     #endregion
                     #endregion
                     break;
-                case Global.Entity.GO_Simulation:
+                case Global.Entity.Entwurf:
                     #region GO_Simulation
                     // specialAdmin is reset whenever a design is chosen, even when the selection
                     // is empty.
                     specialAdmin = false;
                     if (LISTBOX_Edit.SelectedString != String.Empty)
                     {
-                        lList = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, baustelleNew.Name);
+                        lList = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, baustelleNew.Name, string.Empty, string.Empty);
                         // The chosen design is remembered per site only if the site has designs.
                         // SelectFinishedEntity's Baustelle case reads this cache so the choice
                         // comes back later. baustelleNew is dereferenced here before the null test
@@ -483,9 +476,9 @@ namespace garviLor
                         }
                         if (baustelleNew != null)
                         {
-                            GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix.GalvoNix_Data_Navi.eStatus.Global, baustelleNew.Name, LISTBOX_Edit.SelectedString);
+                            GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, baustelleNew.Name, LISTBOX_Edit.SelectedString, string.Empty, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
                             gewerkNew =
-                                GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.gewerk) as CL_Gewerk;
+                                GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as CL_Gewerk;
                         }
                         LBL_Entwurf.Text = LISTBOX_Edit.SelectedString;
                     }

@@ -16,6 +16,7 @@ namespace garviLor
 
     public class FRM_KonfigInstallation : TFRM_BandeU_Buttons
     {
+        private Cl_Workspace m_Workspace = Cl_Global.Workspace;
         private Button BUT_Version;
         private Button BUT_Fehlersuche;
         private Button BUT_Maschineneinstellungen;
@@ -81,7 +82,7 @@ namespace garviLor
             this.BUT_AutomatikHydraulik.Enabled = false;
             // The attachments button is enabled for an excavator only when a Loeffel with a
             // non-empty name exists, and for a drill only when a Schild exists.
-            if ((((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.excavator) && (Cl_Global.MachineUserConfig.Loeffel != null)) && (!string.IsNullOrEmpty(Cl_Global.MachineUserConfig.Loeffel.Name))) || ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.drill) && (Cl_Global.MachineUserConfig.Schild != null)))
+            if ((((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) && (Cl_Global.MachineUserConfig.Loeffel != null)) && (!string.IsNullOrEmpty(Cl_Global.MachineUserConfig.Loeffel.Name))) || ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.drill) && (Cl_Global.MachineUserConfig.Schild != null)))
             {
                 this.BUT_Anbaugeraete.Enabled = true;
             }
@@ -93,7 +94,7 @@ namespace garviLor
             // from the global configuration, and the system check is shown.
             if ((this.m_tabsRequested == null) || (this.m_tabsRequested.Count == 0))
             {
-                if ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.excavator) || (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.drill))
+                if ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) || (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.drill))
                 {
                     this.ActualMachineNew = Cl_Global.MachineUserConfig.Machine;
                 }
@@ -147,7 +148,7 @@ namespace garviLor
             }
             // On normal entry the attachments button stays off while the active entity is Machine
             // or Rover.
-            if (!this.m_newEntry && ((Cl_Global.MachineUserConfig.ActualEntity == GalvoNix_Data_Navi.eEntity.Machine) || (Cl_Global.MachineUserConfig.ActualEntity == GalvoNix_Data_Navi.eEntity.Rover)))
+            if (!this.m_newEntry && ((Cl_Global.MachineUserConfig.ActualEntity == GalvoNix_Data_Navi.eEntity.Bagger) || (Cl_Global.MachineUserConfig.ActualEntity == GalvoNix_Data_Navi.eEntity.Rover)))
             {
                 this.BUT_Anbaugeraete.Enabled = false;
             }
@@ -233,7 +234,7 @@ namespace garviLor
             this.BUT_Empfaengereinstellungen.Enabled = bEnable;
             this.BUT_Fehlersuche.Enabled = bEnable;
             this.BUT_Version.Enabled = bEnable;
-            if (((bEnable && (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.excavator)) && ((Cl_Global.MachineUserConfig.Loeffel != null) && !string.IsNullOrEmpty(Cl_Global.MachineUserConfig.Loeffel.Name))) || (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.drill))
+            if (((bEnable && (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)) && ((Cl_Global.MachineUserConfig.Loeffel != null) && !string.IsNullOrEmpty(Cl_Global.MachineUserConfig.Loeffel.Name))) || (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.drill))
             {
                 this.BUT_Anbaugeraete.Enabled = true;
             }
@@ -292,7 +293,7 @@ namespace garviLor
                 this.m_panel.Dispose();
                 this.m_panel = null;
             }
-            if ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.excavator) || (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.drill))
+            if ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) || (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.drill))
             {
                 this.m_actualMachineNew = Cl_Global.MachineUserConfig.Machine;
                 // Makes the machine's sensor list the global sensor list.
@@ -416,9 +417,9 @@ namespace garviLor
             this.PANEL_Settings.Controls.Add(this.m_panel);
             // For an excavator with no attachment objects for this machine name, the attachments
             // button is switched off.
-            if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.excavator)
+            if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)
             {
-                List<string> anbauListe = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix_Data_Navi.eStatus.AllStates, string.Empty, this.m_actualMachineNew.Name, string.Empty);
+                List<string> anbauListe = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix_Data_Navi.eStatus.None, string.Empty, this.m_actualMachineNew.Name, string.Empty);
                 if (anbauListe.Count == 0)
                 {
                     this.BUT_Anbaugeraete.Enabled = false;
@@ -538,9 +539,9 @@ namespace garviLor
             // KL and MOL machines list Bohrwerkzeug objects instead of Anbaugeraet objects.
             if ((this.m_actualMachineNew.Attributes.Typ == GalvoNix.MaschinenTyp.KL) || (this.m_actualMachineNew.Attributes.Typ == GalvoNix.MaschinenTyp.MOL))
             {
-                anbauEntity = GalvoNix_Data_Navi.eEntity.Bohrwerkzeug;
+                anbauEntity = GalvoNix_Data_Navi.eEntity.Anbaugeraet;
             }
-            List<string> anbauListe = GalvoNix_Data_Navi.GetNamesOfEntityObjects(anbauEntity, GalvoNix_Data_Navi.eStatus.AllStates, string.Empty, this.m_actualMachineNew.Name, string.Empty);
+            List<string> anbauListe = GalvoNix_Data_Navi.GetNamesOfEntityObjects(anbauEntity, GalvoNix_Data_Navi.eStatus.None, string.Empty, this.m_actualMachineNew.Name, string.Empty);
             // The empty-list message appears only when the stack exists and is empty. With a null
             // stack the panel opens even without attachments.
             if (((this.m_tabsRequested != null) && (this.m_tabsRequested.Count == 0)) && (anbauListe.Count == 0))

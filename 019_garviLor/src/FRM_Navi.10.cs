@@ -4,41 +4,29 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Linq;
 using VectorDraw.Professional.vdObjects;
-using VectorDraw.Professional.Actions;
 using VectorDraw.Professional.ActionUtilities;
 using VectorDraw.Professional.Dialogs;
 using VectorDraw.Geometry;
-using VectorDraw.Serialize;
 using VectorDraw.Actions;
 using System.Drawing;
 using VectorDraw.Professional.vdFigures;
 using System.Xml.Serialization;
-using Actions;
 using System.Net;
 using System.Net.Sockets;
 using System.IO;
 
 using talreLia;
-using LanguageMangagerLocaleResources;
-using obmeno.LocTabu;
 using aldenor.GEO;
 using zendeNia;
-using zendeNia.HMC2000.SassiDialogs;
 using zendeNia.Global;
 using zendeNia.Neigungen;
 using zendeNia.Sources;
 using jaltaVan;
-using Main_Program;
 using GalroRio;
 using obmeno.Util;
 using MathNet.Numerics;
-using OBMENO_PaLSelection.FastPalSelection;
 using GalvoNix;
-using obmeno.Skyplot;
-using DigitalScribble;
 using VectorDraw.Professional.vdCollections;
-using zendeNia.HMC2000.SpecialDialogs;
-using obmeno.LanreroElements;
 using GNSS = zendeNia.GNSS;
 
 namespace garviLor
@@ -122,27 +110,27 @@ namespace garviLor
                 {
                     // For Prahm and SelTilt buckets the text is built from the angle before NaN is
                     // replaced by 0. A missing sensor is therefore shown as such rather than as 0.
-                    if (m_LöffelConfig.Attributes.Merkmal == eLöffelMerkmal.NVVL_Prahm)
+                    if (m_LöffelConfig.Attributes.Merkmal == eLöffelMerkmal.schwenken)
                     {
                         if (Double.IsNaN(m_dWklSchwenkloeffelsensor))
                         {
-                            BUT_Neigung.Text = GetNeigungText(m_dWklSchwenkloeffelsensor, inclinationUnit, eLöffelMerkmal.NVVL_Prahm);
+                            BUT_Neigung.Text = GetNeigungText(m_dWklSchwenkloeffelsensor, inclinationUnit, eLöffelMerkmal.schwenken);
                             m_dWklSchwenkloeffelsensor = 0;
                         }
                         else
                             
-                            BUT_Neigung.Text = GetNeigungText(m_dWklSchwenkloeffelsensor, inclinationUnit, eLöffelMerkmal.NVVL_Prahm);
+                            BUT_Neigung.Text = GetNeigungText(m_dWklSchwenkloeffelsensor, inclinationUnit, eLöffelMerkmal.schwenken);
                     }
-                    else if (m_LöffelConfig.Attributes.Merkmal == eLöffelMerkmal.NVVL_SelTilt)
+                    else if (m_LöffelConfig.Attributes.Merkmal == eLöffelMerkmal.rotieren)
                     {
                         if (Double.IsNaN(m_dWklSchwenkloeffelsensor))
                         {
                             // The SelTilt branch also formats with the NVVL_Prahm attribute.
-                            BUT_Neigung.Text = GetNeigungText(m_dWklSchwenkloeffelsensor, inclinationUnit, eLöffelMerkmal.NVVL_Prahm);
+                            BUT_Neigung.Text = GetNeigungText(m_dWklSchwenkloeffelsensor, inclinationUnit, eLöffelMerkmal.schwenken);
                             m_dWklSchwenkloeffelsensor = 0;
                         }
                         else
-                            BUT_Neigung.Text = GetNeigungText(m_dWklSchwenkloeffelsensor, inclinationUnit, eLöffelMerkmal.NVVL_Prahm);
+                            BUT_Neigung.Text = GetNeigungText(m_dWklSchwenkloeffelsensor, inclinationUnit, eLöffelMerkmal.schwenken);
 
                         //update value for circular progress bar 
                         if (Double.IsNaN(m_dWklRotatorsensor))
@@ -297,7 +285,7 @@ namespace garviLor
                             tempLoeffel.Dimensions.Length_GJ = schuettlage.m_dGTRJ / 1000; // Y Distanz von Kippen-Lage-Mess bis zu GTR pt J
 
 
-                            tempLoeffel.ReferencePointPosition = eEquipmentReference.middle;
+                            tempLoeffel.ReferencePointPosition = eEquipmentReference.Middle;
                             tempLoeffel.Dimensions.WithTiltrotator = true;
                             // Setze während Schüttlage-Messung Dims auf Tiltrotor
                             // ----------------------------------------------------
@@ -330,12 +318,12 @@ namespace garviLor
                             // tilt-rotator pose, before the bucket is restored.
                             avaLocalPt = clBagger0.EquipmentBase.ActualMidPoint;
                             obmeno.PaL.WGS84Point wgs84Point = AddWgs84(avaLocalPt);
-                            avaGlobalPt = new Point3D(wgs84Point.L, wgs84Point.B, wgs84Point.H);
+                            avaGlobalPt = new Point3D(wgs84Point.Longitude, wgs84Point.Latitude, wgs84Point.Height);
                             avaRotation = clBagger0.BoomDirection_OBMENO_2D;
 
                             // Setze Löffel wieder zurück
                             // --------------------------
-                            if (m_LöffelConfig.Attributes.Merkmal == eLöffelMerkmal.NVVL_SelTilt)
+                            if (m_LöffelConfig.Attributes.Merkmal == eLöffelMerkmal.rotieren)
                             {
                                 // Restoring for SelTilt rebuilds the real tilt-rotator geometry
                                 // from the global K1..K4 values in millimetres, plus the alpha
@@ -406,7 +394,7 @@ namespace garviLor
                         if (m_workingMode == eWorkingMode.all)
                         {
                             clRaupe0.DataChanged(m_clGpsPoint, m_dRotation, m_dWklMastsensor, m_dWklShieldsensor);
-                            BUT_Neigung.Text = GetNeigungText(m_dWklShieldsensor, inclinationUnit, eLöffelMerkmal.NVVL_Prahm);
+                            BUT_Neigung.Text = GetNeigungText(m_dWklShieldsensor, inclinationUnit, eLöffelMerkmal.schwenken);
 
                             if (Cl_Global.LoggingEnabled == true)
                             {
@@ -432,7 +420,7 @@ namespace garviLor
                         else
                         {
                             clRaupe0.DataChanged(m_clGpsPoint, m_dRotation, m_dWklMastsensor, m_dWklShieldsensor);
-                            BUT_Neigung.Text = GetNeigungText(m_dWklShieldsensor, inclinationUnit, eLöffelMerkmal.NVVL_Prahm);
+                            BUT_Neigung.Text = GetNeigungText(m_dWklShieldsensor, inclinationUnit, eLöffelMerkmal.schwenken);
 
                         }
                         break;
@@ -750,8 +738,8 @@ namespace garviLor
                         }
 
                         if (m_bDGM_On &&
-                            (m_eAktView == eView.FrontView ||
-                             m_eAktView == eView.SideView))
+                            (m_eAktView == eView.Crosswise ||
+                             m_eAktView == eView.Lengthwise))
                         {
                             clAktMaschine.DrawSchnitt(m_dRotation, m_eAktView);
                         }
@@ -762,7 +750,7 @@ namespace garviLor
                             double distancevprism = 0;
                             if (m_clOffsetParameter != null)
                             {
-                                if (m_dgmState[m_activeDgm] == eDgmStatus.Ist)
+                                if (m_dgmState[m_activeDgm] == eDgmStatus.Active)
                                 {
                                     distancevprism = -m_clOffsetParameter.m_dVertDist;
                                 }
@@ -774,10 +762,10 @@ namespace garviLor
                             // Height differences to the active terrain model are computed at each
                             // bucket reference. The configured reference position selects which
                             // one drives the light bar, and left is the default.
-                            double dDistVertAchslinie = clAktMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.middle, distancevprism);
-                            double dDistLeftVert = clAktMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.left, distancevprism);
-                            double dDistRightVert = clAktMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.right, distancevprism);
-                            double dDistBackVert = clAktMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.back, distancevprism);
+                            double dDistVertAchslinie = clAktMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Middle, distancevprism);
+                            double dDistLeftVert = clAktMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Left, distancevprism);
+                            double dDistRightVert = clAktMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Right, distancevprism);
+                            double dDistBackVert = clAktMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Auto, distancevprism);
 
                             double dVertistance = dDistLeftVert;
                             dDistanceLeftFLS = dDistLeftVert;
@@ -785,16 +773,16 @@ namespace garviLor
 
                             switch (m_clBaseMaschine.EquipmentReferencePointPosition)
                             {
-                                case eEquipmentReference.middle:
+                                case eEquipmentReference.Middle:
                                     dVertistance = dDistVertAchslinie;
                                     break;
-                                case eEquipmentReference.right:
+                                case eEquipmentReference.Right:
                                     dVertistance = dDistRightVert;
                                     break;
-                                case eEquipmentReference.left:
+                                case eEquipmentReference.Left:
                                     dVertistance = dDistLeftVert;
                                     break;
-                                case eEquipmentReference.back:
+                                case eEquipmentReference.Auto:
                                     dVertistance = dDistBackVert;
                                     break;
                                 default:
@@ -802,8 +790,8 @@ namespace garviLor
                                     break;
                             }
 
-                            editDistLabel(label1, LBL_VertDistanceLeft, dDistLeftVert, eEquipmentReference.left);
-                            editDistLabel(label3, LBL_VertDistanceRight, dDistRightVert, eEquipmentReference.right);
+                            editDistLabel(label1, LBL_VertDistanceLeft, dDistLeftVert, eEquipmentReference.Left);
+                            editDistLabel(label3, LBL_VertDistanceRight, dDistRightVert, eEquipmentReference.Right);
 
                             if (IstRaupe)
                             {
@@ -895,7 +883,7 @@ namespace garviLor
                                     if (!Double.IsNaN(dAbstand))
                                         LichtbalkenUpdateHoriz(dAbstand);
 
-                                    if (m_dgmState[m_activeDgm] != eDgmStatus.Ist)
+                                    if (m_dgmState[m_activeDgm] != eDgmStatus.Active)
                                     {
                                         if (p2dCounterPoint == null || Double.IsNaN(p2dCounterPoint.X))
                                         {
@@ -911,7 +899,7 @@ namespace garviLor
                                             // except for excavators with a non-Prahm bucket,
                                             // because the dozer branch above writes LBL_Z_Pkt and
                                             // LBL_H_Pkt when logging.
-                                            if (!Cl_Global.LoggingEnabled || (m_machineType == eMachineType.Excavator && m_LöffelConfig.Attributes.Merkmal != eLöffelMerkmal.NVVL_Prahm))
+                                            if (!Cl_Global.LoggingEnabled || (m_machineType == eMachineType.Excavator && m_LöffelConfig.Attributes.Merkmal != eLöffelMerkmal.schwenken))
                                             {
                                                 if (m_bIsPoint)
                                                 {
@@ -956,7 +944,7 @@ namespace garviLor
                             }
                             else
                             {
-                                if (!(m_dgmState[m_activeDgm] == eDgmStatus.Ist))
+                                if (!(m_dgmState[m_activeDgm] == eDgmStatus.Active))
                                 {
                                     LBL_H_Pkt.Text = "H";
                                     LBL_R_Pkt.Text = "R ";
@@ -992,13 +980,13 @@ namespace garviLor
 
                     if (IstBaggerWithPrahm)
                     {
-                        eWsaIndicator indicator = eWsaIndicator.black;
+                        eWsaIndicator indicator = eWsaIndicator.None;
                         // The indicator is evaluated on the bucket angle without the tilt axis
                         // offset, and is updated only when the state changes.
                         if (Cl_Global.Zero_Calibration.StateChangeWsaIndicator(m_currentWsaIndicator, out indicator, m_dWklLoeffelsensor - m_tiltAxisOffset))
                         {
                             m_currentWsaIndicator = indicator;
-                            if (m_currentWsaIndicator == eWsaIndicator.green)
+                            if (m_currentWsaIndicator == eWsaIndicator.Middle)
                                 clBagger0.BucketCurrentColor = System.Drawing.Color.Green;
                             else
                                 clBagger0.BucketCurrentColor = System.Drawing.Color.Empty;
@@ -1012,7 +1000,7 @@ namespace garviLor
                     if (updateFirstCall)
                     {
                         m_clBaseMaschine.SetFlag_DrawSpurInterpoliert(false);
-                        ChangeToView(eView.BaggerVonOben, 0, false);
+                        ChangeToView(eView.Top, 0, false);
                         updateFirstCall = false;
 
                         CheckIncompleteLineFromLastSession();
@@ -1062,11 +1050,11 @@ namespace garviLor
                         // SelectedLine.Polyline must hold at least two points.
                         double dLoTl = Math.Abs(copilot.dLot(SelectedLine.Polyline[1], SelectedLine.Polyline[0], m_clBagger.EquipmentBase.ActualMidPoint, m_clBagger.Ausleger1.Position1));
                         double dAlpha = Math.Abs(copilot.Alpha(SelectedLine.Polyline[1], SelectedLine.Polyline[0], m_clBagger.EquipmentBase.ActualMidPoint, m_clBagger.Ausleger1.Position1));
-                        double dH = Math.Abs(clAktMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.middle, 0));
+                        double dH = Math.Abs(clAktMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Middle, 0));
 
-                        copilot.CheckAgainstLimits(dLoTl, out withinThreshold,
-                                                   dAlpha, out alphaWithinThreshold,
-                                                   dH, out hThreshold);
+                        copilot.CheckAgainstLimits(dLoTl, ref withinThreshold,
+                                                   dAlpha, ref alphaWithinThreshold,
+                                                   dH, ref hThreshold);
 
                         LBL_dLotValue.Text = String.Format(cultInfo, "{0:F2} m", dLoTl);
                         if (withinThreshold)

@@ -8,75 +8,34 @@ using System.Collections.Concurrent;
 
 
 using talreLia;
-using OBMENO_CommandLine;
-using WHD.RDC;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
-using VectorDraw.Professional.vdFigures.FigureGroup;
 using VectorDraw.Professional.vdCollections;
-using VectorDraw.Professional.PrimaryObjects;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.ActionUtilities;
 using VectorDraw.Professional.Constants;
-using HLSUtil;
 using obmeno.Util;
 using garviLor;
-using garviLor.Console;
-using garviLor.Logger;
-using garviLor.Form;
 using aldenor.Tools;
 using aldenor.GEO;
-using garviLor.Form.Assistenten;
-using garviLor.Form.Trenchline;
 using GalvoNix;
-using VectorDraw.Errors;
 using System.Security.Cryptography;
 
 
 
 using aldenor.VDRAW;
 using OBMENOMessageBoxen;
-using aldenor.NET;
-using aldenor.Printing;
-using zendeNia.Borehole;
 using zendeNia.Global;
+using Global = zendeNia.Global;
 using log4net;
-using zendeNia.Sources.Visualization;
 using garviLor.Sources;
 using garviLor.Sources.Assistenten;
-using garviLor.Sources.CheckPoint;
-using garviLor.Sources.Custom;
-using garviLor.Sources.Dgm;
-using garviLor.Sources.Lines;
-using garviLor.Sources.Service.Tools.CustomButton;
-using garviLor.Sources.Service.Tools.MessageManager;
-using garviLor.Sources.Service.Tools.MVVM;
 using jaltaVan;
-using obmenoExcavatorLib_VD;
 using zendeNia;
 using zendeNia.GNSS;
-using garviLor.Sources.Service.Tools;
-using garviLor.Sources.Service.Transformation;
-using garviLor.Sources.Service.Tools.Dsm;
 using System.Windows;
-using zendeNia.Rtk_Base;
-using zendeNia.Sokkia_Builtin_Rtk_Rover;
-using zendeNia.NovAtel_STX;
-using zendeNia.Justage;
 
-using zendeNia.Rtk_Base.Ardusimple_Rtk_Base;
-using zendeNia.Rtk_Base.SkyLink;
-using zendeNia.Clustering;
-using zendeNia.Rtk_Base.Custom;
-using zendeNia.Variables_Manager;
-using garviLor.Sources.Variables_Manager;
-using zendeNia.Variables_Manager.Shared_Variables;
-using ControlzEx.Native;
-using IMS.Client.Extern;
-using garviLor.Sources.OBMENO_Netz.Dialoge.Dameon_Upsync;
-using zendeNia.Visualization_2D;
-using zendeNia.Visualization_3D;
 
 
 
@@ -159,7 +118,7 @@ namespace garviLor
                 double distCorr = 0.0;
                 if (m_clOffsetParameter != null )
                 {
-                    if(m_dgmState[m_activeDgm] == eDgmStatus.Hall)
+                    if(m_dgmState[m_activeDgm] == eDgmStatus.Active)
                     {
                         distCorr = -m_clOffsetParameter.m_dVertDist;
                     }
@@ -281,7 +240,7 @@ namespace garviLor
 
                 LBL_VertDistanceLeft.BringToFront();
                 LBL_VertDistanceRight.BringToFront();
-                if (m_dgmState[m_activeDgm] != eDgmStatus.Hall)
+                if (m_dgmState[m_activeDgm] != eDgmStatus.Active)
                 {
                     // For non-Hall DGMs the design height shown is punkt.Z plus the vertical
                     // offset. This undoes the sign used in distCorr above. That label is refreshed
@@ -476,15 +435,15 @@ namespace garviLor
 
             switch (eCurrentView)
             {
-                case eView.eVTop:
+                case eView.Top:
                     csVDrViewName = "View_TOP"; break;
-                case eView.eVTopForward:
+                case eView.Top_Forward:
                     csVDrViewName = "View_TOPFORWARD"; break;
-                case eView.eVUno:
+                case eView.Crosswise:
                     csVDrViewName = "View_CROSSWISE"; break;
-                case eView.eVDuo:
+                case eView.Lengthwise:
                     csVDrViewName = "View_LENGTHWISE"; break;
-                case eView.eVTopMany:
+                case eView.Start_3D:
                     csVDrViewName = "View_3D"; break;
 
             }
@@ -526,27 +485,27 @@ namespace garviLor
 
             switch (eCurrentView)
             {
-                case eView.eVTop:
+                case eView.Top:
                     csVDrViewName = "View_TOP";
                     BUT_ViewTop.BackColor = System.Drawing.Color.White;
                     break;
 
-                case eView.eVTopForward:
+                case eView.Top_Forward:
                     csVDrViewName = "View_TOPFORWARD";
                     BUT_ViewTopForward.BackColor = Color.White;
                     break;
 
-                case eView.eVUno:
+                case eView.Crosswise:
                     csVDrViewName = "View_CROSSWISE";
                     BUT_ViewLaengs.BackColor = Color.White;
                     break;
 
-                case eView.eVDuo:
+                case eView.Lengthwise:
                     csVDrViewName = "View_LENGTHWISE";
                     BUT_ViewQuer.BackColor = Color.White;
                     break;
 
-                case eView.eVTopMany:
+                case eView.Start_3D:
                     csVDrViewName = "View_3D";
                     BUT_View3D.BackColor = Color.White;
                     break;
@@ -572,14 +531,14 @@ namespace garviLor
         {
             switch (how)
             {
-                case Global.eZoom.In:
+                case Global.eZoom.ZoomIn:
                     // The zoom factors 1.25 and 0.75 are not inverses, so zooming in and then out
                     // does not return to the exact previous scale. For example, 1.25 × 0.75 =
                     // 0.9375.
                     m_vdDocument1.CommandAction.Zoom("S", 1.25, 0);
                     break;
 
-                case Global.eZoom.Out:
+                case Global.eZoom.ZoomOut:
                     m_vdDocument1.CommandAction.Zoom("S", 0.75, 0);
                     break;
 
@@ -590,7 +549,7 @@ namespace garviLor
             // In the forward-facing top view on a machine, the view is re-applied with the current
             // rotation. m_bUpdating is held during this so UpdateValues cannot run part-way
             // through.
-            if (m_eAktView == eView.eVTopForward && IstRover == false)
+            if (m_eAktView == eView.Top_Forward && IstRover == false)
             {
                 m_bUpdating = true;
                 m_clBaseMaschine.SetView(m_dRotation, m_eAktView);
@@ -601,12 +560,12 @@ namespace garviLor
 
         private void BUT_ZoomIn_Click(object sender, EventArgs e)
         {
-            Zoom(Global.eZoom.In);
+            Zoom(Global.eZoom.ZoomIn);
         }
 
         private void BUT_ZoomOut_Click(object sender, EventArgs e)
         {
-            Zoom(Global.eZoom.Out);
+            Zoom(Global.eZoom.ZoomOut);
         }
 
         private void BUT_Pan_Click(object sender, EventArgs e)
@@ -631,7 +590,7 @@ namespace garviLor
                 vdBaseControl1.Focus();
                 // Auto-centering comes back only for the two top views. Side and 3D views keep the
                 // panned position.
-                if (m_eAktView == eView.eVTop || m_eAktView == eView.eVTopForward)
+                if (m_eAktView == eView.Top || m_eAktView == eView.Top_Forward)
                 {
                     m_clBaseUnit.AutoZoomToCenter = true;
                     m_bUpdating = false;

@@ -7,39 +7,23 @@ using aldenor;
 using aldenor.Tools;
 using aldenor.DGM_VD;
 using OBMENO;
-using OBMENO.gpsSim;
-using OBMENO.pilot;
 using OBMENOMessageBoxen;
 using obmeno.PaL;
-using OBMENO_Navi;
 using GalvoNix;
 using aldenor.VDRAW;
 using aldenor.GEO.aldenorTools;
 using aldenor.GEO;
-using aldenorUtil;
 using garviLor.Misc;
 using zendeNia;
-using zendeNia.Tools;
 using zendeNia.Global;
 using jaltaVan;
-using jaltaVan.Baustart;
-using obsanix.TP1;
 using talreLia;
-using aldenorDGM;
-using aldenorUtil;
-using aldenorDGM_VD;
-using obsanix.TP1;
-using aldenor.GEO.gtcsVar;
 using VectorDraw.Professional;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Geometry;
-using OBMENO_VD_UserInterface;
-using VectorDraw.Serialize;
 using VectorDraw.Render;
-using OBMENO_Plan;
-using HlsBribelia.Data;
 using Navi40CoreInterfaces;
-using aldenorResources;
+using OBMENO_VD_UserInterface;
 
 namespace garviLor
 {
@@ -75,8 +59,8 @@ namespace garviLor
                 pointRedoStack.Clear();
 
                 // The model buttons are shown only for models that exist.
-                this.BUT_Dgm1.Visible = m_dgmPresent[(eDgm)eDgm.L1_DGM];
-                this.BUT_Dgm2.Visible = m_dgmPresent[(eDgm)eDgm.L2_Dgm];
+                this.BUT_Dgm1.Visible = m_dgmPresent[(eDgm)eDgm.Dgm1];
+                this.BUT_Dgm2.Visible = m_dgmPresent[(eDgm)eDgm.Dgm2];
             }
             else
             {
@@ -109,11 +93,11 @@ namespace garviLor
         {
             // Pressing the own-model button while it is active turns it off; otherwise it becomes
             // the only active model.
-            if (m_dgmState[eDgm.L1_DGM] == eDgmStatus.activated)
+            if (m_dgmState[eDgm.Dgm1] == eDgmStatus.Active)
             {
-                m_dgmState[eDgm.L1_DGM] = eDgmStatus.offline;
+                m_dgmState[eDgm.Dgm1] = eDgmStatus.Inactive;
                 m_clAldenorDGM_VD_Akt = null;
-                m_activeDgm = eDgm.none;
+                m_activeDgm = eDgm.None;
                 this.BUT_Dgm1.BackColor = Color.White;
 
                 // With an excavator that has a pontoon, the model display stays on after this
@@ -125,13 +109,13 @@ namespace garviLor
             {
                 // Activating the own model sets every other model to offline, so at most one model
                 // is active at a time.
-                m_dgmState[eDgm.L1_DGM] = eDgmStatus.activated;
-                m_dgmState[eDgm.L2_Dgm] = eDgmStatus.offline;
-                m_dgmState[eDgm.StaticPrahm_IstDGM] = eDgmStatus.offline;
-                m_dgmState[eDgm.DynamicPrahm_IstDGM] = eDgmStatus.offline;
-                m_dgmState[eDgm.ExternSensor_DGM] = eDgmStatus.offline;
+                m_dgmState[eDgm.Dgm1] = eDgmStatus.Active;
+                m_dgmState[eDgm.Dgm2] = eDgmStatus.Inactive;
+                m_dgmState[eDgm.OwnDgm] = eDgmStatus.Inactive;
+                m_dgmState[eDgm.Plane] = eDgmStatus.Inactive;
+                m_dgmState[eDgm.Schuettlage] = eDgmStatus.Inactive;
 
-                m_activeDgm = eDgm.L1_DGM;
+                m_activeDgm = eDgm.Dgm1;
                 // Measurement buttons are reset only when no point or line selection is running.
                 if (!PointLineSelectActive)
                     ButtonsMessenAdjust(measurementMode.None, false);
@@ -167,15 +151,15 @@ namespace garviLor
 
             // This layer group is frozen after either branch, so it stays hidden whether a model
             // was turned on or off.
-            m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.StaticPrahm_IstDGM, true);
+            m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.OwnDgm, true);
             m_clBaseUnit.ViewStatus.UpdateLayerStatusOfAllViews(m_vdDocument1, m_eAktView);
 
-            m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.N);
-            m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.R);
+            m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.Lengthwise);
+            m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.Crosswise);
 
             // Model layers follow DGMon, so after a turn-off with a pontoon they stay visible.
             // Layer status is updated again before the redraw so every view takes the change.
-            m_clBaseUnit.ViewStatus.SetVisibilityOfDgmLayersInAllViews(m_vdDocument1, eDgm.L1_DGM, m_clBaseUnit.DGMon);
+            m_clBaseUnit.ViewStatus.SetVisibilityOfDgmLayersInAllViews(m_vdDocument1, eDgm.Dgm1, m_clBaseUnit.DGMon);
             m_clBaseUnit.ViewStatus.UpdateLayerStatusOfAllViews(m_vdDocument1, m_eAktView);
             m_vdDocument1.Redraw(true);
 
@@ -185,11 +169,11 @@ namespace garviLor
         {
             // Mirrors BUT_Dgm1_Click with the two models' roles swapped: the second model becomes
             // current and the own model becomes DGM_2.
-            if (m_dgmState[eDgm.L2_Dgm] == eDgmStatus.activated)
+            if (m_dgmState[eDgm.Dgm2] == eDgmStatus.Active)
             {
-                m_dgmState[eDgm.L2_Dgm] = eDgmStatus.offline;
+                m_dgmState[eDgm.Dgm2] = eDgmStatus.Inactive;
                 m_clAldenorDGM_VD_Akt = null;
-                m_activeDgm = eDgm.none;
+                m_activeDgm = eDgm.None;
                 this.BUT_Dgm2.BackColor = Color.White;
 
                 if (!IstBaggerWithPrahm)
@@ -198,13 +182,13 @@ namespace garviLor
             else
             {
                 // Activation is exclusive, as in BUT_Dgm1_Click.
-                m_dgmState[eDgm.L2_Dgm] = eDgmStatus.activated;
-                m_dgmState[eDgm.L1_DGM] = eDgmStatus.offline;
-                m_dgmState[eDgm.StaticPrahm_IstDGM] = eDgmStatus.offline;
-                m_dgmState[eDgm.DynamicPrahm_IstDGM] = eDgmStatus.offline;
-                m_dgmState[eDgm.ExternSensor_DGM] = eDgmStatus.offline;
+                m_dgmState[eDgm.Dgm2] = eDgmStatus.Active;
+                m_dgmState[eDgm.Dgm1] = eDgmStatus.Inactive;
+                m_dgmState[eDgm.OwnDgm] = eDgmStatus.Inactive;
+                m_dgmState[eDgm.Plane] = eDgmStatus.Inactive;
+                m_dgmState[eDgm.Schuettlage] = eDgmStatus.Inactive;
 
-                m_activeDgm = eDgm.L2_Dgm;
+                m_activeDgm = eDgm.Dgm2;
                 if (!PointLineSelectActive)
                     ButtonsMessenAdjust(measurementMode.None, false);
                 m_clAldenorDGM_VD_Akt = m_clAldenorDGM_VD_Soll;
@@ -226,13 +210,13 @@ namespace garviLor
                 this.BUT_Dgm2.BackColor = Color.FromArgb(226, 0, 26);
             }
 
-            m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.StaticPrahm_IstDGM, true);
+            m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.OwnDgm, true);
             m_clBaseUnit.ViewStatus.UpdateLayerStatusOfAllViews(m_vdDocument1, m_eAktView);
 
-            m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.N);
-            m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.R);
+            m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.Lengthwise);
+            m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.Crosswise);
 
-            m_clBaseUnit.ViewStatus.SetVisibilityOfDgmLayersInAllViews(m_vdDocument1, eDgm.L2_Dgm, m_clBaseUnit.DGMon);
+            m_clBaseUnit.ViewStatus.SetVisibilityOfDgmLayersInAllViews(m_vdDocument1, eDgm.Dgm2, m_clBaseUnit.DGMon);
             m_clBaseUnit.ViewStatus.UpdateLayerStatusOfAllViews(m_vdDocument1, m_eAktView);
             m_vdDocument1.Redraw(true);
         }
@@ -283,8 +267,8 @@ namespace garviLor
                     pointsOfLineRedoStack.Clear();
                     pointsOfLineUndoStack.Clear();
 
-                    this.BUT_Dgm1.Visible = m_dgmPresent[(eDgm)eDgm.L1_DGM];
-                    this.BUT_Dgm2.Visible = m_dgmPresent[(eDgm)eDgm.L2_Dgm];
+                    this.BUT_Dgm1.Visible = m_dgmPresent[(eDgm)eDgm.Dgm1];
+                    this.BUT_Dgm2.Visible = m_dgmPresent[(eDgm)eDgm.Dgm2];
 
                     // Leaving line mode also ends any line being digitised.
                     m_bDigiLine = false;
@@ -385,7 +369,7 @@ namespace garviLor
             // document while layers are edited. The branch must match the restart below, or the
             // wrong timer is left stopped.
             this.ButtonsMessenAdjust(measurementMode.None, false);
-            if (m_workingMode == eWorkingMode.Base || m_workingMode == eWorkingMode.hybrid)
+            if (m_workingMode == eWorkingMode.simulation || m_workingMode == eWorkingMode.hybrid)
             {
                 this.timer1.Stop();
             }
@@ -409,7 +393,7 @@ namespace garviLor
 
             // This restarts the same timer chosen above, so the condition must stay identical to
             // the stop branch.
-            if (m_workingMode == eWorkingMode.Base || m_workingMode == eWorkingMode.hybrid)
+            if (m_workingMode == eWorkingMode.simulation || m_workingMode == eWorkingMode.hybrid)
             {
                 this.timer1.Start();
                 // A redraw is forced only while the simulation is paused, as no running cycle will

@@ -129,10 +129,10 @@ namespace garviLor
                     // when no offset parameters exist.
                     if (m_clOffsetParameter != null)
                     {
-                        double vertDistLeft = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Ania_BottomLeft, m_clOffsetParameter.m_dVertDist);
-                        double vertDistRight = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Ania_BottemRight, m_clOffsetParameter.m_dVertDist);
-                        editDistLabel(label1, LBL_VertDistanceLeft, vertDistLeft, eEquipmentReference.Ania_BottomLeft);
-                        editDistLabel(label3, LBL_VertDistanceRight, vertDistRight, eEquipmentReference.Ania_BottemRight);
+                        double vertDistLeft = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Left, m_clOffsetParameter.m_dVertDist);
+                        double vertDistRight = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Right, m_clOffsetParameter.m_dVertDist);
+                        editDistLabel(label1, LBL_VertDistanceLeft, vertDistLeft, eEquipmentReference.Left);
+                        editDistLabel(label3, LBL_VertDistanceRight, vertDistRight, eEquipmentReference.Right);
                     }
                     m_selectedObjectIsBaugrubeComponent = false;
                 }
@@ -233,10 +233,10 @@ namespace garviLor
                         EnableCustomButton(BUT_LineMeasure, buttonChange.Weak);
                         if (m_clOffsetParameter != null)
                         {
-                            double vertDistLeft = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Ania_BottomLeft, m_clOffsetParameter.m_dVertDist);
-                            double vertDistRight = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Ania_BottemRight, m_clOffsetParameter.m_dVertDist);
-                            editDistLabel(label1, LBL_VertDistanceLeft, vertDistLeft, eEquipmentReference.Ania_BottomLeft);
-                            editDistLabel(label3, LBL_VertDistanceRight, vertDistRight, eEquipmentReference.Ania_BottemRight);
+                            double vertDistLeft = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Left, m_clOffsetParameter.m_dVertDist);
+                            double vertDistRight = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Right, m_clOffsetParameter.m_dVertDist);
+                            editDistLabel(label1, LBL_VertDistanceLeft, vertDistLeft, eEquipmentReference.Left);
+                            editDistLabel(label3, LBL_VertDistanceRight, vertDistRight, eEquipmentReference.Right);
                         }
 
                         return;
@@ -329,10 +329,10 @@ namespace garviLor
                         EnableCustomButton(BUT_LineMeasure, buttonChange.Weak);
                         if (m_clOffsetParameter != null)
                         {
-                            double vertDistLeft = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Ania_BottomLeft, m_clOffsetParameter.m_dVertDist);
-                            double vertDistRight = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Ania_BottemRight, m_clOffsetParameter.m_dVertDist);
-                            editDistLabel(label1, LBL_VertDistanceLeft, vertDistLeft, eEquipmentReference.Ania_BottomLeft);
-                            editDistLabel(label3, LBL_VertDistanceRight, vertDistRight, eEquipmentReference.Ania_BottemRight);
+                            double vertDistLeft = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Left, m_clOffsetParameter.m_dVertDist);
+                            double vertDistRight = m_clBaseMaschine.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Right, m_clOffsetParameter.m_dVertDist);
+                            editDistLabel(label1, LBL_VertDistanceLeft, vertDistLeft, eEquipmentReference.Left);
+                            editDistLabel(label3, LBL_VertDistanceRight, vertDistRight, eEquipmentReference.Right);
                         }
 
                         return;
@@ -394,7 +394,7 @@ namespace garviLor
                     // && binds tighter than ||. The Z and H labels are written unless logging is
                     // enabled on a non-rover, and an excavator whose bucket is not LiDAR always
                     // gets them.
-                    if (!(Cl_Global.LoggingEnabled && !IstRover) || IstBagger && m_LöffelConfig.Attributes.Merkmal != eLöffelMerkmal.LiDAR)
+                    if (!(Cl_Global.LoggingEnabled && !IstRover) || IstBagger && m_LöffelConfig.Attributes.Merkmal != GalvoNix.eLöffelMerkmal.LiDAR)
                     {
                         LBL_Z_Pkt.Text = String.Format(cultInfo.NumberFormat, "Z {0:F2}", m_clPoint.Z);
                         LBL_H_Pkt.Text=String.Format(cultInfo.NumberFormat, "H {0:F2}", m_clPoint.Y);
@@ -472,10 +472,10 @@ namespace garviLor
 
 
                     // Falls ein DGM im Planmodus ist: On, sonst: Off
-                    if (   m_dgmState[eDgm.Dgm1] == eDgmStatus.Plan
-                        || m_dgmState[eDgm.Dgm2] == eDgmStatus.Plan
-                        || m_dgmState[eDgm.Dgm2andPro] == eDgmStatus.Plan
-                        || m_dgmState[eDgm.Ebene] == eDgmStatus.Plan
+                    if (   m_dgmState[eDgm.Dgm1] == eDgmStatus.Active
+                        || m_dgmState[eDgm.Dgm2] == eDgmStatus.Active
+                        || m_dgmState[eDgm.OwnDgm] == eDgmStatus.Active
+                        || m_dgmState[eDgm.Plane] == eDgmStatus.Active
                     )
                     {
                         m_clBaseUnit.DGMon = true;
@@ -501,43 +501,43 @@ namespace garviLor
                 }
 
                 // DGM inaktiv
-                if (m_dgmState[eDgm.Dgm1] == eDgmStatus.Plan)
+                if (m_dgmState[eDgm.Dgm1] == eDgmStatus.Active)
                 {
-                    m_dgmState[eDgm.Dgm1] = eDgmStatus.off;
+                    m_dgmState[eDgm.Dgm1] = eDgmStatus.Inactive;
                     m_clAldenorDGM_VD_Akt = null;
-                    m_activeDgm = eDgm.ohneDGM;
+                    m_activeDgm = eDgm.None;
                     BUT_Dgm1.BackColor = Color.White;
                     m_clBaseUnit.DGMon = false;
                 }
-                if (m_dgmState[eDgm.Dgm2] == eDgmStatus.Plan)
+                if (m_dgmState[eDgm.Dgm2] == eDgmStatus.Active)
                 {
-                    m_dgmState[eDgm.Dgm2] = eDgmStatus.off;
+                    m_dgmState[eDgm.Dgm2] = eDgmStatus.Inactive;
                     m_clAldenorDGM_VD_Akt = null;
-                    m_activeDgm = eDgm.ohneDGM;
+                    m_activeDgm = eDgm.None;
                     BUT_Dgm2.BackColor = Color.White;
                     m_clBaseUnit.DGMon = false;
                 }
-                if (m_dgmState[eDgm.Dgm2andPro] == eDgmStatus.Plan)
+                if (m_dgmState[eDgm.OwnDgm] == eDgmStatus.Active)
                 {
-                    m_dgmState[eDgm.Dgm2andPro] = eDgmStatus.off;
+                    m_dgmState[eDgm.OwnDgm] = eDgmStatus.Inactive;
                     m_clAldenorDGM_VD_Akt = null;
-                    m_activeDgm = eDgm.ohneDGM;
+                    m_activeDgm = eDgm.None;
                     BUT_Ebene.BackColor = Color.White;
                     m_clBaseUnit.DGMon = false;
                 }
-                if (m_dgmState[eDgm.Ebene] == eDgmStatus.Plan)
+                if (m_dgmState[eDgm.Plane] == eDgmStatus.Active)
                 {
-                    m_dgmState[eDgm.Ebene] = eDgmStatus.off;
+                    m_dgmState[eDgm.Plane] = eDgmStatus.Inactive;
                     m_clAldenorDGM_VD_Akt = null;
-                    m_activeDgm = eDgm.ohneDGM;
+                    m_activeDgm = eDgm.None;
                     BUT_Ebene.BackColor = Color.White;
                     m_clBaseUnit.DGMon = false;
                 }
-                if (m_dgmState[eDgm.noRefFlat] == eDgmStatus.Plan)
+                if (m_dgmState[eDgm.Schuettlage] == eDgmStatus.Active)
                 {
-                    m_dgmState[eDgm.noRefFlat] = eDgmStatus.off;
+                    m_dgmState[eDgm.Schuettlage] = eDgmStatus.Inactive;
                     m_clAldenorDGM_VD_Akt = null;
-                    m_activeDgm = eDgm.ohneDGM;
+                    m_activeDgm = eDgm.None;
                     BUT_Ebene.BackColor = Color.White;
                     m_clBaseUnit.DGMon = false;
                 }
@@ -559,7 +559,7 @@ namespace garviLor
                                 return;
                             }
 
-                        HideBigMessage(eReasonForWarning.soilClass_DgmNotAvailable);
+                        HideBigMessage(eReasonForWarning.Info);
                         Sidebar_Hoehenabnahme(CL_aldenorString.DefLinesCrLf(Cl_Global.m_clResources.Translate("Navi_HoeheDesHoehenFestpunktes", "Höhe des Höhenfest-|  punktes:")), true, m_clPoint.Z); 
                     }
 
@@ -573,7 +573,7 @@ namespace garviLor
                                 return;
                             }
 
-                        HideBigMessage(eReasonForWarning.soilClass_DgmNotAvailable);
+                        HideBigMessage(eReasonForWarning.Info);
 
                         // The picked point is passed to the calibration window as the reference
                         // point, and the assistant moves to its end step.
@@ -606,7 +606,7 @@ namespace garviLor
                     var Alpha = Math.Abs(copilot.Alpha(SelectedLine.Polyline[1], SelectedLine.Polyline[0],
                         m_clBagger.EquipmentBase.ActualMidPoint, m_clBagger.Ausleger1.Position1));
 
-                    var deltaH = Math.Abs(m_clBagger.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Mitte, 0));
+                    var deltaH = Math.Abs(m_clBagger.EquipmentDeltaHeight(m_clAldenorDGM_VD_Akt, eEquipmentReference.Middle, 0));
 
                     // Each of the three values is tested against the copilot limits. A value
                     // within its limit turns green and adds one to the count, otherwise it turns
@@ -699,7 +699,7 @@ namespace garviLor
             else
             {
                 // The tooth reference point is skipped when no figure is picked.
-                if (m_clBaseMaschine.IncrementEquipmentReferencePoint() == eEquipmentReference.Zahn)
+                if (m_clBaseMaschine.IncrementEquipmentReferencePoint() == eEquipmentReference.Auto)
                     if (m_vdHndlPickedFigure == null)
                         m_clBaseMaschine.IncrementEquipmentReferencePoint();
 
@@ -707,7 +707,7 @@ namespace garviLor
                 // checks decides the final position.
                 if (dgmCrossMedium ==
                     eDgmCrossMedium.grass
-                    && m_clBaseMaschine.EquipmentReferencePointPosition == eEquipmentReference.Mitte)
+                    && m_clBaseMaschine.EquipmentReferencePointPosition == eEquipmentReference.Middle)
                     m_clBaseMaschine.IncrementEquipmentReferencePoint();
 
                 // The reference point is redrawn before the button text is updated, and drawn
@@ -737,7 +737,7 @@ namespace garviLor
 
             // The list holds all trades of the current site, whatever their status, with the
             // current trade preselected.
-            List<string> namesOfEntities = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix.GalvoNix_Data_Navi.eStatus.all, m_currBaustelle.Name, string.Empty, string.Empty);
+            List<string> namesOfEntities = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, m_currBaustelle.Name, string.Empty, string.Empty);
 
             using (FRM_SimpleList frm = new FRM_SimpleList(Cl_Global.m_clResources.Translate("BUT_Gewerk", "Gewerk"), namesOfEntities, m_currGewerk.Name, false))
             {

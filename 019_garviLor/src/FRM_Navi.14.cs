@@ -16,72 +16,30 @@ namespace garviLor {
     using Microsoft.Win32;
 
     using MathNet.Numerics.LinearAlgebra;
-    using BenGracewood.Src;
-    using SharedModule;
 
     using aldenor;
-    using aldenor.AVA;
-    using aldenor.AVA.Cl_IntersectWithDgmModel;
-    using aldenor.Base;
     using aldenor.DGM;
     using aldenor.DGM_VD;
     using aldenor.GEO;
-    using aldenor.GEO.Lin;
-    using aldenor.GEO.Ply;
-    using aldenor.GEO.Simple;
-    using aldenor.LocTabu;
-    using aldenor.MeasurementSystem;
-    using aldenor.MTL;
-    using aldenor.MTL.Protocol;
-    using aldenor.Resource;
     using aldenor.Tools;
-    using aldenor.Transformation;
-    using aldenor.UI.WinForms.MessageBoxen;
     using aldenor.VDRAW;
-    using aldenor.VDRAW_PlugInUI;
 
-    using Hls;
     using GalroRio;
-    using hyScan.aldenor.MTL.Laser;
     
     using talreLia;
-    using talreLia.Resource;
-    using LockingJob;
 
     using log4net;
     using log4net.Core;
 
-    using Microsoft.Build;
 
     using TelvaLix;
 
     using GalvoNix;
-    using GalvoNix_Cat.Anzeige;
-    using GalvoNix_Caterpillar_Message;
-    using GalvoNix_ControlLib.Properties;
-    using GalvoNix_ControlLib.UserControls.Interaction;
-    using GalvoNix_ControlLib.UserControls.Interaction.PointSketch;
-    using GalvoNix_ControlLib.UserControls.Interaction.PointSketch.CadPoints.Helper;
-    using GalvoNix_ControlLib.UserControls.Interaction.PointSketch.Internal;
-    using GalvoNix_ControlLib.UserControls.Projekt;
-    using GalvoNix_ControlLib.UserControls.Projekt.PalSelectVariante;
-    using GalvoNix_EditorOBMENO;
-    using GalvoNix_LaserPointCloud.IView;
-    using GalvoNix_Serialize_NaviClient;
 
-    using MTSCOMMON_VD;
-    using OBMENOException;
     using OBMENOMessageBoxen;
     using TelvaLix;
-    using OBMENOKeyboard;
-    using TelvaLix.VD;
-    using GalvoNix_ControlLib.IView;
     using GalvoNix;
-    using GalvoNix_EditorOBMENO;
     using OBMENOTastatur;
-    using OBMENOUtilities;
-    using OBMENOTrans;
-    using OBMENOLocTabu;
     using OBMENOMessageBoxen;
         
     using VectorDraw.Actions;
@@ -91,9 +49,7 @@ namespace garviLor {
     using VectorDraw.Professional.vdObjects;
     using VectorDraw.Professional.vdPrimaries;
     using VectorDraw.Render;
-    using VectorDraw.Serialize;
 
-    using static GalvoNix_NaviClient.Logga;
 
     /// <summary>Zusammenfassung für FRM_Navi.</summary>
     public partial class FRM_Navi : TFRM_BandeU,
@@ -115,11 +71,11 @@ namespace garviLor {
 
                 List<string> loeffelListe = new List<string>();
                 if( m_machineType == eMachineType.Excavator )
-                    loeffelListe = GalvoNix_Data_Navi.GetNamesOfEntityObjects( GalvoNix_Data_Navi.eEntity.Excavator_Loeffel, GalvoNix_Data_Navi.eStatus.Freigegeben, string.Empty, m_BaggerConfig.Name, string.Empty );
+                    loeffelListe = GalvoNix_Data_Navi.GetNamesOfEntityObjects( GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix_Data_Navi.eStatus.Current, string.Empty, m_BaggerConfig.Name, string.Empty );
                 else if( m_machineType == eMachineType.Caterpillar )
                     loeffelListe = GalvoNix_Data_Navi.GetNamesOfEntityObjects(
-                        GalvoNix_Data_Navi.eEntity.Caterpillar_Loeffel,
-                        GalvoNix_Data_Navi.eStatus.Freigegeben,
+                        GalvoNix_Data_Navi.eEntity.Schild,
+                        GalvoNix_Data_Navi.eStatus.Current,
                         string.Empty,
                         m_BaggerConfig.Name,
                         string.Empty
@@ -494,7 +450,7 @@ namespace garviLor {
         private void BUT_View3D_Click(object sender, EventArgs e)
         {
             if (!IstRover) m_clBaseMaschine.SetFlag_DrawSpurInterpoliert( false );
-            ChangeToView( eView.eView_3D, m_clBaseUnit.ViewStatus.ActiveViewportID, true );
+            ChangeToView( eView.Start_3D, m_clBaseUnit.ViewStatus.ActiveViewportID, true );
         }
 
         /// <summary>
@@ -503,7 +459,7 @@ namespace garviLor {
         private void BUT_ViewTop_Click(object sender, EventArgs e)
         {
             if (!IstRover) m_clBaseMaschine.SetFlag_DrawSpurInterpoliert( false );
-            ChangeToView( eView.eView_Top, m_clBaseUnit.ViewStatus.ActiveViewportID, true );
+            ChangeToView( eView.Top, m_clBaseUnit.ViewStatus.ActiveViewportID, true );
         }
 
         /// <summary>
@@ -512,7 +468,7 @@ namespace garviLor {
         private void BUT_ViewTopForward_Click(object sender, EventArgs e)
         {
             if (!IstRover) m_clBaseMaschine.SetFlag_DrawSpurInterpoliert( false );
-            ChangeToView( eView.eView_Top_Forward, m_clBaseUnit.ViewStatus.ActiveViewportID, true );
+            ChangeToView( eView.Top_Forward, m_clBaseUnit.ViewStatus.ActiveViewportID, true );
         }
 
         /// <summary>
@@ -521,7 +477,7 @@ namespace garviLor {
         private void BUT_ViewLaengs_Click(object sender, EventArgs e)
         {
             if (!IstRover) m_clBaseMaschine.SetFlag_DrawSpurInterpoliert( true );
-            ChangeToView( eView.eView_FrontForward, m_clBaseUnit.ViewStatus.ActiveViewportID, true );
+            ChangeToView( eView.Crosswise, m_clBaseUnit.ViewStatus.ActiveViewportID, true );
         }
 
         /// <summary>
@@ -530,7 +486,7 @@ namespace garviLor {
         private void BUT_ViewQuer_Click(object sender, EventArgs e)
         {
             if (!IstRover) m_clBaseMaschine.SetFlag_DrawSpurInterpoliert( true );
-            ChangeToView( eView.eView_Side, m_clBaseUnit.ViewStatus.ActiveViewportID, true );
+            ChangeToView( eView.Lengthwise, m_clBaseUnit.ViewStatus.ActiveViewportID, true );
         }
         #endregion //Kameraansichtwechsel
 

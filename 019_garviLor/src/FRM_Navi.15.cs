@@ -10,33 +10,18 @@ using aldenor.DGM;
 using aldenor.DGM_VD;
 using aldenor.GEO;
 using aldenor.Tools;
-using garviLor.Properties;
 using zendeNia.Global;
 using talreLia;
 using EvviVel;
-using obmeno.Baugrube;
-using obmeno.CheckPoint;
-using obmeno.GalroRio;
-using obmeno.LanguageManager.Dtos;
-using obmeno.NavigationUI.Dgm.Helpers;
-using obmeno.NavigationUI.Util.Grid;
 using obmeno.PaL;
-using obmeno.PaL.Selection;
 using obmeno.Plan;
 using obmeno.Util;
 using GalvoNix;
-using OBMENO_Point_List.RibbonControls;
-using OBMENO_SLA;
-using obmeno.Baugrube.UserControls;
-using obmeno.ChangeLog;
-using obmeno.KopilotModus;
 using OBMENO_Transformation;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdCollections;
 using CustomUtil = obmeno.Util;
-using p_t = OBMENO_Point_List.RibbonControls.PointType;
-using obmeno.SystemManger.Dto;
 #endregion
 
 namespace garviLor
@@ -64,47 +49,47 @@ namespace garviLor
             #region Findet erstmalig gesetzte Ebene oder aktive Ebene und deaktiviert
             {
                 // wenn die Ebene schon aktiv ist, wird sie deaktiviert
-                if (m_dgmState[eDgm.plane] == eDgmStatus.aktiv)
+                if (m_dgmState[eDgm.Plane] == eDgmStatus.Active)
                 {
                     // nur deaktivieren, nicht aber löschen
-                    m_dgmState[eDgm.plane] = eDgmStatus.deaktiviert;
+                    m_dgmState[eDgm.Plane] = eDgmStatus.Inactive;
                     // Clearing the active DGM and DGMon stops the surface processing from using
                     // the plane. The plane data stays loaded and can be reactivated.
                     m_clAldenorDGM_VD_Akt = null;
-                    m_activeDgm = eDgm.none;
+                    m_activeDgm = eDgm.None;
                     BUT_Ebene.BackColor = Color.White;
                     m_clBaseUnit.DGMon = false;
 
                     // store previous selection for icon
                     selectedSpecialDgm[eSpecialDgm.plane] = BUT_Ebene.Text;
                     BUT_Ebene.Text = Cl_Global.m_clResources.Translate("Glossar_DgmEbene", "Eigene DGM|Ebene").DefLinesCrLf();
-                    m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.viewmain);
-                    m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.viewsec);
+                    m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.Lengthwise);
+                    m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.Crosswise);
 
                     // DGM Layer auch disablen
-                    m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.ownDGM, true);
-                    m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.plane, true);
+                    m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.OwnDgm, true);
+                    m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.Plane, true);
                 }
                 else
                 {
                     // wenn die eigene dgm schon aktiv ist, wird sie deaktiviert
-                    if (m_dgmState[eDgm.ownDGM] == eDgmStatus.aktiv)
+                    if (m_dgmState[eDgm.OwnDgm] == eDgmStatus.Active)
                     {
                         // nur deaktivieren, nicht aber löschen
-                        m_dgmState[eDgm.ownDGM] = eDgmStatus.deaktiviert;
+                        m_dgmState[eDgm.OwnDgm] = eDgmStatus.Inactive;
                         m_clAldenorDGM_VD_Akt = null;
-                        m_activeDgm = eDgm.none;
+                        m_activeDgm = eDgm.None;
                         BUT_Ebene.BackColor = Color.White;
                         m_clBaseUnit.DGMon = false;
 
                         selectedSpecialDgm[eSpecialDgm.ownDgm] = BUT_Ebene.Text;
                         BUT_Ebene.Text = Cl_Global.m_clResources.Translate("Glossar_DgmEbene", "Eigene DGM|Ebene").DefLinesCrLf();
-                        m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.viewmain);
-                        m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.viewsec);
+                        m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.Lengthwise);
+                        m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.Crosswise);
 
                         // DGM Layer auch disablen
-                        m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.ownDGM, true);
-                        m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.plane, true);
+                        m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.OwnDgm, true);
+                        m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.Plane, true);
                     }
                     else
                     {
@@ -120,8 +105,8 @@ namespace garviLor
                             var uConfig = Cl_Global.UserConfig;
                             // Lists the connected point net files for the current site and trade.
                             // The picker is shown only if at least one exists.
-                            var existingPlanes = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.PointNetFile,
-                                                    GalvoNix.GalvoNix_Data_Navi.eStatus.FileNameOfConnectedFile,
+                            var existingPlanes = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Ebene,
+                                                    GalvoNix.GalvoNix_Data_Navi.eStatus.Current,
                                                     uConfig.Baustelle.Name,
                                                     string.Empty,
                                                     uConfig.Gewerk.Name);
@@ -227,7 +212,7 @@ namespace garviLor
                                 BUT_Ebene.Text = fileNameWOExtension;
                                 newDgmType = eSpecialDgm.plane;
                                 dgmDisplay = planeDisplay;
-                                m_activeDgm = eDgm.plane;
+                                m_activeDgm = eDgm.Plane;
                             }
                             #endregion Enter Height
                         }
@@ -251,16 +236,16 @@ namespace garviLor
                                 planeDisplay = new CL_aldenorDGM_VDRAW(m_clDgmApp, m_vdDocument1);
                                 planeDisplay.LoadKomplett(Path.Combine(Cl_Global.UserConfig.Gewerk.Path, "Ebene", filePath + ".dg1"), false);
                                 dgmDisplay = planeDisplay;
-                                m_activeDgm = eDgm.plane;
-                                m_dgmPresent[eDgm.plane] = true;
+                                m_activeDgm = eDgm.Plane;
+                                m_dgmPresent[eDgm.Plane] = true;
                             }
                             else
                             {
                                 ownDisplay = new CL_aldenorDGM_VDRAW(m_clDgmApp, m_vdDocument1);
                                 ownDisplay.LoadKomplett(Path.Combine(Cl_Global.UserConfig.Gewerk.Path, "EigeneDGM", filePath + ".dg1"), false);
                                 dgmDisplay = ownDisplay;
-                                m_activeDgm = eDgm.ownDGM;
-                                m_dgmPresent[eDgm.ownDGM] = true;
+                                m_activeDgm = eDgm.OwnDgm;
+                                m_dgmPresent[eDgm.OwnDgm] = true;
                             }
                         }
 
@@ -276,9 +261,9 @@ namespace garviLor
                             // Planes and own DGMs use the same colour. Only the target layer
                             // differs.
                             if (newDgmType == eSpecialDgm.plane)
-                                dgmDisplay.DrawAsPNetz(colorDgm[eDgm.plane], 120, m_csLayerPlane);
+                                dgmDisplay.DrawAsPNetz(colorDgm[eDgm.Plane], 120, m_csLayerPlane);
                             else
-                                dgmDisplay.DrawAsPNetz(colorDgm[eDgm.plane], 120, m_csLayerOwnDGM);
+                                dgmDisplay.DrawAsPNetz(colorDgm[eDgm.Plane], 120, m_csLayerOwnDGM);
 
                             // alle sonst aktiven dgm's werden deaktiviert
                             DisableDgmButtons();
@@ -290,18 +275,18 @@ namespace garviLor
                             BUT_Ebene.BackColor = Color.FromArgb(0xE2, 0x00, 0x1A);
 
                             // der Status der Dgms wird upgedated
-                            m_dgmState[m_activeDgm] = eDgmStatus.aktiv;
+                            m_dgmState[m_activeDgm] = eDgmStatus.Active;
 
                             // die Surfaceverarbeitung bekommt das Dgm
                             m_clAldenorDGM_VD_Akt = dgmDisplay;
                             m_clBaseUnit.DGMon = true;
 
                             // Clipping: Layers für DGMCutCircle erst für Main dann für SEC ändern, falls umgeschaltet neu ändern
-                            m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.viewmain);
-                            m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.viewsec);
+                            m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.Lengthwise);
+                            m_clBaseUnit.SetVisibilityOfDgmCutSpur(eView.Crosswise);
 
                             // dann an/aus
-                            eDgm dgm = newDgmType == eSpecialDgm.ownDgm ? eDgm.ownDGM : eDgm.plane;
+                            eDgm dgm = newDgmType == eSpecialDgm.ownDgm ? eDgm.OwnDgm : eDgm.Plane;
                             m_clBaseUnit.ViewStatus.SetVisibilityOfDgmLayersInAllViews(m_vdDocument1, dgm, m_clBaseUnit.DGMon);
 
 
@@ -319,7 +304,7 @@ namespace garviLor
                                 m_clBaseMaschine.ReDrawSchnitt(m_bDGM_On);
                             }
                             // +++++++++++++++ HoeheEbene aktualisieren ++++++++++++++++++++
-                            if (m_workingMode != eWorkingMode.fly && m_workingMode != eWorkingMode.hybrid && m_workingMode != eWorkingMode.joystick)
+                            if (m_workingMode != eWorkingMode.simulation && m_workingMode != eWorkingMode.hybrid && m_workingMode != eWorkingMode.joystick)
                                 dgmDisplay.InterpolPktHoehe(m_clGpsPoint, ref lnIndR);
 
 

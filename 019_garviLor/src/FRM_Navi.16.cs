@@ -12,7 +12,6 @@ using System.Windows;
 using System.Windows.Forms;
 using GEO = aldenor.GEO;
 using Tools = aldenor.Tools;
-using Constants = OBMENO_Util.Constants;
 using Global = zendeNia.Global.Cl_Global;
 using GNSS = zendeNia.GNSS.Cl_GNSS_Com;
 using GalvoNix;
@@ -71,7 +70,7 @@ namespace garviLor
                 {
                 }
             }
-            else if (assistantActive == eAssistantActive.ausgraben &&
+            else if (assistantActive == eAssistantActive.baugrube &&
                      baugrube.StateExcavatorPit == eStateExcavatorPit.pointsStart)
             {
                 // In pit corner mode a rover or the excavator bucket is assumed; loader and dozer
@@ -101,7 +100,7 @@ namespace garviLor
                     // drawn and saved point.
                     pointUndoStack.Push(new PointInfo(){point = tgtPoint,symbolPath = symbol.FullFilename});
 
-                    MyBeeper.MessageBeep(MyBeeper.MessageBeepType.ErrorDialog);
+                    MyBeeper.MessageBeep(MyBeeper.MessageBeepType.Error);
                     LBL_Symbol_auswählen.Text = "Bitte nächsten Punkt messen";
 
                 }
@@ -109,7 +108,7 @@ namespace garviLor
                 {
                 }
             }
-            else if (assistantActive == eAssistantActive.ausgraben &&
+            else if (assistantActive == eAssistantActive.baugrube &&
                      baugrube.StateExcavatorPit == eStateExcavatorPit.entryPointStart)
             {
                 try
@@ -155,7 +154,7 @@ namespace garviLor
                     }
                 }
             }
-            else if (stateCheckpoint == eStateCheckPoint.off || stateCheckpoint == eStateCheckPoint.selectionFromMapFinished)
+            else if (stateCheckpoint == eStateCheckPoint.none || stateCheckpoint == eStateCheckPoint.selectionFromMapFinished)
             {
                 GEO.Point3D absPos = IstRover ? m_clRover.AktBasePosition : m_clBaseMaschine.ActualEquipmentReferencePoint;
                 CL_obmenoPoint obmenoPointMeasurement = new CL_obmenoPoint(absPos);
@@ -213,7 +212,7 @@ namespace garviLor
                 }
                 else
                 {
-                    if (assistantActive == eAssistantActive.ausgraben &&
+                    if (assistantActive == eAssistantActive.baugrube &&
                         baugrube.StateExcavatorPit == eStateExcavatorPit.guidanceLineStart)
                     {
                         // The point is projected onto the selected line on screen but keeps its
@@ -231,9 +230,9 @@ namespace garviLor
                         if (m_clgtcDGM_Schuettlage != null)
                         {
                             int dummy = -1;
-                            m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, talreLia.eDgm.ScreedDGM, false);
+                            m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, talreLia.eDgm.Schuettlage, false);
                             // Drawing resets the draw state of the pit surface.
-                            m_clgtcDGM_Schuettlage.DrawAsPNetz(colorDgm[talreLia.eDgm.ScreedDGM], 220, m_csLayerSchuettlage); //Resets! the DrawState of the dgm baugrube
+                            m_clgtcDGM_Schuettlage.DrawAsPNetz(colorDgm[talreLia.eDgm.Schuettlage], 220, m_csLayerSchuettlage); //Resets! the DrawState of the dgm baugrube
                             DisableDgmButtons();
                             
                             // The fill-layer surface becomes the active surface for the rover or
@@ -252,10 +251,10 @@ namespace garviLor
                             }
                             // Height interpolation at the GPS point is skipped in
                             // bucket-arm-monitor and hybrid modes.
-                            if (m_workingMode != eWorkingMode.bucketArmMonitor && m_workingMode!= eWorkingMode.hybrid)
+                            if (m_workingMode != eWorkingMode.noGnss && m_workingMode!= eWorkingMode.hybrid)
                                 ((aldenor.DGM.CL_aldenorDGM)m_clgtcDGM_Schuettlage).InterpolPktHoehe(m_clGpsPoint, ref dummy);
                         }
-                        MyBeeper.MessageBeep(MyBeeper.MessageBeepType.ErrorDialog);
+                        MyBeeper.MessageBeep(MyBeeper.MessageBeepType.Error);
                         // Returns early so the shared beep at the end does not sound twice.
                         return;
                     }
@@ -270,11 +269,11 @@ namespace garviLor
                         // it does not cover it.
                         if (dialogCtrl.MeasurementStart(panel5.Size.Height))
                         {
-                            HideBigMessage(zendeNia.Warnings.eReasonForWarning.missingDGM);
+                            HideBigMessage(zendeNia.Warnings.eReasonForWarning.Info);
                             ShowBigMessage(
                                 Tools.CL_aldenorString.DefLinesCrLf(Global.m_clResources.Translate("NaviInfo_LöffelNichtBewegen",
                                     "|Während der Messung den Löffel nicht bewegen!|")),
-                                zendeNia.Warnings.eReasonForWarning.tiltMeasDistHorizont);
+                                zendeNia.Warnings.eReasonForWarning.Info);
                             BUT_Messung.ImageIndex = (int)OBMENO_Util.cFahrerausbildung.eButtonImageIndex.busy;
                         }
                         // No beep while the tilt measurement starts.
@@ -286,11 +285,11 @@ namespace garviLor
                         actMeasurementLocTabu = 0;
                         if (dialogPanelLocTabuMeasurement.MeasurementStart((int)dialogPanelLocTabuMeasurement.ActualHeight))
                         {
-                            HideBigMessage(zendeNia.Warnings.eReasonForWarning.missingDGM);
+                            HideBigMessage(zendeNia.Warnings.eReasonForWarning.Info);
                             ShowBigMessage(
                                 Tools.CL_aldenorString.DefLinesCrLf(Global.m_clResources.Translate("NaviInfo_LöffelNichtBewegen",
                                     "|Während der Messung den Löffel nicht bewegen!|")),
-                                zendeNia.Warnings.eReasonForWarning.tiltMeasDistHorizont);
+                                zendeNia.Warnings.eReasonForWarning.Info);
                             BUT_Messung.ImageIndex = (int)OBMENO_Util.cFahrerausbildung.eButtonImageIndex.busy;
                         }
                         return;
@@ -311,7 +310,7 @@ namespace garviLor
                         InsertPoint(IstRover ? m_clRover.AktBasePosition : m_clBaseMaschine.ActualEquipmentReferencePoint,eOBMENO_XDataID.PointMeasurement);
                     }
                 }
-                MyBeeper.MessageBeep(MyBeeper.MessageBeepType.ErrorDialog);
+                MyBeeper.MessageBeep(MyBeeper.MessageBeepType.Error);
             }
             
         }

@@ -8,15 +8,10 @@ using zendeNia;
 using zendeNia.Global;
 using aldenor.Language;
 using obmeno.PaL;
-using obmeno.CheckPoint;
-using obmeno.Transformation;
-using obmeno.PaL.PaLSelectionData;
 using obmeno.PaL.VDTools;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using obmeno.Logger;
-using obmeno.Tastatur;
 
 namespace garviLor
 {
@@ -30,8 +25,8 @@ namespace garviLor
             // With display correction set to "off" or "false", the list offers no co-pilot entry.
             // Otherwise the co-pilot is inserted before the soil-zone entry. The comparison is
             // lowercase, so "OFF" and "False" also count.
-            if (Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.Plan_AnzeigeKorrektur).ToLower() == "off"
-                || Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.Plan_AnzeigeKorrektur).ToLower() == "false")
+            if (Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.CoPilotEnable).ToLower() == "off"
+                || Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.CoPilotEnable).ToLower() == "false")
                 dlg = new jaltaVan.FRM_Choice(new string[] {
                 BUT_Assistenten.Text,
                 NaviUtils.Assistenten.GetMachineTypeSelectionStr(NaviUtils.eWizard.eExcavationPit),
@@ -151,7 +146,7 @@ namespace garviLor
                     case NaviUtils.eWizard.eKalibassi:
                         assistantActive = eAssistantActive.kalibassi;
                         kalibassi = new Sources.Assistenten.Kalibassi(
-                            m_BaggerConfig.Name,
+                            m_BaggerConfig.Path,
                             Cl_Global.languagesDict[(eAldenorLanguage)System.Enum.Parse(typeof(eAldenorLanguage), Cl_Global.LanguageSetting.ActualLanguage)],
                             m_clTranformation.GetLocType(),
                             m_allPointsAndLines,
@@ -356,7 +351,7 @@ namespace garviLor
                 this.PNL_Drawing.Focus();
                 this.vdBaseControl1.Focus();
                 // Auto-zoom to centre is re-enabled only for the top-forwards view.
-                if (this.m_eAktView == talreLia.eView.topForwards) this.m_clBaseMaschine.AutoZoomToCenter = true;
+                if (this.m_eAktView == talreLia.eView.Top_Forward) this.m_clBaseMaschine.AutoZoomToCenter = true;
                 this.m_vdDocument1.CommandAction.Cancel1();
                 SendKeys.Send("{ESC}");
                 this.BUT_Pan.BackColor = System.Drawing.Color.White;
@@ -396,23 +391,23 @@ namespace garviLor
                 {
                     // Barge mode cycles from default to ignore, then to master, then back to
                     // ignore. Default is reached again only through BUT_MarkTouched_Click.
-                    if (m_clBagger.Pram.Status == talreLia.ePramStatus.defaultMode)
+                    if (m_clBagger.Pram.Status == talreLia.ePramStatus.Undefinied)
                     {
                         BUT_Prahm.ImageIndex = 0;
                         BUT_Prahm.BackColor = m_StateDepColor[buttonModeColors.NormalEnabled];
-                        m_clBagger.Pram.Status = talreLia.ePramStatus.ignore;
+                        m_clBagger.Pram.Status = talreLia.ePramStatus.Moving;
                     }
-                    else if (m_clBagger.Pram.Status == talreLia.ePramStatus.ignore)
+                    else if (m_clBagger.Pram.Status == talreLia.ePramStatus.Moving)
                     {
                         BUT_Prahm.ImageIndex = 0;
                         BUT_Prahm.BackColor = m_StateDepColor[buttonModeColors.GoldenEnabled];
-                        m_clBagger.Pram.Status = talreLia.ePramStatus.masterMode;
+                        m_clBagger.Pram.Status = talreLia.ePramStatus.Anchored;
                     }
                     else
                     {
                         BUT_Prahm.ImageIndex = 0;
                         BUT_Prahm.BackColor = m_StateDepColor[buttonModeColors.NormalEnabled];
-                        m_clBagger.Pram.Status = talreLia.ePramStatus.ignore;
+                        m_clBagger.Pram.Status = talreLia.ePramStatus.Moving;
                     }
                     // The status is remembered so that BUT_MarkTouched_Click can restore it after
                     // it has forced default mode.
@@ -442,7 +437,7 @@ namespace garviLor
             if (markPointsTouched) 
             {
                 BUT_MarkTouched.BackColor = m_StateDepColor[buttonModeColors.NormalEnabled];
-                m_clBagger.Pram.Status = talreLia.ePramStatus.defaultMode;
+                m_clBagger.Pram.Status = talreLia.ePramStatus.Undefinied;
             }
             else
             {
@@ -456,7 +451,7 @@ namespace garviLor
         {
             // The free/fixed toggle only works in the top-forwards view. In other views the
             // current TfYdistance is still written to the machine below.
-            if (m_eAktView == talreLia.eView.topForwards)
+            if (m_eAktView == talreLia.eView.Top_Forward)
             {
                 if (this.TfPosition == eTfPosition.fix)
                 {
@@ -491,7 +486,7 @@ namespace garviLor
             // otherwise from the tilting-bucket sensor. The text is rebuilt immediately so the new
             // unit is visible without waiting for the next sensor update.
             var wkl = m_bShowRaupe ? m_dWklShieldsensor : m_dWklSchwenkloeffelsensor;
-            BUT_Neigung.Text = GetNeigungText(wkl, inclinationUnit);
+            BUT_Neigung.Text = GetNeigungText(wkl, inclinationUnit, GalvoNix.eLöffelMerkmal.schwenken);
         }
 
         #endregion

@@ -19,37 +19,20 @@ using VectorDraw.Geometry;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
-using VectorDraw.Serialize;
 
 using VectorDraw.Professional.Constants;
 using VectorDraw.Professional.Dialogs;
-using VectorDraw.Professional.Tracker;
 
 using aldenor.Tools;
 
-using aldenor.VDRAW.VDAction;
 
-using aldenor.BasicForms;
-using aldenorGPS;
-using aldenorGPS.Database;
-using aldenorGPS.Position;
 using zendeNia;
 using zendeNia.Global;
 
-using obmeno.AVA;
-using obmeno.AVA.TaskData;
-using obmeno.AVA.Tools;
 
-using obmeno.HobA_Assistent;
-using obmeno.PaLCommands;
-using obmeno.SLA;
 using obmeno.PaL.VDTools;
-using valraTecnG3;
 using talreLia;
 using MathNet.Numerics.LinearAlgebra.Factorization;
-using OBMENO_Navi.Util.Caterpillar;
-using OBMENO_Navi.Util.Excavator;
-using OBMENO_Navi;
 
 using Logger = obmeno.Util.Logger;
 
@@ -58,7 +41,7 @@ namespace garviLor
 	/// <summary>
 	/// Das Hauptausgabefenster von OBMENO-Pilot
 	/// </summary>
-	public partial class FRM_Navi : TFRM_BandeU, IHandles_Buttons
+	public partial class FRM_Navi : TFRM_BandeU, jaltaVan.IHandles_Buttons
 	{
 		/// <summary>
 		/// Toggles temporary line measurement. Switching it off is refused while a line still has
@@ -163,8 +146,8 @@ namespace garviLor
       m_bVdMouseDown = true;
 
       // 0 GPS
-      if ((IstRover) && (m_eAktView == eView.TOP) &&
-          ((m_workingMode == eWorkingMode.gnss) || (m_workingMode == eWorkingMode.joystick) ||
+      if ((IstRover) && (m_eAktView == eView.Top) &&
+          ((m_workingMode == eWorkingMode.all) || (m_workingMode == eWorkingMode.joystick) ||
            ((IstRover == false) && (m_workingMode == eWorkingMode.hybrid))) && (!m_PanActive))
       {
         if (m_clBaseUnit.ViewStatus.PositionInActiveViewport(m_vdDocument1, vdBaseControl1, e.X, e.Y, false) == false)
@@ -181,7 +164,7 @@ namespace garviLor
 
 				// Inside this branch the mode is gnss, joystick or hybrid. gnss and hybrid set the
 				// point directly, while joystick goes through GpsPointSet.
-				if (!(m_workingMode != eWorkingMode.noGnss && m_workingMode != eWorkingMode.gnss && m_workingMode != eWorkingMode.nothing) || m_workingMode == eWorkingMode.hybrid)
+				if (!(m_workingMode != eWorkingMode.noGnss && m_workingMode != eWorkingMode.all && m_workingMode != eWorkingMode.nothing) || m_workingMode == eWorkingMode.hybrid)
 					m_clGpsPoint.Set(unitPt.x, unitPt.y, unitPt.z);
 				else
 					GpsPointSet(unitPt.x, unitPt.y, unitPt.z);
@@ -197,13 +180,13 @@ namespace garviLor
         // the base point, not the ground.
         m_clGpsPoint.Z += m_clRover.BasePntHoehe;
 
-        m_clRover.AktGPS_Position = m_clGpsPoint;
+        m_clRover.AktGPS_Position.Set(m_clGpsPoint);
         UpdateValues(m_clRover, m_eAktView, true);
       }
 
       // 0i SEMI_OBMENO_CONTROL
-      else if ((m_eAktView == eView.TOP) &&
-               ((m_workingMode == eWorkingMode.gnss) || (m_workingMode == eWorkingMode.hybrid) || (m_workingMode == eWorkingMode.joystick)) && (!m_PanActive))
+      else if ((m_eAktView == eView.Top) &&
+               ((m_workingMode == eWorkingMode.all) || (m_workingMode == eWorkingMode.hybrid) || (m_workingMode == eWorkingMode.joystick)) && (!m_PanActive))
       {
         if (!m_clBaseUnit.ViewStatus.PositionInActiveViewport(m_vdDocument1, vdBaseControl1, e.X, e.Y, false)) return;
 
@@ -547,11 +530,11 @@ namespace garviLor
 				case eMachineType.Caterpillar:
 					m_clRaupe.ClipDistanceShieldBack = 1;
 					m_clRaupe.ClipDistanceShieldBack = 1;
-					if(eNewView == eView.BACK)
+					if(eNewView == eView.LengthwiseBack)
 					{
 						m_clBaseUnit.DeleteMe();
 					}
-					if (m_eAktView == eView.BACK)
+					if (m_eAktView == eView.LengthwiseBack)
 						m_clBaseUnit.Draw(false, m_eAktView, m_dRotation, true);
 					break;
         case eMachineType.Excavator:
@@ -582,7 +565,7 @@ namespace garviLor
 
 			switch(eNewView)
 			{
-				case eView.TOP:
+				case eView.Top:
 					strViewName = CreateViewName("View_TOP", nActiveViewID);
 					if(Cl_Global.Workspace.ExistVdView(strViewName))
 						clAktGetView = Cl_Global.Workspace.GetVdView(strViewName);
@@ -597,7 +580,7 @@ namespace garviLor
 
 					break;
 
-				case eView.TOPFORWARD:
+				case eView.Top_Forward:
 					strViewName = CreateViewName("View_TOPFORWARD", nActiveViewID);
 					if(Cl_Global.Workspace.ExistVdView(strViewName))
 						clAktGetView = Cl_Global.Workspace.GetVdView(strViewName);
@@ -610,7 +593,7 @@ namespace garviLor
           BUT_ProvokeCrash2.Visible = true;
           break;
 
-				case eView.RIGHT:
+				case eView.CrosswiseRight:
 					strViewName = CreateViewName("View_CROSSWISE", nActiveViewID);
 					if(Cl_Global.Workspace.ExistVdView(strViewName))
 						clAktGetView = Cl_Global.Workspace.GetVdView(strViewName);
@@ -622,7 +605,7 @@ namespace garviLor
             m_clBaseMaschine.ShowRubberband = true;
 					break;
 
-				case eView.BACK:
+				case eView.LengthwiseBack:
 					strViewName = CreateViewName("View_LENGTHWISE", nActiveViewID);
 					if(Cl_Global.Workspace.ExistVdView(strViewName))
 						clAktGetView = Cl_Global.Workspace.GetVdView(strViewName);
@@ -639,7 +622,7 @@ namespace garviLor
             m_clBaseMaschine.ShowRubberband = true;
 					break;
 
-				case eView.EAZ:
+				case eView.Start_3D:
 					strViewName = CreateViewName("View_3D", nActiveViewID);
 					if(Cl_Global.Workspace.ExistVdView(strViewName))
 						clAktGetView = Cl_Global.Workspace.GetVdView(strViewName);
@@ -684,7 +667,7 @@ namespace garviLor
 
 			// The right view gets its own light direction. Other views reset it only for non-rover
 			// machines.
-			if (eNewView == eView.RIGHT)
+			if (eNewView == eView.CrosswiseRight)
 			{
 				m_vdDocument1.Lights.Default.Direction.y = 0.5;
 				m_vdDocument1.Lights.Default.Direction.z = -0.5;
@@ -707,7 +690,7 @@ namespace garviLor
 			else
 			{
 				//for adaption of offset to new view
-				if (eNewView == eView.TOP && clAktGetView != null)
+				if (eNewView == eView.Top && clAktGetView != null)
 				{
 					clAktGetView.Offset[0] = 0;
 					clAktGetView.Offset[1] = 0;
@@ -721,9 +704,9 @@ namespace garviLor
 				{
 					// Planned and actual terrain layers are frozen with inverted sense in the
 					// right and back views.
-					bool bInvert = eNewView == eView.RIGHT || eNewView == eView.BACK;
-					m_clBagger.FreezeLayerInAllViews(m_vdDocument1, eDgm.PlannedValues, bInvert);
-					m_clBagger.FreezeLayerInAllViews(m_vdDocument1, eDgm.ActualValues , bInvert);
+					bool bInvert = eNewView == eView.CrosswiseRight || eNewView == eView.LengthwiseBack;
+					m_clBagger.FreezeLayerInAllViews(m_vdDocument1, eDgm.Dgm2, bInvert);
+					m_clBagger.FreezeLayerInAllViews(m_vdDocument1, eDgm.Dgm1 , bInvert);
 				}
 
 				m_eAktView = m_clBaseMaschine.ChangeToView(eNewView, nActiveViewID, m_dRotation, clAktGetView, m_bDGM_On);

@@ -8,49 +8,30 @@ using aldenor.DGM;
 using aldenor.DGM_VD;
 using aldenor.GEO;
 using aldenor.Tools;
-using aldenor.TopLevels;
-using aldenor.Util;
 using aldenor.VDRAW;
 
 using OBMENOLizenz;
 
-using garviLor.Baugrube;
 
-using obmeno.AVA;
-using obmeno.CheckPoint;
 using obmeno.CoPilot;
-using obmeno.Excavator;
-using obmeno.KamBi.Assi;
-using obmeno.Kalib.Assi;
-using obmeno.LocTabu;
 using obmeno.PaL;
 using obmeno.Plan;
-using obmeno.SKY;
 
-using obmeno.VD.UserInterface;
 
 using OBMENOTastatur;
 
-using OBMENO.OBMENO_Meldungsbox;
 using GalvoNix;
 using OBMENO_Transformation;
 
 using talreLia;
 
 using GalroRio;
-using GalroRio.Extensions;
-using GalroRio.Model;
 
 using Navi40CoreInterfaces;
 
 using System.Xml.XPath;
 using VectorDraw.Actions;
-using VectorDraw.Professional.ActionCollection;
-using VectorDraw.Professional.Command;
-using VectorDraw.Professional.Components;
 using VectorDraw.Professional.Constants;
-using VectorDraw.Professional.CustomGrips;
-using VectorDraw.Professional.ExceptionCollection;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
@@ -59,13 +40,8 @@ using VectorDraw.Professional.vdPrimaries;
 using log4net;
 using MathNet.Numerics.Integration;
 using System.Collections.Concurrent;
-using obmeno.VD.Navi.Topographie;
-using aldenor.Topo.General;
 using System.Runtime.CompilerServices;
 using System.Windows.Automation;
-using static aldenor.TopLevels.TFRM_BandeU;
-using BasisVDrawObjects.Additional;
-using VectorDraw.Professional.Interface;
 using Global = zendeNia.Global;
 using Language = aldenor.Language;
 
@@ -76,7 +52,7 @@ namespace garviLor
     /// <summary>
     /// Navigationsbandel-Anzeige
     /// </summary>
-    public partial class FRM_Navi : aldenor.TopLevels.TFRM_BandeU, jaltaVan.IHandles_Buttons
+    public partial class FRM_Navi : TFRM_BandeU, jaltaVan.IHandles_Buttons
     {
 
         /// <summary>
@@ -198,7 +174,7 @@ namespace garviLor
                 Point3D GPSInDegree = ConvertToDegrees(m_clGGAdata.Latitude, m_clGGAdata.Longitude, m_clGGAdata.Altitude);
                 // The transformation zone preset is derived from the GPS position in degrees,
                 // which is why the NaN latitude check above must come first.
-                m_clFrame_NoLoc.SetZone = KarneyVeness.GetZoneKV(GPSInDegree.X, GPSInDegree.Y);
+                m_clFrame_NoLoc.SetZone = Transformations.KarneyVeness.GetZoneKV(GPSInDegree.X, GPSInDegree.Y);
 
                 #endregion
 
@@ -329,7 +305,7 @@ namespace garviLor
               * bzw. bei einem Punkt den Koordinaten des Punkts um 2 Meter in X und Y versetzt,
               * falls das nicht geht dann Fallback mit dem DXF-Startpunkt (immer im Notfall!)
               */
-                if (m_workingMode == eWorkingMode.hybrid || m_workingMode == eWorkingMode.streben || m_workingMode == eWorkingMode.joystick)
+                if (m_workingMode == eWorkingMode.hybrid || m_workingMode == eWorkingMode.noGnss || m_workingMode == eWorkingMode.joystick)
                 {
                     // Without any terrain model the start point is taken from points, then lines,
                     // then stake-out points, then fix points, and finally the DXF start point.
@@ -776,7 +752,7 @@ namespace garviLor
             {
                 if (item.Value.Attributes.Code == "DgmCrossed")
                 {
-                    m_xyComparer.Add(new Point2D() { x = item.Value.obmenoPoint.X, y = item.Value.obmenoPoint.Y });
+                    m_xyComparer.Add(new Util.Point2D() { x = item.Value.obmenoPoint.X, y = item.Value.obmenoPoint.Y });
                 }
             }
         }

@@ -15,62 +15,42 @@ using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdObjects;
-using VectorDraw.Professional.dHelper;
 using VectorDraw.Professional.Constants;
 using VectorDraw.Professional.ActionUtilities;
 using VectorDraw.Render;
 using VectorDraw.Geometry;
-using VectorDraw.Serialize;
-using VectorDraw.Professional.Components;
-using VectorDraw.Professional.EventArguments;
 using VectorDraw.Actions;
-using VectorDraw.Professional.Utilities;
-using VectorDraw.Professional.PrdExcavator;
-using VectorDraw.MathFunctions;
 
 using aldenor;
 using aldenor.Tools;
-using aldenor.Util;
-using aldenor.ErrorMessage;
 using aldenor.GEO;
 using aldenor.GEO.aldenorTools;
 using aldenor.VDRAW;
 using aldenor.DGM_VD;
 using aldenor.DGM;
-using aldenor.SCAN;
 
 using talreLia;
 
-using jsonLib;
 
 using jaltaVan;
-using garviLor_Sensor;
 using zendeNia;
 using zendeNia.Global;
 using zendeNia.Sensor;
 using zendeNia.GNSS;
 using zendeNia.Neigungen;
-using zendeNia.Prahm;
-using zendeNia.Optional;
-using zendeNia.Encoder;
 using zendeNia.Warnings;
-using zendeNia.Messung;
 using zendeNia.Lichtbalken;
 
 using obmeno.PaL;
 using obmeno.PaLSelection;
-using obmeno.LocTabu;
 
 using OBMENO_Transformation;
 using GalvoNix;
 using Util;
-using jsonFormat_NOLO;
 
 using log4net;
 using System.Globalization;
-using Modbus.Data;
 
-using garviLor.SplashScreenClient;
 using VectorDraw.Professional;
 
 namespace garviLor
@@ -80,11 +60,6 @@ namespace garviLor
 	/// </summary>
 	public partial class FRM_Navi : TFRM_BandeU, IHandles_Buttons
 	{
-		/// <summary>
-		/// Designer container for the form's components; it stays null until the designer code adds
-		/// any.
-		/// </summary>
-		private System.ComponentModel.IContainer components = null;
 		
 		/// <summary>
 		/// Left and right distances and the spacing of the FLS sensors; all three start at zero
@@ -274,8 +249,8 @@ namespace garviLor
 		/// The machine, rover and stick configurations are read once when the form is built, so
 		/// later changes to the user configuration are not seen by this instance.
 		/// </summary>
-		private GalvoNix.CL_Machine m_BaggerConfig = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.EntityMachine,
-			GalvoNix.GalvoNix_Data_Navi.eModus.Current) as GalvoNix.CL_Machine;
+		private GalvoNix.CL_Machine m_BaggerConfig = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger,
+			GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Machine;
 		private GalvoNix.CL_Rover m_RoverConfig = GalvoNix.CL_GalvoNix_Global.m_clUserConfig.Rover;
 		private GalvoNix.CL_Stab m_StabConfig = GalvoNix.CL_GalvoNix_Global.m_clUserConfig.Stab;
 		private long lCoutMesszyklus = 0;
@@ -334,7 +309,7 @@ namespace garviLor
 		};
 		/// <summary>
 		/// None counts as present from the start, so choosing no terrain model is always allowed;
-		/// DynDgm appears here but has no layer name or state entry.
+		/// Baugrube appears here but has no layer name or state entry.
 		/// </summary>
 		private Dictionary<eDgm, bool> m_dgmPresent = new Dictionary<eDgm, bool>()
 		{
@@ -343,7 +318,7 @@ namespace garviLor
 			{ eDgm.Dgm2, false },
 			{ eDgm.OwnDgm, false },
 			{ eDgm.Plane, false },
-			{ eDgm.DynDgm, false },
+			{ eDgm.Baugrube, false },
 			{ eDgm.Schuettlage, false }
 		};
 		/// <summary>
@@ -524,11 +499,11 @@ namespace garviLor
                     break;
             }
 
-            MiscEntryList usMiscEntries = Cl_Global.All_Objekte_UserConfig.MiscEntries;
+            Cl_Miscellaneous_Container usMiscEntries = Cl_Global.All_Objekte_UserConfig.MiscEntries;
 
             // Server-side editing is turned off only by the exact text "off"; any other value
             // leaves the split button as it was.
-            if (usMiscEntries.GetValue(eMisc.EditingViaServer) == "off")
+            if (usMiscEntries.GetValue(eMisc.SplittedWindow) == "off")
             {
                 BUT_Split.Visible = false;
             }
@@ -547,8 +522,8 @@ namespace garviLor
 			switch(m_machineType)
 			{
 				case eMachineType.Caterpillar:
-					m_SchildConfig = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.EntityShield,
-						GalvoNix.GalvoNix_Data_Navi.eModus.Current) as GalvoNix.CL_Shield;
+					m_SchildConfig = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild,
+						GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Shield;
 					break;
 				case eMachineType.Excavator:
 				case eMachineType.Loader:
@@ -562,7 +537,7 @@ namespace garviLor
             // rest of setup.
             if ((m_workingMode == eWorkingMode.joystick) && (Cl_Global.JSconnection == null))
             {
-                ShowBigMessage("Lost my driver. \r\nTime to go home!!!\r\n", zendeNia.Warnings.eReasonForWarning.Joystick );
+                ShowBigMessage("Lost my driver. \r\nTime to go home!!!\r\n", zendeNia.Warnings.eReasonForWarning.Info );
                 pbWavingHand.Visible = true;
             }
 
@@ -777,7 +752,7 @@ namespace garviLor
             }
 
 			// The logging button is shown only when the setting is exactly "true".
-			if (usMiscEntries.GetValue(eMisc.UseDataLogging) == "true")
+			if (usMiscEntries.GetValue(eMisc.Log_Button) == "true")
 			{
 				this.BUT_Logging.Visible = true;
 				this.BUT_Logging.Enabled = true;
@@ -791,7 +766,7 @@ namespace garviLor
 
 			// The orbit data setting reuses the logging button with image 5 and no text, and it
 			// shows the button even when data logging is off.
-			if (usMiscEntries.GetValue(eMisc.UseOrbitData) == "true")
+			if (usMiscEntries.GetValue(eMisc.OrbitView) == "true")
 			{
 				this.BUT_Logging.ImageIndex = 5;
 				m_orbitViewShow = true;
@@ -806,12 +781,12 @@ namespace garviLor
 			defaultSpurLinienFarbe2 = m_clBaseUnit.ColorSpurInterpoliert;
 			// Parsed with the invariant culture, so a decimal point is expected whatever the
 			// system language.
-			double nWith = double.Parse(usMiscEntries.GetValue(eMisc.WidthOfInterpolatedTrace), cultInfo);
+			double nWith = double.Parse(usMiscEntries.GetValue(eMisc.SpurLinieDicke), cultInfo);
 			m_clBaseUnit.WidthSpurInterpoliert = nWith;
 
 			// bool.Parse accepts only "true" or "false" in any letter case; any other value
 			// throws.
-			m_bDo_IO_Tracing = bool.Parse(usMiscEntries.GetValue(eMisc.IO_Tracing));
+			m_bDo_IO_Tracing = bool.Parse(usMiscEntries.GetValue(eMisc.Tracing));
 
 			ExitDelegate = (Exit_delegate)Delegate.Combine(ExitDelegate,
 				new Exit_delegate(pBoxClicked));

@@ -9,8 +9,6 @@ using System.Drawing;
 
 using System.Windows.Controls;
 
-using VectorDraw.Serialize;
-using VectorDraw.Generics;
 using VectorDraw.Geometry;
 using VectorDraw.Actions;
 
@@ -25,14 +23,12 @@ using VectorDraw.Professional.ActionUtilities;
 
 using VectorDraw.Professional.Constants;
 
-using aldenor.StopWatching;
 
 using GalvoNix;
-using obmeno.UserInterface;
 
 using zendeNia;
+using Global = zendeNia.Global;
 
-using eTransporterKind = talreLia.eTransporterKind;
 using Tools = aldenor.Tools;
 
 namespace garviLor
@@ -267,7 +263,7 @@ namespace garviLor
 
                 // In layer mode the button is enabled only for the advanced user role. The
                 // temp-line mode below enables it for every role.
-                if (Global.Cl_Global.User.UserRole != obmeno.Util.UserRoles.obmeno_advanced_user) DisableCustomButton(BUT_Layer, FRM_Navi.buttonChange.Strong);
+                if (Global.Cl_Global.User.UserRole != zendeNia.eUserRole.Expert) DisableCustomButton(BUT_Layer, FRM_Navi.buttonChange.Strong);
                 else EnableCustomButton(BUT_Layer, FRM_Navi.buttonChange.Strong);
             }
             else
@@ -309,7 +305,7 @@ namespace garviLor
             if (double.IsNaN(value)) return "n.def.";
 
             // For a swivelling bucket the angle is taken relative to the stored zero offset.
-            double angle = ( attr == eLöffelMerkmal.schwenkbar ? value - schwenkZeroAngleOffset : value );
+            double angle = ( attr == eLöffelMerkmal.schwenken ? value - schwenkZeroAngleOffset : value );
 
 			// These steps fold the angle into roughly -90..90, because an inclination and its
 			// opposite direction describe the same slope. For example, 120 becomes -60, -200
@@ -369,7 +365,7 @@ namespace garviLor
                     case eEquipmentReference.Left:
                         rv = Global.Cl_Global.m_clResources.Translate("FRM_Navi_TXT_Left", "Links");
                         break;
-                    case eEquipmentReference.Center:
+                    case eEquipmentReference.Middle:
                         rv = Global.Cl_Global.m_clResources.Translate("FRM_Navi_TXT_Center", "Mitte");
                         break;
                     case eEquipmentReference.Auto:
@@ -391,7 +387,7 @@ namespace garviLor
                     case eEquipmentReference.Left:
                         rv = "LL";
                         break;
-                    case eEquipmentReference.Center:
+                    case eEquipmentReference.Middle:
                         rv = "LM";
                         break;
                     case eEquipmentReference.Auto:
@@ -430,7 +426,7 @@ namespace garviLor
 
             m_allPointsAndLines.Lines.DropAllMeasuredPoints(m_vdDocument1);
 
-            using (zendeNia.Transfer.Transfer frmLocal = new zendeNia.Transfer.Transfer("Export", zendeNia.Transfer.DriveType.FolderDialog, dateiName, defaultPath))
+            using (DalteDex.Transfer frmLocal = new DalteDex.Transfer("Export", DalteDex.DriveType.normal, dateiName, defaultPath))
             {
                 if (frmLocal.ShowDialog() != DialogResult.OK)
                 {
@@ -562,7 +558,7 @@ namespace garviLor
                         aldenor.DGM_VD.CL_aldenorDGM_VDRAW dgm = new aldenor.DGM_VD.CL_aldenorDGM_VDRAW(m_clDgmApp, vdDoc);
 
                         ((aldenor.DGM.CL_aldenorDGM)dgm).LoadKomplett(datei, false);
-                        dgm.DrawAsPNetz(colorDgm[eDgm.Dgm3], 120, dgmName);
+                        dgm.DrawAsPNetz(colorDgm[eDgm.OwnDgm], 120, dgmName);
 
                         m_dgmPresent[eDgm.Baugrube] = true;
                     }
@@ -672,7 +668,7 @@ namespace garviLor
                     BUT_2D_3D.Visible = true;
                 }
 
-                ChangeToView(eView.Top);
+                ChangeToView(eView.Top, 0, false);
 
                 // The user is told that the previous recording was interrupted and must be
                 // continued or ended.
@@ -757,23 +753,23 @@ namespace garviLor
 
                 // The prompt to select a height point is replaced by the prompt to measure it, so
                 // only one of the two big messages is shown.
-                if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.SelectHöhenbezugPoint))
+                if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.Info))
                 {
-                    HideBigMessage(zendeNia.Warnings.eReasonForWarning.SelectHöhenbezugPoint);
+                    HideBigMessage(zendeNia.Warnings.eReasonForWarning.Info);
                 }
                 switch (m_machineType)
                 {
                     case eMachineType.Excavator:
-                        ShowBigMessage(Tools.CL_aldenorString.DefLinesCrLf(Global.Cl_Global.m_clResources.Translate("REQ_FestpunktMessen", "Stellen Sie den Baggerlöffel mit der ausgewählten|Löffelspitze auf den Höhenfestpunkt\r\nund lösen Sie die Messung mit dem|Messbutton (oben rechts) aus.")), zendeNia.Warnings.eReasonForWarning.MeasureHöhenbezugPoint);
+                        ShowBigMessage(Tools.CL_aldenorString.DefLinesCrLf(Global.Cl_Global.m_clResources.Translate("REQ_FestpunktMessen", "Stellen Sie den Baggerlöffel mit der ausgewählten|Löffelspitze auf den Höhenfestpunkt\r\nund lösen Sie die Messung mit dem|Messbutton (oben rechts) aus.")), zendeNia.Warnings.eReasonForWarning.LocTabuInfo);
 
                         break;
                     case eMachineType.Rover:
-                        ShowBigMessage("Stellen Sie die Roverspitze auf den Höhenfestpunkt\r\nund lösen Sie die Messung mit dem\r\nMessbutton (oben rechts) aus.", zendeNia.Warnings.eReasonForWarning.MeasureHöhenbezugPoint);
+                        ShowBigMessage("Stellen Sie die Roverspitze auf den Höhenfestpunkt\r\nund lösen Sie die Messung mit dem\r\nMessbutton (oben rechts) aus.", zendeNia.Warnings.eReasonForWarning.LocTabuInfo);
 
                         break;
                     case eMachineType.Caterpillar:
 
-                        ShowBigMessage("Stellen Sie den Schild mit der ausgewählten|Schildspitze auf den Höhenfestpunkt\r\nund lösen Sie die Messung mit dem|Messbutton (oben rechts) aus.", zendeNia.Warnings.eReasonForWarning.MeasureHöhenbezugPoint);
+                        ShowBigMessage("Stellen Sie den Schild mit der ausgewählten|Schildspitze auf den Höhenfestpunkt\r\nund lösen Sie die Messung mit dem|Messbutton (oben rechts) aus.", zendeNia.Warnings.eReasonForWarning.LocTabuInfo);
 
                         break;
                 }

@@ -60,15 +60,15 @@ namespace garviLor
             m_MeasurementMode = measurementMode.Point;
             MakeDisappearCustomButtons(new HashSet<string> { BUT_Assistenten.Name, BUT_ExportPlan.Name });
             // Abfrage auf Genauigkeit
-            if (NaviWarning.IsActive(eReasonForWarning.NotAccurate))
+            if (NaviWarning.IsActive(eReasonForWarning.LocTabuWarning))
             {
-                HideBigMessage(eReasonForWarning.NotAccurate);
+                HideBigMessage(eReasonForWarning.LocTabuWarning);
             }
             // The instruction is filed under Accuracy; CheckAllWarnings enables the measure button
             // only while that warning is the current one.
-            if (m_machineType == eMachineType.Excavator) ShowBigMessage(aldenor.Tools.CL_aldenorString.DefLinesCrLf(Cl_Global.m_clResources.Translate("REQ_FestpunktMessen", "Stellen Sie den Baggerlöffel mit der ausgewählten|Löffelspitze auf den Höhenfestpunkt\r\nund lösen Sie die Messung mit dem|Messbutton (oben rechts) aus.")), eReasonForWarning.Accuracy);
-            else if (m_machineType == eMachineType.Rover) ShowBigMessage("Stellen Sie die Roverspitze auf den Höhenfestpunkt\r\nund lösen Sie die Messung mit dem\r\nMessbutton (oben rechts) aus.", eReasonForWarning.Accuracy);
-            else if (m_machineType == eMachineType.Caterpillar) ShowBigMessage("Stellen Sie den Schild mit der ausgewählten|Schildspitze auf den Höhenfestpunkt\r\nund lösen Sie die Messung mit dem|Messbutton (oben rechts) aus.", eReasonForWarning.Accuracy);
+            if (m_machineType == eMachineType.Excavator) ShowBigMessage(aldenor.Tools.CL_aldenorString.DefLinesCrLf(Cl_Global.m_clResources.Translate("REQ_FestpunktMessen", "Stellen Sie den Baggerlöffel mit der ausgewählten|Löffelspitze auf den Höhenfestpunkt\r\nund lösen Sie die Messung mit dem|Messbutton (oben rechts) aus.")), eReasonForWarning.LocTabuInfo);
+            else if (m_machineType == eMachineType.Rover) ShowBigMessage("Stellen Sie die Roverspitze auf den Höhenfestpunkt\r\nund lösen Sie die Messung mit dem\r\nMessbutton (oben rechts) aus.", eReasonForWarning.LocTabuInfo);
+            else if (m_machineType == eMachineType.Caterpillar) ShowBigMessage("Stellen Sie den Schild mit der ausgewählten|Schildspitze auf den Höhenfestpunkt\r\nund lösen Sie die Messung mit dem|Messbutton (oben rechts) aus.", eReasonForWarning.LocTabuInfo);
             EnableCustomButton(BUT_Messung, buttonChange.Strong);
             BUT_Messung.BringToFront();
         }
@@ -84,7 +84,7 @@ namespace garviLor
                 // The dialog closes in one of three contexts: pit height reference, calibration
                 // assistant, or site localisation. The pit case is detected by assistant and pit
                 // state together.
-                if (assistantActive == eAssistantActive.excavatorPit && baugrube.StateExcavatorPit == Sources.Assistenten.eStateExcavatorPit.heightReferenceStart)
+                if (assistantActive == eAssistantActive.baugrube && baugrube.StateExcavatorPit == Sources.Assistenten.eStateExcavatorPit.heightReferenceStart)
                 {
                     if (!okay)
                     {
@@ -97,7 +97,7 @@ namespace garviLor
                         dialogCtrl.Clear();
                         dialogCtrl.Location = new Point(panel5.Location.X + panel5.Size.Width, panel5.Location.Y);
                         HideBigMessage(eReasonForWarning.Info);
-                        HideBigMessage(eReasonForWarning.NotAccurate);
+                        HideBigMessage(eReasonForWarning.LocTabuWarning);
                         dialogCtrlActive = false;
                         return;
                     }
@@ -128,7 +128,7 @@ namespace garviLor
                             if (FormInfo.ShowDialog() == DialogResult.OK)
                             {
                                 HideBigMessage(eReasonForWarning.Info);
-                                HideBigMessage(eReasonForWarning.NotAccurate);
+                                HideBigMessage(eReasonForWarning.LocTabuWarning);
                                 dialogCtrlActive = false;
                                 dialogCtrl.Dispose();
                                 dialogCtrl = null;
@@ -179,7 +179,7 @@ namespace garviLor
                         // measurement panel is gone.
                         kalibassi.FormKalibassi.TopMost = true;
                         HideBigMessage(eReasonForWarning.Info);
-                        HideBigMessage(eReasonForWarning.NotAccurate);
+                        HideBigMessage(eReasonForWarning.LocTabuWarning);
                         dialogCtrlActive = false;
                         dialogCtrl.Dispose();
                         dialogCtrl = null;
@@ -231,7 +231,7 @@ namespace garviLor
                             dialogCtrlActive = false;
                             dialogCtrl.Dispose();
                             dialogCtrl = null;
-                            HideBigMessage(eReasonForWarning.NotAccurate);
+                            HideBigMessage(eReasonForWarning.LocTabuWarning);
                             return;
                         }
                         else if (result == DialogResult.Retry)
@@ -250,7 +250,7 @@ namespace garviLor
                             dialogCtrlActive = false;
                             dialogCtrl.Dispose();
                             dialogCtrl = null;
-                            HideBigMessage(eReasonForWarning.NotAccurate);
+                            HideBigMessage(eReasonForWarning.LocTabuWarning);
                             return;
                         }
                     }
@@ -262,7 +262,7 @@ namespace garviLor
             {
                 MakeDisappearCustomButton(BUT_Messung);
                 string strDev = string.Format(cultInfo.NumberFormat, "{0:F3}", dialogPanelLocTabuMeasurement.StdDev);
-                if (assistantActive == eAssistantActive.excavatorPit && baugrube.StateExcavatorPit == Sources.Assistenten.eStateExcavatorPit.heightReferenceStart)
+                if (assistantActive == eAssistantActive.baugrube && baugrube.StateExcavatorPit == Sources.Assistenten.eStateExcavatorPit.heightReferenceStart)
                 {
                     if (!okay)
                     {
@@ -275,14 +275,14 @@ namespace garviLor
                         // The host is disposed before the panel is cleared and nulled; every exit
                         // path sets the panel to null so GetNewValue stops feeding it.
                         dialogPanelLocTabuMeasurement.Clear(); dialogPanelLocTabuMeasurement = null;
-                        HideBigMessage(eReasonForWarning.Accuracy);
-                        HideBigMessage(eReasonForWarning.NotAccurate);
+                        HideBigMessage(eReasonForWarning.LocTabuInfo);
+                        HideBigMessage(eReasonForWarning.LocTabuWarning);
                         dialogPanelLocTabuMeasurementAktiv = false;
                     }
                     else
                     {
                         HideBigMessage(eReasonForWarning.Info);
-                        HideBigMessage(eReasonForWarning.NotAccurate);
+                        HideBigMessage(eReasonForWarning.LocTabuWarning);
                         baugrube.FormBaugrube.Hoehenbezug = dialogPanelLocTabuMeasurement.HeightDesired - dialogPanelLocTabuMeasurement.Mean;
                         if (dialogPanelLocTabuMeasurement.HeihtSetFromExtern) BUT_PointOrLineSelect_Click(null, EventArgs.Empty);
                         dialogPanelLocTabuMeasurementAktiv = false;
@@ -301,7 +301,7 @@ namespace garviLor
                         Host_dialogPanelLocTabuMeasurement.Dispose();
                         Host_dialogPanelLocTabuMeasurement = null;
                         dialogPanelLocTabuMeasurement.Clear(); dialogPanelLocTabuMeasurement = null;
-                        HideBigMessage(eReasonForWarning.NotAccurate);
+                        HideBigMessage(eReasonForWarning.LocTabuWarning);
                         // Cancelling the localisation measurement closes the whole form.
                         Close();
                     }
@@ -333,7 +333,7 @@ namespace garviLor
                         Host_dialogPanelLocTabuMeasurement.Dispose();
                         Host_dialogPanelLocTabuMeasurement = null;
                         dialogPanelLocTabuMeasurement.Clear(); dialogPanelLocTabuMeasurement = null;
-                        HideBigMessage(eReasonForWarning.NotAccurate);
+                        HideBigMessage(eReasonForWarning.LocTabuWarning);
                     }
                 }
             }
@@ -405,7 +405,7 @@ namespace garviLor
                 // shown so the pause stays visible.
                 if (dialogCtrl != null && dialogCtrl.DelayedInternal)
                 {
-                    m_actWarning = NaviWarning.Add(eReasonForWarning.PosHoldInternal, string.Empty);
+                    m_actWarning = NaviWarning.Add(eReasonForWarning.SignifikanteMessabweichung, string.Empty);
                     SetSplitcontainerDetails();
                     splitContainer1.Panel2Collapsed = false;
                 }
@@ -417,21 +417,21 @@ namespace garviLor
                 // that warning.
                 if (NaviWarning.IsOnlyInternal())
                 {
-                    m_actWarning = NaviWarning.Remove(eReasonForWarning.PosHoldInternal);
+                    m_actWarning = NaviWarning.Remove(eReasonForWarning.SignifikanteMessabweichung);
                 }
 
                 SetSplitcontainerDetails();
                 splitContainer1.Panel2Collapsed = false;
-                if (NaviWarning.IsActive(eReasonForWarning.Accuracy))
+                if (NaviWarning.IsActive(eReasonForWarning.LocTabuInfo))
                 {
                     // Measuring is allowed only while the Accuracy instruction is on top; any
                     // other warning in front disables the button.
-                    if (m_actWarning.reason != eReasonForWarning.Accuracy) DisableCustomButton(BUT_Messung, buttonChange.Strong);
+                    if (m_actWarning.reason != eReasonForWarning.LocTabuInfo) DisableCustomButton(BUT_Messung, buttonChange.Strong);
                     else EnableCustomButton(BUT_Messung, buttonChange.Strong);
                 }
-                else if (NaviWarning.IsActive(eReasonForWarning.NotAccurate))
+                else if (NaviWarning.IsActive(eReasonForWarning.LocTabuWarning))
                 {
-                    if (m_actWarning.reason != eReasonForWarning.NotAccurate)
+                    if (m_actWarning.reason != eReasonForWarning.LocTabuWarning)
                     {
                         DisableCustomButton(BUT_Messung, buttonChange.Strong);
                         // Poor accuracy that is not the current message pauses the running
@@ -476,32 +476,32 @@ namespace garviLor
             if (IstRover) m_clRover.AutoZoomToCenter = true;
             else
             {
-                if (m_eAktView == eView.View3D) m_clBaseMaschine.ZoomCenter3D(m_eAktView);
-                else if (m_eAktView == eView.LeftSection) { m_bUpdating = false; m_clBaseMaschine.AutoZoomToCenter = true; }
+                if (m_eAktView == eView.Start_3D) m_clBaseMaschine.ZoomCenter3D(m_eAktView);
+                else if (m_eAktView == eView.Lengthwise) { m_bUpdating = false; m_clBaseMaschine.AutoZoomToCenter = true; }
                 else { m_bUpdating = false; m_clBaseMaschine.AutoZoomToCenter = true; }
             }
         }
 
         private void ReleaseDgm(eDgm dgmWhich)
         {
-            m_dgmState[dgmWhich] = eDgmStatus.NothingToShow;
+            m_dgmState[dgmWhich] = eDgmStatus.Inactive;
             // The Lanrero layer is frozen whatever dgmWhich is; BauPlan2 and 3 are frozen after
             // the layer states are stored.
-            m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.OblaRia, true);
+            m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.Schuettlage, true);
             aldenor.VDRAW.CL_aldenorVDRAW.DeleteLayer(m_csLayerSchuettlage, m_vdDocument1);
             m_clAldenorDGM_VD_Akt = null;
-            m_activeDgm = eDgm.NoOne;
+            m_activeDgm = eDgm.None;
             m_clBaseUnit.DGMon = false;
             //memorise visibility settings of DGMs
-            List<eView> views = new List<eView> { eView.NoView, eView.Plane, eView.View3D, eView.RightSection, eView.LeftSection };
+            List<eView> views = new List<eView> { eView.Top, eView.Top_Forward, eView.Start_3D, eView.Crosswise, eView.Lengthwise };
             foreach (eView viewType in views)
             {
                 // Every view is marked visible for this terrain model so it reappears when
                 // reloaded.
                 dLayerStates[new Tuple<eDgm, eView>(dgmWhich, viewType)] = true;
             }
-            m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.BauPlan2, true);
-            m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.BauPlan3, true);
+            m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.Dgm2, true);
+            m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.OwnDgm, true);
             m_vdDocument1.Redraw(true);
             // The cleared terrain model is handed to the rover or the machine so they stop
             // interpolating against it.
@@ -525,7 +525,7 @@ namespace garviLor
             withdrawDistance = new aldenor.GEO.Point3D(System.Math.Cos(m_dRotation * Math.PI / 180), System.Math.Sin(m_dRotation * Math.PI / 180), 0);
             dist = m_dStepGps;
 
-            directionSign = m_DriveDirection == eDriveDirection.forward ? 1 : -1;
+            directionSign = m_DriveDirection == e_DriveDirection.forward ? 1 : -1;
             withdrawDistance.X = directionSign * scale * dist * withdrawDistance.X;
             withdrawDistance.Y = directionSign * scale * dist * withdrawDistance.Y;
 

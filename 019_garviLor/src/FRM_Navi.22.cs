@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using log4net;
 using aldenor.GEO;
 using aldenor.DGM_VD;
-using garviLor.Properties;
 using garviLor.Sources.Assistenten;
 using talreLia;
 using jaltaVan;
@@ -153,13 +152,13 @@ namespace garviLor
         /// </summary>
         private void LayersDgmFreeze()
         { //Ist und Akt einfrieren
-            if (m_dgmPresent[eDgm.Akt])
+            if (m_dgmPresent[eDgm.Dgm2])
             {
-                m_clBaseUnit.FreezeLayerInAllViews(m_vdDocument1, eDgm.Akt, true);
+                m_clBaseUnit.FreezeLayerInAllViews(m_vdDocument1, eDgm.Dgm2, true);
             }
-            if (m_dgmPresent[eDgm.Ist])
+            if (m_dgmPresent[eDgm.Dgm1])
             {
-                m_clBaseUnit.FreezeLayerInAllViews(m_vdDocument1, eDgm.Ist, true);
+                m_clBaseUnit.FreezeLayerInAllViews(m_vdDocument1, eDgm.Dgm1, true);
             }
         }
         /// <summary>
@@ -168,19 +167,19 @@ namespace garviLor
         /// </summary>
         private void LayersDgmDefreeze(bool dgm1Frozen, bool dgm2Frozen)
         {
-            if (m_dgmPresent[eDgm.Akt])
+            if (m_dgmPresent[eDgm.Dgm2])
             {
-                m_clBaseUnit.FreezeLayerInAllViews(m_vdDocument1, eDgm.Akt, dgm2Frozen);
+                m_clBaseUnit.FreezeLayerInAllViews(m_vdDocument1, eDgm.Dgm2, dgm2Frozen);
             }
-            if (m_dgmPresent[eDgm.Ist])
+            if (m_dgmPresent[eDgm.Dgm1])
             {
-                m_clBaseUnit.FreezeLayerInAllViews(m_vdDocument1, eDgm.Ist, dgm1Frozen);
+                m_clBaseUnit.FreezeLayerInAllViews(m_vdDocument1, eDgm.Dgm1, dgm1Frozen);
             }
         }
 
         private void LayerButtonAttributesSet()
         {
-            if (Cl_Global.User.UserRole == eUserRole.Anwender || Cl_Global.MachineUserConfig.Machine.Attributes.Typ ==(MaschinenTyp.Grundgeraet))
+            if (Cl_Global.User.UserRole == eUserRole.Novice || Cl_Global.MachineUserConfig.Machine.Attributes.Typ ==(MaschinenTyp.Grundgeraet))
             {
                 BUT_Layer.BackColor = Color.White;
                 BUT_Layer.ForeColor = Color.Black;
@@ -346,28 +345,28 @@ namespace garviLor
         {
             if (btl == ObviZa.eBucketTipLocation.unten)
             {
-                if (m_clBaseMaschine.EquipmentReferencePointPosition != eEquipmentReference.ZVS)
+                if (m_clBaseMaschine.EquipmentReferencePointPosition != eEquipmentReference.Middle)
                 {
                     // Each click steps the bucket reference point on to the next position. The
                     // loop clicks until the wanted one is reached, so it never ends if that
                     // position is not among the ones the click cycles through.
-                    while (m_clBaseMaschine.EquipmentReferencePointPosition != eEquipmentReference.ZVS)
+                    while (m_clBaseMaschine.EquipmentReferencePointPosition != eEquipmentReference.Middle)
                         BUT_LoeffelSpitze_Click(new object(), new EventArgs());
                 }
             }
             if (btl == ObviZa.eBucketTipLocation.poo)
             {
-                if (m_clBaseMaschine.EquipmentReferencePointPosition != eEquipmentReference.POO)
+                if (m_clBaseMaschine.EquipmentReferencePointPosition != eEquipmentReference.Left)
                 {
-                    while (m_clBaseMaschine.EquipmentReferencePointPosition != eEquipmentReference.POO)
+                    while (m_clBaseMaschine.EquipmentReferencePointPosition != eEquipmentReference.Left)
                         BUT_LoeffelSpitze_Click(new object(), new EventArgs());
                 }
             }
             if (btl == ObviZa.eBucketTipLocation.roo)
             {
-                if (m_clBaseMaschine.EquipmentReferencePointPosition != eEquipmentReference.ROO)
+                if (m_clBaseMaschine.EquipmentReferencePointPosition != eEquipmentReference.Right)
                 {
-                    while (m_clBaseMaschine.EquipmentReferencePointPosition != eEquipmentReference.ROO)
+                    while (m_clBaseMaschine.EquipmentReferencePointPosition != eEquipmentReference.Right)
                         BUT_LoeffelSpitze_Click(new object(), new EventArgs());
                 }
             }
@@ -477,12 +476,12 @@ namespace garviLor
         private void DeactivateMainDgms()
         {
             //DGM`s als inaktiv markieren
-            m_dgmState[eDgm.Ist] = eDgmStatus.Inactive;
-            m_dgmState[eDgm.Akt] = eDgmStatus.Inactive;
+            m_dgmState[eDgm.Dgm1] = eDgmStatus.Inactive;
+            m_dgmState[eDgm.Dgm2] = eDgmStatus.Inactive;
             m_clAldenorDGM_VD_Akt = null;
-            m_activeDgm = eDgm.unknown;
+            m_activeDgm = eDgm.None;
             m_clAldenorDGM_VD_Akt = null;
-            m_activeDgm = eDgm.unknown;
+            m_activeDgm = eDgm.None;
             BUT_Dgm1.BackColor = Color.White;
             BUT_Dgm2.BackColor = Color.White;
         }
@@ -583,7 +582,7 @@ namespace garviLor
             // A new token source is created on every start. The click handler cancels only the
             // newest one, so a loop started earlier through this field can no longer be cancelled.
             CancelTokenSource = new CancellationTokenSource();
-            var beep = Resources.ObmenoDistanceBeep;
+            var beep = Properties.Resources.ObmenoDistanceBeep;
             PlayerBeep = new SoundPlayer(beep);
             var distanceFactor = 1.0;
             // Starting the counter at bigNumber makes the first beep play on the first pass that

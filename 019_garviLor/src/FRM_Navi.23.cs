@@ -6,19 +6,15 @@ using System.Drawing;
 using log4net;
 
 using VectorDraw.Geometry;
-using VectorDraw.Serialize;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.Constants;
-using VectorDraw.Professional.vdSelections;
-using VectorDraw.Professional.Actions;
 using VectorDraw.Professional.ActionUtilities;
 
 using talreLia;
 
-using obmenoLanguage;
 
 namespace garviLor
 {
@@ -87,6 +83,7 @@ namespace garviLor
         {
             water,
             grass,
+            snow,
             none
         }
 
@@ -160,7 +157,7 @@ namespace garviLor
         /// Starts as oldPram, so nothing reads as a newly received parameter set before the first
         /// status arrives.
         /// </summary>
-        private static talreLia.ePramStatus lastPramStatus = ePramStatus.oldPram;
+        private static talreLia.ePramStatus lastPramStatus = ePramStatus.Undefinied;
         /// <summary>
         /// Starts true so that no pick loop counts as running when the form opens.
         /// </summary>
@@ -216,8 +213,8 @@ namespace garviLor
         /// </summary>
         private static Dictionary<eDgm,dgmButtonMode> m_dgmButtonMode = new Dictionary<eDgm,dgmButtonMode>() 
         {
-            {eDgm.fahrzeugmodell, dgmButtonMode.dgm},
-            {eDgm.werkzeug, dgmButtonMode.dgm }
+            {eDgm.Dgm1, dgmButtonMode.dgm},
+            {eDgm.Dgm2, dgmButtonMode.dgm }
         };
         private static eLayerButtonMode m_layerButtonMode = eLayerButtonMode.layer;
         private static eTempLineState m_tempLineState = eTempLineState.off;
@@ -229,35 +226,35 @@ namespace garviLor
         /// </summary>
         private static Dictionary<Tuple<talreLia.eDgm, talreLia.eView>, bool> dLayerStates = new Dictionary<Tuple<talreLia.eDgm, talreLia.eView>, bool>()
             {
-              {new Tuple<eDgm, eView>(eDgm.fahrzeugmodell   , eView.seite), false},
-              {new Tuple<eDgm, eView>(eDgm.werkzeug         , eView.seite), false},
-              {new Tuple<eDgm, eView>(eDgm.drehkreis        , eView.seite), true},
-              {new Tuple<eDgm, eView>(eDgm.baugrube         , eView.seite), true},
-              {new Tuple<eDgm, eView>(eDgm.oberflaechenmodell, eView.seite), true},
+              {new Tuple<eDgm, eView>(eDgm.Dgm1   , eView.Lengthwise), false},
+              {new Tuple<eDgm, eView>(eDgm.Dgm2         , eView.Lengthwise), false},
+              {new Tuple<eDgm, eView>(eDgm.OwnDgm        , eView.Lengthwise), true},
+              {new Tuple<eDgm, eView>(eDgm.Baugrube         , eView.Lengthwise), true},
+              {new Tuple<eDgm, eView>(eDgm.Plane, eView.Lengthwise), true},
 
-              {new Tuple<eDgm, eView>(eDgm.fahrzeugmodell   , eView.front), true},
-              {new Tuple<eDgm, eView>(eDgm.werkzeug         , eView.front), true},
-              {new Tuple<eDgm, eView>(eDgm.drehkreis        , eView.front), true},
-              {new Tuple<eDgm, eView>(eDgm.baugrube         , eView.front), true},
-              {new Tuple<eDgm, eView>(eDgm.oberflaechenmodell, eView.front), true},
+              {new Tuple<eDgm, eView>(eDgm.Dgm1   , eView.Crosswise), true},
+              {new Tuple<eDgm, eView>(eDgm.Dgm2         , eView.Crosswise), true},
+              {new Tuple<eDgm, eView>(eDgm.OwnDgm        , eView.Crosswise), true},
+              {new Tuple<eDgm, eView>(eDgm.Baugrube         , eView.Crosswise), true},
+              {new Tuple<eDgm, eView>(eDgm.Plane, eView.Crosswise), true},
 
-              {new Tuple<eDgm, eView>(eDgm.fahrzeugmodell   , eView.oben),  true},
-              {new Tuple<eDgm, eView>(eDgm.werkzeug         , eView.oben),  true},
-              {new Tuple<eDgm, eView>(eDgm.drehkreis        , eView.oben),  true},
-              {new Tuple<eDgm, eView>(eDgm.baugrube         , eView.oben),  true},
-              {new Tuple<eDgm, eView>(eDgm.oberflaechenmodell, eView.oben),  true},
+              {new Tuple<eDgm, eView>(eDgm.Dgm1   , eView.Top),  true},
+              {new Tuple<eDgm, eView>(eDgm.Dgm2         , eView.Top),  true},
+              {new Tuple<eDgm, eView>(eDgm.OwnDgm        , eView.Top),  true},
+              {new Tuple<eDgm, eView>(eDgm.Baugrube         , eView.Top),  true},
+              {new Tuple<eDgm, eView>(eDgm.Plane, eView.Top),  true},
 
-              {new Tuple<eDgm, eView>(eDgm.fahrzeugmodell   , eView.profil),  true},
-              {new Tuple<eDgm, eView>(eDgm.werkzeug         , eView.profil),  true},
-              {new Tuple<eDgm, eView>(eDgm.drehkreis        , eView.profil),  true},
-              {new Tuple<eDgm, eView>(eDgm.baugrube         , eView.profil),  true},
-              {new Tuple<eDgm, eView>(eDgm.oberflaechenmodell, eView.profil),  true},
+              {new Tuple<eDgm, eView>(eDgm.Dgm1   , eView.Top_Forward),  true},
+              {new Tuple<eDgm, eView>(eDgm.Dgm2         , eView.Top_Forward),  true},
+              {new Tuple<eDgm, eView>(eDgm.OwnDgm        , eView.Top_Forward),  true},
+              {new Tuple<eDgm, eView>(eDgm.Baugrube         , eView.Top_Forward),  true},
+              {new Tuple<eDgm, eView>(eDgm.Plane, eView.Top_Forward),  true},
 
-              {new Tuple<eDgm, eView>(eDgm.fahrzeugmodell   , eView.perspektive),  true},
-              {new Tuple<eDgm, eView>(eDgm.werkzeug         , eView.perspektive),  true},
-              {new Tuple<eDgm, eView>(eDgm.drehkreis        , eView.perspektive),  true},
-              {new Tuple<eDgm, eView>(eDgm.baugrube         , eView.perspektive),  true},
-              {new Tuple<eDgm, eView>(eDgm.oberflaechenmodell, eView.perspektive),  true}
+              {new Tuple<eDgm, eView>(eDgm.Dgm1   , eView.Start_3D),  true},
+              {new Tuple<eDgm, eView>(eDgm.Dgm2         , eView.Start_3D),  true},
+              {new Tuple<eDgm, eView>(eDgm.OwnDgm        , eView.Start_3D),  true},
+              {new Tuple<eDgm, eView>(eDgm.Baugrube         , eView.Start_3D),  true},
+              {new Tuple<eDgm, eView>(eDgm.Plane, eView.Start_3D),  true}
 
             };
 

@@ -6,14 +6,8 @@ using aldenor.Tools;
 using aldenor.DGM_VD;
 using aldenor.DGM;
 using talreLia;
-using obmeno.OBMENO_CheckPoint;
-using obmeno.Messagebox;
-using obmeno.Mess;
 using obmeno.Util;
-using obmeno.Plan.ActionTools;
-using obmeno.Plan.Mess;
 using SplashScreenClientLib;
-using garviLor.McxModul;
 
 namespace garviLor
 {
@@ -80,7 +74,7 @@ namespace garviLor
 			if (m_workingMode == eWorkingMode.joystick && zendeNia.Global.Cl_Global.JSconnection == null)
 			{
 				pbWavingHand.Visible = false;
-				HideBigMessage(zendeNia.Warnings.eReasonForWarning.JoystickActive);
+				HideBigMessage(zendeNia.Warnings.eReasonForWarning.Info);
 			}
 			// Only one cycle timer runs, chosen by the working mode: timer1 in simulation,
 			// TMR_Zyklus otherwise.

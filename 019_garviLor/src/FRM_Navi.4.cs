@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using VectorDraw.Professional.ActionUtilities;
-using VectorDraw.Professional.Services.MyStatusBar;
 using VectorDraw.Professional.Constants;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdCollections;
@@ -9,33 +8,24 @@ using VectorDraw.Professional.vdObjects;
 using VectorDraw.Professional.vdPrimaries;
 using VectorDraw.Professional.Control;
 using VectorDraw.Render;
-using VectorDraw.Professional.Input;
 using VectorDraw.Geometry;
 using VectorDraw.Actions;
 using System.Drawing;
-using VectorDraw.Serialize;
 using obmeno;
 using obmeno.PaL;
 using talreLia;
 using System.IO;
-using zendeNia.Com;
 using GalvoNix;
 using zendeNia.Global;
-using OBMENO_Lib;
 using OBMENO_Util;
 using zendeNia;
 using jaltaVan;
-using zendeNia.obmenoFiles;
 using aldenor.VDRAW;
 using aldenor.Tools;
-using OBMENO_CheckPoint;
-using OblaRia;
 using zendeNia.Sensor;
 using garviLor;
 using aldenor.GEO;
-using OBMENOBenachrichtigung;
 using ObviZa.Methods;
-using VectorDraw.Serialize;
 
 namespace garviLor
 {
@@ -49,16 +39,16 @@ namespace garviLor
         {
             // The crash button stays visible unless the setting reads "off" or "false", in any
             // letter case. Any other value, including "no" or "0", keeps it shown.
-            if (zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.ProvokeCrash).ToLower() == "off" ||
-                zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.ProvokeCrash).ToLower() == "false")
+            if (zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.ProvokeCrashButton).ToLower() == "off" ||
+                zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.ProvokeCrashButton).ToLower() == "false")
             {
                 this.BUT_ProvokeCrash.Visible = false;
             }
             PNL_Copilot_ValueCheck.Visible = false;
 
 
-            if (Cl_Global.MyComputer == eMyComputer.PC)
-                vdDocument.MouseLogic = vdDocument.MouseLogicEnum.Precision1; 
+            if (Cl_Global.MyComputer == eMyComputer.Notepad)
+                m_vdDocument1.MouseLogic = vdDocument.MouseLogicEnum.Precision1; 
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 
             // Opens at the owner's top-left corner, so Owner must already be set when the form
@@ -123,17 +113,17 @@ namespace garviLor
             // parts, for example "0,128,255". Any other count keeps the existing colour. A
             // non-numeric part makes Int32.Parse throw, and a value outside 0..255 makes
             // Color.FromArgb throw.
-            col = Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.GelaendeDGM_RGBColor).Split(',');
+            col = Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.RGB_Dgm1).Split(',');
             if (col.Length == 3)
-                colorDgm[eDgm.Gelaende] = Color.FromArgb(Int32.Parse(col[0],cultInfo), Int32.Parse(col[1],cultInfo), Int32.Parse(col[2],cultInfo));
+                colorDgm[eDgm.Dgm1] = Color.FromArgb(Int32.Parse(col[0],cultInfo), Int32.Parse(col[1],cultInfo), Int32.Parse(col[2],cultInfo));
 
-            col = Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.RoverDGM_RGBColor).Split(',');
+            col = Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.RGB_Plane).Split(',');
             if (col.Length == 3)
-                colorDgm[eDgm.Rover] = Color.FromArgb(Int32.Parse(col[0], cultInfo), Int32.Parse(col[1], cultInfo), Int32.Parse(col[2], cultInfo));
+                colorDgm[eDgm.Plane] = Color.FromArgb(Int32.Parse(col[0], cultInfo), Int32.Parse(col[1], cultInfo), Int32.Parse(col[2], cultInfo));
             
-            col = Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.ZusatzDGM_RGBColor).Split(',');
+            col = Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.RGB_Dgm2).Split(',');
             if (col.Length == 3)
-                colorDgm[eDgm.Zusatz] = Color.FromArgb(Int32.Parse(col[0], cultInfo), Int32.Parse(col[1], cultInfo), Int32.Parse(col[2], cultInfo));
+                colorDgm[eDgm.Dgm2] = Color.FromArgb(Int32.Parse(col[0], cultInfo), Int32.Parse(col[1], cultInfo), Int32.Parse(col[2], cultInfo));
 
             // The barge check comes first, so water wins over grass when both conditions hold. All
             // other cases stay none.
@@ -175,7 +165,7 @@ namespace garviLor
             {
                 this.m_clBaseMaschine.ShowBasePointPosition = false;
                 this.m_clBaseMaschine.ShowGpsPointPosition = false;
-                if (zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.ShowBasePointInNavi) == "true")
+                if (zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.ShowRotationAxisPoint) == "true")
                     m_clBaseMaschine.ShowBasePointPosition = true;
                 this.m_clBaseMaschine.ShowEquipmentReferencePoint = true;
 
@@ -239,7 +229,7 @@ namespace garviLor
             {
                 // The interval comes from config in milliseconds. A non-numeric value makes
                 // Int32.Parse throw.
-                timer1.Interval = Int32.Parse(Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.Joystick_SimulationRefreshTime));
+                timer1.Interval = Int32.Parse(Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.SimulationCycleTime));
                 timer1.Start();
                 switch (m_machineType)
                 {
@@ -282,8 +272,8 @@ namespace garviLor
             }
             else
             {
-                TMR_Zyklus.Interval = Int32.Parse(Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.Navi_RefreshTime));
-                if (m_workingMode == FRM_Navi.eWorkingMode.joystick)
+                TMR_Zyklus.Interval = Int32.Parse(Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.DrawingCycleTime));
+                if (m_workingMode == eWorkingMode.joystick)
                 {
                     // In joystick mode the configured refresh time is replaced by a fixed 15 ms
                     // cycle.
@@ -326,19 +316,19 @@ namespace garviLor
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
 
             BUT_Pan.CornerRadius = 30;
-            BUT_Pan.RoundCorners = Util.Corners.Top | Util.Corners.Bottom | Util.Corners.Left | Util.Corners.Right;
+            BUT_Pan.RoundCorners = ObviZa.Corners.All;
             BUT_Center.CornerRadius = 30;
-            BUT_Center.RoundCorners = Util.Corners.Top | Util.Corners.Bottom | Util.Corners.Left | Util.Corners.Right;
+            BUT_Center.RoundCorners = ObviZa.Corners.All;
             BUT_ZoomIn.CornerRadius = 30;
-            BUT_ZoomIn.RoundCorners = Util.Corners.Top | Util.Corners.Bottom | Util.Corners.Left | Util.Corners.Right;
+            BUT_ZoomIn.RoundCorners = ObviZa.Corners.All;
             BUT_ZoomOut.CornerRadius = 30;
-            BUT_ZoomOut.RoundCorners = Util.Corners.Top | Util.Corners.Bottom | Util.Corners.Left | Util.Corners.Right;
+            BUT_ZoomOut.RoundCorners = ObviZa.Corners.All;
             
             m_BUT_Cancel.CornerRadius = 50;
-            m_BUT_Cancel.RoundCorners = Util.Corners.Top | Util.Corners.Bottom | Util.Corners.Left | Util.Corners.Right;
+            m_BUT_Cancel.RoundCorners = ObviZa.Corners.All;
             
             BUT_ProvokeCrash.CornerRadius = 30;
-            BUT_ProvokeCrash.RoundCorners = Util.Corners.Top | Util.Corners.Bottom | Util.Corners.Left | Util.Corners.Right;
+            BUT_ProvokeCrash.RoundCorners = ObviZa.Corners.All;
     
 
             ChkBox_Tracing.Visible = false;
@@ -379,7 +369,7 @@ namespace garviLor
             }
             if (IstRover)
             {
-                ChangeToView(eView.Plan, 0, false);
+                ChangeToView(eView.Top, 0, false);
             }
             else
             {
@@ -425,7 +415,7 @@ namespace garviLor
             {
                 // The cast requires the chosen equipment to be of the quick-hitch tilt-rotator
                 // type, otherwise it throws.
-                if (m_clBagger.EquipmentType == eEquipmentType.QuickHitch_Tilter)
+                if (m_clBagger.EquipmentType == eEquipmentType.Bucket)
                     ((Cl_EquipmentBase_QuickHitch_TiltRotator)m_clBagger.Loeffel).TiltNormalizeNull = false;
                 else
                     ((Cl_EquipmentBase_QuickHitch_TiltRotator)m_clBagger.FreeEquipment).TiltNormalizeNull = false;
@@ -452,7 +442,7 @@ namespace garviLor
                         // The barge is forced to Off and recorded as the last status before the
                         // click handler runs, so the handler always starts from Off. Any failure
                         // here is discarded.
-                        m_clBagger.Pram.Status = ePramStatus.Off;
+                        m_clBagger.Pram.Status = ePramStatus.Undefinied;
                         lastPramStatus = m_clBagger.Pram.Status;
                     }
                     catch { }
@@ -462,7 +452,7 @@ namespace garviLor
             }
 
             // The 3D view is centred only for machines, after the model and layers are in place.
-            if (!IstRover && m_eAktView == eView.Ansicht_3D)
+            if (!IstRover && m_eAktView == eView.Start_3D)
                 m_clBaseMaschine.ZoomCenter3D(m_eAktView);
 
 
@@ -472,23 +462,23 @@ namespace garviLor
             m_clOffsetParameter.m_bGeneralisieren = false;
             m_clOffsetParameter.m_dPenWidth = 0.1;
             m_clOffsetParameter.m_nColorIndex = m_VdColor["blue"];
-            m_clOffsetParameter.m_csLineStyle = (m_eAktView == eView.Plan || m_eAktView == eView.Profil_oben) ? "DOT2" : "SOLID";
+            m_clOffsetParameter.m_csLineStyle = (m_eAktView == eView.Top || m_eAktView == eView.Top_Forward) ? "DOT2" : "SOLID";
             m_clOffsetParameter.m_dLineScale = 2.5;
             m_clOffsetParameter.m_bAutoHighlight = false;
 
             m_clSelFigParameter.m_dPenWidth = 0.1;
             m_clSelFigParameter.m_nColorIndex = m_VdColor["red"];
-            m_clSelFigParameter.m_csLineStyle = (m_eAktView == eView.Plan || m_eAktView == eView.Profil_oben) ? "DOT2" : "SOLID";
+            m_clSelFigParameter.m_csLineStyle = (m_eAktView == eView.Top || m_eAktView == eView.Top_Forward) ? "DOT2" : "SOLID";
             m_clSelFigParameter.m_dLineScale = 2.5;
             m_clSelFigParameter.m_bAutoHighlight = false;
 
             // Both parameter sets read the same config entries, so offsets and selected figures
             // are always drawn alike. Parsing uses cultInfo, and a malformed value throws.
-            m_clOffsetParameter.m_dPenWidth = double.Parse(zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.LineWidthPenWidth), cultInfo);
-            m_clSelFigParameter.m_dPenWidth = double.Parse(zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.LineWidthPenWidth), cultInfo);
+            m_clOffsetParameter.m_dPenWidth = double.Parse(zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.LinePenwidth), cultInfo);
+            m_clSelFigParameter.m_dPenWidth = double.Parse(zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.LinePenwidth), cultInfo);
 
-            m_clOffsetParameter.m_dLineScale = double.Parse(zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.LineWidthLineScale), cultInfo);
-            m_clSelFigParameter.m_dLineScale = double.Parse(zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.LineWidthLineScale), cultInfo);
+            m_clOffsetParameter.m_dLineScale = double.Parse(zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.LineScale), cultInfo);
+            m_clSelFigParameter.m_dLineScale = double.Parse(zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.LineScale), cultInfo);
 
             m_clOffsetParameter.m_csLineStyle = zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.LineType);
             m_clSelFigParameter.m_csLineStyle = zendeNia.Global.Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.LineType);
@@ -561,8 +551,8 @@ namespace garviLor
             {
                 // On a rover the terrain and rover terrain models start frozen in every view,
                 // whatever the saved states say.
-                m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.Gelaende, true);
-                m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.Rover, true);
+                m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.Dgm1, true);
+                m_clBaseUnit.ViewStatus.FreezeLayerInAllViews(m_vdDocument1, eDgm.OwnDgm, true);
             }
             // Internal layer status is taken over into the views only after the saved or rebuilt
             // states and the rover freezes are applied.

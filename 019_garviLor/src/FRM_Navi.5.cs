@@ -5,7 +5,6 @@ using aldenor.DGM;
 using aldenor.DGM_VD;
 using aldenor.GEO;
 using aldenor.Tools;
-using aldenor.Util;
 using aldenor.VDRAW;
 using garviLor;
 using zendeNia.Global;
@@ -28,14 +27,14 @@ namespace garviLor
         {
             vdDoc.New();
 
-            m_csDrawing = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Project,
-                eFileContentType.Drawings_VectorDraw_DXF);
+            m_csDrawing = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk,
+                eFileContentType.dxf, GalvoNix_Data_Navi.eModus.permanently);
 
-            m_csDGM_Ist = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Project,
-                eFileContentType.ExcavatedTerrain_EXD);
+            m_csDGM_Ist = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk,
+                eFileContentType.DGM1, GalvoNix_Data_Navi.eModus.permanently);
 
-            m_csDGM_Soll = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Project,
-                eFileContentType.TargetTerrain_EPD);
+            m_csDGM_Soll = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk,
+                eFileContentType.DGM2, GalvoNix_Data_Navi.eModus.permanently);
 
             BUT_Loeffel.Enabled = false;
 
@@ -68,25 +67,25 @@ namespace garviLor
             {
                 m_clAldenorDGM_VD_Ist = new CL_aldenorDGM_VDRAW(m_clDgmApp, vdDoc);
                 m_clAldenorDGM_VD_Ist.LoadKomplett(m_csDGM_Ist);
-                iColorIndex = CL_aldenorVDRAW.SysColorToColorIndex(vdDoc, colorDgm[eDgm.actual]);
+                iColorIndex = CL_aldenorVDRAW.SysColorToColorIndex(vdDoc, colorDgm[eDgm.Dgm1]);
                 m_clAldenorDGM_VD_Ist.CurrentColorIndex = iColorIndex;
-                m_clAldenorDGM_VD_Ist.DrawAsPNetz(colorDgm[eDgm.actual], (byte)alphaBlending, m_csLayerDGM1);
-                m_dgmPresent[eDgm.actual] = true;
+                m_clAldenorDGM_VD_Ist.DrawAsPNetz(colorDgm[eDgm.Dgm1], (byte)alphaBlending, m_csLayerDGM1);
+                m_dgmPresent[eDgm.Dgm1] = true;
             }
 
             if (File.Exists(m_csDGM_Soll))
             {
                 m_clAldenorDGM_VD_Soll = new CL_aldenorDGM_VDRAW(m_clDgmApp, vdDoc);
                 m_clAldenorDGM_VD_Soll.LoadKomplett(m_csDGM_Soll);
-                iColorIndex = CL_aldenorVDRAW.SysColorToColorIndex(vdDoc, colorDgm[eDgm.destination]);
+                iColorIndex = CL_aldenorVDRAW.SysColorToColorIndex(vdDoc, colorDgm[eDgm.Dgm2]);
                 m_clAldenorDGM_VD_Soll.CurrentColorIndex = iColorIndex;
-                m_clAldenorDGM_VD_Soll.DrawAsPNetz(colorDgm[eDgm.destination], (byte)alphaBlending, m_csLayerDGM2);
-                m_dgmPresent[eDgm.destination] = true;
+                m_clAldenorDGM_VD_Soll.DrawAsPNetz(colorDgm[eDgm.Dgm2], (byte)alphaBlending, m_csLayerDGM2);
+                m_dgmPresent[eDgm.Dgm2] = true;
             }
 
             // Both flags are set only when the matching model file exists, so bothDgmsSet needs
             // the actual and the target model together.
-            if (m_dgmPresent[eDgm.actual] && m_dgmPresent[eDgm.destination]) bothDgmsSet = true;
+            if (m_dgmPresent[eDgm.Dgm1] && m_dgmPresent[eDgm.Dgm2]) bothDgmsSet = true;
             BUT_Dgm1.Visible = m_clAldenorDGM_VD_Ist != null;
             BUT_Dgm2.Visible = m_clAldenorDGM_VD_Soll != null;
             // The actual model is made current only so the machine model can take it below; it is
@@ -215,8 +214,8 @@ namespace garviLor
 
             // Runs in both branches, so the model is placed and drawn from whatever point and
             // rotation were set above.
-            clRaupe.DataChanged(m_clGpsPoint, m_dRotation);
-            clRaupe.Draw(true, m_eAktView, m_dRotation);
+            clRaupe.DataChanged(m_clGpsPoint, m_dRotation, 0, 0);
+            clRaupe.Draw(true, m_eAktView, m_dRotation, false);
             #endregion
 
             #region GridNet-Vektor-Objekt erstellen
@@ -277,13 +276,13 @@ namespace garviLor
             SaveAktView("View_3D");
             // After start-up neither model is shown and none is active; updateFirstCall marks the
             // next update as the first one.
-            m_dgmState[eDgm.actual] = eDgmStatus.notVisible;
-            m_dgmState[eDgm.destination] = eDgmStatus.notVisible;
+            m_dgmState[eDgm.Dgm1] = eDgmStatus.Inactive;
+            m_dgmState[eDgm.Dgm2] = eDgmStatus.Inactive;
             m_clAldenorDGM_VD_Akt = null;
-            m_activeDgm = eDgm.nothing;
+            m_activeDgm = eDgm.None;
             updateFirstCall = true;
             CL_obmenoVDRAW.SetVisibilityOfAllHatches(vdDoc, false);
-            if (m_eAktView == eView.View_3D)
+            if (m_eAktView == eView.Start_3D)
                 m_clBaseMaschine.ZoomCenter3D(m_eAktView);
         }
 
@@ -294,8 +293,8 @@ namespace garviLor
         {
             // A free equipment object is assigned only for the 13 m and 17.5 m types; for any
             // other type the existing FreeEquipment stays unchanged.
-            if (_eEquipmentType != eEquipmentType.Equipment_13m &&
-                _eEquipmentType != eEquipmentType.Equipment_17_5m) return;
+            if (_eEquipmentType != eEquipmentType.Cube &&
+                _eEquipmentType != eEquipmentType.Cylinder) return;
             var clFreeEquipment = new Cl_FreeEquipment {EquipmentType = _eEquipmentType};
             clBagger.FreeEquipment = clFreeEquipment;
         }

@@ -4,16 +4,10 @@ namespace garviLor {
     using System;
 
     using log4net;
-    using aldenor.TypedList;
-    using aldenor.IO.Log;
 
-    using aldenor.GEO.NiveauSystem;
 
     using GalvoNix;
 
-    using Map;
-    using Survey;
-    using Kalibrierung;
 
     #endregion
 
@@ -125,7 +119,7 @@ namespace garviLor {
 
             zendeNia.Sensor.CL_Sensor_Modbus sensor;
 
-            sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.OberwagenNeigungX );
+            sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.OberwagenLaengsNeigungssensor );
             // Without a sensor the calibration is cleared. A sensor without a container leaves the
             // old calibration untouched.
             if( null != sensor ) {
@@ -141,7 +135,7 @@ namespace garviLor {
                 clLader.CalibrationOberwagenNeigung_X.Clear();
 
 
-            sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.OberwagenNeigungY );
+            sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.OberwagenQuerNeigungssensor );
             if( null != sensor ) {
                 if ( null != sensor.CalibrationContainer ) {
                     clLader.CalibrationOberwagenNeigung_Y = sensor.CalibrationContainer.UpperCarriageCalibration.Clone();
@@ -158,7 +152,7 @@ namespace garviLor {
             m_BaggerConfig.Dimensions.DimAusleger.CopyTo( clLader.Ausleger1.Dimensions );
 
 
-            sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.Ausleger );
+            sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.Auslegersensor );
             if(null != sensor) {
                 // Unlike the tilt sensors, the container is not checked for null here before
                 // Clone.
@@ -335,7 +329,7 @@ namespace garviLor {
 
         //  Sensorkalibrierung für die Oberwagenneigung (X / Y)
 
-            sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.OberwagenNeigungX );
+            sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.OberwagenLaengsNeigungssensor );
 
             if( null != sensor ) {
                 if( null != sensor.CalibrationContainer ) {
@@ -350,7 +344,7 @@ namespace garviLor {
                 }
             }
             else if( "elratia" == m_BaggerConfig.Name.ToLower() || "Volvo-ECR2350-Galrabex-463067" == m_BaggerConfig.Name ) {      // Anpassung wegen ECR2350
-                sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.OberwagenNeigungX );
+                sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.OberwagenLaengsNeigungssensor );
                 if( null != sensor.CalibrationContainer ) {
                     clBagger.CalibrationOberwagenNeigung_X = sensor.CalibrationContainer.UpperCarriageCalibration.Clone();
                     clBagger.CalibrationOberwagenNeigung_X.ChangeSign = sensor.CalibrationContainer.UpperCarriageCalibration.ChangeSign;     // war bei getMeasuredValues auskommentiert und erst vor Berechnung aktiv gesetzt
@@ -362,7 +356,7 @@ namespace garviLor {
 
 
             // analog zum vorigen, aber für die Drehung um die Y-Achse - des Oberwagens
-            sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.OberwagenNeigungY );
+            sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.OberwagenQuerNeigungssensor );
             if( null != sensor ) {
                 if( null != sensor.CalibrationContainer ) {
                     clBagger.CalibrationOberwagenNeigung_Y = sensor.CalibrationContainer.UpperCarriageCalibration.Clone();
@@ -373,7 +367,7 @@ namespace garviLor {
                 }
             }
             else if( "elratia" == m_BaggerConfig.Name.ToLower() || "Volvo-ECR2350-Galrabex-463067" == m_BaggerConfig.Name ) {      // Anpassung wegen ECR2350
-                sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.OberwagenNeigungY );
+                sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.OberwagenQuerNeigungssensor );
                 if(null != sensor.CalibrationContainer ) {
                     clBagger.CalibrationOberwagenNeigung_Y = sensor.CalibrationContainer.UpperCarriageCalibration.Clone();
                     clBagger.CalibrationOberwagenNeigung_Y.ChangeSign = sensor.CalibrationContainer.UpperCarriageCalibration.ChangeSign;     // war bei getMeasuredValues auskommentiert und erst vor Berechnung aktiv gesetzt
@@ -387,7 +381,7 @@ namespace garviLor {
         //  Sensorkalibrierung für die Ausleger / Stiel
             if( clBagger.AnzahlAusleger >= 1 ) {
                 m_BaggerConfig.Dimensions.DimAusleger.CopyTo( clBagger.Ausleger1.Dimensions );
-                sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.Ausleger );
+                sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.Auslegersensor );
                 if( null != sensor ) {
                     clBagger.Ausleger1.WinkelCalibration = sensor.CalibrationContainer.Clone();
                     clBagger.Ausleger1.WinkelCalibration.Calculate();
@@ -398,7 +392,7 @@ namespace garviLor {
 
                 if( clBagger.AnzahlAusleger >= 2 ) {
                     m_BaggerConfig.Dimensions.DimVerstellausleger.CopyTo( clBagger.Ausleger2.Dimensions );
-                    sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.Verstellausleger );
+                    sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.Verstellauslegersensor );
                     if( null != sensor ) {
                         clBagger.Ausleger2.WinkelCalibration = sensor.CalibrationContainer.Clone();
                         clBagger.Ausleger2.WinkelCalibration.Calculate();
@@ -409,7 +403,7 @@ namespace garviLor {
 
                     if (clBagger.AnzahlAusleger == 3 ) {
                         m_BaggerConfig.Dimensions.DimStielverlaengerung.CopyTo( clBagger.Ausleger3.Dimensions );
-                        sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.Stielverlängerung );
+                        sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.Ausleger3sensor );
                         if( null != sensor ) {
                             // Without a container, the third boom keeps its previous calibration.
                             // It is only cleared when the sensor itself is missing.
@@ -427,7 +421,7 @@ namespace garviLor {
 
             // The stick is always configured, even when the boom count is 0.
             m_BaggerConfig.Dimensions.DimStiel.CopyTo( clBagger.Stiel.Dimensions );
-            sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.Stiel );
+            sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.Stielsensor );
             if( null != sensor ) {
                 clBagger.Stiel.WinkelCalibration = sensor.CalibrationContainer.Clone();
                 clBagger.Stiel.WinkelCalibration.Calculate();
@@ -436,21 +430,21 @@ namespace garviLor {
                 clBagger.Stiel.Clear_AngleCalibration();
 
 
-            if(clBagger.EquipmentType == talreLia.eEquipmentType.BucketExcavator ) {
+            if(clBagger.EquipmentType == talreLia.eEquipmentType.Bucket ) {
                 // DistinctSensorX is set on the bucket configuration before CopyTo, so the copied
                 // dimensions carry the quick-coupler flag.
                 m_LöffelConfig.Dimensions.Dimensions.DistinctSensorX = m_BaggerConfig.Attributes.Schnellwechsler;
                 m_LöffelConfig.Dimensions.Dimensions.CopyTo( clBagger.Loeffel.Dimensions );
 
                 // für tilting bucket
-                if(m_LöffelConfig.Attributes.Merkmal == zendeNia.eLöffelMerkmal.TiltingBucket || m_LöffelConfig.Attributes.Merkmal == zendeNia.eLöffelMerkmal.QuickhitchAndTiltrotator )
-                    clBagger.Loeffel.Dimensions.IsTilting = m_LöffelConfig.Attributes.Merkmal == zendeNia.eLöffelMerkmal.TiltingBucket ? true : false;
+                if(m_LöffelConfig.Attributes.Merkmal == GalvoNix.eLöffelMerkmal.schwenken || m_LöffelConfig.Attributes.Merkmal == GalvoNix.eLöffelMerkmal.rotieren )
+                    clBagger.Loeffel.Dimensions.IsTilting = m_LöffelConfig.Attributes.Merkmal == GalvoNix.eLöffelMerkmal.schwenken ? true : false;
                 else
                     clBagger.Loeffel.Dimensions.IsTilting = false;
 
 
                 // Sonderfall - quick hitch mit tilt rotator
-                if(m_LöffelConfig.Attributes.Merkmal == zendeNia.eLöffelMerkmal.QuickhitchAndTiltrotator ) {     // Sonderfall - quick hitch mit tilt rotator
+                if(m_LöffelConfig.Attributes.Merkmal == GalvoNix.eLöffelMerkmal.rotieren ) {     // Sonderfall - quick hitch mit tilt rotator
                     // These flags are set after the CopyTo above, so they are not overwritten by
                     // the copied dimensions.
                     clBagger.Loeffel.Dimensions.WithQuickHitch = true;
@@ -460,7 +454,7 @@ namespace garviLor {
 
             // The second stick calibration is read independently of the first. Without a Stiel2
             // sensor it is cleared, not left from an earlier setup.
-            sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.Stiel2 );
+            sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.Stiel2sensor );
             if( null != sensor ) {
                 clBagger.Stiel.WinkelCalibration2 = sensor.CalibrationContainer.Clone();
                 clBagger.Stiel.WinkelCalibration2.Calculate();
@@ -477,7 +471,7 @@ namespace garviLor {
 
             sensor = m_LöffelConfig.Sensors.SchwenkSensor;
             if( null != sensor ) {  
-                if( m_LöffelConfig.Attributes.Merkmal == zendeNia.eLöffelMerkmal.TiltingBucket ) {          // nur wenn es ein schwenker ist
+                if( m_LöffelConfig.Attributes.Merkmal == GalvoNix.eLöffelMerkmal.schwenken ) {          // nur wenn es ein schwenker ist
                     if( null != sensor.CalibrationContainer ) {
                         // The zero angle of the tilt sensor is the first calibration entry. This
                         // needs at least one item in the container.
@@ -485,7 +479,7 @@ namespace garviLor {
 
                         // This flag is set on the stored container before cloning, so both the
                         // clone and the configuration carry it.
-                        sensor.CalibrationContainer.IsTiltBucketSensor = m_LöffelConfig.Attributes.Merkmal == zendeNia.eLöffelMerkmal.TiltingBucket ? true : false;
+                        sensor.CalibrationContainer.IsTiltBucketSensor = m_LöffelConfig.Attributes.Merkmal == GalvoNix.eLöffelMerkmal.schwenken ? true : false;
                         clBagger.Loeffel.TiltCalibration = sensor.CalibrationContainer.Clone();
                         clBagger.Loeffel.TiltCalibration.Calculate();
                     }
@@ -495,7 +489,7 @@ namespace garviLor {
             }
 
             if( m_BaggerConfig.Attributes.Schwenkausleger ) {
-                sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.Schwenkausleger );
+                sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.Schwenkauslegersensor );
                 if( null != sensor ) {
                     talreLia.Cl_AngleCalibration_Schwenkausleger db = new talreLia.Cl_AngleCalibration_Schwenkausleger();
 
@@ -521,7 +515,7 @@ namespace garviLor {
             //  Geräteinitialisierung
 
             // Quick-Hitch - Schnellwechsler aus der Baggerkonfiguration und Tiltrotator im Löffelmerkmal spezifiziert
-            if(m_BaggerConfig.Attributes.Schnellwechsler && m_LöffelConfig.Attributes.Merkmal == zendeNia.eLöffelMerkmal.QuickhitchAndTiltrotator ) {
+            if(m_BaggerConfig.Attributes.Schnellwechsler && m_LöffelConfig.Attributes.Merkmal == GalvoNix.eLöffelMerkmal.rotieren ) {
 
                 // This sets the global tilt-rotator type, which is read through
                 // Cl_Global.TiltRotator just below. So it must come first.
@@ -530,7 +524,7 @@ namespace garviLor {
                 talreLia.Cl_QuickHitchDimensions QuickHitchDim = new talreLia.Cl_QuickHitchDimensions();
                 talreLia.Cl_TiltRotatorDimensions TiltRotatorDim = new talreLia.Cl_TiltRotatorDimensions();
 
-                if(m_LöffelConfig.Attributes.Merkmal == zendeNia.eLöffelMerkmal.QuickhitchAndTiltrotator ) {     // Sonderfall - quick hitch mit tilt rotator
+                if(m_LöffelConfig.Attributes.Merkmal == GalvoNix.eLöffelMerkmal.rotieren ) {     // Sonderfall - quick hitch mit tilt rotator
                     // Tilt-rotator K values are divided by 1000 before use, e.g. 450 becomes 0.45.
                     // The alpha angle is taken as it is.
                     double distance_GS         = zendeNia.Global.Cl_Global.TiltRotator.K1 / 1000;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using talreLia;
 using System.Windows.Forms;
-using Excavator;
 using aldenor.DGM;
 using MathNet.Numerics.LinearAlgebra.Double;
 
@@ -11,8 +10,6 @@ namespace garviLor
 {
     using log4net;
 
-    using obmeno.CheckPoint;
-    using obmeno.Enums;
     using obmeno.Util;
 
     using Navi40CoreInterfaces;
@@ -189,7 +186,7 @@ namespace garviLor
                         // no GNSSas source
                         this.m_dRotation = double.Parse(
                             zendeNia.Global.Cl_Global.GetUserConfigEntry(
-                                zendeNia.eMisc.Rotation
+                                zendeNia.eMisc.HeadingDefault
                             ),
                             this.cultInfo
                         );
@@ -203,7 +200,7 @@ namespace garviLor
                             // working mode excavator simulation
                             zendeNia.Sensor.CL_Sensor_Modbus locSensor =
                                 zendeNia.Global.Cl_Global.m_clAllSensoren.GetSensor(
-                                    zendeNia.Sensor.eSensor.RaupenWinkel
+                                    zendeNia.Sensor.eSensor.Mastsensor
                                 );
 
                             if (locSensor != null)
@@ -212,7 +209,7 @@ namespace garviLor
                                 // repeated even though the outer test already passed.
                                 zendeNia.Sensor.CL_Sensor_Modbus locSensorRaupe =
                                     zendeNia.Global.Cl_Global.m_clAllSensoren.GetSensor(
-                                        zendeNia.Sensor.eSensor.RaupenWinkel
+                                        zendeNia.Sensor.eSensor.Mastsensor
                                     );
 
                                 this.m_dRotation =
@@ -222,7 +219,7 @@ namespace garviLor
 
                                 this.m_dRotation += double.Parse(
                                     zendeNia.Global.Cl_Global.GetUserConfigEntry(
-                                        zendeNia.eMisc.Rotation
+                                        zendeNia.eMisc.HeadingDefault
                                     ),
                                     this.cultInfo
                                 );
@@ -231,7 +228,7 @@ namespace garviLor
                             {
                                 this.m_dRotation = double.Parse(
                                     zendeNia.Global.Cl_Global.GetUserConfigEntry(
-                                        zendeNia.eMisc.Rotation
+                                        zendeNia.eMisc.HeadingDefault
                                     ),
                                     this.cultInfo
                                 );
@@ -274,11 +271,11 @@ namespace garviLor
 
                                     this.m_dWklAuslegersensor =
                                         zendeNia.Global.Cl_Global.JoystickValDict[
-                                            zendeNia.Global.eJoystickSignals.Boom
+                                            zendeNia.Global.eJoystickSignals.Ausleger
                                         ];
                                     this.m_dWklStielsensor =
                                         zendeNia.Global.Cl_Global.JoystickValDict[
-                                            zendeNia.Global.eJoystickSignals.Stick
+                                            zendeNia.Global.eJoystickSignals.Stiel
                                         ];
                                     // The bucket angle is shifted by the tilt axis offset and
                                     // folded by modulo. For example, (350 + 20) % 360 = 10. A
@@ -286,7 +283,7 @@ namespace garviLor
                                     this.m_dWklLoeffelsensor =
                                         (
                                             zendeNia.Global.Cl_Global.JoystickValDict[
-                                                zendeNia.Global.eJoystickSignals.Bucket
+                                                zendeNia.Global.eJoystickSignals.Loeffel
                                             ]
                                             + m_tiltAxisOffset
                                         ) % 360.0d;
@@ -357,9 +354,9 @@ namespace garviLor
                                     // rotator angle is added only for the rotatable variant.
                                     if (
                                         this.m_LöffelConfig.Attributes.Merkmal
-                                            == zendeNia.eLöffelMerkmal.LöffelkippenHydraulischFest
+                                            == GalvoNix.eLöffelMerkmal.schwenken
                                         || this.m_LöffelConfig.Attributes.Merkmal
-                                            == zendeNia.eLöffelMerkmal.LöffelkippenHydraulischRotierbar
+                                            == GalvoNix.eLöffelMerkmal.rotieren
                                     )
                                     {
                                         this.m_dWklSchwenkloeffelsensor =
@@ -369,12 +366,12 @@ namespace garviLor
 
                                         if (
                                             this.m_LöffelConfig.Attributes.Merkmal
-                                            == zendeNia.eLöffelMerkmal.LöffelkippenHydraulischRotierbar
+                                            == GalvoNix.eLöffelMerkmal.rotieren
                                         )
                                         {
                                             this.m_dWklRotatorsensor =
                                                 zendeNia.Global.Cl_Global.JoystickValDict[
-                                                    zendeNia.Global.eJoystickSignals.Rotator
+                                                    zendeNia.Global.eJoystickSignals.Rotation
                                                 ];
 
                                             // A counter-clockwise sensor is mirrored into the
@@ -543,12 +540,12 @@ namespace garviLor
                                     // and acknowledged to the joystick connection.
                                     if (
                                         zendeNia.Global.Cl_Global.JoystickZoom
-                                        != zendeNia.Global.eZoom.No
+                                        != zendeNia.Global.eZoom.ZoomZero
                                     )
                                     {
                                         this.Zoom(zendeNia.Global.Cl_Global.JoystickZoom);
                                         zendeNia.Global.Cl_Global.JoystickZoom =
-                                            zendeNia.Global.eZoom.No;
+                                            zendeNia.Global.eZoom.ZoomZero;
                                         zendeNia.Joystick.JS_Connection.ZoomProcessed = true;
                                     }
                                 }
@@ -642,7 +639,7 @@ namespace garviLor
 
                                     locSensor =
                                         this.m_BaggerConfig.Sensors.Sensoren.GetSensor(
-                                            zendeNia.Sensor.eSensor.AuslegerWinkel
+                                            zendeNia.Sensor.eSensor.Auslegersensor
                                         );
 
                                     this.m_dWklAuslegersensor =
@@ -650,7 +647,7 @@ namespace garviLor
 
                                     locSensor =
                                         this.m_BaggerConfig.Sensors.Sensoren.GetSensor(
-                                            zendeNia.Sensor.eSensor.StielWinkel1
+                                            zendeNia.Sensor.eSensor.Stielsensor
                                         );
 
                                     this.m_dWklStielsensor =
@@ -658,7 +655,7 @@ namespace garviLor
 
                                     locSensor =
                                         this.m_BaggerConfig.Sensors.Sensoren.GetSensor(
-                                            zendeNia.Sensor.eSensor.LoeffelWinkel
+                                            zendeNia.Sensor.eSensor.Loeffelsensor
                                         );
 
                                     this.m_dWklLoeffelsensor =
@@ -666,7 +663,7 @@ namespace garviLor
 
                                     locSensor =
                                         this.m_BaggerConfig.Sensors.Sensoren.GetSensor(
-                                            zendeNia.Sensor.eSensor.OberwagenLgSensor
+                                            zendeNia.Sensor.eSensor.OberwagenLaengsNeigungssensor
                                         );
 
                                     // The longitudinal tilt is read only when the sensor has
@@ -681,14 +678,14 @@ namespace garviLor
                                                     this.m_BaggerConfig.Sensors.Sensoren.
                                                         GetSensor(
                                                             zendeNia.Sensor.eSensor.
-                                                                OberwagenLgSensor
+                                                                OberwagenLaengsNeigungssensor
                                                         ) == null
                                                 )
                                                     ? 0.0
                                                     : this.m_BaggerConfig.Sensors.Sensoren.
                                                             GetSensor(
                                                                 zendeNia.Sensor.eSensor.
-                                                                    OberwagenLgSensor
+                                                                    OberwagenLaengsNeigungssensor
                                                             ).Val;
                                         }
                                     }
@@ -699,7 +696,7 @@ namespace garviLor
 
                                     locSensor =
                                         this.m_BaggerConfig.Sensors.Sensoren.GetSensor(
-                                            zendeNia.Sensor.eSensor.OberwagenQVSensor
+                                            zendeNia.Sensor.eSensor.OberwagenQuerNeigungssensor
                                         );
 
                                     // This follows the same rule as the longitudinal tilt: an
@@ -713,14 +710,14 @@ namespace garviLor
                                                     this.m_BaggerConfig.Sensors.Sensoren.
                                                         GetSensor(
                                                             zendeNia.Sensor.eSensor.
-                                                                OberwagenQVSensor
+                                                                OberwagenQuerNeigungssensor
                                                         ) == null
                                                 )
                                                     ? 0.0
                                                     : this.m_BaggerConfig.Sensors.Sensoren.
                                                             GetSensor(
                                                                 zendeNia.Sensor.eSensor.
-                                                                    OberwagenQVSensor
+                                                                    OberwagenQuerNeigungssensor
                                                             ).Val;
                                         }
                                     }
@@ -735,13 +732,13 @@ namespace garviLor
                                             (
                                                 this.m_BaggerConfig.Sensors.Sensoren.GetSensor(
                                                     zendeNia.Sensor.eSensor.
-                                                        Verstellausleger
+                                                        Verstellauslegersensor
                                                 ) == null
                                             )
                                                 ? 0.0
                                                 : this.m_BaggerConfig.Sensors.Sensoren.GetSensor(
                                                         zendeNia.Sensor.eSensor.
-                                                            Verstellausleger
+                                                            Verstellauslegersensor
                                                     ).Val;
                                     }
                                     else
@@ -753,7 +750,7 @@ namespace garviLor
                                     {
                                         locSensor =
                                             this.m_BaggerConfig.Sensors.Sensoren.GetSensor(
-                                                zendeNia.Sensor.eSensor.Schwenkausleger
+                                                zendeNia.Sensor.eSensor.Schwenkauslegersensor
                                             );
 
                                         if (locSensor != null)
@@ -761,11 +758,11 @@ namespace garviLor
                                             // Sensors of this brand deliver the angle directly.
                                             // All others are scaled by the angle of the fourth
                                             // calibration entry and flagged as polynomial.
-                                            if (locSensor.Brand == zendeNia.Sensor.eFabrikat.Manitou)
+                                            if (locSensor.Brand == zendeNia.Sensor.eFabrikat.Vemcon)
                                             {
                                                 this.m_dWklSchwenkauslegersensor =
                                                     (locSensor == null) ? 0.0 : locSensor.Val;
-                                                this.schwenkauslegerMitPolynom = false;
+                                                schwenkauslegerMitPolynom = false;
                                             }
                                             else
                                             {
@@ -806,7 +803,7 @@ namespace garviLor
                                                         "Schwenkauslegersensor scaled value: " + this.m_dWklSchwenkauslegersensor.ToString()
                                                     );
 
-                                                this.schwenkauslegerMitPolynom = true;
+                                                schwenkauslegerMitPolynom = true;
                                             }
                                         }
                                         else
@@ -820,12 +817,12 @@ namespace garviLor
                                         this.m_dWklStiel2sensor =
                                             (
                                                 this.m_BaggerConfig.Sensors.Sensoren.GetSensor(
-                                                    zendeNia.Sensor.eSensor.StielWinkel2
+                                                    zendeNia.Sensor.eSensor.Stiel2sensor
                                                 ) == null
                                             )
                                                 ? 0.0
                                                 : this.m_BaggerConfig.Sensors.Sensoren.GetSensor(
-                                                        zendeNia.Sensor.eSensor.StielWinkel2
+                                                        zendeNia.Sensor.eSensor.Stiel2sensor
                                                     ).Val;
                                     }
                                     else
@@ -839,23 +836,23 @@ namespace garviLor
                                         // rotator keep their previous values. Buckets without
                                         // hydraulic tilting get 0 tilt.
                                         if (
-                                            this.m_LöffelConfig.Attributes.Merkmal != zendeNia.eLöffelMerkmal.LöffelkippenHydraulischFest
-                                            && this.m_LöffelConfig.Attributes.Merkmal != zendeNia.eLöffelMerkmal.LöffelkippenHydraulischRotierbar
-                                            && !(this.dgmCrossMedium == eDgmCrossMedium.grass)
+                                            this.m_LöffelConfig.Attributes.Merkmal != GalvoNix.eLöffelMerkmal.schwenken
+                                            && this.m_LöffelConfig.Attributes.Merkmal != GalvoNix.eLöffelMerkmal.rotieren
+                                            && !(dgmCrossMedium == eDgmCrossMedium.grass)
                                         )
                                         {
                                             this.m_dWklSchwenkloeffelsensor = 0.0;
                                         }
                                         else
                                         {
-                                            if (!(this.dgmCrossMedium == eDgmCrossMedium.grass))
+                                            if (!(dgmCrossMedium == eDgmCrossMedium.grass))
                                             {
                                                 switch (
                                                     this.m_LöffelConfig.Attributes.Merkmal
                                                 )
                                                 {
-                                                    case zendeNia.eLöffelMerkmal.LöffelkippenHydraulischFest:
-                                                        locSensor = zendeNia.Global.Cl_Global.m_clAllSensoren.GetSensor(zendeNia.Sensor.eSensor.Werkzeugwinkel);
+                                                    case GalvoNix.eLöffelMerkmal.schwenken:
+                                                        locSensor = zendeNia.Global.Cl_Global.m_clAllSensoren.GetSensor(zendeNia.Sensor.eSensor.Loeffelsensor);
 
                                                         // A missing sensor or a NaN reading gives NaN tilt
                                                         // rather than 0. The rotator is always NaN for a
@@ -887,8 +884,8 @@ namespace garviLor
                                                         this.m_dWklRotatorsensor = double.NaN;
                                                         break;
 
-                                                    case zendeNia.eLöffelMerkmal.LöffelkippenHydraulischRotierbar:
-                                                        locSensor = zendeNia.Global.Cl_Global.m_clAllSensoren.GetSensor(zendeNia.Sensor.eSensor.WerkzeugRotatorwinkel);
+                                                    case GalvoNix.eLöffelMerkmal.rotieren:
+                                                        locSensor = zendeNia.Global.Cl_Global.m_clAllSensoren.GetSensor(zendeNia.Sensor.eSensor.LoeffelRotatorsensor);
 
                                                         if (locSensor != null && !double.IsNaN(locSensor.Val))
                                                         {
@@ -912,7 +909,7 @@ namespace garviLor
                                                             this.m_dWklRotatorsensor = double.NaN;
                                                         }
 
-                                                        locSensor = zendeNia.Global.Cl_Global.m_clAllSensoren.GetSensor(zendeNia.Sensor.eSensor.WerkzeugSchwenkwinkel);
+                                                        locSensor = zendeNia.Global.Cl_Global.m_clAllSensoren.GetSensor(zendeNia.Sensor.eSensor.Schwenkloeffelsensor);
 
                                                         if (locSensor != null && !double.IsNaN(locSensor.Val))
                                                         {
@@ -950,7 +947,7 @@ namespace garviLor
 
                                                     // A shovel has neither tilt nor rotator, so both are
                                                     // NaN.
-                                                    case zendeNia.eLöffelMerkmal.Schaufel:
+                                                    case GalvoNix.eLöffelMerkmal.keins:
                                                         this.m_dWklRotatorsensor = double.NaN;
                                                         this.m_dWklSchwenkloeffelsensor =
                                                             double.NaN;
@@ -1194,7 +1191,7 @@ namespace garviLor
 
                                 if (
                                     this.m_clBagger.EquipmentType
-                                    == eEquipmentType.DigitalBagger
+                                    == eEquipmentType.Bucket
                                 )
                                 {
                                     // A digital excavator tilts its bucket only for the fixed
@@ -1202,8 +1199,8 @@ namespace garviLor
                                     this.m_clBagger.Loeffel.Dimensions.IsTilting =
                                         (
                                             this.m_LöffelConfig.Attributes.Merkmal
-                                            == zendeNia.eLöffelMerkmal
-                                                .LöffelkippenHydraulischFest
+                                            == GalvoNix.eLöffelMerkmal
+                                                .schwenken
                                         )
                                             ? true
                                             : false;

@@ -7,35 +7,25 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
-using Keops.PositionLibrary;
 
 using aldenor.Tools;
 using jaltaVan;
 using zendeNia;
 using zendeNia.Global;
 using zendeNia.GNSS;
-using zendeNia.Sensoren;
-using zendeNia.Tische;
 using talreLia;
 using obmeno.PaL;
 using obmeno.Util;
-using obmenoExcavatorLib_VD;
 using GalvoNix;
 using Util;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
-using VectorDraw.Professional.Actions;
-using VectorDraw.Professional.Actions.ActionUserInput;
 using VectorDraw.Professional.ActionUtilities;
-using VectorDraw.Professional.Ctl;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
-using vdPrimaries = VectorDraw.Geometry.vdPrimaries;
 
-using obmeno.Skyplot;
 using OBMENOMessageBoxen;
-using zendeNia.WindowsSensors;
 
 
 namespace garviLor
@@ -61,7 +51,7 @@ namespace garviLor
 				if (Cl_Global.NaviWorkingStartMode) return;
 
 				// Genauigkeit zu gering
-				if (m_workingMode != eWorkingMode.autonomousGPS &&
+				if (m_workingMode != eWorkingMode.noSensors &&
 					m_workingMode != eWorkingMode.joystick &&
 					m_workingMode != eWorkingMode.hybrid &&
 					m_workingMode != eWorkingMode.nothing &&
@@ -74,7 +64,7 @@ namespace garviLor
 							(!double.IsNaN(Cl_GNSS_Com.LastGST().sdev_latitude))) ||
 						(double.IsNaN(Cl_GNSS_Com.LastGST().sdev_altitude)))
 					{
-						m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.GenauigkeitUngenuegend, Cl_Global.m_clResources.Translate("MSG_GenauigkeitUngenügend", "Genauigkeit ungenügend"));
+						m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.Genauigkeit_Limit, Cl_Global.m_clResources.Translate("MSG_GenauigkeitUngenügend", "Genauigkeit ungenügend"));
 						SetSplitcontainerDetails();
 						splitContainer1.Panel2Collapsed = false;
 					}
@@ -85,7 +75,7 @@ namespace garviLor
 						// The horizontal error is the root of the squared latitude and longitude
 						// deviations, e.g. 0.03 and 0.04 give 0.05. The same Limit also applies to
 						// the vertical deviation on its own.
-						m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.GenauigkeitUngenuegend, Cl_Global.m_clResources.Translate("MSG_GenauigkeitUngenügend", "Genauigkeit ungenügend") + string.Format(cultInfo.NumberFormat, "! H: {0:F2} V: {1:F2}", Math.Sqrt(Math.Pow(Cl_GNSS_Com.LastGST().sdev_latitude, 2) + Math.Pow(Cl_GNSS_Com.LastGST().sdev_longitude, 2)), Cl_GNSS_Com.LastGST().sdev_altitude));
+						m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.Genauigkeit_Limit, Cl_Global.m_clResources.Translate("MSG_GenauigkeitUngenügend", "Genauigkeit ungenügend") + string.Format(cultInfo.NumberFormat, "! H: {0:F2} V: {1:F2}", Math.Sqrt(Math.Pow(Cl_GNSS_Com.LastGST().sdev_latitude, 2) + Math.Pow(Cl_GNSS_Com.LastGST().sdev_longitude, 2)), Cl_GNSS_Com.LastGST().sdev_altitude));
 						SetSplitcontainerDetails();
 						splitContainer1.Panel2Collapsed = false;
 					}
@@ -100,7 +90,7 @@ namespace garviLor
 						// treated as an invalid reading, not as perfect accuracy. With 10 or more
 						// satellites, zeros fall through to the else branch and clear the accuracy
 						// warnings.
-						m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.GenauigkeitWertUngueltig, CL_aldenorString.DefLinesCrLf(
+						m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.Genauigkeit_00, CL_aldenorString.DefLinesCrLf(
 							Cl_Global.m_clResources.Translate("NaviWarn_AccuracyValInvalid", "Genauigkeit ungenügend!\r\nempfangener Wert H: 0.00 V: 0.00 ist ungültig!")));
 						SetSplitcontainerDetails();
 						splitContainer1.Panel2Collapsed = false;
@@ -109,17 +99,17 @@ namespace garviLor
 					{
 						// Both accuracy warnings are removed only when none of the three
 						// conditions above holds.
-						if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.GenauigkeitWertUngueltig))
-							m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.GenauigkeitWertUngueltig);
-						if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.GenauigkeitUngenuegend))
-							m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.GenauigkeitUngenuegend);
+						if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.Genauigkeit_00))
+							m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.Genauigkeit_00);
+						if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.Genauigkeit_Limit))
+							m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.Genauigkeit_Limit);
 
 						CheckAllWarnings();
 					}
 				}
 
 				if (!IstRover &&
-					m_workingMode != eWorkingMode.autonomousGPS &&
+					m_workingMode != eWorkingMode.noSensors &&
 					m_workingMode != eWorkingMode.nothing && m_workingMode != eWorkingMode.noSensors)
 				{
 					// Überstand / Starke Neigung
@@ -143,7 +133,7 @@ namespace garviLor
 						else
 							dTmpVal = (dtmp <240) ? dtmp - 180 : 180 - dtmp;
 						string cTmp = string.Format(cultInfo.NumberFormat, "{0:F2}", dTmpVal);
-						m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.NeigungZuGross, 
+						m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.Genauigkeit_Querneigung_Oberwagen, 
 							CL_aldenorString.DefLinesCrLf(string.Format(cultInfo.NumberFormat, Cl_Global.m_clResources.Translate("NaviWarn_zuGrosseNeigung", "Achtung! Zu große Neigung kann Genauigkeit beeinträchtigen.\r\nQuerneigung Oberwagen =  {0}° > 15°"), cTmp)));
 						SetSplitcontainerDetails();
 						splitContainer1.Panel2Collapsed = false;
@@ -153,12 +143,12 @@ namespace garviLor
 					}
 					else
 					{
-						if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.NeigungZuGross))
-							m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.NeigungZuGross);
+						if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.Genauigkeit_Querneigung_Oberwagen))
+							m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.Genauigkeit_Querneigung_Oberwagen);
 						CheckAllWarnings();
 					}
 				}
-				if (m_workingMode != eWorkingMode.autonomousGPS &&
+				if (m_workingMode != eWorkingMode.noSensors &&
 					m_workingMode != eWorkingMode.hybrid &&
 					m_workingMode != eWorkingMode.joystick &&
 					m_workingMode != eWorkingMode.nothing && m_workingMode != eWorkingMode.noSensors &&
@@ -173,9 +163,9 @@ namespace garviLor
 						// The splitter is reopened and the log written only when this warning
 						// newly becomes the current one. Repeated ticks without a heading then do
 						// not log again or reopen the panel each time.
-						bool bPreviousHeadingposistatus = (m_actWarning.reason == zendeNia.Warnings.eReasonForWarning.HeadingNichtVerfuegbar);
-						m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.HeadingNichtVerfuegbar, string.Empty);
-						if (m_actWarning.reason == zendeNia.Warnings.eReasonForWarning.HeadingNichtVerfuegbar && (!bPreviousHeadingposistatus))
+						bool bPreviousHeadingposistatus = (m_actWarning.reason == zendeNia.Warnings.eReasonForWarning.Heading);
+						m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.Heading, string.Empty);
+						if (m_actWarning.reason == zendeNia.Warnings.eReasonForWarning.Heading && (!bPreviousHeadingposistatus))
 						{
 							SetSplitcontainerDetails();
 							splitContainer1.Panel2Collapsed = false;
@@ -184,8 +174,8 @@ namespace garviLor
 					}
 					else
 					{
-						if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.HeadingNichtVerfuegbar))
-							m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.HeadingNichtVerfuegbar);
+						if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.Heading))
+							m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.Heading);
 						CheckAllWarnings();
 					}
 
@@ -195,9 +185,9 @@ namespace garviLor
 					dTmp = Cl_GNSS_Com.LastHRP().pitch;
 					if (dTmp.Equals(Cl_GPPPM_Parser.nullHRP.pitch))
 					{
-						bool bPreviousHeadingposistatus = (m_actWarning.reason == zendeNia.Warnings.eReasonForWarning.SchildneigungNichtVerfuegbar);
-						m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.SchildneigungNichtVerfuegbar, string.Empty);
-						if (m_actWarning.reason == zendeNia.Warnings.eReasonForWarning.SchildneigungNichtVerfuegbar && (!bPreviousHeadingposistatus))
+						bool bPreviousHeadingposistatus = (m_actWarning.reason == zendeNia.Warnings.eReasonForWarning.Pitch);
+						m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.Pitch, string.Empty);
+						if (m_actWarning.reason == zendeNia.Warnings.eReasonForWarning.Pitch && (!bPreviousHeadingposistatus))
 						{
 							SetSplitcontainerDetails();
 							splitContainer1.Panel2Collapsed = false;
@@ -206,8 +196,8 @@ namespace garviLor
 					}
 					else
 					{
-						if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.SchildneigungNichtVerfuegbar))
-							m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.SchildneigungNichtVerfuegbar);
+						if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.Pitch))
+							m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.Pitch);
 						CheckAllWarnings();
 					}
 				}
@@ -230,7 +220,7 @@ namespace garviLor
 				System.Drawing.FontStyle.Bold,
 				System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 							cTmp += CL_aldenorString.DefLinesCrLf(Cl_Global.m_clResources.Translate("WARN_StandortUeberpruefen", "Bitte Standort überprüfen, ggfs. Receiver neu starten!"));
-							m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.PositionsDatenFalsch, cTmp);
+							m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.Positionsdaten, cTmp);
 							SetSplitcontainerDetails();
 							splitContainer1.Panel2Collapsed = false;
 						}
@@ -239,7 +229,7 @@ namespace garviLor
 							TxtBox_Genauigkeit.Font = new System.Drawing.Font("Microsoft Sans Serif", 27.75F,
 				System.Drawing.FontStyle.Bold,
 				System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-							m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.KeinePositionsInformation, cTmp);
+							m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.PositionsdatenSerious, cTmp);
 							SetSplitcontainerDetails();
 							splitContainer1.Panel2Collapsed = false;
 						}
@@ -255,7 +245,7 @@ namespace garviLor
 							TxtBox_Genauigkeit.Font = new System.Drawing.Font("Microsoft Sans Serif", 27.75F,
 			System.Drawing.FontStyle.Bold,
 			System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-							m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.GenauigkeitFixVerloren, string.Empty);
+							m_actWarning = zendeNia.Warnings.NaviWarning.Add(zendeNia.Warnings.eReasonForWarning.NoFixed, string.Empty);
 							SetSplitcontainerDetails();
 							splitContainer1.Panel2Collapsed = false;
 						}
@@ -263,12 +253,12 @@ namespace garviLor
 						{
 							// The position warnings are cleared only with a fixed solution and few
 							// empty readings.
-							if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.PositionsDatenFalsch))
-								m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.PositionsDatenFalsch);
-							if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.KeinePositionsInformation))
-								m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.KeinePositionsInformation);
-							if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.GenauigkeitFixVerloren))
-								m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.GenauigkeitFixVerloren);
+							if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.Positionsdaten))
+								m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.Positionsdaten);
+							if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.PositionsdatenSerious))
+								m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.PositionsdatenSerious);
+							if (zendeNia.Warnings.NaviWarning.IsActive(zendeNia.Warnings.eReasonForWarning.NoFixed))
+								m_actWarning = zendeNia.Warnings.NaviWarning.Remove(zendeNia.Warnings.eReasonForWarning.NoFixed);
 							CheckAllWarnings();
 						}
 					}
@@ -365,13 +355,13 @@ namespace garviLor
 		/// </summary>
 		internal void InsertPointsAndLines()
 		{
-			if (m_allPointsAndLines == null) m_allPointsAndLines = new CL_obmenoPointsAndLines(CL_GalvoNix_Global.m_clUserConfig.Gewerk.GetFullFileName(GalvoNix.CL_Gewerk.eFile.PointsAndLines));
+			if (m_allPointsAndLines == null) m_allPointsAndLines = new CL_obmenoPointsAndLines(CL_GalvoNix_Global.m_clUserConfig.Gewerk.GetFullFileName(GalvoNix.CL_Gewerk.eFile.PointAndLines));
 
-			if (!File.Exists(CL_GalvoNix_Global.m_clUserConfig.Gewerk.GetFullFileName(GalvoNix.CL_Gewerk.eFile.PointsAndLines))) return;
+			if (!File.Exists(CL_GalvoNix_Global.m_clUserConfig.Gewerk.GetFullFileName(GalvoNix.CL_Gewerk.eFile.PointAndLines))) return;
 			try
 			{
-				m_allPointsAndLines = Cl_XmlSerDeser<CL_obmenoPointsAndLines>.DeserializeXMLFile(CL_GalvoNix_Global.m_clUserConfig.Gewerk.GetFullFileName(GalvoNix.CL_Gewerk.eFile.PointsAndLines), ref Cl_Global.m_doNotSaveXmls);
-				m_allPointsAndLines.FullFileName = CL_GalvoNix_Global.m_clUserConfig.Gewerk.GetFullFileName(GalvoNix.CL_Gewerk.eFile.PointsAndLines);
+				m_allPointsAndLines = Cl_XmlSerDeser<CL_obmenoPointsAndLines>.DeserializeXMLFile(CL_GalvoNix_Global.m_clUserConfig.Gewerk.GetFullFileName(GalvoNix.CL_Gewerk.eFile.PointAndLines), ref Cl_Global.m_doNotSaveXmls);
+				m_allPointsAndLines.FullFileName = CL_GalvoNix_Global.m_clUserConfig.Gewerk.GetFullFileName(GalvoNix.CL_Gewerk.eFile.PointAndLines);
 				// Point coordinates feed the XY comparer only when a DGM cross medium is active.
 				if (dgmCrossMedium != eDgmCrossMedium.none)
 					foreach (KeyValuePair<int, CL_obmenoPoint> KVP in m_allPointsAndLines.Points.PointEntries)
@@ -432,7 +422,7 @@ namespace garviLor
 			// Darstellung der Absteckpunkte wie Festpunkte
 			try
 			{
-				string cFilename = CL_GalvoNix_Global.m_clUserConfig.Gewerk.GetFullFileName(GalvoNix.CL_Gewerk.eFile.Stakeout);
+				string cFilename = CL_GalvoNix_Global.m_clUserConfig.Gewerk.GetFullFileName(GalvoNix.CL_Gewerk.eFile.Absteckpunkte);
 				if (File.Exists(cFilename))
 				{
 					string csSeparator = String.Empty;

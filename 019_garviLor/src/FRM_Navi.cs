@@ -85,7 +85,7 @@ namespace garviLor
                 // An explicit Loader machine type is enough; when the machine type is still
                 // Unknown, the configured type decides, so a loader configuration is recognised
                 // before the machine type is set.
-                return this.m_machineType == eMachineType.Loader || (this.m_machineType == eMachineType.Unknown && (this.m_BaggerConfig.Attributes.Typ == MaschinenTyp.MTYP_LOADER || this.m_BaggerConfig.Attributes.Typ == MaschinenTyp.MTYP_LOADER_3D));
+                return this.m_machineType == eMachineType.Loader || (this.m_machineType == eMachineType.None && (this.m_BaggerConfig.Attributes.Typ == MaschinenTyp.MTYP_LOADER || this.m_BaggerConfig.Attributes.Typ == MaschinenTyp.MTYP_LOADER_3D));
             }
         }
 

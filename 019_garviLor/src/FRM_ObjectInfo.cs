@@ -2,11 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Base;
 using aldenor.GEO;
-using garviLor.Base;
 using zendeNia.Global;
 using Util;
+using Corners = ObviZa.Corners;
 
 namespace garviLor
 {

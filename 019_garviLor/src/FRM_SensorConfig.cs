@@ -82,7 +82,7 @@ namespace garviLor
     private talreLia.Cl_AngleCalibrationContainer m_AktCalibrationContainer = null;
     private talreLia.Cl_AngleCalibration m_AktCalibration = null;
     private double m_AktOw = double.NaN;
-    private eSensor m_eNewSensor = eSensor.NoSensor;
+    private eSensor m_eNewSensor = eSensor.None;
     private Double m_dLength = 0;
     private Boolean m_bEditmode = false;
     private Boolean m_bNewSensor = false;
@@ -127,8 +127,8 @@ namespace garviLor
       // The mast row is shown only for these two entities.
       mastPresent = Cl_Global.MachineUserConfig.ActualEntity == GalvoNix_Data_Navi.eEntity.EraumenH33lAvant || Cl_Global.MachineUserConfig.ActualEntity == GalvoNix_Data_Navi.eEntity.Waymaster2H33Ava;
       loeffel = Cl_Global.MachineUserConfig.Loeffel;
-      SchwenkloeffelPresent = (loeffel.Attributes.Merkmal == eLöffelMerkmal.SchwenkLoeffel) ? true : false;
-      TiltRotatorPresent = (loeffel.Attributes.Merkmal == eLöffelMerkmal.TiltRotator) ? true : false;
+      SchwenkloeffelPresent = (loeffel.Attributes.Merkmal == eLöffelMerkmal.schwenken) ? true : false;
+      TiltRotatorPresent = (loeffel.Attributes.Merkmal == eLöffelMerkmal.rotieren) ? true : false;
       panel2.Visible = true;
       panel2.BringToFront();
       AutoScaleMode = AutoScaleMode.None;
@@ -162,13 +162,13 @@ namespace garviLor
           switch(name)
           {
             case "Ausleger":
-              ePanel = eSensor.Sensor_Ausleger_1;
+              ePanel = eSensor.Auslegersensor;
               break;
             case "Verstellausleger":
-              ePanel = eSensor.Sensor_Ausleger_2;
+              ePanel = eSensor.Verstellauslegersensor;
               break;
             case "Stiel":
-              ePanel = eSensor.Sensor_Stiel;
+              ePanel = eSensor.Stielsensor;
               break;
             case "Stiel2":
               // Optional rows are hidden together with their selection button, and continue skips
@@ -179,7 +179,7 @@ namespace garviLor
                 BUT_Stielsensor2.Visible = false;
                 continue;
               }
-              ePanel = eSensor.Sensor_Ausleger_3;
+              ePanel = eSensor.Ausleger3sensor;
               break;
             case "Mast":
               if(mastPresent == false)
@@ -192,10 +192,10 @@ namespace garviLor
               // one row into the slot the swing boom button has at 601. Load shifts PANEL_Mast by
               // the same amount.
               BUT_Mast.Location = new Point(BUT_Mast.Location.X, BUT_Mast.Location.Y - 62);
-              ePanel = eSensor.Sensor_Mast;
+              ePanel = eSensor.Mastsensor;
               break;
             case "Löffel":
-              ePanel = eSensor.Sensor_Löffelschwinge;
+              ePanel = eSensor.Loeffelsensor;
               break;
             case "Schwenklöffel":
               if(SchwenkloeffelPresent == false)
@@ -204,7 +204,7 @@ namespace garviLor
                 BUT_Schwenklöffelsensor.Visible = false;
                 continue;
               }
-              ePanel = eSensor.Sensor_Schwenklöffel;
+              ePanel = eSensor.Schwenkloeffelsensor;
               break;
             case "Schwenkausleger":
               if(schwenkauslegerPresent == false)
@@ -213,7 +213,7 @@ namespace garviLor
                 BUT_Schwenkauslegersensor.Visible = false;
                 continue;
               }
-              ePanel = eSensor.Schwenkausleger;
+              ePanel = eSensor.Schwenkauslegersensor;
               break;
             case "Rotator":
               if(TiltRotatorPresent == false)
@@ -222,7 +222,7 @@ namespace garviLor
                 BUT_Rotatorsensor.Visible = false;
                 continue;
               }
-              ePanel = eSensor.Tiltrotator;
+              ePanel = eSensor.LoeffelRotatorsensor;
               break;
             case "SchwenkenTilt":
               if(TiltRotatorPresent == false)
@@ -231,16 +231,16 @@ namespace garviLor
                 BUT_SchwenkenTilt.Visible = false;
                 continue;
               }
-              ePanel = eSensor.Schwenken;
+              ePanel = eSensor.RotatorSchwenksensor;
               break;
             case "OberwagenLg":
-              ePanel = eSensor.Sensor_Längsneigung;
+              ePanel = eSensor.OberwagenLaengsNeigungssensor;
               break;
             case "OberwagenQu":
-              ePanel = eSensor.Sensor_Querneigung;
+              ePanel = eSensor.OberwagenQuerNeigungssensor;
               break;
             default:
-              ePanel = eSensor.NoSensor;
+              ePanel = eSensor.None;
               break;
           }
           aktSensor = machine.Sensors.Sensoren.GetSensor(ePanel);
@@ -257,7 +257,7 @@ namespace garviLor
           {
             (ctrl as Cl_SensorItem_Control).Address = aktSensor.Adresse;
             (ctrl as Cl_SensorItem_Control).Typ = aktSensor.BusTyp.ToString();
-            (ctrl as Cl_SensorItem_Control).Fabrikat = (aktSensor.Brand == eFabrikat.NoBrand) ? "2E" : aktSensor.Brand.ToString();
+            (ctrl as Cl_SensorItem_Control).Fabrikat = (aktSensor.Brand == eFabrikat.TwoE) ? "2E" : aktSensor.Brand.ToString();
             // Calibration counts as required while the container is missing or holds no points.
             if(aktSensor.CalibrationContainer == null)
             {
@@ -357,42 +357,42 @@ namespace garviLor
       {
         switch(sensor.SensorTyp)
         {
-          case eSensor.Sensor_Ausleger_1:
+          case eSensor.Auslegersensor:
             BUT_Auslegersensor_1.Tag = sensor;
             PANEL_Ausleger.Tag = sensor;
             PANEL_Ausleger.SensorValueChangedDelegate += new SensorValueChanged_delegate(SensorValueChanged);
             break;
-          case eSensor.Sensor_Ausleger_2:
+          case eSensor.Verstellauslegersensor:
             BUT_Auslegersensor_2.Tag = sensor;
             PANEL_Verstellausleger.Tag = sensor;
             PANEL_Verstellausleger.SensorValueChangedDelegate += new SensorValueChanged_delegate(SensorValueChanged);
             break;
-          case eSensor.Sensor_Stiel:
+          case eSensor.Stielsensor:
             BUT_Stielsensor1.Tag = sensor;
             PANEL_Stiel.Tag = sensor;
             PANEL_Stiel.SensorValueChangedDelegate += new SensorValueChanged_delegate(SensorValueChanged);
             break;
-          case eSensor.Sensor_Ausleger_3:
+          case eSensor.Ausleger3sensor:
             BUT_Stielsensor2.Tag = sensor;
             PANEL_Stiel2.Tag = sensor;
             PANEL_Stiel2.SensorValueChangedDelegate += new SensorValueChanged_delegate(SensorValueChanged);
             break;
-          case eSensor.Sensor_Schwenklöffel:
+          case eSensor.Schwenkloeffelsensor:
             BUT_Schwenklöffelsensor.Tag = sensor;
             PANEL_Schwenklöffel.Tag = sensor;
             PANEL_Schwenklöffel.SensorValueChangedDelegate += new SensorValueChanged_delegate(SensorValueChanged);
             break;
-          case eSensor.Sensor_Löffelschwinge:
+          case eSensor.Loeffelsensor:
             BUT_Löffelschwingensensor.Tag = sensor;
             PANEL_Löffel.Tag = sensor;
             PANEL_Löffel.SensorValueChangedDelegate += new SensorValueChanged_delegate(SensorValueChanged);
             break;
-          case eSensor.Schwenkausleger:
+          case eSensor.Schwenkauslegersensor:
             BUT_Schwenkauslegersensor.Tag = sensor;
             PANEL_Schwenkausleger.Tag = sensor;
             PANEL_Schwenkausleger.SensorValueChangedDelegate += new SensorValueChanged_delegate(SensorValueChanged);
             break;
-          case eSensor.Sensor_Mast:
+          case eSensor.Mastsensor:
             BUT_Mast.Tag = sensor;
             // This matches the button shift made in the constructor.
             if(mastPresent)
@@ -400,22 +400,22 @@ namespace garviLor
             PANEL_Mast.Tag = sensor;
             PANEL_Mast.SensorValueChangedDelegate += new SensorValueChanged_delegate(SensorValueChanged);
             break;
-          case eSensor.Tiltrotator:
+          case eSensor.LoeffelRotatorsensor:
             BUT_Rotatorsensor.Tag = sensor;
             PANEL_Rotator.Tag = sensor;
             PANEL_Rotator.SensorValueChangedDelegate += new SensorValueChanged_delegate(SensorValueChanged);
             break;
-          case eSensor.Schwenken:
+          case eSensor.RotatorSchwenksensor:
             BUT_SchwenkenTilt.Tag = sensor;
             PANEL_SchwenkenTilt.Tag = sensor;
             PANEL_SchwenkenTilt.SensorValueChangedDelegate += new SensorValueChanged_delegate(SensorValueChanged);
             break;
-          case eSensor.Sensor_Längsneigung:
+          case eSensor.OberwagenLaengsNeigungssensor:
             BUT_OberwagenLgSensor.Tag = sensor;
             PANEL_OberwagenLg.Tag = sensor;
             PANEL_OberwagenLg.SensorValueChangedDelegate += new SensorValueChanged_delegate(SensorValueChanged);
             break;
-          case eSensor.Sensor_Querneigung:
+          case eSensor.OberwagenQuerNeigungssensor:
             BUT_OberwagenQuerSensor.Tag = sensor;
             PANEL_OberwagenQu.Tag = sensor;
             PANEL_OberwagenQu.SensorValueChangedDelegate += new SensorValueChanged_delegate(SensorValueChanged);
@@ -477,12 +477,12 @@ namespace garviLor
                                                GalvoNix_Data_Navi.eGeneralizedEntity.OBMENO_Navi_Sensors_SEP,
                                                eFileContentType.ConfigChanges,
                                                ChangeLogText, string.Empty,
-                                               GalvoNix_Data_Navi.eModus.explore);
+                                               GalvoNix_Data_Navi.eModus.temporarily);
               GalvoNix_Data_Navi.UpdateConfig(
                                                GalvoNix_Data_Navi.eGeneralizedEntity.OBMENO_Navi_Sensors_AVD,
                                                eFileContentType.ConfigChanges,
                                                ChangeLogText, string.Empty,
-                                               GalvoNix_Data_Navi.eModus.explore);
+                                               GalvoNix_Data_Navi.eModus.temporarily);
               break;
             case GalvoNix_Data_Navi.eEntity.Waymaster2H33Ava:
             case GalvoNix_Data_Navi.eEntity.EraumenT40:
@@ -491,12 +491,12 @@ namespace garviLor
                                                GalvoNix_Data_Navi.eGeneralizedEntity.OBMENO_Navi_Sensors_ERA,
                                                eFileContentType.ConfigChanges,
                                                ChangeLogText, string.Empty,
-                                               GalvoNix_Data_Navi.eModus.explore);
+                                               GalvoNix_Data_Navi.eModus.temporarily);
               GalvoNix_Data_Navi.UpdateConfig(
                                                GalvoNix_Data_Navi.eGeneralizedEntity.OBMENO_Navi_Sensors_ERA16,
                                                eFileContentType.ConfigChanges,
                                                ChangeLogText, string.Empty,
-                                               GalvoNix_Data_Navi.eModus.explore);
+                                               GalvoNix_Data_Navi.eModus.temporarily);
               break;
             case GalvoNix_Data_Navi.eEntity.SennebogenH121SEP:
             case GalvoNix_Data_Navi.eEntity.SennebogenH122SEP:
@@ -504,12 +504,12 @@ namespace garviLor
                                                GalvoNix_Data_Navi.eGeneralizedEntity.OBMENO_Navi_Sensors_SBSEP,
                                                eFileContentType.ConfigChanges,
                                                ChangeLogText, string.Empty,
-                                               GalvoNix_Data_Navi.eModus.explore);
+                                               GalvoNix_Data_Navi.eModus.temporarily);
               GalvoNix_Data_Navi.UpdateConfig(
                                                GalvoNix_Data_Navi.eGeneralizedEntity.OBMENO_Navi_Sensors_SBSEP3,
                                                eFileContentType.ConfigChanges,
                                                ChangeLogText, string.Empty,
-                                               GalvoNix_Data_Navi.eModus.explore);
+                                               GalvoNix_Data_Navi.eModus.temporarily);
               break;
           }
           AnythingChanged = false;
@@ -539,7 +539,7 @@ namespace garviLor
                                                GalvoNix_Data_Navi.eGeneralizedEntity.OBMENO_Navi_Sensors_SEP,
                                                eFileContentType.ConfigChanges,
                                                ChangeLogText, string.Empty,
-                                               GalvoNix_Data_Navi.eModus.explore);
+                                               GalvoNix_Data_Navi.eModus.temporarily);
               break;
             case GalvoNix_Data_Navi.eEntity.Waymaster2H33Ava:
             case GalvoNix_Data_Navi.eEntity.EraumenT40:
@@ -548,7 +548,7 @@ namespace garviLor
                                                GalvoNix_Data_Navi.eGeneralizedEntity.OBMENO_Navi_Sensors_ERA,
                                                eFileContentType.ConfigChanges,
                                                ChangeLogText, string.Empty,
-                                               GalvoNix_Data_Navi.eModus.explore);
+                                               GalvoNix_Data_Navi.eModus.temporarily);
               break;
             case GalvoNix_Data_Navi.eEntity.SennebogenH121SEP:
             case GalvoNix_Data_Navi.eEntity.SennebogenH122SEP:
@@ -556,7 +556,7 @@ namespace garviLor
                                                GalvoNix_Data_Navi.eGeneralizedEntity.OBMENO_Navi_Sensors_SBSEP,
                                                eFileContentType.ConfigChanges,
                                                ChangeLogText, string.Empty,
-                                               GalvoNix_Data_Navi.eModus.explore);
+                                               GalvoNix_Data_Navi.eModus.temporarily);
               break;
           }
         }
@@ -610,7 +610,7 @@ namespace garviLor
       {
         (m_ActiveButton as Button).BackColor = m_ButtonColor_Org;
       }
-      m_ActiveButton = (sender as Control);
+      m_ActiveButton = (sender as Button);
       m_ButtonColor_Org = (sender as Button).BackColor;
       (sender as Button).BackColor = m_ButtonColor_Feedback;
       if(PANEL_Settings.Controls.Contains(m_panel))
@@ -636,7 +636,7 @@ namespace garviLor
             m_AktSensor.GetValuesAnyway = true;
           }
 
-          if(m_AktSensor.SensorTyp == eSensor.Sensor_Längsneigung || m_AktSensor.SensorTyp == eSensor.Sensor_Querneigung)
+          if(m_AktSensor.SensorTyp == eSensor.OberwagenLaengsNeigungssensor || m_AktSensor.SensorTyp == eSensor.OberwagenQuerNeigungssensor)
           {
             OberwagenKalibrierungControl ctrl = new OberwagenKalibrierungControl();
             // Upper carriage points are kept in two lists, one per excavator position. The
@@ -668,7 +668,7 @@ namespace garviLor
             BUT_DeleteMessung.Visible = false;
             BUT_New_Messung.Tag = eEditMode.AcceptItem;
           }
-          else if(m_AktSensor.SensorTyp == eSensor.Schwenkausleger)
+          else if(m_AktSensor.SensorTyp == eSensor.Schwenkauslegersensor)
           {
             m_bEditmode = true;
             BUT_DeleteMessung.Visible = false;
@@ -702,7 +702,7 @@ namespace garviLor
           break;
         case eEditMode.AcceptItem: //bei Klick werden die Änderungen am Sensor bestätigt/gespeichert
         case eEditMode.EditItem:
-          if(m_AktSensor.SensorTyp == eSensor.Sensor_Längsneigung || m_AktSensor.SensorTyp == eSensor.Sensor_Querneigung) //Oberwagen
+          if(m_AktSensor.SensorTyp == eSensor.OberwagenLaengsNeigungssensor || m_AktSensor.SensorTyp == eSensor.OberwagenQuerNeigungssensor) //Oberwagen
           {
             // NaN means no upper carriage reading has arrived yet, so there is nothing to accept.
             if(double.IsNaN(m_AktOw))
@@ -725,7 +725,7 @@ namespace garviLor
     /// </summary>
     private void BUT_DeleteMessung_Click(object sender, System.EventArgs e)
     {
-      if(m_AktSensor.SensorTyp != eSensor.Sensor_Längsneigung && m_AktSensor.SensorTyp != eSensor.Sensor_Querneigung)
+      if(m_AktSensor.SensorTyp != eSensor.OberwagenLaengsNeigungssensor && m_AktSensor.SensorTyp != eSensor.OberwagenQuerNeigungssensor)
       {
         if(m_aktCalControl == null)
           return;
@@ -744,7 +744,7 @@ namespace garviLor
           CreateCalibrierungSensorControls();
         }
       }
-      if(m_AktSensor.SensorTyp == eSensor.Sensor_Querneigung || m_AktSensor.SensorTyp == eSensor.Sensor_Längsneigung)
+      if(m_AktSensor.SensorTyp == eSensor.OberwagenQuerNeigungssensor || m_AktSensor.SensorTyp == eSensor.OberwagenLaengsNeigungssensor)
       {
         if(m_owAktCalControl == null)
           return;
@@ -792,14 +792,14 @@ namespace garviLor
 
     private void BUT_CancelMessung_Click(object sender, System.EventArgs e)
     {
-      if(m_AktSensor.SensorTyp != eSensor.Sensor_Längsneigung && m_AktSensor.SensorTyp != eSensor.Sensor_Querneigung)
+      if(m_AktSensor.SensorTyp != eSensor.OberwagenLaengsNeigungssensor && m_AktSensor.SensorTyp != eSensor.OberwagenQuerNeigungssensor)
       {
         if(m_aktCalControl == null)
           return;
         m_aktCalControl.SetEditMode(false, true);
         SetCalibrationData();
       }
-      if(m_AktSensor.SensorTyp == eSensor.Sensor_Längsneigung || m_AktSensor.SensorTyp == eSensor.Sensor_Querneigung)
+      if(m_AktSensor.SensorTyp == eSensor.OberwagenLaengsNeigungssensor || m_AktSensor.SensorTyp == eSensor.OberwagenQuerNeigungssensor)
       {
         if(m_owAktCalControl == null)
           return;
@@ -815,7 +815,7 @@ namespace garviLor
     {
       // Only service users or minibagger machines can select a stored point. For anyone else the
       // click is ignored.
-      if(Cl_Global.User.UserRole != eUserRole.Service && Cl_Global.MachineUserConfig.Machine.Attributes.Typ != MaschinenTyp.Minibagger)
+      if(Cl_Global.User.UserRole != eUserRole.Expert && Cl_Global.MachineUserConfig.Machine.Attributes.Typ != MaschinenTyp.Kettenbagger)
       {
       }
       else
@@ -890,7 +890,7 @@ namespace garviLor
         BUT_New_Messung.Text = Cl_Global.m_clResources.GetResourceTranslation("FRM_SensorConfig_BUT_AcceptMessung");
         BUT_New_Messung.Tag = eEditMode.EditItem;
 
-        if(Cl_Global.User.UserRole == eUserRole.Service || Cl_Global.MachineUserConfig.Machine.Attributes.Typ == MaschinenTyp.Minibagger)
+        if(Cl_Global.User.UserRole == eUserRole.Expert || Cl_Global.MachineUserConfig.Machine.Attributes.Typ == MaschinenTyp.Kettenbagger)
         {
           MessungButtons(TFRM_BandeU_Buttons.VisibleMode.visible);
         }
@@ -960,7 +960,7 @@ namespace garviLor
           }
         }
         EnableButtons(true);
-        if(Cl_Global.User.UserRole == eUserRole.Service || Cl_Global.MachineUserConfig.Machine.Attributes.Typ == MaschinenTyp.Minibagger)
+        if(Cl_Global.User.UserRole == eUserRole.Expert || Cl_Global.MachineUserConfig.Machine.Attributes.Typ == MaschinenTyp.Kettenbagger)
         {
           MessungButtons(TFRM_BandeU_Buttons.VisibleMode.visible);
         }
@@ -985,7 +985,7 @@ namespace garviLor
         BUT_New_Messung.Text = Cl_Global.m_clResources.GetResourceTranslation("FRM_SensorConfig_BUT_AcceptMessung");
         BUT_New_Messung.Tag = eEditMode.EditItem;
 
-        if(Cl_Global.User.UserRole == eUserRole.Service || Cl_Global.MachineUserConfig.Machine.Attributes.Typ == MaschinenTyp.Minibagger)
+        if(Cl_Global.User.UserRole == eUserRole.Expert || Cl_Global.MachineUserConfig.Machine.Attributes.Typ == MaschinenTyp.Kettenbagger)
         {
           MessungButtons(TFRM_BandeU_Buttons.VisibleMode.visible);
         }
@@ -1373,27 +1373,27 @@ namespace garviLor
       // listed keep the length of the previously selected sensor.
       switch(m_AktSensor.SensorTyp)
       {
-        case eSensor.Neigung:
+        case eSensor.Stiel2sensor:
           m_dLength = machine.Dimensions.DimStielverlaengerung.Length;
           break;
-        case eSensor.Sensor_Ausleger_3:
+        case eSensor.Ausleger3sensor:
           m_dLength = machine.Dimensions.DimStielverlaengerung.Length;
           break;
-        case eSensor.Sensor_Ausleger_1:
+        case eSensor.Auslegersensor:
           m_dLength = machine.Dimensions.DimAusleger.Length;
           break;
-        case eSensor.Sensor_Ausleger_2:
+        case eSensor.Verstellauslegersensor:
           m_dLength = machine.Dimensions.DimVerstellausleger.Length;
           break;
-        case eSensor.Sensor_Stiel:
+        case eSensor.Stielsensor:
           m_dLength = machine.Dimensions.DimStiel.Length;
           break;
-        case eSensor.Sensor_Löffelschwinge:
+        case eSensor.Loeffelsensor:
           m_dLength = machine.Dimensions.DimStiel.Length_DF;
           break;
-        case eSensor.Sensor_Längsneigung:
+        case eSensor.OberwagenLaengsNeigungssensor:
           break;
-        case eSensor.Sensor_Querneigung:
+        case eSensor.OberwagenQuerNeigungssensor:
           break;
       }
       m_AktCalibrationContainer = m_AktSensor.CalibrationContainer;
@@ -1405,12 +1405,12 @@ namespace garviLor
         m_AktCalibrationContainer = new talreLia.Cl_AngleCalibrationContainer();
         m_AktSensor.CalibrationContainer = m_AktCalibrationContainer;
       }
-      if(m_AktSensor.SensorTyp == eSensor.Sensor_Längsneigung || m_AktSensor.SensorTyp == eSensor.Sensor_Querneigung) //Oberwagen
+      if(m_AktSensor.SensorTyp == eSensor.OberwagenLaengsNeigungssensor || m_AktSensor.SensorTyp == eSensor.OberwagenQuerNeigungssensor) //Oberwagen
       {
         m_AktCalibrationContainer.IsUpperCarriageSensor = true;
         CreateOwCalibrierungSensorControls();
       }
-      else if(m_AktSensor.SensorTyp == eSensor.Schwenkausleger)
+      else if(m_AktSensor.SensorTyp == eSensor.Schwenkauslegersensor)
       {
         m_SchwenkauslegerAktCalCtrl = CreateCalibrierungSchwenkauslegerSensorControl();
       }
@@ -1457,7 +1457,7 @@ namespace garviLor
         panel3.Visible = false;
         PANEL_Calibration.BringToFront();
       }
-      if(Cl_Global.User.UserRole == eUserRole.Service || Cl_Global.MachineUserConfig.Machine.Attributes.Typ == MaschinenTyp.Minibagger)
+      if(Cl_Global.User.UserRole == eUserRole.Expert || Cl_Global.MachineUserConfig.Machine.Attributes.Typ == MaschinenTyp.Kettenbagger)
       {
         MessungButtons(TFRM_BandeU_Buttons.VisibleMode.visible);
       }
@@ -1484,51 +1484,51 @@ namespace garviLor
         {
           case "BUT_Auslegersensor_1":
             sName = "Auslegersensor";
-            m_eNewSensor = eSensor.Sensor_Ausleger_1;
+            m_eNewSensor = eSensor.Auslegersensor;
             break;
           case "BUT_Auslegersensor_2":
             sName = "Verstellauslegersensor";
-            m_eNewSensor = eSensor.Sensor_Ausleger_2;
+            m_eNewSensor = eSensor.Verstellauslegersensor;
             break;
           case "BUT_Stielsensor1":
             sName = "Stielsensor1";
-            m_eNewSensor = eSensor.Sensor_Stiel;
+            m_eNewSensor = eSensor.Stielsensor;
             break;
           case "BUT_Stielsensor2":
             sName = "Ausleger3sensor";
-            m_eNewSensor = eSensor.Sensor_Ausleger_3;
+            m_eNewSensor = eSensor.Ausleger3sensor;
             break;
           case "BUT_Löffelschwingensensor":
             sName = "Löffelsensor";
-            m_eNewSensor = eSensor.Sensor_Löffelschwinge;
+            m_eNewSensor = eSensor.Loeffelsensor;
             break;
           case "BUT_Schwenklöffelsensor":
             sName = "Schwenklöffelsensor";
-            m_eNewSensor = eSensor.Sensor_Schwenklöffel;
+            m_eNewSensor = eSensor.Schwenkloeffelsensor;
             break;
           case "BUT_Schwenkauslegersensor":
             sName = "Schwenkauslegersensor";
-            m_eNewSensor = eSensor.Schwenkausleger;
+            m_eNewSensor = eSensor.Schwenkauslegersensor;
             break;
           case "BUT_Rotatorsensor":
             sName = "LöffelRotatorsensor";
-            m_eNewSensor = eSensor.Tiltrotator;
+            m_eNewSensor = eSensor.LoeffelRotatorsensor;
             break;
           case "BUT_SchwenkenTilt":
             sName = "RotatorSchwenksensor";
-            m_eNewSensor = eSensor.Schwenken;
+            m_eNewSensor = eSensor.RotatorSchwenksensor;
             break;
           case "BUT_OberwagenQuerSensor":
             sName = "OberwagenQuerNeigungssensor";
-            m_eNewSensor = eSensor.Sensor_Querneigung;
+            m_eNewSensor = eSensor.OberwagenQuerNeigungssensor;
             break;
           case "BUT_OberwagenLgSensor":
             sName = "OberwagenLaengsNeigungssensor";
-            m_eNewSensor = eSensor.Sensor_Längsneigung;
+            m_eNewSensor = eSensor.OberwagenLaengsNeigungssensor;
             break;
           case "BUT_Mastsensor":
             sName = "Mastsensor";
-            m_eNewSensor = eSensor.Sensor_Mast;
+            m_eNewSensor = eSensor.Mastsensor;
             break;
 
         }
@@ -1547,7 +1547,7 @@ namespace garviLor
         Update_PANEL_Calibration();
         BUT_New_Messung.Tag = eEditMode.NewItem;
         BUT_EditSensor.Visible = false;
-        if(Cl_Global.User.UserRole == eUserRole.Service || Cl_Global.MachineUserConfig.Machine.Attributes.Typ == MaschinenTyp.Minibagger)
+        if(Cl_Global.User.UserRole == eUserRole.Expert || Cl_Global.MachineUserConfig.Machine.Attributes.Typ == MaschinenTyp.Kettenbagger)
         {
           MessungButtons(TFRM_BandeU_Buttons.VisibleMode.visible);
         }
@@ -1569,40 +1569,40 @@ namespace garviLor
       switch(aktButton.Name)
       {
         case "BUT_Auslegersensor_1":
-          m_EditSensor.SensorTyp = eSensor.Sensor_Ausleger_1;
+          m_EditSensor.SensorTyp = eSensor.Auslegersensor;
           break;
         case "BUT_Auslegersensor_2":
-          m_EditSensor.SensorTyp = eSensor.Sensor_Ausleger_2;
+          m_EditSensor.SensorTyp = eSensor.Verstellauslegersensor;
           break;
         case "BUT_Stielsensor1":
-          m_EditSensor.SensorTyp = eSensor.Sensor_Stiel;
+          m_EditSensor.SensorTyp = eSensor.Stielsensor;
           break;
         case "BUT_Stielsensor2":
-          m_EditSensor.SensorTyp = eSensor.Sensor_Ausleger_3;
+          m_EditSensor.SensorTyp = eSensor.Ausleger3sensor;
           break;
         case "BUT_Schwenkauslegersensor":
-          m_EditSensor.SensorTyp = eSensor.Schwenkausleger;
+          m_EditSensor.SensorTyp = eSensor.Schwenkauslegersensor;
           break;
         case "BUT_Löffelschwingensensor":
-          m_EditSensor.SensorTyp = eSensor.Sensor_Löffelschwinge;
+          m_EditSensor.SensorTyp = eSensor.Loeffelsensor;
           break;
         case "BUT_Schwenklöffelsensor":
-          m_EditSensor.SensorTyp = eSensor.Sensor_Schwenklöffel;
+          m_EditSensor.SensorTyp = eSensor.Schwenkloeffelsensor;
           break;
         case "BUT_Rotatorsensor":
-          m_EditSensor.SensorTyp = eSensor.Tiltrotator;
+          m_EditSensor.SensorTyp = eSensor.LoeffelRotatorsensor;
           break;
         case "BUT_SchwenkenTilt":
-          m_EditSensor.SensorTyp = eSensor.Schwenken;
+          m_EditSensor.SensorTyp = eSensor.RotatorSchwenksensor;
           break;
         case "BUT_OberwagenQuerSensor":
-          m_EditSensor.SensorTyp = eSensor.Sensor_Querneigung;
+          m_EditSensor.SensorTyp = eSensor.OberwagenQuerNeigungssensor;
           break;
         case "BUT_OberwagenLgSensor":
-          m_EditSensor.SensorTyp = eSensor.Sensor_Längsneigung;
+          m_EditSensor.SensorTyp = eSensor.OberwagenLaengsNeigungssensor;
           break;
         case "BUT_Mastsensor":
-          m_EditSensor.SensorTyp = eSensor.Sensor_Mast;
+          m_EditSensor.SensorTyp = eSensor.Mastsensor;
           break;
       }
     }
@@ -1635,7 +1635,7 @@ namespace garviLor
             // Epsilon sensors deliver a raw count over the full 16-bit range, which is converted
             // to degrees. For example, 16384 counts give 16384 * 360 / 65536 = 90°. Other brands
             // are taken as delivered.
-            if(sensor.Brand == eFabrikat.Epsilon)
+            if(sensor.Brand == eFabrikat.Posital)
               val = ent.Value * 360.0 / 65536.0;
             else
               val = ent.Value;
@@ -1704,7 +1704,7 @@ namespace garviLor
     {
       // Service users may change the combo boxes. Other roles get text fields instead, and the
       // measurement buttons are hidden.
-      if(role == eUserRole.Service)
+      if(role == eUserRole.Expert)
       {
         foreach(Control ctrl in panel2.Controls)
         {
@@ -1760,7 +1760,7 @@ namespace garviLor
           if(ctrl.Fabrikat != "2E")
             m_EditSensor.Brand = (eFabrikat)Enum.Parse(typeof(eFabrikat), ctrl.Fabrikat);
           else
-            m_EditSensor.Brand = eFabrikat.NoBrand;
+            m_EditSensor.Brand = eFabrikat.TwoE;
           break;
         case comboItem.Adress:
           byte oldAdress = m_EditSensor.Adresse;
@@ -1825,40 +1825,40 @@ namespace garviLor
         }
         switch(m_EditSensor.SensorTyp)
         {
-          case eSensor.Sensor_Ausleger_1:
+          case eSensor.Auslegersensor:
             BUT_Auslegersensor_1.Tag = m_EditSensor;
             break;
-          case eSensor.Sensor_Ausleger_2:
+          case eSensor.Verstellauslegersensor:
             BUT_Auslegersensor_2.Tag = m_EditSensor;
             break;
-          case eSensor.Sensor_Stiel:
+          case eSensor.Stielsensor:
             BUT_Stielsensor1.Tag = m_EditSensor;
             break;
-          case eSensor.Sensor_Ausleger_3:
+          case eSensor.Ausleger3sensor:
             BUT_Stielsensor2.Tag = m_EditSensor;
             break;
-          case eSensor.Schwenkausleger:
+          case eSensor.Schwenkauslegersensor:
             BUT_Schwenkauslegersensor.Tag = m_EditSensor;
             break;
-          case eSensor.Sensor_Löffelschwinge:
+          case eSensor.Loeffelsensor:
             BUT_Löffelschwingensensor.Tag = m_EditSensor;
             break;
-          case eSensor.Sensor_Schwenklöffel:
+          case eSensor.Schwenkloeffelsensor:
             BUT_Schwenklöffelsensor.Tag = m_EditSensor;
             break;
-          case eSensor.Tiltrotator:
+          case eSensor.LoeffelRotatorsensor:
             BUT_Rotatorsensor.Tag = m_EditSensor;
             break;
-          case eSensor.Schwenken:
+          case eSensor.RotatorSchwenksensor:
             BUT_SchwenkenTilt.Tag = m_EditSensor;
             break;
-          case eSensor.Sensor_Querneigung:
+          case eSensor.OberwagenQuerNeigungssensor:
             BUT_OberwagenQuerSensor.Tag = m_EditSensor;
             break;
-          case eSensor.Sensor_Längsneigung:
+          case eSensor.OberwagenLaengsNeigungssensor:
             BUT_OberwagenLgSensor.Tag = m_EditSensor;
             break;
-          case eSensor.Sensor_Mast:
+          case eSensor.Mastsensor:
             BUT_Mast.Tag = m_EditSensor;
             break;
         }

@@ -166,9 +166,9 @@ namespace garviLor
             this.BUT_Ok.Font = new Font("Microsoft Sans Serif", 18F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.BUT_Ok.Location = new System.Drawing.Point(245, 294);
             this.BUT_Ok.Name = "BUT_Ok";
-            this.BUT_Ok.RoundCorners = ((Util.Corners)((((Util.Corners.BottomLeft | Util.Corners.BottomRight) 
-            | Util.Corners.TopLeft) 
-            | Util.Corners.TopRight)));
+            this.BUT_Ok.RoundCorners = ((ObviZa.Corners)((((ObviZa.Corners.BottomLeft | ObviZa.Corners.BottomRight) 
+            | ObviZa.Corners.TopLeft) 
+            | ObviZa.Corners.TopRight)));
             this.BUT_Ok.Size = new System.Drawing.Size(122, 71);
             this.BUT_Ok.TabIndex = 5;
             this.BUT_Ok.Text = "Ok";
@@ -180,9 +180,9 @@ namespace garviLor
             this.BUT_Cancel.Font = new Font("Microsoft Sans Serif", 18F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
             this.BUT_Cancel.Location = new System.Drawing.Point(42, 294);
             this.BUT_Cancel.Name = "BUT_Cancel";
-            this.BUT_Cancel.RoundCorners = ((Util.Corners)((((Util.Corners.BottomLeft | Util.Corners.BottomRight) 
-            | Util.Corners.TopLeft) 
-            | Util.Corners.TopRight)));
+            this.BUT_Cancel.RoundCorners = ((ObviZa.Corners)((((ObviZa.Corners.BottomLeft | ObviZa.Corners.BottomRight) 
+            | ObviZa.Corners.TopLeft) 
+            | ObviZa.Corners.TopRight)));
             this.BUT_Cancel.Size = new System.Drawing.Size(131, 71);
             this.BUT_Cancel.TabIndex = 6;
             this.BUT_Cancel.Text = "Cancel";

@@ -121,8 +121,8 @@ namespace garviLor {
 
             // Both settings are checked in order; if both are "true" (any case), Comm logging set
             // by the second replaces Measurements from the first.
-            if (!string.IsNullOrEmpty(Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.LogMeasurement))) {
-               if (Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.LogMeasurement).ToLower().Equals("true")) {
+            if (!string.IsNullOrEmpty(Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.LogOnlyMeasurements))) {
+               if (Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.LogOnlyMeasurements).ToLower().Equals("true")) {
                   Logger.LogOnlyMeasurements(true);
                   Cl_Global.logWhat = eLogWhat.Measurements;
                }

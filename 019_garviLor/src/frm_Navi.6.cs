@@ -7,40 +7,23 @@ using aldenor;
 using aldenor.DGM;
 using aldenor.DGM_VD;
 using aldenor.GEO;
-using aldenor.Geo;
-using aldenor.GEO.DGM;
-using aldenor.GEO.GK;
-using aldenor.Geo.Wgs84;
 using aldenor.Tools;
-using aldenor.Util;
-using aldenorExcavator;
-using garviLor.Connect;
 using jaltaVan;
 using zendeNia;
 using zendeNia.GNSS;
 using zendeNia.Global;
-using aldenorResources;
 using talreLia;
 using log4net;
 using MathNet.Numerics;
 using MathNet.Numerics.LinearAlgebra.Double;
-using SelnoZosoft;
 using GalvoNix;
-using GalvoNix.AutomatischerDatentransfer;
-using OBMENO_PointList;
 using OBMENO_Transformation;
 using obmeno.PaL;
-using obmeno.PaL.CheckPoint;
 using obmeno.PaL.VDTools;
 using obmeno.Util;
-using obsanixUtils = aldenor.Util;
 using Rectangle = System.Drawing.Rectangle;
-using obmeno.Tippmann;
 using vdDoc = VectorDraw.Professional.vdObjects.vdDocument;
 using vdView = VectorDraw.Professional.vdObjects.vdView;
-using obmeno.PaL.VDA;
-using OBMENO_DataModel;
-using OBMENO_DataModel.Draw;
 
 namespace garviLor
 {
@@ -52,14 +35,14 @@ namespace garviLor
             vdDoc.New();
             // All three paths are resolved before any file check. A missing drawing or terrain
             // file is skipped silently and leaves the document empty or the model null.
-            m_csDrawing = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Auftrag,
-                eFileContentType.PlanDXF, GalvoNix_Data_Navi.eModus.OBMENO20Korrektur);
+            m_csDrawing = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk,
+                eFileContentType.dxf, GalvoNix_Data_Navi.eModus.permanently);
             m_csDGM_Ist = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(
-                GalvoNix_Data_Navi.eGeneralizedEntity.Auftrag, eFileContentType.PlanDGM_Ist,
-                GalvoNix_Data_Navi.eModus.OBMENO20Korrektur);
+                GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, eFileContentType.DGM2,
+                GalvoNix_Data_Navi.eModus.permanently);
             m_csDGM_Soll = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(
-                GalvoNix_Data_Navi.eGeneralizedEntity.Auftrag, eFileContentType.PlanDGM_Soll,
-                GalvoNix_Data_Navi.eModus.OBMENO20Korrektur);
+                GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, eFileContentType.DGM1,
+                GalvoNix_Data_Navi.eModus.permanently);
 
             if (File.Exists(m_csDrawing))
             {
@@ -83,18 +66,18 @@ namespace garviLor
                 m_clAldenorDGM_VD_Ist = new CL_aldenorDGM_VDRAW(m_clDgmApp, vdDoc);
                 m_clAldenorDGM_VD_Ist.LoadKomplett(m_csDGM_Ist, false);
                 // ist default mäßig in layer FD1 & und in weiß
-                m_clAldenorDGM_VD_Ist.DrawAsPNetz(colorDgm[eDgm.DGM_Ist_1], (byte)alphaBlending, m_csLayerDGM1);
-                m_clBaseUnit.FreezeLayerInAllViews(m_vdDocument1, eDgm.DGM_Ist_1, true);
-                m_dgmPresent[eDgm.DGM_Ist_1] = true;
+                m_clAldenorDGM_VD_Ist.DrawAsPNetz(colorDgm[eDgm.Dgm1], (byte)alphaBlending, m_csLayerDGM1);
+                m_clBaseUnit.FreezeLayerInAllViews(m_vdDocument1, eDgm.Dgm1, true);
+                m_dgmPresent[eDgm.Dgm1] = true;
             }
             if (File.Exists(m_csDGM_Soll))
             {
                 m_clAldenorDGM_VD_Soll = new CL_aldenorDGM_VDRAW(m_clDgmApp, vdDoc);
                 m_clAldenorDGM_VD_Soll.LoadKomplett(m_csDGM_Soll, false);
                 // ist default mäßig in layer FD2 & und in weiß
-                m_clAldenorDGM_VD_Soll.DrawAsPNetz(colorDgm[eDgm.DGM_Soll_2], (byte)alphaBlending, m_csLayerDGM2);
-                m_clBaseUnit.FreezeLayerInAllViews(m_vdDocument1, eDgm.DGM_Soll_2, true);
-                m_dgmPresent[eDgm.DGM_Soll_2] = true;
+                m_clAldenorDGM_VD_Soll.DrawAsPNetz(colorDgm[eDgm.Dgm2], (byte)alphaBlending, m_csLayerDGM2);
+                m_clBaseUnit.FreezeLayerInAllViews(m_vdDocument1, eDgm.Dgm2, true);
+                m_dgmPresent[eDgm.Dgm2] = true;
             }
             // The terrain buttons appear only for models that were actually loaded from disk.
             BUT_Dgm1.Visible = m_clAldenorDGM_VD_Ist != null;
@@ -127,7 +110,7 @@ namespace garviLor
 
             // Modes that run without a live fix, or with replayed or mixed input, are placed at
             // the start point. Every other mode reads the last GNSS message.
-            if (m_workingMode == eWorkingMode.nmea || m_workingMode == eWorkingMode.noGnss ||
+            if (m_workingMode == eWorkingMode.simulation || m_workingMode == eWorkingMode.noGnss ||
                 m_workingMode == eWorkingMode.nothing || m_workingMode == eWorkingMode.hybrid)
             {
                 SetToStartPoint(true);
@@ -201,7 +184,7 @@ namespace garviLor
             clRover.Draw(true, m_eAktView, m_dRotation, false);
 
             if (m_workingMode == eWorkingMode.nothing || m_workingMode == eWorkingMode.noGnss ||
-                m_workingMode == eWorkingMode.nmea || m_workingMode == eWorkingMode.hybrid)
+                m_workingMode == eWorkingMode.simulation || m_workingMode == eWorkingMode.hybrid)
             {
                 // The grid spans the target model's extent at its lowest height, in steps of 2.5
                 // by 2.5. Without a target model a fixed degenerate extent at 50/50 is used.
@@ -231,13 +214,13 @@ namespace garviLor
             // All terrain entries are marked active while no terrain model is current.
             // m_clAldenorDGM_VD_Akt was handed to the rover above and is cleared here only in
             // this form.
-            m_dgmState[eDgm.DGM_Ist_1] = eDgmStatus.Aktiv;
-            m_dgmState[eDgm.DGM_Soll_2] = eDgmStatus.Aktiv;
-            m_dgmState[eDgm.DGM_Baugrube_4] = eDgmStatus.Aktiv;
-            m_dgmState[eDgm.DGM_Ist_3] = eDgmStatus.Aktiv;
-            m_dgmState[eDgm.DGM_Ist_6] = eDgmStatus.Aktiv;
+            m_dgmState[eDgm.Dgm1] = eDgmStatus.Active;
+            m_dgmState[eDgm.Dgm2] = eDgmStatus.Active;
+            m_dgmState[eDgm.Baugrube] = eDgmStatus.Active;
+            m_dgmState[eDgm.OwnDgm] = eDgmStatus.Active;
+            m_dgmState[eDgm.Schuettlage] = eDgmStatus.Active;
             m_clAldenorDGM_VD_Akt = null;
-            m_activeDgm = eDgm.Keins;
+            m_activeDgm = eDgm.None;
             vdDoc.CommandAction.Zoom("W", new VectorDraw.Geometry.gPoint(
                 clRover.AktBasePosition.X + clRover.ViewRangeMin.X,
                 clRover.AktBasePosition.Y + clRover.ViewRangeMin.Y,
@@ -261,9 +244,9 @@ namespace garviLor
 
             vdDoc.New();
 
-            m_csDrawing = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Auftrag, eFileContentType.PlanDXF, GalvoNix_Data_Navi.eModus.OBMENO20Korrektur);
-            m_csDGM_Ist = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Auftrag, eFileContentType.PlanDGM_Ist, GalvoNix_Data_Navi.eModus.OBMENO20Korrektur);
-            m_csDGM_Soll = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Auftrag, eFileContentType.PlanDGM_Soll, GalvoNix_Data_Navi.eModus.OBMENO20Korrektur);
+            m_csDrawing = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, eFileContentType.dxf, GalvoNix_Data_Navi.eModus.permanently);
+            m_csDGM_Ist = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, eFileContentType.DGM2, GalvoNix_Data_Navi.eModus.permanently);
+            m_csDGM_Soll = GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, eFileContentType.DGM1, GalvoNix_Data_Navi.eModus.permanently);
           
             if (File.Exists(m_csDrawing))
             {
@@ -283,13 +266,13 @@ namespace garviLor
             {
                 m_clAldenorDGM_VD_Ist = new CL_aldenorDGM_VDRAW(m_clDgmApp, vdDoc);
                 m_clAldenorDGM_VD_Ist.LoadKomplett(m_csDGM_Ist, false);
-                m_clAldenorDGM_VD_Ist.DrawAsPNetz(colorDgm[eDgm.DGM_Ist_1], 120, m_csLayerDGM1);
+                m_clAldenorDGM_VD_Ist.DrawAsPNetz(colorDgm[eDgm.Dgm1], 120, m_csLayerDGM1);
             }
             if (File.Exists(m_csDGM_Soll))
             {
                 m_clAldenorDGM_VD_Soll = new CL_aldenorDGM_VDRAW(m_clDgmApp, vdDoc);
                 m_clAldenorDGM_VD_Soll.LoadKomplett(m_csDGM_Soll, false);
-                m_clAldenorDGM_VD_Soll.DrawAsPNetz(colorDgm[eDgm.DGM_Soll_2], 120, m_csLayerDGM2);
+                m_clAldenorDGM_VD_Soll.DrawAsPNetz(colorDgm[eDgm.Dgm2], 120, m_csLayerDGM2);
             }
             BUT_Dgm1.Visible = m_clAldenorDGM_VD_Ist != null;
             BUT_Dgm2.Visible = m_clAldenorDGM_VD_Soll != null;
@@ -318,7 +301,7 @@ namespace garviLor
 
             if (m_workingMode == eWorkingMode.nothing ||
                 m_workingMode == eWorkingMode.noGnss ||
-                m_workingMode == eWorkingMode.nmea || m_workingMode == eWorkingMode.hybrid)
+                m_workingMode == eWorkingMode.simulation || m_workingMode == eWorkingMode.hybrid)
             {
                 // Without live GNSS the sensor steps default to the boom and bucket sensors only.
                 SetToStartPoint(false);
@@ -369,7 +352,7 @@ namespace garviLor
             clLader.Draw(true, m_eAktView, m_dRotation, false);
 
             if (m_workingMode == eWorkingMode.nothing || m_workingMode == eWorkingMode.noGnss ||
-                m_workingMode == eWorkingMode.nmea || m_workingMode == eWorkingMode.hybrid)
+                m_workingMode == eWorkingMode.simulation || m_workingMode == eWorkingMode.hybrid)
             {
                 aldenorGridNet clGridNet = new aldenorGridNet();
                 // The loader prefers the existing-terrain extent and falls back to the target
@@ -416,16 +399,16 @@ namespace garviLor
             BUT_LoeffelSpitze.Text = CL_aldenorString.DefLinesCrLf(String.Format(Cl_Global.m_clResources.Translate("FRM_Navi_BUT_BucketRefPoint", "Löffelspitze|{0}"), GetLöffelspitzenText(m_clBaseMaschine.EquipmentReferencePointPosition, 'l')));
             m_clBaseMaschine.DrawEquipmentReferencePoint();
             SaveAktView("View_3D");
-            m_dgmState[eDgm.DGM_Ist_1] = eDgmStatus.Aktiv;
-            m_dgmState[eDgm.DGM_Soll_2] = eDgmStatus.Aktiv;
+            m_dgmState[eDgm.Dgm1] = eDgmStatus.Active;
+            m_dgmState[eDgm.Dgm2] = eDgmStatus.Active;
             m_clAldenorDGM_VD_Akt = null;
-            m_activeDgm = eDgm.Keins;
+            m_activeDgm = eDgm.None;
             updateFirstCall = true;
 
             CL_obmenoVDRAW.SetVisibilityOfAllHatches(vdDoc, false);
 
             // Only the rotatable 3D view is recentred on the machine.
-            if (m_eAktView == eView.Rotierbar3D)
+            if (m_eAktView == eView.Start_3D)
                 m_clBaseMaschine.ZoomCenter3D(m_eAktView);
         }
         #endregion

@@ -22,6 +22,14 @@ namespace Core.Tests
         public static void Start()
         {
             Application.DoEvents(); // takes up the quit message an Application.Exit of the code under test (licence check) left
+            // DoEvents does not always take it under Mono: a throwaway modal loop ends on it (or closes itself) so the test's first dialog is not ended by it
+            using (Form f = new Form { ShowInTaskbar = false, Opacity = 0, Tag = "beantwortet" })
+            using (Timer t = new Timer { Interval = 100 })
+            {
+                t.Tick += delegate { t.Stop(); f.Close(); };
+                t.Start();
+                f.ShowDialog();
+            }
             Dialoge.Clear();
             Schritte.Clear();
             Antwort = DialogResult.OK;

@@ -350,7 +350,10 @@ namespace zendeNia.Global {
                                                                                          {aldenor.Language.eAldenorLanguage.eAldenorLanguage_fr_FR,  "fr-FR"},
                                                                                          {aldenor.Language.eAldenorLanguage.eAldenorLanguage_it_IT,  "it-IT"},
                                                                                          {aldenor.Language.eAldenorLanguage.eAldenorLanguage_pl_PL,  "pl-PL"},
-                                                                                         {aldenor.Language.eAldenorLanguage.eAldenorLanguage_ru_RU,  "ru-RU"}};
+                                                                                         {aldenor.Language.eAldenorLanguage.eAldenorLanguage_ru_RU,  "ru-RU"},
+                                                                                         // short names CL_LanguageSetting.ActualLanguage stores
+                                                                                         {aldenor.Language.eAldenorLanguage.DE, "de-DE"}, {aldenor.Language.eAldenorLanguage.EN, "en-GB"}, {aldenor.Language.eAldenorLanguage.PL, "pl-PL"},
+                                                                                         {aldenor.Language.eAldenorLanguage.RU, "ru-RU"}, {aldenor.Language.eAldenorLanguage.TH, "th-TH"}};
 
         private static bool m_devMode = false;
         public static bool m_fakeGnss = false;

@@ -7,7 +7,6 @@ using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
 
-using aldenorResources;
 using jaltaVan;
 using zendeNia;
 using zendeNia.Global;
@@ -54,38 +53,38 @@ namespace garviLor.Forms_Configuration
       // Every category listed here needs an entry in m_button_map, which is looked up outside the
       // try in GetUIValues and SetUIValues, and in m_access_map.
       m_Category.AddRange(new eCategory[]{
-        eCategory.Anbaugeraete,
-        eCategory.ElemAnzeige,
-        eCategory.Hydraulik,
-        eCategory.Baggereinst,
+        eCategory.Anbaugeräte,
+        eCategory.Angezeigte_Elemente,
+        eCategory.Automatik_Hydraulik,
+        eCategory.Baggereinstellungen,
         eCategory.Bildschirmanzeige,
-        eCategory.UserSettings,
-        eCategory.Empfaengereinst});
+        eCategory.Einheiten,
+        eCategory.Empfängereinstellungen});
 
       // Each string must equal a control's Name in the designer file. If it does not match, Find
       // returns nothing, results[0] throws, and the catch skips that category.
       m_button_map = new Dictionary<eCategory, string>()
       {
-        {eCategory.Anbaugeraete,"cl_Access_RightsControl_Anbaugeräte" },
-        {eCategory.ElemAnzeige,"cl_Access_RightsControl_Angezeigte_Elemente" },
-        {eCategory.Hydraulik,"cl_Access_RightsControl_Automatik_Hydraulik" },
-        {eCategory.Baggereinst,"cl_Access_RightsControl_Baggereinstellungen" },
+        {eCategory.Anbaugeräte,"cl_Access_RightsControl_Anbaugeräte" },
+        {eCategory.Angezeigte_Elemente,"cl_Access_RightsControl_Angezeigte_Elemente" },
+        {eCategory.Automatik_Hydraulik,"cl_Access_RightsControl_Automatik_Hydraulik" },
+        {eCategory.Baggereinstellungen,"cl_Access_RightsControl_Baggereinstellungen" },
         {eCategory.Bildschirmanzeige,"cl_Access_RightsControl_Bildschirmanzeige" },
-        {eCategory.UserSettings,"cl_Access_RightsControl_Einheiten" },
-        {eCategory.Empfaengereinst,"cl_Access_RightsControl_Empfängereinstellungen" }
+        {eCategory.Einheiten,"cl_Access_RightsControl_Einheiten" },
+        {eCategory.Empfängereinstellungen,"cl_Access_RightsControl_Empfängereinstellungen" }
       };
 
       // Fallback values for categories absent from the stored file. Load overwrites only the
       // categories it finds there.
       m_access_map = new SerializableDictionary<eCategory, AccessPerRole>()
       {
-        {eCategory.Anbaugeraete, new AccessPerRole() { adminAccess = true, expertAccess = true, noviceAccess = false } },
-        {eCategory.ElemAnzeige, new AccessPerRole() { adminAccess = true, expertAccess = true, noviceAccess = false } },
-        {eCategory.Hydraulik, new AccessPerRole() { adminAccess = true, expertAccess = false, noviceAccess = false } },
-        {eCategory.Baggereinst, new AccessPerRole() { adminAccess = true, expertAccess = true, noviceAccess = false } },
+        {eCategory.Anbaugeräte, new AccessPerRole() { adminAccess = true, expertAccess = true, noviceAccess = false } },
+        {eCategory.Angezeigte_Elemente, new AccessPerRole() { adminAccess = true, expertAccess = true, noviceAccess = false } },
+        {eCategory.Automatik_Hydraulik, new AccessPerRole() { adminAccess = true, expertAccess = false, noviceAccess = false } },
+        {eCategory.Baggereinstellungen, new AccessPerRole() { adminAccess = true, expertAccess = true, noviceAccess = false } },
         {eCategory.Bildschirmanzeige, new AccessPerRole() { adminAccess = true, expertAccess = true, noviceAccess = false } },
-        {eCategory.UserSettings, new AccessPerRole() { adminAccess = true, expertAccess = true, noviceAccess = false } },
-        {eCategory.Empfaengereinst, new AccessPerRole() { adminAccess = true, expertAccess = true, noviceAccess = false } }
+        {eCategory.Einheiten, new AccessPerRole() { adminAccess = true, expertAccess = true, noviceAccess = false } },
+        {eCategory.Empfängereinstellungen, new AccessPerRole() { adminAccess = true, expertAccess = true, noviceAccess = false } }
       };
     }
     #endregion
@@ -211,7 +210,7 @@ namespace garviLor.Forms_Configuration
         var enumerator = m_access_map.Keys.GetEnumerator();
         while (enumerator.MoveNext())
         {
-          Cl_AccessRight right = container.AccessRights[enumerator.Current];
+          Cl_AccessRight right = container.AccessRights.Find(r => r.Category == enumerator.Current);
           right.AccPerRole = m_access_map[right.Category];
         }
 

@@ -33,16 +33,16 @@ namespace garviLor.Forms_Configuration
                                     {
                                         eItem.Abtrag,
                                         eItem.Auftrag,
-                                        eItem.ReLi,
-                                        eItem.HoehenIst,
-                                        eItem.HoehenSoll,
-                                        eItem.Rechtswert,
-                                        eItem.Hochwert,
+                                        eItem.RechtsLinks,
+                                        eItem.HoeheIst,
+                                        eItem.HoeheSoll,
+                                        eItem.RechtsWert,
+                                        eItem.HochWert,
                                         eItem.NrCode,
-                                        eItem.Fortschritt,
+                                        eItem.FortschrittKarte,
                                         eItem.Verdichtungswerte,
-                                        eItem.PunkteGemessen,
-                                        eItem.Absteckpunkte
+                                        eItem.GemessenePunkte,
+                                        eItem.AbsteckPunkte
                                     });
 
             // These strings must equal the Name properties set in the designer file, because the
@@ -51,16 +51,16 @@ namespace garviLor.Forms_Configuration
                                {
                                    {eItem.Abtrag, "ItemsShown_Control_Abtrag"},
                                    {eItem.Auftrag, "ItemsShown_Control_Auftrag"},
-                                   {eItem.ReLi, "ItemsShown_Control_ReLi"},
-                                   {eItem.HoehenIst, "ItemsShown_Control_HoeheIst"},
-                                   {eItem.HoehenSoll, "ItemsShown_Control_HoeheSoll"},
-                                   {eItem.Rechtswert, "ItemsShown_Control_RechtsWert"},
-                                   {eItem.Hochwert, "ItemsShown_Control_HochWert"},
+                                   {eItem.RechtsLinks, "ItemsShown_Control_ReLi"},
+                                   {eItem.HoeheIst, "ItemsShown_Control_HoeheIst"},
+                                   {eItem.HoeheSoll, "ItemsShown_Control_HoeheSoll"},
+                                   {eItem.RechtsWert, "ItemsShown_Control_RechtsWert"},
+                                   {eItem.HochWert, "ItemsShown_Control_HochWert"},
                                    {eItem.NrCode, "ItemsShown_Control_NrCode"},
-                                   {eItem.Fortschritt, "ItemsShown_Control_FortschrittKarte"},
+                                   {eItem.FortschrittKarte, "ItemsShown_Control_FortschrittKarte"},
                                    {eItem.Verdichtungswerte, "ItemsShown_Control_Verdichtungswerte"},
-                                   {eItem.PunkteGemessen, "ItemsShown_Control_PunkteGemessen"},
-                                   {eItem.Absteckpunkte, "ItemsShown_Control_AbsteckPunkte"}
+                                   {eItem.GemessenePunkte, "ItemsShown_Control_PunkteGemessen"},
+                                   {eItem.AbsteckPunkte, "ItemsShown_Control_AbsteckPunkte"}
                                };
 
 
@@ -90,7 +90,7 @@ namespace garviLor.Forms_Configuration
                                              textMode = false
                                          }
                                      }, {
-                                     eItem.ReLi,
+                                     eItem.RechtsLinks,
                                      new ViewMode
                                          {
                                              laengsQuer = true,
@@ -100,7 +100,7 @@ namespace garviLor.Forms_Configuration
                                              textMode = false
                                          }
                                      }, {
-                                     eItem.HoehenIst,
+                                     eItem.HoeheIst,
                                      new ViewMode
                                          {
                                              laengsQuer = true,
@@ -110,7 +110,7 @@ namespace garviLor.Forms_Configuration
                                              textMode = false
                                          }
                                      }, {
-                                     eItem.HoehenSoll,
+                                     eItem.HoeheSoll,
                                      new ViewMode
                                          {
                                              laengsQuer = true,
@@ -120,7 +120,7 @@ namespace garviLor.Forms_Configuration
                                              textMode = false
                                          }
                                      }, {
-                                     eItem.Rechtswert,
+                                     eItem.RechtsWert,
                                      new ViewMode
                                          {
                                              laengsQuer = true,
@@ -130,7 +130,7 @@ namespace garviLor.Forms_Configuration
                                              textMode = false
                                          }
                                      }, {
-                                     eItem.Hochwert,
+                                     eItem.HochWert,
                                      new ViewMode
                                          {
                                              laengsQuer = true,
@@ -150,7 +150,7 @@ namespace garviLor.Forms_Configuration
                                              textMode = false
                                          }
                                      }, {
-                                     eItem.Fortschritt,
+                                     eItem.FortschrittKarte,
                                      new ViewMode
                                          {
                                              laengsQuer = true,
@@ -170,7 +170,7 @@ namespace garviLor.Forms_Configuration
                                              textMode = false
                                          }
                                      }, {
-                                     eItem.PunkteGemessen,
+                                     eItem.GemessenePunkte,
                                      new ViewMode
                                          {
                                              laengsQuer = true,
@@ -180,7 +180,7 @@ namespace garviLor.Forms_Configuration
                                              textMode = false
                                          }
                                      }, {
-                                     eItem.Absteckpunkte,
+                                     eItem.AbsteckPunkte,
                                      new ViewMode
                                          {
                                              laengsQuer = true,

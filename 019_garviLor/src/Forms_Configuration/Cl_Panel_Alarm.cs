@@ -47,7 +47,7 @@ namespace garviLor.Forms_Configuration
         private bool m_bWaitOnMessungomplete = false;
         protected ListViewItem m_LVItem = null;
         private Color savedBgColor = Color.LightGray;
-        private zendeNia.Cl_Connections.ConnectionTarget target = zendeNia.Cl_Connections.ConnectionTarget.Alarm;
+        private zendeNia.Cl_Connections.ConnectionTarget target = zendeNia.Cl_Connections.ConnectionTarget.None;
         private bool m_edited = false;
         // Changelog stuff
         private bool AnythingChanged = false;
@@ -108,7 +108,7 @@ namespace garviLor.Forms_Configuration
             if(GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Rotator &&
                Cl_Global.MachineUserConfig.Loeffel != null &&
                Cl_Global.MachineUserConfig.Loeffel.Attributes != null &&
-               Cl_Global.MachineUserConfig.Loeffel.Attributes.Merkmal != zendeNia.eLöffelMerkmal.Sortiergreifer)
+               Cl_Global.MachineUserConfig.Loeffel.Attributes.Merkmal != GalvoNix.eLöffelMerkmal.Sortiergreifer)
                 m_ListView.Items[14].Tag = Cl_Global.m_alarmmonitor.Alarm_Schwenklöffelsensor;
             else if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Rotator)
                 m_ListView.Items[14].Tag = Cl_Global.m_alarmmonitor.Alarm_RotatorSchwenksensor;
@@ -125,7 +125,7 @@ namespace garviLor.Forms_Configuration
             Translate();
 
             // Touch oder Laptop?
-            if (Cl_Global.MyComputer == zendeNia.Global.eMyComputer.Touchpanel)
+            if (Cl_Global.MyComputer == zendeNia.Global.eMyComputer.Toughpad)
             {
                 m_ListView.Font = new Font("Microsoft Sans Serif", 15.75F, FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
                 m_ListView.Size = new Size(560, m_ListView.Size.Height);
@@ -156,7 +156,7 @@ namespace garviLor.Forms_Configuration
             
             // The touch panel uses the full panel size. Otherwise the plot gets two thirds with
             // integer division, e.g. the designer panel 547 x 654 gives 364 x 436.
-            if (Cl_Global.MyComputer == zendeNia.Global.eMyComputer.Touchpanel)
+            if (Cl_Global.MyComputer == zendeNia.Global.eMyComputer.Toughpad)
             {
                 skyplot = new Skyplot(this.PNL_Skyplot.Width);
                 skyplot.WithLegend = true;
@@ -845,7 +845,7 @@ namespace garviLor.Forms_Configuration
             if (skyplot != null)
             {
                 skyplot.WithLegend = true;
-                if (Cl_Global.MyComputer == zendeNia.Global.eMyComputer.Touchpanel)
+                if (Cl_Global.MyComputer == zendeNia.Global.eMyComputer.Toughpad)
                     skyplot.GetSkyplot(this.PNL_Skyplot.Height, this.PNL_Skyplot.Width);
                 else
                     skyplot.GetSkyplot(this.PNL_Skyplot.Height * 2 / 3, this.PNL_Skyplot.Width * 2 / 3);

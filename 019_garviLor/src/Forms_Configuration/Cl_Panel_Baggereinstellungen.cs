@@ -102,8 +102,8 @@ namespace garviLor.Forms_Configuration
         CL_Machine m_actualMachine = null;
         CL_Rover   m_actualRover   = null;
         CL_Stab    m_actualStab    = null;
-        GalvoNix_Data_Navi.eEntity m_actualEntity = GalvoNix_Data_Navi.eEntity.UNKNOWN;
-        GalvoNix_Data_Navi.eEntity m_actualEntityDetailed = GalvoNix_Data_Navi.eEntity.UNKNOWN;
+        GalvoNix_Data_Navi.eEntity m_actualEntity = GalvoNix_Data_Navi.eEntity.None;
+        GalvoNix_Data_Navi.eEntity m_actualEntityDetailed = GalvoNix_Data_Navi.eEntity.None;
 
         /// <summary>
         /// Collected over the whole panel session and written as one change-log entry on OK.
@@ -118,10 +118,10 @@ namespace garviLor.Forms_Configuration
         bool typeDetermined           = false;
         bool nameDetermined           = false;
         string nameSelected           = string.Empty;
-        GalvoNix_Data_Navi.eGeneralizedEntity generalizedTypeSelected = GalvoNix_Data_Navi.eGeneralizedEntity.UNKNOWN;
-        GalvoNix_Data_Navi.eEntity typeSelected = GalvoNix_Data_Navi.eEntity.UNKNOWN;
+        GalvoNix_Data_Navi.eGeneralizedEntity generalizedTypeSelected = GalvoNix_Data_Navi.eGeneralizedEntity.None;
+        GalvoNix_Data_Navi.eEntity typeSelected = GalvoNix_Data_Navi.eEntity.None;
         bool newEntityCreated         = false;
-        MaschinenTyp mtypSelected     = MaschinenTyp.UNKNOWN;
+        MaschinenTyp mtypSelected     = MaschinenTyp.None;
 
         /// <summary>
         /// One machine type with its display text in four languages, used for lookups in both
@@ -144,22 +144,22 @@ namespace garviLor.Forms_Configuration
         /// </summary>
         private List<TranslationEntry> translationTable = new List<TranslationEntry>()
         {
-            NewTranslationEntry(MaschinenTyp.BAGGER_SIMULATOR,        "Glossar_BaggerSimulator"),
-            NewTranslationEntry(MaschinenTyp.HYBRIDBAGGER,            "Glossar_HybridBagger"),
-            NewTranslationEntry(MaschinenTyp.KETTENBAGGER,            "Glossar_Kettenbagger"),
-            NewTranslationEntry(MaschinenTyp.MAEHER,                  "Glossar_Maeher"),
-            NewTranslationEntry(MaschinenTyp.MAEHER_SIMULATOR,        "Glossar_MaeherSimulator"),
-            NewTranslationEntry(MaschinenTyp.RADBAGGER,               "Glossar_Radbagger"),
-            NewTranslationEntry(MaschinenTyp.RADBAGGER_SIMULATOR,     "Glossar_RadbaggerSimulator"),
-            NewTranslationEntry(MaschinenTyp.RAUPE,                   "Glossar_Raupe"),
-            NewTranslationEntry(MaschinenTyp.RAUPE_SIMULATOR,         "Glossar_Raupesimulator"),
-            NewTranslationEntry(MaschinenTyp.RAUPE_AUTOMATISIERT,     "Glossar_RaupeAutomatisiert"),
-            NewTranslationEntry(MaschinenTyp.LADERAUPE,               "Glossar_Laderaupe"),
-            NewTranslationEntry(MaschinenTyp.LADERAUPE_SIMULATOR,     "Glossar_LaderaupeSimulator"),
-            NewTranslationEntry(MaschinenTyp.ROVER,                   "Glossar_Rover"),
-            NewTranslationEntry(MaschinenTyp.ROVER_SIMULATOR,         "Glossar_Roversimulator"),
-            NewTranslationEntry(MaschinenTyp.SCHIFFSBAGGER,           "Glossar_Schiffsbagger"),
-            NewTranslationEntry(MaschinenTyp.SCHIFFSBAGGER_SIMULATOR, "Glossar_Schiffsbaggersimulator")
+            NewTranslationEntry(MaschinenTyp.BaggerSimulator,        "Glossar_BaggerSimulator"),
+            NewTranslationEntry(MaschinenTyp.HybridBagger,            "Glossar_HybridBagger"),
+            NewTranslationEntry(MaschinenTyp.Kettenbagger,            "Glossar_Kettenbagger"),
+            NewTranslationEntry(MaschinenTyp.Mäher,                  "Glossar_Maeher"),
+            NewTranslationEntry(MaschinenTyp.MäherSimulator,        "Glossar_MaeherSimulator"),
+            NewTranslationEntry(MaschinenTyp.Radbagger,               "Glossar_Radbagger"),
+            NewTranslationEntry(MaschinenTyp.RadbaggerSimulator,     "Glossar_RadbaggerSimulator"),
+            NewTranslationEntry(MaschinenTyp.Raupe,                   "Glossar_Raupe"),
+            NewTranslationEntry(MaschinenTyp.RaupeSimulator,         "Glossar_Raupesimulator"),
+            NewTranslationEntry(MaschinenTyp.RaupeAutomatisiert,     "Glossar_RaupeAutomatisiert"),
+            NewTranslationEntry(MaschinenTyp.Lader,               "Glossar_Laderaupe"),
+            NewTranslationEntry(MaschinenTyp.LaderSimulator,     "Glossar_LaderaupeSimulator"),
+            NewTranslationEntry(MaschinenTyp.Rover,                   "Glossar_Rover"),
+            NewTranslationEntry(MaschinenTyp.RoverSimulator,         "Glossar_Roversimulator"),
+            NewTranslationEntry(MaschinenTyp.Schiffsbagger,           "Glossar_Schiffsbagger"),
+            NewTranslationEntry(MaschinenTyp.SchiffsbaggerSimulator, "Glossar_Schiffsbaggersimulator")
         };
 
         private System.ComponentModel.IContainer components = null;
@@ -333,16 +333,16 @@ namespace garviLor.Forms_Configuration
             // dictMaschinentypEntity, which needs m_actualMachine. Rover entities follow
             // IsSimulator. Any other global type leaves m_actualEntity at UNKNOWN.
             m_actualEntity = Cl_Global.MachineType;
-            GalvoNix_Data_Navi.eEntity etype = GalvoNix_Data_Navi.eEntity.UNKNOWN;
+            GalvoNix_Data_Navi.eEntity etype = GalvoNix_Data_Navi.eEntity.None;
             switch (m_actualEntity)
             {
-                case GalvoNix_Data_Navi.eEntity.BAGGER:
-                case GalvoNix_Data_Navi.eEntity.RAUPE:
+                case GalvoNix_Data_Navi.eEntity.Bagger:
+                case GalvoNix_Data_Navi.eEntity.Raupe:
                     etype = GalvoNix_Data_Navi.dictMaschinentypEntity[m_actualMachine.Attributes.Typ];
                     break;
-                case GalvoNix_Data_Navi.eEntity.ROVER:
-                case GalvoNix_Data_Navi.eEntity.ROVER_SIMULATOR:
-                    etype = m_actualRover.IsSimulator ? GalvoNix_Data_Navi.eEntity.ROVER_SIMULATOR : GalvoNix_Data_Navi.eEntity.ROVER;
+                case GalvoNix_Data_Navi.eEntity.Rover:
+                case GalvoNix_Data_Navi.eEntity.RoverSimulator:
+                    etype = m_actualRover.IsSimulator ? GalvoNix_Data_Navi.eEntity.RoverSimulator : GalvoNix_Data_Navi.eEntity.Rover;
                     break;
                 default:
                     break;
@@ -428,11 +428,11 @@ namespace garviLor.Forms_Configuration
                 // Overrides the entity determined from Cl_Global.MachineType above with the one
                 // stored in the user config.
                 m_actualEntity     = Cl_Global.MachineUserConfig.ActualEntity;
-                if ((m_actualEntity == GalvoNix_Data_Navi.eEntity.BAGGER) ||
-                    (m_actualEntity == GalvoNix_Data_Navi.eEntity.SIMULATOR) ||
-                    (m_actualEntity == GalvoNix_Data_Navi.eEntity.HYBRIDBAGGER) ||
-                    (m_actualEntity == GalvoNix_Data_Navi.eEntity.SCHIFFSBAGGER_SIMULATOR) ||
-                    (m_actualEntity == GalvoNix_Data_Navi.eEntity.LADERAUPE_SIMULATOR))
+                if ((m_actualEntity == GalvoNix_Data_Navi.eEntity.Bagger) ||
+                    (m_actualEntity == GalvoNix_Data_Navi.eEntity.BaggerSimulator) ||
+                    (m_actualEntity == GalvoNix_Data_Navi.eEntity.Hybrid) ||
+                    (m_actualEntity == GalvoNix_Data_Navi.eEntity.SchiffsBaggerSimulator) ||
+                    (m_actualEntity == GalvoNix_Data_Navi.eEntity.LaderaupeSimulator))
                 {
                     CTRL_Verstellausleger.Existent = m_actualMachine.Attributes.Verstellausleger;
                     CTRL_Schwenkausleger.Existent = m_actualMachine.Attributes.Schwenkausleger;
@@ -490,15 +490,15 @@ namespace garviLor.Forms_Configuration
 
             if (!m_NeuerEintrag)
             {
-                MaschinenTyp mt = MaschinenTyp.UNKNOWN;
+                MaschinenTyp mt = MaschinenTyp.None;
                 LBL_Baggerabmessungen.Text = "Definiert";
-                if (m_actualEntity == GalvoNix_Data_Navi.eEntity.ROVER)
+                if (m_actualEntity == GalvoNix_Data_Navi.eEntity.Rover)
                 {
-                    mt = MaschinenTyp.ROVER;
+                    mt = MaschinenTyp.Rover;
                 }
-                else if (m_actualEntity == GalvoNix_Data_Navi.eEntity.ROVER_SIMULATOR)
+                else if (m_actualEntity == GalvoNix_Data_Navi.eEntity.RoverSimulator)
                 {
-                    mt = MaschinenTyp.ROVER_SIMULATOR;
+                    mt = MaschinenTyp.RoverSimulator;
                 }
                 else
                 {
@@ -521,7 +521,7 @@ namespace garviLor.Forms_Configuration
                 }
 
                 LBL_Funkmodem.Text = "";
-                if ((mt == MaschinenTyp.ROVER_SIMULATOR) || (mt == MaschinenTyp.ROVER))
+                if ((mt == MaschinenTyp.RoverSimulator) || (mt == MaschinenTyp.Rover))
                 {
                     LBL_GeraeteName.Text     = m_actualRover.Name;
                     TXT_Box_GeraeteName.Text = m_actualRover.Name;
@@ -538,8 +538,8 @@ namespace garviLor.Forms_Configuration
                 // run, i.e. once both name and type are chosen.
                 if (newEntityCreated)
                 {
-                    if ((GalvoNix_Data_Navi.GeneralizedEntity[typeSelected] == GalvoNix_Data_Navi.eGeneralizedEntity.BAGGER) ||
-                        (GalvoNix_Data_Navi.GeneralizedEntity[typeSelected] == GalvoNix_Data_Navi.eGeneralizedEntity.RAUPE))
+                    if ((GalvoNix_Data_Navi.GeneralizedEntity[typeSelected] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) ||
+                        (GalvoNix_Data_Navi.GeneralizedEntity[typeSelected] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe))
                     {
                         LBL_GeraeteName.Text     = m_actualMachine.Attributes.Name;
                         TXT_Box_GeraeteName.Text = m_actualMachine.Attributes.Name;
@@ -565,8 +565,8 @@ namespace garviLor.Forms_Configuration
             if (!newEntry)
             {
                 ClearLabel();
-                if ((m_actualEntity == GalvoNix_Data_Navi.eEntity.ROVER) ||
-                    (m_actualEntity == GalvoNix_Data_Navi.eEntity.ROVER_SIMULATOR))
+                if ((m_actualEntity == GalvoNix_Data_Navi.eEntity.Rover) ||
+                    (m_actualEntity == GalvoNix_Data_Navi.eEntity.RoverSimulator))
                 {
                     m_actualRover = Cl_Global.UserConfig.Rover;
                     m_actualStab  = Cl_Global.UserConfig.Stab;
@@ -578,17 +578,17 @@ namespace garviLor.Forms_Configuration
             }
             else
             {
-                bool roverMissing = ((m_actualEntity == GalvoNix_Data_Navi.eEntity.ROVER) ||
-                                     (m_actualEntity == GalvoNix_Data_Navi.eEntity.ROVER_SIMULATOR)) && (m_actualRover == null);
-                bool machineMissing = ((m_actualEntity == GalvoNix_Data_Navi.eEntity.BAGGER) ||
-                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.LADERAUPE) ||
-                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.LADERAUPE_SIMULATOR) ||
-                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.RAUPE) ||
-                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.RAUPE_SIMULATOR) ||
-                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.SIMULATOR) ||
-                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.RADBAGGER_SIMULATOR) ||
-                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.SCHIFFSBAGGER_SIMULATOR) ||
-                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.HYBRIDBAGGER)) && (m_actualMachine == null);
+                bool roverMissing = ((m_actualEntity == GalvoNix_Data_Navi.eEntity.Rover) ||
+                                     (m_actualEntity == GalvoNix_Data_Navi.eEntity.RoverSimulator)) && (m_actualRover == null);
+                bool machineMissing = ((m_actualEntity == GalvoNix_Data_Navi.eEntity.Bagger) ||
+                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.Laderaupe) ||
+                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.LaderaupeSimulator) ||
+                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.Raupe) ||
+                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.RaupeSimulator) ||
+                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.BaggerSimulator) ||
+                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.RadbaggerSimulator) ||
+                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.SchiffsBaggerSimulator) ||
+                                       (m_actualEntity == GalvoNix_Data_Navi.eEntity.Hybrid)) && (m_actualMachine == null);
                 // Leaves the labels unchanged until InitNewMachine or InitNewRover has created the
                 // object.
                 if (roverMissing || machineMissing)
@@ -649,8 +649,8 @@ namespace garviLor.Forms_Configuration
             // Applied after the generic assignments so that it takes precedence. Existing rovers
             // hide features and sensors; Laderaupe types hide the features.
             if (!m_NeuerEintrag &&
-                ((m_actualEntity == GalvoNix_Data_Navi.eEntity.ROVER_SIMULATOR) ||
-                 (m_actualEntity == GalvoNix_Data_Navi.eEntity.ROVER)))
+                ((m_actualEntity == GalvoNix_Data_Navi.eEntity.RoverSimulator) ||
+                 (m_actualEntity == GalvoNix_Data_Navi.eEntity.Rover)))
             {
                 LBL_Baggermerkmale.Visible = false;
                 PNL_Merkmale.Visible       = false;
@@ -658,8 +658,8 @@ namespace garviLor.Forms_Configuration
                 LBL_Sensoren.Visible       = false;
             }
 
-            if ((m_actualEntity == GalvoNix_Data_Navi.eEntity.LADERAUPE_SIMULATOR) ||
-                (m_actualEntity == GalvoNix_Data_Navi.eEntity.LADERAUPE))
+            if ((m_actualEntity == GalvoNix_Data_Navi.eEntity.LaderaupeSimulator) ||
+                (m_actualEntity == GalvoNix_Data_Navi.eEntity.Laderaupe))
             {
                 LBL_Baggermerkmale.Visible = false;
                 PNL_Merkmale.Visible       = false;
@@ -771,8 +771,8 @@ namespace garviLor.Forms_Configuration
                 // then dropped.
                 if (typeDetermined)
                 {
-                    if ((generalizedTypeSelected == GalvoNix_Data_Navi.eGeneralizedEntity.BAGGER) ||
-                        (generalizedTypeSelected == GalvoNix_Data_Navi.eGeneralizedEntity.RAUPE))
+                    if ((generalizedTypeSelected == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) ||
+                        (generalizedTypeSelected == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe))
                         InitNewMachine();
                     else
                         InitNewRover();
@@ -817,50 +817,50 @@ namespace garviLor.Forms_Configuration
             string selection = Cl_Global.m_clResources.Translate("Glossar_Kettenbagger", "Kettenbagger");
             if (!m_NeuerEintrag)
             {
-                if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineType] == GalvoNix_Data_Navi.eGeneralizedEntity.BAGGER)
+                if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineType] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)
                 {
                     switch (Cl_Global.MachineUserConfig.Machine.Attributes.Typ)
                     {
-                        case MaschinenTyp.BAGGER_SIMULATOR:
+                        case MaschinenTyp.BaggerSimulator:
                             selection = Cl_Global.m_clResources.Translate("Glossar_BaggerSimulator", "BaggerSimulator");
                             break;
-                        case MaschinenTyp.HYBRIDBAGGER:
+                        case MaschinenTyp.HybridBagger:
                             selection = Cl_Global.m_clResources.Translate("Glossar_HybridBagger", "HybridBagger");
                             break;
-                        case MaschinenTyp.KETTENBAGGER:
+                        case MaschinenTyp.Kettenbagger:
                             selection = Cl_Global.m_clResources.Translate("Glossar_Kettenbagger", "Kettenbagger");
                             break;
-                        case MaschinenTyp.MAEHER:
+                        case MaschinenTyp.Mäher:
                             selection = Cl_Global.m_clResources.Translate("Glossar_Maeher", "Mäher");
                             break;
-                        case MaschinenTyp.MAEHER_SIMULATOR:
+                        case MaschinenTyp.MäherSimulator:
                             selection = Cl_Global.m_clResources.Translate("Glossar_MaeherSimulator", "MäherSimulator");
                             break;
-                        case MaschinenTyp.RADBAGGER:
+                        case MaschinenTyp.Radbagger:
                             selection = Cl_Global.m_clResources.Translate("Glossar_Radbagger", "Radbagger");
                             break;
-                        case MaschinenTyp.RADBAGGER_SIMULATOR:
+                        case MaschinenTyp.RadbaggerSimulator:
                             selection = Cl_Global.m_clResources.Translate("Glossar_RadbaggerSimulator", "RadbaggerSimulator");
                             break;
-                        case MaschinenTyp.RAUPE:
+                        case MaschinenTyp.Raupe:
                             selection = Cl_Global.m_clResources.Translate("Glossar_Raupe", "Raupe");
                             break;
-                        case MaschinenTyp.RAUPE_SIMULATOR:
+                        case MaschinenTyp.RaupeSimulator:
                             selection = Cl_Global.m_clResources.Translate("Glossar_Raupesimulator", "RaupeSimulator");
                             break;
-                        case MaschinenTyp.RAUPE_AUTOMATISIERT:
+                        case MaschinenTyp.RaupeAutomatisiert:
                             selection = Cl_Global.m_clResources.Translate("Glossar_RaupeAutomatisiert", "RaupeAutomatisiert");
                             break;
-                        case MaschinenTyp.LADERAUPE:
+                        case MaschinenTyp.Lader:
                             selection = Cl_Global.m_clResources.Translate("Glossar_Laderaupe", "Laderaupe");
                             break;
-                        case MaschinenTyp.LADERAUPE_SIMULATOR:
+                        case MaschinenTyp.LaderSimulator:
                             selection = Cl_Global.m_clResources.Translate("Glossar_Laderaupesimulator", "LaderaupeSimulator");
                             break;
-                        case MaschinenTyp.SCHIFFSBAGGER:
+                        case MaschinenTyp.Schiffsbagger:
                             selection = Cl_Global.m_clResources.Translate("Glossar_Schiffsbagger", "Schiffsbagger");
                             break;
-                        case MaschinenTyp.SCHIFFSBAGGER_SIMULATOR:
+                        case MaschinenTyp.SchiffsbaggerSimulator:
                             selection = Cl_Global.m_clResources.Translate("Glossar_Schiffsbaggersimulator", "SchiffsbaggerSimulator");
                             break;
                     }
@@ -876,46 +876,46 @@ namespace garviLor.Forms_Configuration
             {
                 switch (m_actualEntity)
                 {
-                    case GalvoNix_Data_Navi.eEntity.SIMULATOR:
+                    case GalvoNix_Data_Navi.eEntity.BaggerSimulator:
                         selection = Cl_Global.m_clResources.Translate("Glossar_BaggerSimulator", "BaggerSimulator");
                         break;
-                    case GalvoNix_Data_Navi.eEntity.HYBRIDBAGGER:
+                    case GalvoNix_Data_Navi.eEntity.Hybrid:
                         selection = Cl_Global.m_clResources.Translate("Glossar_Hybridbagger", "HybridBagger");
                         break;
-                    case GalvoNix_Data_Navi.eEntity.KETTENBAGGER:
+                    case GalvoNix_Data_Navi.eEntity.Kettenbagger:
                         selection = Cl_Global.m_clResources.Translate("Glossar_Kettenbagger", "Kettenbagger");
                         break;
-                    case GalvoNix_Data_Navi.eEntity.MAEHER:
+                    case GalvoNix_Data_Navi.eEntity.Maeher:
                         selection = Cl_Global.m_clResources.Translate("Glossar_Maeher", "Mäher");
                         break;
-                    case GalvoNix_Data_Navi.eEntity.MAEHER_SIMULATOR:
+                    case GalvoNix_Data_Navi.eEntity.MaeherSimulator:
                         selection = Cl_Global.m_clResources.Translate("Glossar_MaeherSimulator", "MäherSimulator");
                         break;
-                    case GalvoNix_Data_Navi.eEntity.RADBAGGER:
+                    case GalvoNix_Data_Navi.eEntity.Radbagger:
                         selection = Cl_Global.m_clResources.Translate("Glossar_Radbagger", "Radbagger");
                         break;
-                    case GalvoNix_Data_Navi.eEntity.RADBAGGER_SIMULATOR:
+                    case GalvoNix_Data_Navi.eEntity.RadbaggerSimulator:
                         selection = Cl_Global.m_clResources.Translate("Glossar_RadbaggerSimulator", "RadbaggerSimulator");
                         break;
-                    case GalvoNix_Data_Navi.eEntity.RAUPE:
+                    case GalvoNix_Data_Navi.eEntity.Raupe:
                         selection = Cl_Global.m_clResources.Translate("Glossar_Raupe", "Raupe");
                         break;
-                    case GalvoNix_Data_Navi.eEntity.RAUPE_SIMULATOR:
+                    case GalvoNix_Data_Navi.eEntity.RaupeSimulator:
                         selection = Cl_Global.m_clResources.Translate("Glossar_Raupesimulator", "RaupeSimulator");
                         break;
-                    case GalvoNix_Data_Navi.eEntity.RAUPE_AUTOMATISIERT:
+                    case GalvoNix_Data_Navi.eEntity.RaupeAutomatisiert:
                         selection = Cl_Global.m_clResources.Translate("Glossar_RaupeAutomatisiert", "RaupeAutomatisiert");
                         break;
-                    case GalvoNix_Data_Navi.eEntity.LADERAUPE:
+                    case GalvoNix_Data_Navi.eEntity.Laderaupe:
                         selection = Cl_Global.m_clResources.Translate("Glossar_Laderaupe", "Laderaupe");
                         break;
-                    case GalvoNix_Data_Navi.eEntity.LADERAUPE_SIMULATOR:
+                    case GalvoNix_Data_Navi.eEntity.LaderaupeSimulator:
                         selection = Cl_Global.m_clResources.Translate("Glossar_LaderaupeSimulator", "LaderaupeSimulator");
                         break;
-                    case GalvoNix_Data_Navi.eEntity.SCHIFFSBAGGER:
+                    case GalvoNix_Data_Navi.eEntity.SchiffsBagger:
                         selection = Cl_Global.m_clResources.Translate("Glossar_Schiffsbagger", "Schiffsbagger");
                         break;
-                    case GalvoNix_Data_Navi.eEntity.SCHIFFSBAGGER_SIMULATOR:
+                    case GalvoNix_Data_Navi.eEntity.SchiffsBaggerSimulator:
                         selection = Cl_Global.m_clResources.Translate("Glossar_Schiffsbaggersimulator", "SchiffsbaggerSimulator");
                         break;
                     default:
@@ -960,13 +960,13 @@ namespace garviLor.Forms_Configuration
                 if (LISTBOX_Edit.SelectedString != string.Empty)
                 {
                     MaschinenTyp newType = GetMachineType(LISTBOX_Edit.SelectedString);
-                    if ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.BAGGER) ||
-                        (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.RAUPE))
+                    if ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) ||
+                        (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe))
                     {
                         MaschinenTyp oldType = m_actualMachine.Attributes.Typ;
                         // A machine cannot be switched to a rover type. The branch below likewise
                         // keeps rovers from becoming machine types.
-                        if ((newType == MaschinenTyp.ROVER) || (newType == MaschinenTyp.ROVER_SIMULATOR))
+                        if ((newType == MaschinenTyp.Rover) || (newType == MaschinenTyp.RoverSimulator))
                         {
                             using (ObmenoMessageBox msgB =
                                    new ObmenoMessageBox(MsgTitle.RECORD_ATTENTION, ButLayout.OK,
@@ -992,7 +992,7 @@ namespace garviLor.Forms_Configuration
                     }
                     else
                     {
-                        if ((newType != MaschinenTyp.ROVER_SIMULATOR) && (newType != MaschinenTyp.ROVER))
+                        if ((newType != MaschinenTyp.RoverSimulator) && (newType != MaschinenTyp.Rover))
                         {
                             using (ObmenoMessageBox msgB =
                                    new ObmenoMessageBox(MsgTitle.RECORD_ATTENTION, ButLayout.OK,
@@ -1007,13 +1007,13 @@ namespace garviLor.Forms_Configuration
                         }
                         bool oldSimulator = m_actualRover.IsSimulator;
                         // For a rover, the simulator flag is the only type property.
-                        m_actualRover.IsSimulator = GetMachineType(LISTBOX_Edit.SelectedString) == MaschinenTyp.ROVER_SIMULATOR;
+                        m_actualRover.IsSimulator = GetMachineType(LISTBOX_Edit.SelectedString) == MaschinenTyp.RoverSimulator;
                         if (oldSimulator != m_actualRover.IsSimulator)
                         {
                             AnythingChanged = true;
                             ChangeLogText += "Rover is simulator changed from : " + oldSimulator.ToString() + " to: " + m_actualRover.IsSimulator.ToString() + "                \r\n";
                         }
-                        m_actualEntity = m_actualRover.IsSimulator ? GalvoNix_Data_Navi.eEntity.ROVER_SIMULATOR : GalvoNix_Data_Navi.eEntity.ROVER;
+                        m_actualEntity = m_actualRover.IsSimulator ? GalvoNix_Data_Navi.eEntity.RoverSimulator : GalvoNix_Data_Navi.eEntity.Rover;
                     }
                 }
                 UpdateLabel(false);
@@ -1030,8 +1030,8 @@ namespace garviLor.Forms_Configuration
                 generalizedTypeSelected = GalvoNix_Data_Navi.GeneralizedEntity[typeSelected];
                 typeDetermined          = true;
 
-                if ((generalized == GalvoNix_Data_Navi.eGeneralizedEntity.BAGGER) ||
-                    (generalized == GalvoNix_Data_Navi.eGeneralizedEntity.RAUPE))
+                if ((generalized == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) ||
+                    (generalized == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe))
                 {
                     // Same pairing rule as in the name save: the object is created here only when
                     // the name is already known.
@@ -1420,16 +1420,16 @@ namespace garviLor.Forms_Configuration
         {
             // The dimensions editor is not opened while the object for the current entity does not
             // exist.
-            if (((m_actualEntity == GalvoNix_Data_Navi.eEntity.HYBRIDBAGGER) ||
-                (m_actualEntity == GalvoNix_Data_Navi.eEntity.SIMULATOR) ||
-                (m_actualEntity == GalvoNix_Data_Navi.eEntity.RADBAGGER_SIMULATOR) ||
-                (m_actualEntity == GalvoNix_Data_Navi.eEntity.SCHIFFSBAGGER_SIMULATOR) ||
-                (m_actualEntity == GalvoNix_Data_Navi.eEntity.LADERAUPE_SIMULATOR) ||
-                (m_actualEntity == GalvoNix_Data_Navi.eEntity.BAGGER)) && (m_actualMachine == null))
+            if (((m_actualEntity == GalvoNix_Data_Navi.eEntity.Hybrid) ||
+                (m_actualEntity == GalvoNix_Data_Navi.eEntity.BaggerSimulator) ||
+                (m_actualEntity == GalvoNix_Data_Navi.eEntity.RadbaggerSimulator) ||
+                (m_actualEntity == GalvoNix_Data_Navi.eEntity.SchiffsBaggerSimulator) ||
+                (m_actualEntity == GalvoNix_Data_Navi.eEntity.LaderaupeSimulator) ||
+                (m_actualEntity == GalvoNix_Data_Navi.eEntity.Bagger)) && (m_actualMachine == null))
                 return;
 
-            if (((m_actualEntity == GalvoNix_Data_Navi.eEntity.ROVER) ||
-                 (m_actualEntity == GalvoNix_Data_Navi.eEntity.ROVER_SIMULATOR)) && (m_actualRover == null)) return;
+            if (((m_actualEntity == GalvoNix_Data_Navi.eEntity.Rover) ||
+                 (m_actualEntity == GalvoNix_Data_Navi.eEntity.RoverSimulator)) && (m_actualRover == null)) return;
 
             Cl_Baggerabmessungen_Config ctrl = new Cl_Baggerabmessungen_Config(m_TFRM, m_actualMachine, m_actualEntity);
             // OK and Cancel are routed to the dimensions editor while it is open.
@@ -1441,8 +1441,8 @@ namespace garviLor.Forms_Configuration
             // abm is passed by ref and assigned back afterwards, because the copy call may replace
             // the instance.
             Cl_Baggerabmessungen abm = ctrl.Abmessung;
-            if ((m_actualEntity != GalvoNix_Data_Navi.eEntity.ROVER_SIMULATOR) &&
-                (m_actualEntity != GalvoNix_Data_Navi.eEntity.ROVER))
+            if ((m_actualEntity != GalvoNix_Data_Navi.eEntity.RoverSimulator) &&
+                (m_actualEntity != GalvoNix_Data_Navi.eEntity.Rover))
             {
                 GalvoNix_Data_Navi.CopyValuesNewToOldDimensions(ref abm, m_actualMachine.Dimensions);
             }
@@ -1473,9 +1473,9 @@ namespace garviLor.Forms_Configuration
             this.Controls.Remove(ctrlincom);
             // übergebene Controlwerte umwandeln
 
-            if ((GalvoNix_Data_Navi.GeneralizedEntity[m_actualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.BAGGER) ||
-                (GalvoNix_Data_Navi.GeneralizedEntity[m_actualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.RAUPE) ||
-                (GalvoNix_Data_Navi.GeneralizedEntity[m_actualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.SIMULATION))
+            if ((GalvoNix_Data_Navi.GeneralizedEntity[m_actualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) ||
+                (GalvoNix_Data_Navi.GeneralizedEntity[m_actualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe) ||
+                (GalvoNix_Data_Navi.GeneralizedEntity[m_actualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger))
                 GalvoNix_Data_Navi.CopyValuesOldToNewDimensions(ctrlincom.Abmessung, ref m_actualMachine);
             else
                 GalvoNix_Data_Navi.CopyValuesOldToNewDimensionsRover(ctrlincom.Abmessung, ref m_actualRover, ref m_actualStab);
@@ -1640,8 +1640,8 @@ namespace garviLor.Forms_Configuration
                     // Set before saving, so the change log below is written under the new entity.
                     Cl_Global.MachineUserConfig.ActualEntity = m_actualEntity;
                     // Neue Maschine
-                    if ((GalvoNix_Data_Navi.GeneralizedEntity[m_actualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.BAGGER) ||
-                        (GalvoNix_Data_Navi.GeneralizedEntity[m_actualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.RAUPE))
+                    if ((GalvoNix_Data_Navi.GeneralizedEntity[m_actualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) ||
+                        (GalvoNix_Data_Navi.GeneralizedEntity[m_actualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe))
                     {
 
                         // All four parts are written before SetEntityObject registers the machine
@@ -1650,24 +1650,24 @@ namespace garviLor.Forms_Configuration
                         m_actualMachine.SerializeDimensions();
                         m_actualMachine.SerializeSensors();
                         m_actualMachine.SerializeConnections();
-                        if (GalvoNix_Data_Navi.GeneralizedEntity[m_actualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.BAGGER)
+                        if (GalvoNix_Data_Navi.GeneralizedEntity[m_actualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)
                         {
-                            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.BAGGER, GalvoNix_Data_Navi.eStatus.ACTUAL,
-                                                                string.Empty, string.Empty, m_actualMachine.Name, string.Empty, GalvoNix_Data_Navi.eModus.VD);
+                            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Bagger, GalvoNix_Data_Navi.eStatus.Current,
+                                                                string.Empty, string.Empty, m_actualMachine.Name, string.Empty, GalvoNix_Data_Navi.eModus.temporarily);
                             // The panel then continues with the instance returned from the store,
                             // not the one it built itself.
-                            m_actualMachine = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.BAGGER, GalvoNix_Data_Navi.eModus.VD) as CL_Machine;
+                            m_actualMachine = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Bagger, GalvoNix_Data_Navi.eModus.temporarily) as CL_Machine;
                         }
                         else
                         {
-                            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.RAUPE, GalvoNix_Data_Navi.eStatus.ACTUAL,
-                                                                string.Empty, string.Empty, m_actualMachine.Name, string.Empty, GalvoNix_Data_Navi.eModus.VD);
-                            m_actualMachine = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.RAUPE, GalvoNix_Data_Navi.eModus.VD) as CL_Machine;
+                            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Raupe, GalvoNix_Data_Navi.eStatus.Current,
+                                                                string.Empty, string.Empty, m_actualMachine.Name, string.Empty, GalvoNix_Data_Navi.eModus.temporarily);
+                            m_actualMachine = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Raupe, GalvoNix_Data_Navi.eModus.temporarily) as CL_Machine;
                             // The Raupe branch needs a shield entity. An existing one is reused;
                             // otherwise one named after the machine is created, given Height 1.6
                             // and saved. Either way the machine's sensors are reinitialised, and
                             // the shield is registered as ACTUAL under the machine name.
-                            CL_Shield shield = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.SHIELD, GalvoNix_Data_Navi.eModus.VD) as CL_Shield;
+                            CL_Shield shield = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Schild, GalvoNix_Data_Navi.eModus.temporarily) as CL_Shield;
                             if (shield == null)
                             {
                                 CL_Shield shieldNew = new CL_Shield(m_actualMachine.Name, "SCHILD"); 
@@ -1684,8 +1684,8 @@ namespace garviLor.Forms_Configuration
                                 m_actualMachine.Sensors.Sensoren.InitSensoren();
                             }
 
-                            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.SCHILD, GalvoNix_Data_Navi.eStatus.ACTUAL,
-                                                                string.Empty, string.Empty, m_actualMachine.Name, "SCHILD", GalvoNix_Data_Navi.eModus.VD);
+                            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Schild, GalvoNix_Data_Navi.eStatus.Current,
+                                                                string.Empty, string.Empty, m_actualMachine.Name, "SCHILD", GalvoNix_Data_Navi.eModus.temporarily);
                         }
                     }
                     else
@@ -1737,12 +1737,12 @@ namespace garviLor.Forms_Configuration
                         }
                         // Reads m_actualStab.Name, so m_actualStab must be non-null here. The
                         // rover and the stab are both registered under that name.
-                        GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.ROVER,    GalvoNix_Data_Navi.eStatus.ACTUAL,
-                                                            string.Empty, string.Empty, m_actualRover.Name, m_actualStab.Name, GalvoNix_Data_Navi.eModus.VD);
-                        GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.STAB,     GalvoNix_Data_Navi.eStatus.ACTUAL,
-                                                            string.Empty, string.Empty, string.Empty, m_actualStab.Name, GalvoNix_Data_Navi.eModus.VD);
-                        m_actualRover = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.ROVER, GalvoNix_Data_Navi.eModus.VD) as CL_Rover;
-                        m_actualStab  = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.STAB,  GalvoNix_Data_Navi.eModus.VD) as CL_Stab;
+                        GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Rover,    GalvoNix_Data_Navi.eStatus.Current,
+                                                            string.Empty, string.Empty, m_actualRover.Name, m_actualStab.Name, GalvoNix_Data_Navi.eModus.temporarily);
+                        GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Stab,     GalvoNix_Data_Navi.eStatus.Current,
+                                                            string.Empty, string.Empty, string.Empty, m_actualStab.Name, GalvoNix_Data_Navi.eModus.temporarily);
+                        m_actualRover = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Rover, GalvoNix_Data_Navi.eModus.temporarily) as CL_Rover;
+                        m_actualStab  = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Stab,  GalvoNix_Data_Navi.eModus.temporarily) as CL_Stab;
                     }
 
                     PerformNextDelegate    -= new DelegatePerformNext(OkButton_Click);
@@ -1781,12 +1781,12 @@ namespace garviLor.Forms_Configuration
                 // something changed, under the global ActualEntity. For rovers the same text is
                 // written for the stab as well.
                 GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity],
-                                                 GalvoNix.eFileContentType.CONNECTION, ChangeLogText, string.Empty, GalvoNix_Data_Navi.eModus.VD);
+                                                 GalvoNix.eFileContentType.Connections, ChangeLogText, string.Empty, GalvoNix_Data_Navi.eModus.temporarily);
 
-                if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.ROVER)
+                if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Rover)
                 {
-                    GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.eGeneralizedEntity.STAB,
-                                                     GalvoNix.eFileContentType.SENSORCONFIG, ChangeLogText, string.Empty, GalvoNix_Data_Navi.eModus.VD);
+                    GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.eGeneralizedEntity.Stab,
+                                                     GalvoNix.eFileContentType.Sensors, ChangeLogText, string.Empty, GalvoNix_Data_Navi.eModus.temporarily);
                 }
             }
 
@@ -2004,12 +2004,12 @@ namespace garviLor.Forms_Configuration
             // All three Raupe variants are constructed as RAUPE, while Attributes.Typ below keeps
             // the exact choice. Example: RAUPE_AUTOMATISIERT gives a RAUPE machine whose Typ is
             // RAUPE_AUTOMATISIERT.
-            MaschinenTyp machineType = ((mtypSelected == MaschinenTyp.RAUPE) ||
-                                        (mtypSelected == MaschinenTyp.RAUPE_SIMULATOR) ||
-                                        (mtypSelected == MaschinenTyp.RAUPE_AUTOMATISIERT)) ? MaschinenTyp.RAUPE : mtypSelected;
+            MaschinenTyp machineType = ((mtypSelected == MaschinenTyp.Raupe) ||
+                                        (mtypSelected == MaschinenTyp.RaupeSimulator) ||
+                                        (mtypSelected == MaschinenTyp.RaupeAutomatisiert)) ? MaschinenTyp.Raupe : mtypSelected;
             m_actualMachine = new CL_Machine(nameSelected, machineType);
 
-            if (GalvoNix_Data_Navi.GeneralizedEntity[GalvoNix_Data_Navi.dictMaschinentypEntity[mtypSelected]] == GalvoNix_Data_Navi.eGeneralizedEntity.BAGGER)
+            if (GalvoNix_Data_Navi.GeneralizedEntity[GalvoNix_Data_Navi.dictMaschinentypEntity[mtypSelected]] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)
             {
                 m_Bagger = new Cl_Bagger();
                 m_Bagger.Sensoren.Sensoren_Modbus = new CL_Sensor_Modbus_Container();
@@ -2035,7 +2035,7 @@ namespace garviLor.Forms_Configuration
                 }
                 m_actualMachine.Sensors.Sensoren = m_Bagger.Sensoren;
             }
-            else if (GalvoNix_Data_Navi.GeneralizedEntity[GalvoNix_Data_Navi.dictMaschinentypEntity[mtypSelected]] == GalvoNix_Data_Navi.eGeneralizedEntity.RAUPE)
+            else if (GalvoNix_Data_Navi.GeneralizedEntity[GalvoNix_Data_Navi.dictMaschinentypEntity[mtypSelected]] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe)
             {
                 m_Raupe = new Cl_Raupe();
                 m_Raupe.Sensoren.Sensoren_Modbus = new CL_Sensor_Modbus_Container();
@@ -2050,8 +2050,8 @@ namespace garviLor.Forms_Configuration
             m_actualMachine.Attributes.Name = nameSelected;
             m_actualMachine.Attributes.Typ  = mtypSelected;
             // Receiver and sensor connections share every setting except the first port number.
-            m_actualMachine.Connections.ReceiverConnection = new Cl_Connection(Cl_Connection.ConnectionMode.TCP, "169.254.1.200", 10001, 10003, "COM45", 19200, false, false, true);
-            m_actualMachine.Connections.SensorConnection   = new Cl_Connection(Cl_Connection.ConnectionMode.TCP, "169.254.1.200", 10002, 10003, "COM45", 19200, false, false, true);
+            m_actualMachine.Connections.ReceiverConnection = new Cl_Connection(Cl_Connection.ConnectionMode.ConnTcp, "169.254.1.200", 10001, 10003, "COM45", 19200, false, false, true);
+            m_actualMachine.Connections.SensorConnection   = new Cl_Connection(Cl_Connection.ConnectionMode.ConnTcp, "169.254.1.200", 10002, 10003, "COM45", 19200, false, false, true);
             m_actualEntity   = GalvoNix_Data_Navi.dictMaschinentypEntity[mtypSelected];
             // Enables the save in OkButton_Click.
             newEntityCreated = true;
@@ -2061,10 +2061,9 @@ namespace garviLor.Forms_Configuration
         {
             m_Rover = new Cl_Rover();
             m_actualRover = new CL_Rover(nameSelected);
-            // The simulator flag follows the chosen entity. The connection is UDP, unlike the TCP
-            // connections of machines.
-            m_actualRover.IsSimulator = typeSelected == GalvoNix_Data_Navi.eEntity.ROVER_SIMULATOR;
-            m_actualRover.Connection  = new Cl_Connection(Cl_Connection.ConnectionMode.UDP, "169.254.1.0", 2021, 2023, "COM45", 19200, false, true, false);
+            // The simulator flag follows the chosen entity.
+            m_actualRover.IsSimulator = typeSelected == GalvoNix_Data_Navi.eEntity.RoverSimulator;
+            m_actualRover.Connection  = new Cl_Connection(Cl_Connection.ConnectionMode.ConnTcp, "169.254.1.0", 2021, 2023, "COM45", 19200, false, true, false);
             newEntityCreated = true;
             m_actualEntity   = GalvoNix_Data_Navi.dictMaschinentypEntity[mtypSelected];
             newEntityCreated = true;
@@ -2119,7 +2118,7 @@ namespace garviLor.Forms_Configuration
             {
                 // Any exception during the lookup maps to BAGGER_SIMULATOR. An unmatched text
                 // raises none and returns the default value of MaschinenTyp.
-                return MaschinenTyp.BAGGER_SIMULATOR;
+                return MaschinenTyp.BaggerSimulator;
             }
             return entry.mt;
         }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using garviLor.Util;
+using Util;
 
 namespace garviLor.Misc
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OBMENO.Language;
 
 namespace NaviUtils
 {
@@ -14,35 +13,35 @@ namespace NaviUtils
         private static List<TranslationEntry> translationTable = new List<TranslationEntry>()
         {
             new TranslationEntry{wizard = eWizard.eExcavationPit, 
-                de = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Baugrube", aldenor.Language.eAldenorLanguage.deDE), 
-                en = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Baugrube", aldenor.Language.eAldenorLanguage.enUS), 
-                fr = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Baugrube", aldenor.Language.eAldenorLanguage.frFR),
-                cz = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Baugrube", aldenor.Language.eAldenorLanguage.caCA)},
+                de = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Baugrube", aldenor.Language.eAldenorLanguage.eAldenorLanguage_de_DE), 
+                en = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Baugrube", aldenor.Language.eAldenorLanguage.eAldenorLanguage_en_GB), 
+                fr = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Baugrube", aldenor.Language.eAldenorLanguage.eAldenorLanguage_fr_FR),
+                cz = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Baugrube", aldenor.Language.eAldenorLanguage.eAldenorLanguage_cz_CZ)},
             new TranslationEntry{wizard = eWizard.eFillLayer, 
-                de = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Schuettlage", aldenor.Language.eAldenorLanguage.deDE), 
-                en = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Schuettlage", aldenor.Language.eAldenorLanguage.enUS), 
-                fr = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Schuettlage", aldenor.Language.eAldenorLanguage.frFR),
-                cz = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Schuettlage", aldenor.Language.eAldenorLanguage.caCA)},
+                de = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Schuettlage", aldenor.Language.eAldenorLanguage.eAldenorLanguage_de_DE), 
+                en = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Schuettlage", aldenor.Language.eAldenorLanguage.eAldenorLanguage_en_GB), 
+                fr = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Schuettlage", aldenor.Language.eAldenorLanguage.eAldenorLanguage_fr_FR),
+                cz = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Schuettlage", aldenor.Language.eAldenorLanguage.eAldenorLanguage_cz_CZ)},
             new TranslationEntry{wizard = eWizard.eVolume, 
-                de = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Volumen", aldenor.Language.eAldenorLanguage.deDE), 
-                en = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Volumen", aldenor.Language.eAldenorLanguage.enUS), 
-                fr = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Volumen", aldenor.Language.eAldenorLanguage.frFR),
-                cz = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Volumen", aldenor.Language.eAldenorLanguage.caCA)},
+                de = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Volumen", aldenor.Language.eAldenorLanguage.eAldenorLanguage_de_DE), 
+                en = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Volumen", aldenor.Language.eAldenorLanguage.eAldenorLanguage_en_GB), 
+                fr = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Volumen", aldenor.Language.eAldenorLanguage.eAldenorLanguage_fr_FR),
+                cz = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Volumen", aldenor.Language.eAldenorLanguage.eAldenorLanguage_cz_CZ)},
             new TranslationEntry{wizard = eWizard.eKalibassi,
-                de = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Kalibrieren", aldenor.Language.eAldenorLanguage.deDE), 
-                en = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Kalibrieren", aldenor.Language.eAldenorLanguage.enUS), 
-                fr = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Kalibrieren", aldenor.Language.eAldenorLanguage.frFR),
-                cz = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Kalibrieren", aldenor.Language.eAldenorLanguage.caCA)},
+                de = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Kalibrieren", aldenor.Language.eAldenorLanguage.eAldenorLanguage_de_DE), 
+                en = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Kalibrieren", aldenor.Language.eAldenorLanguage.eAldenorLanguage_en_GB), 
+                fr = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Kalibrieren", aldenor.Language.eAldenorLanguage.eAldenorLanguage_fr_FR),
+                cz = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Kalibrieren", aldenor.Language.eAldenorLanguage.eAldenorLanguage_cz_CZ)},
             new TranslationEntry{wizard = eWizard.eCoPilot,
-                de = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_CoPilot", aldenor.Language.eAldenorLanguage.deDE), 
-                en = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_CoPilot", aldenor.Language.eAldenorLanguage.enUS), 
-                fr = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_CoPilot", aldenor.Language.eAldenorLanguage.frFR),
-                cz = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_CoPilot", aldenor.Language.eAldenorLanguage.caCA)},
+                de = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_CoPilot", aldenor.Language.eAldenorLanguage.eAldenorLanguage_de_DE), 
+                en = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_CoPilot", aldenor.Language.eAldenorLanguage.eAldenorLanguage_en_GB), 
+                fr = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_CoPilot", aldenor.Language.eAldenorLanguage.eAldenorLanguage_fr_FR),
+                cz = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_CoPilot", aldenor.Language.eAldenorLanguage.eAldenorLanguage_cz_CZ)},
             new TranslationEntry{wizard = eWizard.eHomogenbereich,
-                de = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Homogenbereich", aldenor.Language.eAldenorLanguage.deDE), 
-                en = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Homogenbereich", aldenor.Language.eAldenorLanguage.enUS), 
-                fr = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Homogenbereich", aldenor.Language.eAldenorLanguage.frFR),
-                cz = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Homogenbereich", aldenor.Language.eAldenorLanguage.caCA)},
+                de = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Homogenbereich", aldenor.Language.eAldenorLanguage.eAldenorLanguage_de_DE), 
+                en = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Homogenbereich", aldenor.Language.eAldenorLanguage.eAldenorLanguage_en_GB), 
+                fr = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Homogenbereich", aldenor.Language.eAldenorLanguage.eAldenorLanguage_fr_FR),
+                cz = zendeNia.Global.Cl_Global.m_clResources.GetTranslation("Glossar_Homogenbereich", aldenor.Language.eAldenorLanguage.eAldenorLanguage_cz_CZ)},
         };
 
         /// <summary>
@@ -57,36 +56,35 @@ namespace NaviUtils
             // another language never matches.
             switch (zendeNia.Global.Cl_Global.Language)
             {
-                case aldenor.Language.eAldenorLanguage.enUS:
+                case aldenor.Language.eAldenorLanguage.eAldenorLanguage_en_GB:
                     // A null label stored in the table makes the predicate throw, and that case
                     // yields eNone instead of an exception.
                     try { entry = translationTable.Find(o => o.en.Equals(typestr)); }
                     catch (Exception) { return eWizard.eNone; }
                     break;
-                case aldenor.Language.eAldenorLanguage.deDE:
+                case aldenor.Language.eAldenorLanguage.eAldenorLanguage_de_DE:
                     try { entry = translationTable.Find(o => o.de.Equals(typestr)); }
                     catch (Exception) { return eWizard.eNone; }
                     break;
-                case aldenor.Language.eAldenorLanguage.frFR:
+                case aldenor.Language.eAldenorLanguage.eAldenorLanguage_fr_FR:
                     try { entry = translationTable.Find(o => o.fr.Equals(typestr)); }
                     catch (Exception) { return eWizard.eNone; }
                     break;
-                case aldenor.Language.eAldenorLanguage.caCA:
+                case aldenor.Language.eAldenorLanguage.eAldenorLanguage_cz_CZ:
                     try { entry = translationTable.Find(o => o.cz.Equals(typestr)); }
                     catch (Exception) { return eWizard.eNone; }
                     break;
-                // Languages without their own case are matched against the German labels, while
-                // GetMachineTypeSelectionStr gives English labels for them, so for those languages
-                // a label from there does not find its entry here.
+                // Languages without their own case are matched against the English labels, which
+                // GetMachineTypeSelectionStr gives them.
                 default:
-                    try { entry = translationTable.Find(o => o.de.Equals(typestr)); }
+                    try { entry = translationTable.Find(o => o.en.Equals(typestr)); }
                     catch (Exception) { return eWizard.eNone; }
                     break;
             }
 
             // Every case either returns eNone early or reaches this line with whatever Find
             // returned.
-            return entry.wizard;
+            return translationTable.Contains(entry) ? entry.wizard : eWizard.eNone;
         }
 
         /// <summary>
@@ -101,19 +99,19 @@ namespace NaviUtils
             // reads the cz field.
             switch (zendeNia.Global.Cl_Global.Language)
             {
-                case aldenor.Language.eAldenorLanguage.enUS:
+                case aldenor.Language.eAldenorLanguage.eAldenorLanguage_en_GB:
                     try { entry = translationTable.Find(o => o.wizard.Equals(wizard)); }
                     catch (Exception) { return string.Empty; }
                     return entry.en;
-                case aldenor.Language.eAldenorLanguage.deDE:
+                case aldenor.Language.eAldenorLanguage.eAldenorLanguage_de_DE:
                     try { entry = translationTable.Find(o => o.wizard.Equals(wizard)); }
                     catch (Exception) { return string.Empty; }
                     return entry.de;
-                case aldenor.Language.eAldenorLanguage.frFR:
+                case aldenor.Language.eAldenorLanguage.eAldenorLanguage_fr_FR:
                     try { entry = translationTable.Find(o => o.wizard.Equals(wizard)); }
                     catch (Exception) { return string.Empty; }
                     return entry.fr;
-                case aldenor.Language.eAldenorLanguage.caCA:
+                case aldenor.Language.eAldenorLanguage.eAldenorLanguage_cz_CZ:
                     try { entry = translationTable.Find(o => o.wizard.Equals(wizard)); }
                     catch (Exception) { return string.Empty; }
                     return entry.cz;

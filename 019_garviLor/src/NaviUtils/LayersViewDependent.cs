@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OBMENO_VD_UserInterface;
 using talreLia;
 
 namespace NaviUtils

@@ -1,6 +1,5 @@
 using System;
 using garviLor;
-using obmenoResources;
 
 namespace NaviUtils {
     internal struct TranslationEntry  {

@@ -87,7 +87,7 @@ namespace garviLor.Sources.Assistenten
         {
             switch (e.Response)
             {
-                case obmeno.CoPilot.eAktion.Exit:
+                case obmeno.CoPilot.eAktion.Cancel:
                     {
                         // A new delegate instance unsubscribes the handler because delegates
                         // compare by target and method. Both handlers are removed before Close so
@@ -97,18 +97,18 @@ namespace garviLor.Sources.Assistenten
                         if(Close != null) Close();
                         break;
                     }
-                case obmeno.CoPilot.eAktion.start:
+                case obmeno.CoPilot.eAktion.SelectLine:
                     {
                         StateCopilot = eStateCopilot.LineStarted;
                         if (PointOrLineSelect != null) PointOrLineSelect(new object(), new EventArgs());
                         break;
                     }
-                case obmeno.CoPilot.eAktion.lowerLimitOff:
+                case obmeno.CoPilot.eAktion.LowerLimit_OFF:
                     {
                         lowerLimitOn = false;
                         break;
                     }
-                case obmeno.CoPilot.eAktion.lowerLimitOn:
+                case obmeno.CoPilot.eAktion.LowerLimit_ON:
                     {
                         lowerLimitOn = true;
                         // Switching a limit on stops the slope/start resend. The limits frame
@@ -128,13 +128,13 @@ namespace garviLor.Sources.Assistenten
                         }
                         break;
                     }
-                case obmeno.CoPilot.eAktion.refLineChanged:
+                case obmeno.CoPilot.eAktion.Cancel_LineSelection:
                     {
                         StateCopilot = eStateCopilot.LineStarted;
                         if (PointOrLineSelect != null) PointOrLineSelect(new object(), new EventArgs());
                         break;
                     }
-                case obmeno.CoPilot.eAktion.lowerValueChanged:
+                case obmeno.CoPilot.eAktion.LowerLimit_Change:
                     {
                         lowerValue = CoPilotWindow.Lower_Value;
                         // Limit changes are sent only while both limits are on. A single limit is
@@ -150,7 +150,7 @@ namespace garviLor.Sources.Assistenten
                         }
                         break;
                     }
-                case obmeno.CoPilot.eAktion.slant_Right:
+                case obmeno.CoPilot.eAktion.slant_Direction_Change_ToPos:
                     {
                         slantDirection = 1;
                         slantValue = CoPilotWindow.slant_Value;
@@ -165,7 +165,7 @@ namespace garviLor.Sources.Assistenten
                         StartVemconSendTimer();
                         break;
                     }
-                case obmeno.CoPilot.eAktion.slant_Left:
+                case obmeno.CoPilot.eAktion.slant_Direction_Change_ToNeg:
                     {
                         slantDirection = -1;
                         slantValue = -CoPilotWindow.slant_Value;
@@ -178,7 +178,7 @@ namespace garviLor.Sources.Assistenten
                         StartVemconSendTimer();
                         break;
                     }
-                case obmeno.CoPilot.eAktion.slantValueChanged:
+                case obmeno.CoPilot.eAktion.slant_Value_Change:
                     {
                         // Keeps the side chosen by slant_Left/slant_Right and only updates the
                         // magnitude.
@@ -192,7 +192,7 @@ namespace garviLor.Sources.Assistenten
                         StartVemconSendTimer();
                         break;
                     }
-                case obmeno.CoPilot.eAktion.upperValueChanged:
+                case obmeno.CoPilot.eAktion.UpperLimit_Change:
                     {
                         upperValue = CoPilotWindow.Upper_Value;
                         if (lowerLimitOn && upperLimitOn)
@@ -206,12 +206,12 @@ namespace garviLor.Sources.Assistenten
                         }
                         break;
                     }
-                case obmeno.CoPilot.eAktion.upperLimitOff:
+                case obmeno.CoPilot.eAktion.UpperLimit_OFF:
                     {
                         upperLimitOn = false;
                         break;
                     }
-                case obmeno.CoPilot.eAktion.upperLimitOn:
+                case obmeno.CoPilot.eAktion.UpperLimit_ON:
                     {
                         upperLimitOn = true;
                         StopVemconSendTimer();
@@ -325,7 +325,7 @@ namespace garviLor.Sources.Assistenten
         private static Regex regexCoPilot = new Regex(@"e18FF(?<r>[86]{1}[57]{1})FE8(?<v>[0-9A-F]{12})(?<s>[0-9A-F]{4})");
 
         static double startPointZ = 0.0;
-        static private obmeno.CoPilot.eHaveDone seltsam = obmeno.CoPilot.eHaveDone.BothBackwardAndGone;
+        static private obmeno.CoPilot.eHaveDone seltsam = obmeno.CoPilot.eHaveDone.AutomaticDeaktiv;
 
         static string sendStartPointToCoPilotConnection = string.Empty;
         static string sendSlopeToCoPilotConnection = string.Empty;
@@ -420,31 +420,31 @@ namespace garviLor.Sources.Assistenten
             {
                 case 0:
                     interpr1 += "\nByte8: (Status) Außerhalb Arbeitsbereich";
-                    seltsam = obmeno.CoPilot.eHaveDone.BothBackwardAndGone;
+                    seltsam = obmeno.CoPilot.eHaveDone.AutomaticDeaktiv;
                     break;
                 case 1:
                     interpr1 += "\nByte8: (Status) Startpunkt initialisiert + Außerhalb Startbereich";
-                    seltsam = obmeno.CoPilot.eHaveDone.BothBackwardAndGone;
+                    seltsam = obmeno.CoPilot.eHaveDone.AutomaticDeaktiv;
                     break;
                 case 2:
                     interpr1 += "\nByte8: (Status) Startpunkt initialisiert + CoPilot bereit";
-                    seltsam = obmeno.CoPilot.eHaveDone.BothBackwardAndGone;
+                    seltsam = obmeno.CoPilot.eHaveDone.AutomaticDeaktiv;
                     break;
                 case 3:
                     interpr1 += "\nByte8: (Status) Startpunkt initialisiert + CoPilot aktiviert";
-                    seltsam = obmeno.CoPilot.eHaveDone.StartingAngleDone;
+                    seltsam = obmeno.CoPilot.eHaveDone.AutomaticAktiv;
                     break;
                 case 4:
                     interpr1 += "\nByte8: (Status) Bewegung zum Startpunkt";
-                    seltsam = obmeno.CoPilot.eHaveDone.StartingAngleDone;
+                    seltsam = obmeno.CoPilot.eHaveDone.AutomaticAktiv;
                     break;
                 case 5:
                     interpr1 += "\nByte8: (Status) automatischer Abzug";
-                    seltsam = obmeno.CoPilot.eHaveDone.StartingAngleDone;
+                    seltsam = obmeno.CoPilot.eHaveDone.AutomaticAktiv;
                     break;
                 default:
                     interpr1 += "\nByte8: (Status) Not defined";
-                    seltsam = obmeno.CoPilot.eHaveDone.BothBackwardAndGone;
+                    seltsam = obmeno.CoPilot.eHaveDone.AutomaticDeaktiv;
                     break;
             }
 
@@ -479,8 +479,8 @@ namespace garviLor.Sources.Assistenten
             }
             // Only status 3-5 (activated, moving to the start point, automatic pull) keep the
             // periodic resend running. Every other status, including undefined ones, stops it.
-            if (seltsam == obmeno.CoPilot.eHaveDone.BothBackwardAndGone) StopVemconSendTimer();
-            else if(seltsam == obmeno.CoPilot.eHaveDone.StartingAngleDone) StartVemconSendTimer();
+            if (seltsam == obmeno.CoPilot.eHaveDone.AutomaticDeaktiv) StopVemconSendTimer();
+            else if(seltsam == obmeno.CoPilot.eHaveDone.AutomaticAktiv) StartVemconSendTimer();
 
             CoPilotWindow.HaveDone(seltsam);
             obmeno.Util.Logger.writeToLogFile("\nStatus Bits Auswertung\n--------------------------\n" + interpr1);
@@ -498,7 +498,7 @@ namespace garviLor.Sources.Assistenten
             double inclination = SelectedLine.Polyline[1].Z - SelectedLine.Polyline[0].Z;
             Util.Point2D linePoint = new Util.Point2D { x = SelectedLine.Polyline[0].X, y = SelectedLine.Polyline[0].Y };
             inclinationLine = Math.Atan2(inclination,Norm(VecSubtract(linePoint,new Util.Point2D { x = SelectedLine.Polyline[1].X, y = SelectedLine.Polyline[1].Y })))*180.0/Math.PI;
-            CoPilotWindow.HaveDone(obmeno.CoPilot.eHaveDone.NothingDone);
+            CoPilotWindow.HaveDone(obmeno.CoPilot.eHaveDone.LineSelected);
         }
 
         static double inclinationLine = 0.0;
@@ -547,7 +547,7 @@ namespace garviLor.Sources.Assistenten
 
             StateCopilot = eStateCopilot.CheckOk;
             string request = String.Empty;
-            CoPilotWindow.HaveDone(obmeno.CoPilot.eHaveDone.StartingPointDone);
+            CoPilotWindow.HaveDone(obmeno.CoPilot.eHaveDone.ExcavatorInLine);
             // This request is kept for the timer, which resends it while the menu shows the start
             // point.
             request = GenCoPilotCanString(eCanMsgTypes.StartAndSlopeSend, dp, dh, dir * inclinationLine, 0.0, 0.0, eVemconDirection.toMe, eVemconForWhom.startAndSlope);
@@ -701,7 +701,7 @@ namespace garviLor.Sources.Assistenten
         /// </summary>
         private void m_t_Tick(object sender, EventArgs e)
         {
-            string s = (CoPilotWindow.Menu_State == obmeno.CoPilot.eMenu.StartPoint) ? sendStartPointToCoPilotConnection : sendSlopeToCoPilotConnection;
+            string s = (CoPilotWindow.Menu_State == obmeno.CoPilot.eMenu.Line) ? sendStartPointToCoPilotConnection : sendSlopeToCoPilotConnection;
             try
             {
                 if (zendeNia.Global.Cl_Global.m_clMesssystem != null)

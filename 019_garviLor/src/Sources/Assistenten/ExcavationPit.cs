@@ -4,14 +4,10 @@ using System.Windows.Forms;
 using zendeNia;
 using zendeNia.Global;
 using zendeNia.Warnings;
-using zendeNia.Geometry;
 
-using aldenorUtil;
-using aldenorUtil.HlsTracer;
 
 using talreLia;
 
-using OBMENO_Assistenten;
 using ValraTec;
 
 using obmeno.PaL;
@@ -323,7 +319,7 @@ namespace garviLor.Sources.Assistenten {
                     if(frmUebawa.RB_1_Checked) {
                         // Called without a null check, so ShowBigMessage must be assigned before
                         // the height reference is started.
-                        ShowBigMessage(Cl_Global.m_clResources.Translate("REQ_HoehenfestpunktAuswaehlen", "Bitte jetzt gewünschten Höhenfestpunkt auswählen."), eReasonForWarning.selectHeighttrustworthyPoint);
+                        ShowBigMessage(Cl_Global.m_clResources.Translate("REQ_HoehenfestpunktAuswaehlen", "Bitte jetzt gewünschten Höhenfestpunkt auswählen."), eReasonForWarning.Info);
                         // Festpunkt auf Stack legen
                         PointOrLineSelect?.Invoke(sender, e);
                     } else {

@@ -10,20 +10,12 @@ using aldenor.VDRAW;
 
 using aldenor.GEO;
 
-using garviLor.UserControls;
 
-using garviLor.Sources.Common;
 
 using EvviVel;
-using garviLor.Sources.Assistenten.Lanrero;
 
-using VectorDraw.Professional.Actions;
-using VectorDraw.Professional.ActionCollection;
-using VectorDraw.Professional.Components;
-using VectorDraw.Professional.ComponentModel;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
-using VectorDraw.Professional.PrimaryObjects;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdPrimaries;
@@ -39,10 +31,6 @@ using OBMENO_HobA_Assistent;
 using OBMENO_HobA_Assistent.Xml.ControlLayers;
 using OBMENO_HobA_Assistent.Xml.Xml_Layer;
 using OBMENO_HobA_Assistent.Konstrukte.Punktaufnahme;
-using OBMENO_HobA_Assistent.Controls;
-using obmeno.Transformation;
-using obmeno.PaL.PointList;
-using obmeno.Transformation.WGS84;
        
 
 namespace garviLor.Sources.Assistenten

@@ -3,23 +3,15 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 
-using aldenor.OBMENO;
 using aldenor.VDRAW;
 
-using garviLor.UserControls;
 
 
-using garviLor.Sources.Common;
 
 using EvviVel;
 
-using VectorDraw.Professional.Actions;
-using VectorDraw.Professional.ActionCollection;
-using VectorDraw.Professional.Components;
-using VectorDraw.Professional.ComponentModel;
 using VectorDraw.Actions;
 using VectorDraw.Geometry;
-using VectorDraw.Professional.PrimaryObjects;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdPrimaries;
@@ -28,12 +20,8 @@ using VectorDraw.Professional.Constants;
 
 using log4net;
 using ObviZa;
-using garviLor.Sources.AssistentenUserControls;
-using garviLor.Sources.Assistenten.Lanrero;
 using GalvoNix;
-using OBMENO_PointList;
 using log4net.Plugin;
-using obmeno.Transformation;
 
 namespace garviLor.Sources.Assistenten
 {

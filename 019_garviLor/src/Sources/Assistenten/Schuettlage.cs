@@ -17,51 +17,26 @@ namespace garviLor.Sources.Assistenten
 
 {
     using aldenor.DGM;
-    using aldenor.DGM.Files;
     using aldenor.DGM_VD;
     using aldenor.GEO;
-    using aldenor.IO;
-    using aldenor.TuR;
     using aldenor.VDRAW;
 
-    using aldenorDRIN;
 
-    using garviLor.TheSystem.FORMS;
-    using garviLor.TheSystem.STATIC;
 
-    using jaltaVan.Controls.Klapp_Controls;
 
-    using zendeNia.DataBaseTools;
-    using zendeNia.DataTypes;
     using zendeNia.Global;
-    using zendeNia.TreeViewTools;
 
-    using garviLor_UI.Main.Globals;
 
     using GalroRio;
 
-    using obmeno.LOC_TABU.FORMS;
-    using garviLor.Transformation;
-    using garviLor.Transformation.Model;
 
-    using OBMENO.KAL.Schuettlage;
 
     using obmeno;
     using System;
 
     using aldenor.Language;
-    using aldenorResources.Language;
-    using aldenor.Clipboard;
-    using aldenor.Network;
-    using OBMENOLanguageManager;
-    using obmeno.DataBaseManagement;
     using VectorDraw.Professional.ActionUtilities;
-    using VectorDraw.Professional.PrdCollections;
     using VectorDraw.Render;
-    using aldenor.Log;
-    using aldenorResources;
-    using aldenorResources.Resources;
-    using SLA;
 
     /// <summary>
     /// Wraps the compaction-layer window (Sla) and the compaction log (clAVA) for one site, trade
@@ -109,10 +84,10 @@ namespace garviLor.Sources.Assistenten
         /// </summary>
         private eStateSchuettlage stateSchuettlage = eStateSchuettlage.none;
 
-        private obmeno.SLA.eMessungMethode schuettlageMessMethode = obmeno.SLA.eMessungMethode.ThreePoints;
+        private obmeno.Schüttlagenassistent.eMessungMethode schuettlageMessMethode = obmeno.Schüttlagenassistent.eMessungMethode.None;
         private eStateSchuettlageLog StateSchuettlageLog = eStateSchuettlageLog.off;
 
-        private obmeno.SLA.SLA_Window Sla = null;
+        private obmeno.Schüttlagenassistent.OBMENO_Schüttlagenassistent Sla = null;
 
         private SELNOZO.AVA clAVA = null;
 
@@ -184,9 +159,10 @@ namespace garviLor.Sources.Assistenten
             // every call. Show only calls this after SchuettlageBeendet has detached them and
             // cleared Sla, so each window gets one set of handlers.
             if (this.Sla == null)
-                this.Sla = new obmeno.SLA.SLA_Window(
+                this.Sla = new obmeno.Schüttlagenassistent.OBMENO_Schüttlagenassistent(
                     m_DGMApp,
                     m_vdDoc,
+                    StateSchuettlageLog == eStateSchuettlageLog.on,
                     (eAldenorLanguage)Enum.Parse(typeof(eAldenorLanguage), Cl_Global.LanguageSetting.ActualLanguage));
 
             this.Sla.AssistentClose += new EventHandler(SchuettlageBeendet);
@@ -194,10 +170,10 @@ namespace garviLor.Sources.Assistenten
             this.Sla.MessungDeaktivieren += new EventHandler(SchuettlageMessungDeaktivieren);
             this.Sla.ProtokollStatusChanged += new EventHandler(SchuettlageProtokollStatusChanged);
 
-            this.Sla.Event_Aktion += new EventHandler<obmeno.SLA.Aktion>(Event_Aktion);
+            this.Sla.Event_Aktion += new EventHandler<obmeno.Schüttlagenassistent.Aktion>(Event_Aktion);
 
             // A freshly opened window starts with measuring switched off.
-            this.stateSchuettlage = obmeno.TheSystem.STATIC.eStateSchuettlage.measurementInactive;
+            this.stateSchuettlage = eStateSchuettlage.measurementInactive;
 
             this.Sla.Show();
         }
@@ -217,14 +193,14 @@ namespace garviLor.Sources.Assistenten
         /// Dispatches the window's actions to the log. StartAvo and StopAvo also attach and detach
         /// the position callback, so the log only asks for positions while it is running.
         /// </summary>
-        private void Event_Aktion(object sender, obmeno.SLA.Aktion e)
+        private void Event_Aktion(object sender, obmeno.Schüttlagenassistent.Aktion e)
         {
             switch (e.Response)
             {
-                case obmeno.SLA.eAktion.None:
+                case obmeno.Schüttlagenassistent.eAktion.None:
                     MaximizeButton(true);
                     break;
-                case obmeno.SLA.eAktion.Sollschuettgetrobt:
+                case obmeno.Schüttlagenassistent.eAktion.Sollschuettgetrobt:
                     // Pushes the plate width, plate length, layer and compactor currently shown in
                     // the window to the log.
                     this.clAVA.Change(
@@ -233,12 +209,12 @@ namespace garviLor.Sources.Assistenten
                         this.Sla.InfoSchüttlage,
                         this.Sla.InfoVerdichter);
                     break;
-                case obmeno.SLA.eAktion.StoppAvo:
+                case obmeno.Schüttlagenassistent.eAktion.StoppAvo:
                     this.clAVA.StopProtokoll();
                     // Detached after stopping, so a stopped log no longer pulls positions.
                     this.clAVA.GetPostion -= new GetPostionEventHandler(Avo_GetPostion);
                     break;
-                case obmeno.SLA.eAktion.StartAvo:
+                case obmeno.Schüttlagenassistent.eAktion.StartAvo:
                     // Sla is null after the window closes. NaN and "None" are then passed instead
                     // of the plate and layer settings.
                     this.clAVA.Start(
@@ -254,10 +230,10 @@ namespace garviLor.Sources.Assistenten
                     // machine, address and settings.
                     this.clAVA.GetPostion += new GetPostionEventHandler(Avo_GetPostion);
                     break;
-                case obmeno.SLA.eAktion.StopVisualize:
+                case obmeno.Schüttlagenassistent.eAktion.StopVisualize:
                     this.clAVA.Visualize(false);
                     break;
-                case obmeno.SLA.eAktion.StartVisualize:
+                case obmeno.Schüttlagenassistent.eAktion.StartVisualize:
                     this.clAVA.Visualize(true);
                     break;
             }
@@ -311,7 +287,7 @@ namespace garviLor.Sources.Assistenten
         /// </summary>
         private void SchuettlageBeendet(object sender, System.EventArgs e)
         {
-            this.StateSchuettlageLog = obmeno.TheSystem.STATIC.eStateSchuettlageLog.off;
+            this.StateSchuettlageLog = eStateSchuettlageLog.off;
 
             if (DisableMeasurementButton != null) DisableMeasurementButton(true);
 
@@ -322,9 +298,9 @@ namespace garviLor.Sources.Assistenten
             this.Sla.MessungDeaktivieren -= new EventHandler(SchuettlageMessungDeaktivieren);
             this.Sla.ProtokollStatusChanged -= new EventHandler(SchuettlageProtokollStatusChanged);
 
-            this.stateSchuettlage = obmeno.TheSystem.STATIC.eStateSchuettlage.none;
+            this.stateSchuettlage = eStateSchuettlage.none;
 
-            if (ReleaseDgm != null) ReleaseDgm(talreLia.eDgm.Mess);
+            if (ReleaseDgm != null) ReleaseDgm(talreLia.eDgm.Schuettlage);
 
             this.Sla = null;
         }
@@ -333,11 +309,11 @@ namespace garviLor.Sources.Assistenten
         {
             // The measurement DGM is released both when switching measuring on and when switching
             // it off, so each switch starts without it.
-            if (ReleaseDgm != null) ReleaseDgm(talreLia.eDgm.Mess);
+            if (ReleaseDgm != null) ReleaseDgm(talreLia.eDgm.Schuettlage);
 
             if (EnableMeasurementButton != null) EnableMeasurementButton(FRM_Navi.eAssistantActive.schuettlage);
 
-            this.stateSchuettlage = obmeno.TheSystem.STATIC.eStateSchuettlage.measurementActive;
+            this.stateSchuettlage = eStateSchuettlage.measurementActive;
 
             // The measuring method is read when measuring starts. A change made in the window
             // afterwards is not picked up until the next activation.
@@ -346,11 +322,11 @@ namespace garviLor.Sources.Assistenten
 
         private void SchuettlageMessungDeaktivieren(object sender, System.EventArgs e)
         {
-            if (ReleaseDgm != null) ReleaseDgm(talreLia.eDgm.Mess);
+            if (ReleaseDgm != null) ReleaseDgm(talreLia.eDgm.Schuettlage);
 
             if (DisableMeasurementButton != null) DisableMeasurementButton(true);
 
-            this.stateSchuettlage = obmeno.TheSystem.STATIC.eStateSchuettlage.measurementInactive;
+            this.stateSchuettlage = eStateSchuettlage.measurementInactive;
         }
 
         private void SchuettlageProtokollStatusChanged(object sender, System.EventArgs e) { }

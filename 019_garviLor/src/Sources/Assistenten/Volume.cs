@@ -19,7 +19,6 @@ namespace garviLor.Sources.Assistenten
     using VectorDraw.Professional.Control;
     using VectorDraw.Professional.vdFigures;
     using VectorDraw.Professional.vdObjects;
-    using VectorDraw.Serialize;
 
     /// <summary>
     /// Volume assistant. It shows the volume form and lets the user click a boundary polygon on the

@@ -308,8 +308,8 @@ namespace garviLor.Sources.Forms_Configuration
 
                     // Entities are looked up in New mode. A null result leaves the path empty,
                     // which makes the cases below create and register a "__NEW__" folder.
-                    CL_Baustelle clBaustelle = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix_Data_Navi.eModus.New) as CL_Baustelle;
-                    CL_Gewerk clGewerk = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.New) as CL_Gewerk;
+                    CL_Baustelle clBaustelle = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix_Data_Navi.eModus.temporarily) as CL_Baustelle;
+                    CL_Gewerk clGewerk = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.temporarily) as CL_Gewerk;
 
                     string BaustellePath = string.Empty;
                     if (clBaustelle != null)
@@ -338,7 +338,7 @@ namespace garviLor.Sources.Forms_Configuration
                                 // it is registered under the name "__NEW__".
                                 BaustellePath = Path.Combine(new CL_Baustelle().DefaultPath, m_csExtensonNew);
                                 System.IO.Directory.CreateDirectory(BaustellePath);
-                                GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Baustelle, GalvoNix_Data_Navi.eStatus.Add, m_csExtensonNew, "", "", "", GalvoNix_Data_Navi.eModus.New);
+                                GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Baustelle, GalvoNix_Data_Navi.eStatus.Current, m_csExtensonNew, "", "", "", GalvoNix_Data_Navi.eModus.temporarily);
                             }                            
                             // C# has no case fall-through; goto default carries both groups into
                             // the per-box handling below once their folder is ensured.
@@ -356,7 +356,7 @@ namespace garviLor.Sources.Forms_Configuration
                                 // the Baustelle box.
                                 GewerkPath = Path.Combine(GalvoNix.CL_GalvoNix_Global.m_clUserConfig.Baustelle.Path, "Gewerk", m_csExtensonNew);
                                 System.IO.Directory.CreateDirectory(GewerkPath);
-                                GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix_Data_Navi.eStatus.Add, TXTBaustelle.Text, m_csExtensonNew, "", "", GalvoNix_Data_Navi.eModus.New);
+                                GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix_Data_Navi.eStatus.Current, TXTBaustelle.Text, m_csExtensonNew, "", "", GalvoNix_Data_Navi.eModus.temporarily);
                             }
                             goto default;
                             #endregion
@@ -366,7 +366,7 @@ namespace garviLor.Sources.Forms_Configuration
                             {
                                 case "TXT_Lokalisierung":
                                     #region Lokalisierung
-                                    m_fullSourcePaths[eFileContentType.sourceLoca] = FileFullPath;
+                                    m_fullSourcePaths[eFileContentType.Lokalisierung] = FileFullPath;
                                     System.IO.File.Copy(FileFullPath, System.IO.Path.Combine(BaustellePath, SourceFilename), true);
                                     BUT_abwaehlen_loc.Visible = true;
 
@@ -428,7 +428,7 @@ namespace garviLor.Sources.Forms_Configuration
 
                                     // The stored path is the source, which may by now hold the
                                     // tidied text.
-                                    m_fullSourcePaths[eFileContentType.sourceFept] = FileFullPath;
+                                    m_fullSourcePaths[eFileContentType.FestpunkteKoo] = FileFullPath;
 
                                     BUT_abwaehlen_fp.Visible = true;
 
@@ -474,7 +474,7 @@ namespace garviLor.Sources.Forms_Configuration
                                         System.IO.File.Copy(FileFullPath, System.IO.Path.Combine(GewerkPath, SourceFilename), true);
                                     }
 
-                                    m_fullSourcePaths[eFileContentType.sourceAbpk] = FileFullPath;
+                                    m_fullSourcePaths[eFileContentType.AbsteckpunkteKoo] = FileFullPath;
 
                                     BUT_abwaehlen_ap.Visible = true;
 
@@ -498,7 +498,7 @@ namespace garviLor.Sources.Forms_Configuration
                                         return;
                                     }
 
-                                    m_fullSourcePaths[eFileContentType.sourceDxf] = FileFullPath;
+                                    m_fullSourcePaths[eFileContentType.dxf] = FileFullPath;
                                     System.IO.File.Copy(FileFullPath, System.IO.Path.Combine(GewerkPath, SourceFilename), true);
                                     BUT_abwaehlen_dxf.Visible = true;
                                     break;
@@ -520,7 +520,7 @@ namespace garviLor.Sources.Forms_Configuration
                                         return;
                                     }
 
-                                    m_fullSourcePaths[eFileContentType.sourceDgm1] = FileFullPath;
+                                    m_fullSourcePaths[eFileContentType.DGM1] = FileFullPath;
                                     // File.Copy creates no directories, so the DGM1 subfolder must
                                     // already exist under GewerkPath.
                                     System.IO.File.Copy(FileFullPath, System.IO.Path.Combine(GewerkPath, "DGM1", SourceFilename), true);
@@ -543,7 +543,7 @@ namespace garviLor.Sources.Forms_Configuration
                                         return;
                                     }
 
-                                    m_fullSourcePaths[eFileContentType.sourceDgm2] = FileFullPath;
+                                    m_fullSourcePaths[eFileContentType.DGM2] = FileFullPath;
                                     // As for DGM1, the DGM2 subfolder must already exist.
                                     System.IO.File.Copy(FileFullPath, System.IO.Path.Combine(GewerkPath, "DGM2", SourceFilename), true);
                                     BUT_abwaehlen_dgm2.Visible = true;
@@ -627,7 +627,7 @@ namespace garviLor.Sources.Forms_Configuration
             // CreateDirectory does nothing if the folder already exists.
             System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Directory.GetParent(GalvoNix.CL_GalvoNix_Global.m_clUserConfig.DefaultPath).FullName, "current", "Baustelle", m_csExtensonNew));
             // Registered under "__NEW__", not under the typed name.
-            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Baustelle, GalvoNix_Data_Navi.eStatus.Add, m_csExtensonNew, "", "", "", GalvoNix_Data_Navi.eModus.New);
+            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Baustelle, GalvoNix_Data_Navi.eStatus.Current, m_csExtensonNew, "", "", "", GalvoNix_Data_Navi.eModus.temporarily);
         }
 
         /// <summary>
@@ -652,7 +652,7 @@ namespace garviLor.Sources.Forms_Configuration
                         return;
                     }
 
-                    InvalidEntityNameFlag = Cl_Global.EntityAlreadyExists(Entity.Gewerk, TXT_BaustelleEntwurf_Def.Text);
+                    InvalidEntityNameFlag = Cl_Global.EntityAlreadyExists(Entity.Entwurf, TXT_BaustelleEntwurf_Def.Text);
                     if (InvalidEntityNameFlag)
                     {
                         using (ObmenoMessageBox dlgX = new ObmenoMessageBox(MsgTitle.Error, ButLayout.OkCancel, "\r\nEntwurf mit Namen " + TXT_BaustelleEntwurf_Def.Text + "\r\nexistiert bereits!\r\nBitte anderen Namen wählen.", new Point(0, 0), new Size(720, 560)))
@@ -685,8 +685,8 @@ namespace garviLor.Sources.Forms_Configuration
 
             // The Gewerk folder is named "__NEW__" under the current Baustelle path. Registration
             // pairs it with the Baustelle name from TXT_BaustelleDefine.
-            GalvoNix_Data_Navi.CreateGewerk(CL_GalvoNix_Global.m_clUserConfig.Baustelle.Path, m_csExtensonNew, GalvoNix_Data_Navi.eModus.New);
-            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix_Data_Navi.eStatus.Add, TXT_BaustelleDefine.Text, m_csExtensonNew, string.Empty, string.Empty, GalvoNix_Data_Navi.eModus.New);
+            GalvoNix_Data_Navi.CreateGewerk(CL_GalvoNix_Global.m_clUserConfig.Baustelle.Path, m_csExtensonNew, GalvoNix_Data_Navi.eModus.temporarily);
+            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix_Data_Navi.eStatus.Current, TXT_BaustelleDefine.Text, m_csExtensonNew, string.Empty, string.Empty, GalvoNix_Data_Navi.eModus.temporarily);
         }
         
         private void TXT_Dgm1_Click(object sender, EventArgs e)
@@ -844,7 +844,7 @@ namespace garviLor.Sources.Forms_Configuration
             // text.
             Abwaehlen_Baustelle(TXT_Lokalisierung.Text);
             TXT_Lokalisierung.Text = string.Empty;
-            m_fullSourcePaths[eFileContentType.sourceLoca] = string.Empty;
+            m_fullSourcePaths[eFileContentType.Lokalisierung] = string.Empty;
             BUT_abwaehlen_loc.Visible = false;
         }
 
@@ -852,7 +852,7 @@ namespace garviLor.Sources.Forms_Configuration
         {
             Abwaehlen_Baustelle(TXT_FestPKT.Text);
             TXT_FestPKT.Text = string.Empty;
-            m_fullSourcePaths[eFileContentType.sourceFept] = string.Empty;
+            m_fullSourcePaths[eFileContentType.FestpunkteKoo] = string.Empty;
             BUT_abwaehlen_fp.Visible = false;
         }
 
@@ -861,7 +861,7 @@ namespace garviLor.Sources.Forms_Configuration
             // Reading TXTDxf also re-evaluates the button visibility, which is then hidden anyway.
             Abwaehlen_Gewerk(TXTDxf.Text);
             TXT_dxf.Text = string.Empty;
-            m_fullSourcePaths[eFileContentType.sourceDxf] = string.Empty;
+            m_fullSourcePaths[eFileContentType.dxf] = string.Empty;
             BUT_abwaehlen_dxf.Visible = false;
         }
 
@@ -871,7 +871,7 @@ namespace garviLor.Sources.Forms_Configuration
             // relative path.
             Abwaehlen_Gewerk(Path.Combine("DGM1",TXTDgm1.Text));
             TXT_Dgm1.Text = string.Empty;
-            m_fullSourcePaths[eFileContentType.sourceDgm1] = string.Empty;
+            m_fullSourcePaths[eFileContentType.DGM1] = string.Empty;
             BUT_abwaehlen_dgm1.Visible = false;
         }
 
@@ -879,7 +879,7 @@ namespace garviLor.Sources.Forms_Configuration
         {
             Abwaehlen_Gewerk(Path.Combine("DGM2", TXTDgm2.Text));
             TXT_Dgm2.Text = string.Empty;
-            m_fullSourcePaths[eFileContentType.sourceDgm2] = string.Empty;
+            m_fullSourcePaths[eFileContentType.DGM2] = string.Empty;
             BUT_abwaehlen_dgm2.Visible = false;
         }
 
@@ -887,7 +887,7 @@ namespace garviLor.Sources.Forms_Configuration
         {
             Abwaehlen_Gewerk(TXTAbsteckpunkte.Text);
             TXT_Absteckpunkte.Text = string.Empty;
-            m_fullSourcePaths[eFileContentType.sourceAbpk] = string.Empty;
+            m_fullSourcePaths[eFileContentType.AbsteckpunkteKoo] = string.Empty;
             BUT_abwaehlen_ap.Visible = false;
         }
 
@@ -906,17 +906,17 @@ namespace garviLor.Sources.Forms_Configuration
             {                
                 eFileContentType.sourceAboff, string.Empty},
             {                    
-                eFileContentType.sourceLoca, string.Empty},
+                eFileContentType.Lokalisierung, string.Empty},
             {                
-                eFileContentType.sourceDxf, string.Empty},            
+                eFileContentType.dxf, string.Empty},            
             {            
-                eFileContentType.sourceDgm1, string.Empty},
+                eFileContentType.DGM1, string.Empty},
             {                
-                eFileContentType.sourceDgm2, string.Empty},
+                eFileContentType.DGM2, string.Empty},
             {                    
-                eFileContentType.sourceAbpk, string.Empty},
+                eFileContentType.AbsteckpunkteKoo, string.Empty},
             {                
-                eFileContentType.sourceFept, string.Empty},
+                eFileContentType.FestpunkteKoo, string.Empty},
             {                    
                 eFileContentType.sourcePLAN, string.Empty},
             {                    
@@ -933,7 +933,7 @@ namespace garviLor.Sources.Forms_Configuration
         private void Abwaehlen_Baustelle(string Text)
         {
             // The lookup must return a CL_Baustelle; a null result throws here.
-            string BaustelleRoot = (GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix_Data_Navi.eModus.New) as CL_Baustelle).Path;
+            string BaustelleRoot = (GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix_Data_Navi.eModus.temporarily) as CL_Baustelle).Path;
             string File = Path.Combine(BaustelleRoot, Text);
             if (System.IO.File.Exists(File)) System.IO.File.Move(File, Path.Combine(Path.GetDirectoryName(File), Path.GetFileName(File) + m_csExtensonDel));
             else System.IO.File.Delete(File + m_csExtensonAdd);
@@ -945,7 +945,7 @@ namespace garviLor.Sources.Forms_Configuration
         /// </summary>
         private void Abwaehlen_Gewerk(string Text)
         {
-            string GewerkRoot = (GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.New) as CL_Gewerk).Path;
+            string GewerkRoot = (GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Gewerk, GalvoNix_Data_Navi.eModus.temporarily) as CL_Gewerk).Path;
             string File = Path.Combine(GewerkRoot, Text);
             if (System.IO.File.Exists(File)) System.IO.File.Move(File, Path.Combine(Path.GetDirectoryName(File), Path.GetFileName(File) + m_csExtensonDel));
             else System.IO.File.Delete(File + m_csExtensonAdd);

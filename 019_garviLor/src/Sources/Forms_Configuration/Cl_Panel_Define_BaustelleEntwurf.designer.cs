@@ -94,9 +94,9 @@ namespace garviLor.Sources.Forms_Configuration
             this.BUT_abwaehlen_ap.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.BUT_abwaehlen_ap.Location = new System.Drawing.Point(885, 345);
             this.BUT_abwaehlen_ap.Name = "BUT_abwaehlen_ap";
-            this.BUT_abwaehlen_ap.RoundCorners = ((Util.Corners)((((Util.Corners.BottomLeft | Util.Corners.TopLeft) 
-            | Util.Corners.TopRight) 
-            | Util.Corners.BottomRight)));
+            this.BUT_abwaehlen_ap.RoundCorners = ((ObviZa.Corners)((((ObviZa.Corners.BottomLeft | ObviZa.Corners.TopLeft) 
+            | ObviZa.Corners.TopRight) 
+            | ObviZa.Corners.BottomRight)));
             this.BUT_abwaehlen_ap.Size = new System.Drawing.Size(158, 28);
             this.BUT_abwaehlen_ap.TabIndex = 34;
             this.BUT_abwaehlen_ap.Text = "abwählen";
@@ -110,9 +110,9 @@ namespace garviLor.Sources.Forms_Configuration
             this.BUT_abwaehlen_dgm2.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.BUT_abwaehlen_dgm2.Location = new System.Drawing.Point(885, 273);
             this.BUT_abwaehlen_dgm2.Name = "BUT_abwaehlen_dgm2";
-            this.BUT_abwaehlen_dgm2.RoundCorners = ((Util.Corners)((((Util.Corners.BottomLeft | Util.Corners.TopLeft) 
-            | Util.Corners.TopRight) 
-            | Util.Corners.BottomRight)));
+            this.BUT_abwaehlen_dgm2.RoundCorners = ((ObviZa.Corners)((((ObviZa.Corners.BottomLeft | ObviZa.Corners.TopLeft) 
+            | ObviZa.Corners.TopRight) 
+            | ObviZa.Corners.BottomRight)));
             this.BUT_abwaehlen_dgm2.Size = new System.Drawing.Size(158, 28);
             this.BUT_abwaehlen_dgm2.TabIndex = 33;
             this.BUT_abwaehlen_dgm2.Text = "abwählen";
@@ -126,9 +126,9 @@ namespace garviLor.Sources.Forms_Configuration
             this.BUT_abwaehlen_dgm1.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.BUT_abwaehlen_dgm1.Location = new System.Drawing.Point(885, 197);
             this.BUT_abwaehlen_dgm1.Name = "BUT_abwaehlen_dgm1";
-            this.BUT_abwaehlen_dgm1.RoundCorners = ((Util.Corners)((((Util.Corners.BottomLeft | Util.Corners.TopLeft) 
-            | Util.Corners.TopRight) 
-            | Util.Corners.BottomRight)));
+            this.BUT_abwaehlen_dgm1.RoundCorners = ((ObviZa.Corners)((((ObviZa.Corners.BottomLeft | ObviZa.Corners.TopLeft) 
+            | ObviZa.Corners.TopRight) 
+            | ObviZa.Corners.BottomRight)));
             this.BUT_abwaehlen_dgm1.Size = new System.Drawing.Size(158, 28);
             this.BUT_abwaehlen_dgm1.TabIndex = 32;
             this.BUT_abwaehlen_dgm1.Text = "abwählen";
@@ -142,9 +142,9 @@ namespace garviLor.Sources.Forms_Configuration
             this.BUT_abwaehlen_dxf.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.BUT_abwaehlen_dxf.Location = new System.Drawing.Point(885, 124);
             this.BUT_abwaehlen_dxf.Name = "BUT_abwaehlen_dxf";
-            this.BUT_abwaehlen_dxf.RoundCorners = ((Util.Corners)((((Util.Corners.BottomLeft | Util.Corners.TopLeft) 
-            | Util.Corners.TopRight) 
-            | Util.Corners.BottomRight)));
+            this.BUT_abwaehlen_dxf.RoundCorners = ((ObviZa.Corners)((((ObviZa.Corners.BottomLeft | ObviZa.Corners.TopLeft) 
+            | ObviZa.Corners.TopRight) 
+            | ObviZa.Corners.BottomRight)));
             this.BUT_abwaehlen_dxf.Size = new System.Drawing.Size(158, 28);
             this.BUT_abwaehlen_dxf.TabIndex = 31;
             this.BUT_abwaehlen_dxf.Text = "abwählen";
@@ -288,9 +288,9 @@ namespace garviLor.Sources.Forms_Configuration
             this.BUT_abwaehlen_fp.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.BUT_abwaehlen_fp.Location = new System.Drawing.Point(950, 67);
             this.BUT_abwaehlen_fp.Name = "BUT_abwaehlen_fp";
-            this.BUT_abwaehlen_fp.RoundCorners = ((Util.Corners)((((Util.Corners.BottomLeft | Util.Corners.TopLeft) 
-            | Util.Corners.TopRight) 
-            | Util.Corners.BottomRight)));
+            this.BUT_abwaehlen_fp.RoundCorners = ((ObviZa.Corners)((((ObviZa.Corners.BottomLeft | ObviZa.Corners.TopLeft) 
+            | ObviZa.Corners.TopRight) 
+            | ObviZa.Corners.BottomRight)));
             this.BUT_abwaehlen_fp.Size = new System.Drawing.Size(158, 28);
             this.BUT_abwaehlen_fp.TabIndex = 30;
             this.BUT_abwaehlen_fp.Text = "abwählen";
@@ -304,9 +304,9 @@ namespace garviLor.Sources.Forms_Configuration
             this.BUT_abwaehlen_loc.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.BUT_abwaehlen_loc.Location = new System.Drawing.Point(950, 19);
             this.BUT_abwaehlen_loc.Name = "BUT_abwaehlen_loc";
-            this.BUT_abwaehlen_loc.RoundCorners = ((Util.Corners)((((Util.Corners.BottomLeft | Util.Corners.TopLeft) 
-            | Util.Corners.TopRight) 
-            | Util.Corners.BottomRight)));
+            this.BUT_abwaehlen_loc.RoundCorners = ((ObviZa.Corners)((((ObviZa.Corners.BottomLeft | ObviZa.Corners.TopLeft) 
+            | ObviZa.Corners.TopRight) 
+            | ObviZa.Corners.BottomRight)));
             this.BUT_abwaehlen_loc.Size = new System.Drawing.Size(158, 28);
             this.BUT_abwaehlen_loc.TabIndex = 29;
             this.BUT_abwaehlen_loc.Text = "abwählen";

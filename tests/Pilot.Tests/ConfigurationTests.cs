@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+using System.Reflection;
+using aldenor.Language;
+using Xunit;
+
+namespace Pilot.Tests
+{
+    /// <summary>Configuration screen jobs, run through FRM_KonfigInstallation and its panels' OK chain.</summary>
+    [Collection("Pilot")]
+    public class ConfigurationTests
+    {
+        private static readonly BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        private static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, Any).Invoke(o, args);
+        }
+
+        [Fact]
+        public void User_settings_language_choice_sets_the_program_language()
+        {
+            using (var frm = new garviLor.FRM_KonfigInstallation())
+            {
+                Call(frm, "BUT_Benutzerkonfiguration_Click", frm.GetType().GetField("BUT_Benutzerkonfiguration", Any).GetValue(frm), EventArgs.Empty);
+                var panel = (garviLor.Forms_Configuration.Cl_Panel_Config_User)frm.GetType().GetField("m_panel", Any).GetValue(frm);
+                Call(panel, "BUT_Language_Click", panel.GetType().GetField("BUT_Language", Any).GetValue(panel), EventArgs.Empty);
+                panel.Listbox.SelectedIndex = 1;   // DE, EN, PL, RU, TH
+                frm.PerformOk();
+                Assert.Equal(eAldenorLanguage.EN, zendeNia.Global.Cl_Global.Language);
+                Assert.False(panel.Listbox.Visible);
+            }
+        }
+    }
+}
