@@ -112,6 +112,7 @@ namespace garviLor {
             Cl_Global.InitApplication( true );
 
             Util.MyClickController.start();
+            EvviVel.EvviVel.Initialize();
 
             // warten, damit der SplashScreenService gestartet sein kann und der SplashScreenClient mit dem Registry-Mechanismus 
             // die Verbindung zu ihm aufbauen kann
