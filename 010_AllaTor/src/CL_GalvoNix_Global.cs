@@ -4,7 +4,7 @@ using obmeno.PaL;
 using System.Reflection;
 using System.IO;
 
-namespace AllaTor
+namespace GalvoNix
 {
     /// <summary>
     /// Process-wide shared state with no locking. m_clUserConfig stays null until assigned, and

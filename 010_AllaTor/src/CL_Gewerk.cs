@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace AllaTor
+namespace GalvoNix
 {
     /// <summary>
     ///     OBMENO-Gewerk savety class 

@@ -1,6 +1,6 @@
 using System;
 
-namespace AllaTor
+namespace GalvoNix
 {
     public class CL_Stab
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 
-namespace AllaTor
+namespace GalvoNix
 {
     /// <summary>
     /// Holds the last working setup of site, trade, rover and rod, stored as one XML file. Every
@@ -16,6 +16,11 @@ namespace AllaTor
         public CL_Gewerk Gewerk { get; set; }
         public CL_Rover Rover { get; set; }
         public CL_Stab Stab { get; set; }
+        /// <summary>true: the licence is checked by the licence server, else by the local licence.</summary>
+        public bool LizenzServer { get; set; }
+        public int Client { get; set; }
+        public string Json_IP_Adresse { get; set; }
+        public int Json_IP_Port { get; set; }
 
         public CL_UserConfig()
         {
@@ -26,6 +31,8 @@ namespace AllaTor
             Gewerk = new CL_Gewerk();
             Rover = new CL_Rover();
             Stab = new CL_Stab();
+            Json_IP_Adresse = "127.0.0.1";
+            Json_IP_Port = 10040;
         }
 
         public string DefaultPath
@@ -49,6 +56,10 @@ namespace AllaTor
             clConfig.Gewerk = Gewerk.Clone();
             clConfig.Rover = Rover.Clone();
             clConfig.Stab = Stab.Clone();
+            clConfig.LizenzServer = LizenzServer;
+            clConfig.Client = Client;
+            clConfig.Json_IP_Adresse = Json_IP_Adresse;
+            clConfig.Json_IP_Port = Json_IP_Port;
 
             return clConfig;
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 
-namespace AllaTor
+namespace GalvoNix
 {
     /// <summary>
     /// Class for all connection parameters e.g. Connection_Data Struct
@@ -18,6 +18,9 @@ namespace AllaTor
             public ConnectionMode connMode;
             public string ipAddress;
             public int    ipPort;
+            public int    ipPortCanbus;
+            public bool   modbus;
+            public bool   canbus;
             public string comPort;
             public int    baudrate;
             public bool   corrDataService;
@@ -28,6 +31,7 @@ namespace AllaTor
         { 
             ConnSerial,
             ConnTcp,
+            ConnNmea,
             ConnFile,
             None
         }  
@@ -98,6 +102,11 @@ namespace AllaTor
             : this()
         {
             m_ConnectionData = new Connection_Data() { comPort = comport, ipAddress = ip, ipPort = port, connMode = mode, baudrate = baud, corrDataService=false, joystick = joy };
+        }
+        public Cl_Connection(Cl_Connection.ConnectionMode mode, String ip, int port, int portCanbus, String comport, int baud, Boolean joy, Boolean modbus, Boolean canbus)
+            : this()
+        {
+            m_ConnectionData = new Connection_Data() { comPort = comport, ipAddress = ip, ipPort = port, ipPortCanbus = portCanbus, connMode = mode, baudrate = baud, joystick = joy, modbus = modbus, canbus = canbus };
         }
         #endregion
 
