@@ -294,7 +294,7 @@ namespace garviLor {
                     {
                         success = GalvoNix_Data_Navi.SetEntityObject(
                             GalvoNix.GalvoNix_Data_Navi.eEntity.Bagger,
-                            GalvoNix.GalvoNix_Data_Navi.eStatus.None,
+                            GalvoNix.GalvoNix_Data_Navi.eStatus.Current,
                             string.Empty, string.Empty,
                             LISTBOX_Edit.CurSelection,
                             string.Empty,

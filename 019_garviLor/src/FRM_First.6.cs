@@ -292,7 +292,7 @@ namespace garviLor
               cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.DGM1],
               cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.DGM2],
               cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.dxf],
-              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.PointsAndLines],
+              cl_Panel_Define_BaustelleEntwurf.FullSourcePaths[GalvoNix.eFileContentType.sourcePLAN],
               GalvoNix_Data_Navi.eModus.permanently);
 
             GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Gewerk, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, this.baustelleNew.Name, this.cl_Panel_Define_BaustelleEntwurf.TXTBaustelleEntwurf.Text, string.Empty, string.Empty, GalvoNix_Data_Navi.eModus.permanently);

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using aldenor.Language;
 using Xunit;
 
@@ -30,6 +32,23 @@ namespace Pilot.Tests
                 Assert.Equal(eAldenorLanguage.EN, zendeNia.Global.Cl_Global.Language);
                 Assert.False(panel.Listbox.Visible);
             }
+        }
+
+        [Fact]
+        public void Gnss_antenna_measurement_opens_the_measurement_for_the_chosen_antenna_layout()
+        {
+            // Shown forms are hidden, not disposed, at the end: Mono's X11 queue may still refer to them.
+            var frm = new garviLor.FRM_Gnss_Messung();
+            frm.Show();
+            var item = (Control)frm.GetType().GetField("cl_DefinedUndefined5", Any).GetValue(frm);
+            Call(item.Controls[0], "OnClick", EventArgs.Empty);   // the user taps the entry's text
+            var ok = (Button)frm.GetType().GetField("m_BUT_OK", Any).GetValue(frm);
+            Assert.True(ok.Visible);
+            ok.PerformClick();
+            var antennas = Application.OpenForms.OfType<garviLor.FRM_Gnss_Antennas>().Single();
+            Assert.Equal(garviLor.e_MessungsTyp.gps_2_4.ToString(), antennas.Text);
+            antennas.Hide();
+            frm.Hide();
         }
     }
 }

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -16,6 +19,132 @@ namespace Pilot.Tests
         private static readonly BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
         private static object Field(object o, string name) { return o.GetType().GetField(name, Any).GetValue(o); }
+        private static object Call(object o, string name, params object[] args) { return o.GetType().GetMethod(name, Any).Invoke(o, args); }
+
+        /// <summary>Clicks a start-screen button, picks an entry in the list it opens and confirms with OK.</summary>
+        private static void Pick(garviLor.FRM_First frm, string button, string entry)
+        {
+            Call(frm, button + "_Click", Field(frm, button), EventArgs.Empty);
+            var list = (jaltaVan.garviLorListBox_Edit)Field(frm, "LISTBOX_Edit");
+            list.SelectedString = entry;
+            list.PerformOk();
+        }
+
+        /// <summary>Makes site C (kept apart from the fixture's A and B) the current one.</summary>
+        private static GalvoNix.CL_Baustelle SiteC()
+        {
+            Directory.CreateDirectory(Path.Combine("current", "Baustelle", "C", "Gewerk"));
+            GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Baustelle, GalvoNix.GalvoNix_Data_Navi.eStatus.Current,
+                "C", "", "", "", GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
+            return GalvoNix.CL_GalvoNix_Global.m_clUserConfig.Baustelle;
+        }
+
+        /// <summary>An excavator M with bucket L1 in the data tree.</summary>
+        private static string Machine()
+        {
+            string dir = Path.GetFullPath(Path.Combine("current", "Maschine", "Bagger", "M"));
+            Directory.CreateDirectory(Path.Combine(dir, "Löffel", "L1"));
+            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_MachineAttributes>.SerializeXmlFile(Path.Combine(dir, "attributes.xml"),
+                new GalvoNix.CL_MachineAttributes { Name = "M", Typ = GalvoNix.MaschinenTyp.Kettenbagger });
+            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Connections>.SerializeXmlFile(Path.Combine(dir, "connections.xml"),
+                new GalvoNix.CL_Connections { ReceiverConnection = new GalvoNix.Cl_Connection(), SensorConnection = new GalvoNix.Cl_Connection() });
+            return dir;
+        }
+
+        /// <summary>Answers the next file dialog (DalteDex.Transfer) as a user would: picks the file and presses OK.</summary>
+        private static void PickFileInNextDialog(string file)
+        {
+            EventHandler pick = null;
+            pick = delegate
+            {
+                var dlg = Application.OpenForms.OfType<DalteDex.Transfer>().FirstOrDefault();
+                if (dlg == null) return;
+                Application.Idle -= pick;
+                ((Label)Field(dlg, "LBL_Path")).Text = Path.GetDirectoryName(file);
+                ((TextBox)Field(dlg, "TXT_Dateiname")).Text = Path.GetFileName(file);
+                Call(dlg, "BTN_OK_Click", null, EventArgs.Empty);
+            };
+            Application.Idle += pick;
+        }
+
+        [Fact]
+        public void A_new_design_gets_the_picked_stakeout_file_copied_and_imported()
+        {
+            string csv = Path.Combine(Path.GetFullPath("import"), "p.csv");
+            Directory.CreateDirectory(Path.GetDirectoryName(csv));
+            File.WriteAllText(csv, "P1,100.5,200.25,300.0\r\nP2,101.5,201.25,301.0\r\n");
+            var site = SiteC();
+            using (var frm = new garviLor.FRM_First())
+            {
+                frm.GetType().GetField("baustelleNew", Any).SetValue(frm, site);
+                Call(frm, "BUT_Entwurf_Click", Field(frm, "BUT_Entwurf"), EventArgs.Empty);
+                Call(frm, "ListBox_New_Click", null, EventArgs.Empty);
+                var panel = (garviLor.Sources.Forms_Configuration.Cl_Panel_Define_BaustelleEntwurf)Field(frm, "cl_Panel_Define_BaustelleEntwurf");
+                panel.TXTBaustelleEntwurf.Text = "N";   // as typed on the keyboard
+                PickFileInNextDialog(csv);
+                Call(panel, "TXT_Absteckpunkte_Click", null, EventArgs.Empty);
+                panel.PerformOk();
+
+                Assert.Equal("N", ((Label)Field(frm, "LBL_Entwurf")).Text);
+                Assert.True(File.Exists(Path.Combine(site.Path, "Gewerk", "N", "p.koo")));
+            }
+        }
+
+        [Fact]
+        public void Picking_a_design_sets_it_and_remembers_it_for_the_site()
+        {
+            using (var frm = new garviLor.FRM_First())
+            {
+                var site = SiteC();
+                Directory.CreateDirectory(Path.Combine(site.Path, "Gewerk", "E"));
+                frm.GetType().GetField("baustelleNew", Any).SetValue(frm, site);
+                Pick(frm, "BUT_Entwurf", "E");
+
+                Assert.Equal("E", GalvoNix.CL_GalvoNix_Global.m_clUserConfig.Gewerk.Name);
+                Assert.Equal("E", ((Label)Field(frm, "LBL_Entwurf")).Text);
+                Assert.Equal("E", ((Dictionary<string, string>)Field(frm, "BaustelleEntwurfCache"))[site.Name]);
+            }
+        }
+
+        [Fact]
+        public void Picking_a_machine_takes_its_first_bucket_and_picking_a_bucket_replaces_it()
+        {
+            string dir = Machine();
+            using (var frm = new garviLor.FRM_First())
+            {
+                Pick(frm, "BUT_Maschine", "M");
+                Assert.Equal("M", zendeNia.Global.Cl_Global.MachineUserConfig.Machine.Name);
+                Assert.Equal("L1", ((Label)Field(frm, "LBL_Löffel")).Text);
+
+                Directory.CreateDirectory(Path.Combine(dir, "Löffel", "L2"));
+                Pick(frm, "BUT_Löffel", "L2");
+                Assert.Equal("L2", zendeNia.Global.Cl_Global.MachineUserConfig.Loeffel.Name);
+                Assert.Equal("L2", ((Label)Field(frm, "LBL_Löffel")).Text);
+            }
+        }
+
+        [Fact]
+        public void Editing_a_machines_connections_saves_them_into_its_connections_file()
+        {
+            Machine();
+            using (var frm = new garviLor.FRM_First())
+            {
+                Call(frm, "BUT_Maschine_Click", Field(frm, "BUT_Maschine"), EventArgs.Empty);
+                var list = (jaltaVan.garviLorListBox_Edit)Field(frm, "LISTBOX_Edit");
+                list.SelectedString = "M";
+                Call(frm, "ListBox_Details_Click", list.DetailsButton, EventArgs.Empty);
+                var panel = (garviLor.Sources.Forms_Configuration.Cl_Panel_Connections)Field(frm, "cl_Panel_Connections1");
+                var grid = (DataGridView)panel.Controls[0];
+                grid.Rows[0].Cells[2].Value = "127.0.0.1";
+                grid.Rows[0].Cells[3].Value = "5017";
+                panel.PerformOk();
+
+                string file = Path.Combine(((GalvoNix.CL_Machine)Field(frm, "machineNewSelected")).Path, "connections.xml");
+                var saved = obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Connections>.DeserializeXMLFile(file);
+                Assert.Equal(5017, saved.ReceiverConnection.ConnectionData.ipPort);
+                Assert.True(((Button)Field(frm, "BUT_Baustelle")).Enabled);
+            }
+        }
 
         [Fact]
         public void Picking_a_site_sets_it_and_its_first_design()

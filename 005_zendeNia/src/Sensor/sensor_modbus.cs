@@ -66,7 +66,19 @@ namespace zendeNia.Sensor
 				{eSensor.RotatorSchwenksensor            , "RotatorSchwenksensor"          } , // 18
 				{eSensor.Notdefined19                    , "Notdefined19"                  } , // 19
 				{eSensor.Mastsensor                      , "Mastsensor"                    } , // 20
-				{eSensor.Stiel2sensor                    , "Stiel2sensor"                  }   // 21
+				{eSensor.Stiel2sensor                    , "Stiel2sensor"                  } , // 21
+				{eSensor.Hub                             , "Hub"                            } , // 22
+				{eSensor.Neigung                         , "Neigung"                        } , // 23
+				{eSensor.IDW_VERLAENGERUNG               , "IDW_VERLAENGERUNG"              } , // 24
+				{eSensor.IDW_AUSGANG_VERSTELL            , "IDW_AUSGANG_VERSTELL"           } , // 25
+				{eSensor.IDW_AUSGANG_SCHWENKE            , "IDW_AUSGANG_SCHWENKE"           } , // 26
+				{eSensor.IDW_AUSGANG_AUSLEGER            , "IDW_AUSGANG_AUSLEGER"           } , // 27
+				{eSensor.IDW_AUSGANG_STIEL               , "IDW_AUSGANG_STIEL"              } , // 28
+				{eSensor.IDW_CYL_STATUS                  , "IDW_CYL_STATUS"                 } , // 29
+				{eSensor.IDW_VEL_AUSGAUNG                , "IDW_VEL_AUSGAUNG"               } , // 30
+				{eSensor.IDW_SCHILD                      , "IDW_SCHILD"                     } , // 31
+				{eSensor.IDW_VERSTELLAUSLEGER            , "IDW_VERSTELLAUSLEGER"           } , // 32
+				{eSensor.IDW_AUSGANG_S_AUSLEG            , "IDW_AUSGANG_S_AUSLEG"           }   // 33
 			};
 			
 		public CL_Sensor_Modbus(){}
