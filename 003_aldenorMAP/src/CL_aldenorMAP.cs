@@ -214,8 +214,8 @@ namespace aldenor.MAP
         /// Both matrices are set by unshown code before the BKS drawing routines run. Those
         /// routines dereference them without a check.
         /// </summary>
-        internal Matrix m_UcsToWcsMat;    		// Transformationsmatrix
-        internal Matrix m_WcsToUcsMat;    		// Transformationsmatrix
+        internal VectorDraw.Geometry.Matrix m_UcsToWcsMat;    		// Transformationsmatrix
+        internal VectorDraw.Geometry.Matrix m_WcsToUcsMat;    		// Transformationsmatrix
 
         /// <summary>
         /// Loads defaults, line/text style tables and paper formats from the user ini path through

@@ -7,13 +7,8 @@ using System.IO;
 
 using aldenor.Tools;
 
-using VectorDraw.Professional.Actions;
 using VectorDraw.Professional.ActionUtilities;
-using VectorDraw.Professional.ControlObjects;
-using VectorDraw.Professional.dlgSaveOptions;
 using VectorDraw.Professional.Dialogs;
-using VectorDraw.Professional.ToolTips;
-using VectorDraw.Professional.dlgAboutBox;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdObjects;

@@ -6,12 +6,8 @@ using System.Globalization;
 using System.Resources;
 using System.IO;
 
-using VectorDraw.Professional.Actions;
 using VectorDraw.Professional.ActionUtilities;
-using VectorDraw.Professional.ControlObjects;
 using VectorDraw.Professional.Dialogs;
-using VectorDraw.Professional.ToolTips;
-using VectorDraw.Professional.dlgAboutBox;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.vdCollections;
 using VectorDraw.Professional.vdObjects;

@@ -50,7 +50,7 @@ namespace garviLor
                 Activate();
                 
                 #region ManualMeasurement & GPS
-                // LotfussAntenne passed the outer check but is left out here, so that type never
+                // LotfussAntenna passed the outer check but is left out here, so that type never
                 // disconnects or connects a receiver and goes straight to the sensor handling
                 // below.
                 if (new List<GalvoNix_Data_Navi.eEntity>()
@@ -168,7 +168,7 @@ namespace garviLor
                 }
                 #endregion
                 #region CoPilot Stuff
-                // Unlike the receiver block, this list includes LotfussAntenne and leaves out
+                // Unlike the receiver block, this list includes LotfussAntenna and leaves out
                 // ManualMeasurement. The machineNew dereferences below depend on the outer guard
                 // having ensured machineNew is not null for these types.
                 if (machineTypeNew == GalvoNix_Data_Navi.eEntity.EarthStation

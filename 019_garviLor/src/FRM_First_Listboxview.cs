@@ -31,7 +31,7 @@ namespace garviLor {
                 } else
                     LISTBOX_Edit.SetItems(m_Liste);
             } else {
-                // Both A_Zange variants share the AZange store and the Loeffel field of the user
+                // Both A_Zange variants share the Anbaugeraet store and the Loeffel field of the user
                 // config.
                 if (Cl_Global.MachineUserConfig.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.A_Zange || Cl_Global.MachineUserConfig.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.A_Zange_Neigung) {
                     m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, machineNew.Name, string.Empty);

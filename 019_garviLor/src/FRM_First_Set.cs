@@ -132,7 +132,7 @@ namespace garviLor
 
                             machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Machine;
 
-                            // RTS machine types take their attachment from the Drehkranz list;
+                            // RTS machine types take their attachment from the Anbaugeraet list too;
                             // every other machine type takes it from the eXCavate_Loeffel list.
                             // The same type test at line 142 must stay in step with this one, or
                             // the names looked up here will not match the entity set there.

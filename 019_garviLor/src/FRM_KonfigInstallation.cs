@@ -536,7 +536,7 @@ namespace garviLor
         private void BUT_Anbaugeraete_Click(object sender, EventArgs e)
         {
             GalvoNix_Data_Navi.eEntity anbauEntity = GalvoNix_Data_Navi.eEntity.Anbaugeraet;
-            // KL and MOL machines list Bohrwerkzeug objects instead of Anbaugeraet objects.
+            // KL and MOL machines list their drill tools, which are kept as Anbaugeraet objects too.
             if ((this.m_actualMachineNew.Attributes.Typ == GalvoNix.MaschinenTyp.KL) || (this.m_actualMachineNew.Attributes.Typ == GalvoNix.MaschinenTyp.MOL))
             {
                 anbauEntity = GalvoNix_Data_Navi.eEntity.Anbaugeraet;

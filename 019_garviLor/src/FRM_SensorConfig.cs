@@ -245,7 +245,7 @@ namespace garviLor
           }
           aktSensor = machine.Sensors.Sensoren.GetSensor(ePanel);
           // A sensor with no configuration shows its enum value as address, no bus, the "2E" brand
-          // text and calibration required. SensorValueChanged maps "2E" to eFabrikat.NoBrand.
+          // text and calibration required. SensorValueChanged maps "2E" to eFabrikat.TwoE.
           if(aktSensor == null)
           {
             (ctrl as Cl_SensorItem_Control).Address = (int)ePanel;

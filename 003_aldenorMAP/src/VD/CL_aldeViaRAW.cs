@@ -172,10 +172,9 @@ namespace aldenor.MAP.VD
                     m_PickedPktUlDWG.Set(vdPkt.x, vdPkt.y, 0.0);
                 }
             }
-            // The loop ends on Success or any status other than Cancel. Only an explicit Cancel
-            // aborts below, so another failed status continues with the last point.
+            // The loop asks again after a failed pick and ends on Success or Cancel; Cancel aborts below.
             while (csGetPointResult != VectorDraw.Actions.StatusCode.Success &&
-                    csGetPointResult == VectorDraw.Actions.StatusCode.Cancel);
+                    csGetPointResult != VectorDraw.Actions.StatusCode.Cancel);
             if (csGetPointResult == VectorDraw.Actions.StatusCode.Cancel)
             {
                 return csDialogResult;
