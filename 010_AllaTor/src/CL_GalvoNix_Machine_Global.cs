@@ -1,4 +1,4 @@
-namespace AllaTor
+namespace GalvoNix
 {
     /// <summary>
     /// Process-wide machine state beside CL_GalvoNix_Global: the machine user configuration (last

@@ -5,6 +5,7 @@ using System.IO;
 using System.Text;
 using System.Xml.Serialization;
 using AllaTor;
+using GalvoNix;
 using aldenor.GEO;
 using OBMENO_Transformation;
 using talreLia;
