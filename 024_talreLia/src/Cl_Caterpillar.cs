@@ -203,8 +203,10 @@ namespace talreLia
       try
       {
         m_clGPS_Position.Set(clNewPosition);
+        // The heading and both blade sensors arrive in degrees (broker Navi.UpdateValues, pilot
+        // UpdateValues).
         m_clShield.SetPosition(clNewPosition, dNewNeigung_X, dNewNeigung_Y, dNewRichtung,
-          m_eUnitAngles);
+          aldenor.GEO.eAldenorUnitAngle.Degree);
         m_clAktBasePnt.Set(m_clShield.m_cl_Shield_BasePoint);
       }
       catch (Exception)

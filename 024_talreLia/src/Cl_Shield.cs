@@ -41,6 +41,8 @@ namespace talreLia
     /// Dozer blade: from the left antenna position, heading and the two blade sensors (X = pitch
     /// about the cross axis, Y = roll about the long axis) it places the blade corners, the blade
     /// base point and the body base points in world coordinates. Right corner = Position3, left = Position4.
+    /// The heading counts counter-clockwise from north (+Y), as the receiver's true heading comes
+    /// as 360 − heading (021/005): heading 0 turns the blade frame's forward X to north.
     /// </summary>
     public class Cl_Shield : Cl_EquipmentBase
     {
@@ -81,7 +83,7 @@ namespace talreLia
             {
                 Point3D clP = new Point3D(clOffset);
                 if (bTilt) { clP.Rotation_Y_Axis(clOrigin, dPitch); clP.Rotation_X_Axis(clOrigin, -dRoll); }
-                clP.Rotation_Z_Axis(clOrigin, dHeading);
+                clP.Rotation_Z_Axis(clOrigin, dHeading + Math.PI / 2);
                 clP.Add(clGps);
                 return clP;
             };

@@ -65,6 +65,28 @@ namespace Broker.Tests
             using (StreamWriter w = new StreamWriter(path)) new XmlSerializer(typeof(T)).Serialize(w, o);
         }
 
+        /// <summary>Terrain model in the data folder: points every 5 m around the site, heights z(x, y).</summary>
+        public string Dgm(string name, Func<double, double, double> z)
+        {
+            StringBuilder sb = new StringBuilder();
+            for (int i = -10; i <= 10; i++)
+                for (int j = -10; j <= 10; j++)
+                    sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", X0 + 5 * i, Y0 + 5 * j, z(X0 + 5 * i, Y0 + 5 * j)));
+            File.WriteAllText(Path.Combine(Dir, name), sb.ToString());
+            return Path.Combine(Dir, name);
+        }
+
+        /// <summary>Dozer with one blade in the data folder: antenna 3 m over the blade, bottom corners in the machine frame.</summary>
+        public string Dozer(string name, string shield, Point3D left, Point3D right, double width)
+        {
+            string raupe = Path.Combine(Dir, "current", "Maschine", "Raupe", name);
+            Xml(Path.Combine(raupe, "dimensions.xml"), new CL_MachineDimensions { AntennenReceiverPunkt = new Point3D(0, 0, 3), AuslegerbolzenMitte = left, SchildUntenRechts = right });
+            Xml(Path.Combine(raupe, "attributes.xml"), new CL_MachineAttributes());
+            Xml(Path.Combine(raupe, "Schild", shield, "dimensions.xml"), new CL_ShieldDimensions { Width = width, Height = 1.0 });
+            Xml(Path.Combine(raupe, "Schild", shield, "attributes.xml"), new CL_ShieldAttributes { Name = shield });
+            return raupe;
+        }
+
         public void Dispose()
         {
             Directory.SetCurrentDirectory(Path.GetTempPath());
@@ -86,25 +108,11 @@ namespace Broker.Tests
             sLocal l = t.WGS84ToLocal(new sWGS84 { Latitude = Lat, Longitude = Lon, Altitude = H }, eAngleFormat.Degree);
             X0 = l.X; Y0 = l.Y;
 
-            // terrain model: points every 5 m around the site, z = 100 + 2 % × (x − X0) + 1 % × (y − Y0)
-            StringBuilder sb = new StringBuilder();
-            for (int i = -10; i <= 10; i++)
-                for (int j = -10; j <= 10; j++)
-                    sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", X0 + 5 * i, Y0 + 5 * j, Terrain(X0 + 5 * i, Y0 + 5 * j)));
-            File.WriteAllText(Path.Combine(Dir, "ist.dg1"), sb.ToString());
+            // terrain model: z = 100 + 2 % × (x − X0) + 1 % × (y − Y0)
+            Dgm("ist.dg1", Terrain);
 
             // dozer "R1" with blade "S1"
-            string raupe = Path.Combine(Dir, "current", "Maschine", "Raupe", "R1");
-            CL_MachineDimensions md = new CL_MachineDimensions
-            {
-                AntennenReceiverPunkt = new Point3D(0, 0, 3),
-                AuslegerbolzenMitte = new Point3D(2.5, -1.5, 0),
-                SchildUntenRechts = new Point3D(2.5, 1.5, 0)
-            };
-            Xml(Path.Combine(raupe, "dimensions.xml"), md);
-            Xml(Path.Combine(raupe, "attributes.xml"), new CL_MachineAttributes());
-            Xml(Path.Combine(raupe, "Schild", "S1", "dimensions.xml"), new CL_ShieldDimensions { Width = 3.0, Height = 1.0 });
-            Xml(Path.Combine(raupe, "Schild", "S1", "attributes.xml"), new CL_ShieldAttributes { Name = "S1" });
+            string raupe = Dozer("R1", "S1", new Point3D(2.5, -1.5, 0), new Point3D(2.5, 1.5, 0), 3.0);
 
             Control.BrokerNaviCallback = Client;
             Control.parseCallBack = new ParseCallback { pipeProxy = ParseEnd };
@@ -173,6 +181,41 @@ namespace Broker.Tests
             Assert.NotEqual(0, slope);
             Assert.Equal(Math.Round(crossSlope * 10000), slope, 0);
             Assert.Equal(Math.Round((middle.Z - site.Terrain(middle.X, middle.Y)) * 10000), dh, 0);
+        }
+
+        /// <summary>Height (0.1 mm) and cross slope (1/10000) of the frame the broker sends for one heading and blade roll.</summary>
+        int[] Frame(double hdt, double roll)
+        {
+            Control.parseCallBack.DataReceivedHDT("Navi_127.0.0.1_2011", hdt);
+            Control.parseCallBack.DataReceivedHRP("Navi_127.0.0.1_2011", 0.0, 0.0, roll);  // the broker takes the HRP pitch as the blade's cross tilt
+            Control.parseCallBack.DataReceivedSensorCanbus("Navi_127.0.0.1_2021", 20, 0.0);
+            string s = Encoding.ASCII.GetString(Gga(12, e_GPPPM_POSITION_TYPE.RTK_Fixed));
+            return new int[] { (short)Convert.ToUInt16(s.Substring(7, 4), 16), (short)Convert.ToUInt16(s.Substring(11, 4), 16) };
+        }
+
+        [Fact]
+        public void BladeHeightAndCrossSlopeFollowTrueHeadingAndBladeRollInDegrees()
+        {
+            // blade corners 2 m ahead of the antenna, 1.8 m to the left and right (X forward, Y left), 3 m under it;
+            // terrain 99.2 + 3 % east − 1 % north of the antenna (height 102), so the blade middle is 99.0
+            string raupe = site.Dozer("R2", "S2", new Point3D(2, 1.8, 0), new Point3D(2, -1.8, 0), 3.6);
+            site.Service.InitCaterpillar(raupe, Path.Combine(raupe, "Schild", "S2"));
+            site.Service.ChangeDgm(site.Dgm("plane.dg1", (x, y) => 99.2 + 0.03 * (x - site.X0) - 0.01 * (y - site.Y0)));
+            try
+            {
+                // true heading 0, sent as 360 (021): blade 2 m north over 99.18, right edge east and 3 % higher
+                Assert.Equal(new[] { -1800, 300 }, Frame(360, 0));
+                // true heading 90, sent as 270: blade 2 m east over 99.26, right edge south and 1 % higher
+                Assert.Equal(new[] { -2600, 100 }, Frame(270, 0));
+                // 2 degrees right side up about the antenna's long axis: middle 3·sin 2° = 0.105 m east, 1.8 mm higher
+                Assert.Equal(new[] { -1813, 300 }, Frame(360, 2));
+            }
+            finally
+            {
+                site.Service.ChangeDgm(Path.Combine(site.Dir, "ist.dg1"));
+                string r1 = Path.Combine(site.Dir, "current", "Maschine", "Raupe", "R1");
+                site.Service.InitCaterpillar(r1, Path.Combine(r1, "Schild", "S1"));
+            }
         }
 
         [Fact]
