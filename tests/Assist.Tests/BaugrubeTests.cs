@@ -58,18 +58,18 @@ namespace Assist.Tests
             Assert.Contains("HoehenbezugStart", ereignisse);
             frm.Hoehenbezug = 0;                                  // the host's height check found no offset
             Assert.True(Ui.Find<Panel>(frm, "PNL_Sohlhoehe").Enabled);
-            Ui.Find<TextBox>(frm, "TXT_Sohlentiefe").Text = "97";  // bottom 3 m below the terrain at 100 m
+            Ui.Find<TextBox>(frm, "TXT_Sohlentiefe").Text = "98";  // bottom 2 m below the terrain at 100 m
 
             Ui.Antwort("FRM_Formen", Ui.Knopf("BTN_1_1"));                     // rectangle from 4 corners
             Ui.Klick(frm, "BTN_Grubenform");
             Assert.Contains("PunktAufnehmenStart", ereignisse);
-            foreach (Point3D p in new[] { new Point3D(0, 0, 100), new Point3D(10, 0, 100), new Point3D(10, 8, 100), new Point3D(0, 8, 100) })
+            foreach (Point3D p in new[] { new Point3D(0, 0, 100), new Point3D(12, 0, 100), new Point3D(12, 6, 100), new Point3D(0, 6, 100) })
                 Assert.True(frm.PunktHinzufuegen(p, true));
             Ui.Klick(Offen("FRM_AufnahmeZaehler"), "BTN_OK");
             Ui.Pump();
-            Ui.Find<TextBox>(frm, "TXT_Arbeitsraum").Text = "0.5";
+            Ui.Find<TextBox>(frm, "TXT_Arbeitsraum").Text = "1.0";
             Ui.Find<ComboBox>(frm, "CBO_WinkelEinheit").SelectedIndex = 1;   // grad
-            Ui.Find<TextBox>(frm, "TXT_Boeschungswinkel1").Text = "45";
+            Ui.Find<TextBox>(frm, "TXT_Boeschungswinkel1").Text = "60";
             Ui.Find<TextBox>(frm, "TXT_HumusStaerke").Text = humus.ToString(System.Globalization.CultureInfo.InvariantCulture);
             return frm;
         }
@@ -88,9 +88,10 @@ namespace Assist.Tests
             FRM_Baugrube frm = Definieren();
             Ui.Klick(frm, "BTN_Ohne");
 
-            // bottom 11 x 9 m (working space 0.5 m), 3 m deep, slope 45° on flat terrain: 505 m³ with the corners rounded
-            // (cone), 513 m³ with mitred corners
-            Assert.InRange(Zahl(frm, "LBL_Aushub") + Zahl(frm, "LBL_Humusabtrag"), 488, 514);
+            // bottom 14 x 8 m (working space 1 m), 2 m deep, slope 60° (top 1.155 m out) on flat terrain, corners rounded (cone):
+            // 2·14·8 + 22·1.155·2 + π·1.155²·2/3 = 277.6 m³ on 167 m²
+            Assert.InRange(Zahl(frm, "LBL_Aushub") + Zahl(frm, "LBL_Humusabtrag"), 270, 285);
+            Assert.InRange(Zahl(frm, "LBL_Flaeche"), 160, 172);
             // topsoil 0.3 m over the top area
             Assert.Equal(0.3 * Zahl(frm, "LBL_Flaeche"), Zahl(frm, "LBL_Humusabtrag"), 0.05 * 0.3 * Zahl(frm, "LBL_Flaeche"));
             Assert.Equal("100.00", Ui.Find<Label>(frm, "LBL_Decke_Wert").Text);
@@ -105,9 +106,9 @@ namespace Assist.Tests
             Ui.Antwort("FRM_DGM", f => { Ui.Find<ListBox>(f, "LST_DGM").SelectedItem = "gelaende"; Ui.Klick(f, "BTN_DGM_OK"); });
             Ui.Klick(frm, "BTN_DGMwaehlen");
 
-            // the terrain 1 m above the measured corners makes the pit 4 m deep: more than the 3 m pit's 513 m³
+            // the terrain 1 m above the measured corners makes the pit 3 m deep (top 1.732 m out): 3·14·8 + 22·1.732·3 + π·1.732²·3/3 = 459.7 m³
             Assert.Equal("101.00", Ui.Find<Label>(frm, "LBL_Decke_Wert").Text);
-            Assert.InRange(Zahl(frm, "LBL_Aushub"), 700, 900);
+            Assert.InRange(Zahl(frm, "LBL_Aushub"), 447, 473);
             Assert.Equal(0, Zahl(frm, "LBL_Humusabtrag"));
             frm.Close();
         }
@@ -125,6 +126,9 @@ namespace Assist.Tests
             Assert.Contains(dateien, d => d.EndsWith("_DGMOben_REB.dat"));
             Assert.Contains(dateien, d => d.EndsWith("_DGMUnten_REB.lst"));
             Assert.Contains(dateien, d => d.EndsWith("_DGMUnten_REB.pdf"));
+            // the listing carries the whole pit's volume: "Abtrag: 277.6 m3 auf 167 m2" by hand
+            string abtrag = File.ReadAllLines(Directory.GetFiles(Daten<string>("SpeichernVerzeichniss"), "*_DGMUnten_REB.lst").Single())[2];
+            Assert.InRange(double.Parse(abtrag.Split(' ')[1], System.Globalization.CultureInfo.InvariantCulture), 270, 285);
             frm.Close();
         }
 
@@ -208,7 +212,7 @@ namespace Assist.Tests
         {
             FRM_Baugrube frm = Definieren(0.2);
             Ui.Antwort("ObmenoMessageBox", Ui.Ergebnis(DialogResult.OK));
-            Ui.Find<TextBox>(frm, "TXT_HumusStaerke").Text = "3.5";   // the pit is 3 m deep
+            Ui.Find<TextBox>(frm, "TXT_HumusStaerke").Text = "3.5";   // the pit is 2 m deep
 
             Assert.Contains(Ui.Dialoge, d => d.StartsWith("ObmenoMessageBox"));
             object baugrube = Daten<object>("gespeicherteBaugrube");

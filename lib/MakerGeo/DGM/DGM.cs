@@ -151,7 +151,7 @@ namespace aldenor.DGM
         }
     }
 
-    /// <summary>Triangulated terrain model (DGM): points, triangles (Delaunay), boundary polygons and break lines; heights by interpolation in the triangle under a point.</summary>
+    /// <summary>Triangulated terrain model (DGM): points, triangles (Delaunay, break lines and boundary polygons made edges), boundary polygons and break lines; heights by interpolation in the triangle under a point.</summary>
     public partial class CL_aldenorDGM
     {
         protected CL_aldenorDGM_App m_clApp;
@@ -181,7 +181,7 @@ namespace aldenor.DGM
 
         Point3D P(int i) => Punkte.m_alPunkte[i].Koordinaten;
 
-        /// <summary>Delaunay triangulation of the points (Bowyer-Watson); with bMitRand triangles outside the boundary polygons are dropped.</summary>
+        /// <summary>Delaunay triangulation of the points (Bowyer-Watson); with MitBruchkanten the break lines become triangle edges; with bMitRand the model is clipped by the boundary polygons.</summary>
         public bool DoTriangulation(bool bMitRand)
         {
             Punkte.m_dFang = m_clApp.m_dPktFangRadius;
@@ -222,8 +222,10 @@ namespace aldenor.DGM
             foreach (int[] tr in tris)
                 if (tr[0] < n && tr[1] < n && tr[2] < n && Math.Abs(Cross(pts[tr[0]], pts[tr[1]], pts[tr[2]])) > 1e-12)
                     Dreiecke.Add(new CL_aldenorDGM_Dreieck(tr[0], tr[1], tr[2]));
+            if (MitBruchkanten)
+                foreach (List<string> b in Bruchkanten) { PolyLine3D pl = ToPoly(b); pl.Closed = false; InsertLine(pl, true); }
             if (bMitRand)
-                foreach (List<string> r in RandPolygone) DelTriangsOutOfPolygon(ToPoly(r));
+                foreach (List<string> r in RandPolygone) { InsertLine(ToPoly(r), true); DelTriangsOutOfPolygon(ToPoly(r)); }
             Punkte.UpdateExtrema();
             return Dreiecke.Count > 0;
         }
@@ -254,12 +256,74 @@ namespace aldenor.DGM
             return inside;
         }
 
-        /// <summary>Drops the triangles whose centre lies outside the polygon.</summary>
+        /// <summary>Clips the model by the polygon: its sides become triangle edges (new points take the model's height), then the triangles whose centre lies outside are dropped.</summary>
         public void DelTriangsOutOfPolygon(PolyLine3D clPoly)
         {
             if (clPoly == null || clPoly.Count < 3) return;
             m_idx = null;
+            InsertLine(new PolyLine3D(clPoly) { Closed = true }, false);
             Dreiecke.RemoveAll(t => !InPolygon(clPoly, (P(t.P1).X + P(t.P2).X + P(t.P3).X) / 3, (P(t.P1).Y + P(t.P2).Y + P(t.P3).Y) / 3));
+            Punkte.UpdateExtrema();
+        }
+
+        /// <summary>Makes the polyline a chain of triangle edges: its vertices and the points where it crosses edges are inserted (height along the line with bZLinie, else from the model).</summary>
+        void InsertLine(PolyLine3D pl, bool bZLinie)
+        {
+            double f = Math.Max(m_clApp.m_dPktFangRadius, 1e-9);
+            foreach (Point3D p in pl) InsertPoint(p, f);
+            for (int i = 0; i < (pl.Closed ? pl.Count : pl.Count - 1); i++)
+            {
+                Point3D a = pl[i], b = pl[(i + 1) % pl.Count];
+                double rx = b.X - a.X, ry = b.Y - a.Y;
+                for (int t = 0; t < Dreiecke.Count; t++)
+                    for (int e = 0; e < 3; e++)
+                    {
+                        int[] v = { Dreiecke[t].P1, Dreiecke[t].P2, Dreiecke[t].P3 };
+                        Point3D c = P(v[e]), d = P(v[(e + 1) % 3]);
+                        double sx = d.X - c.X, sy = d.Y - c.Y, den = rx * sy - ry * sx;
+                        if (den == 0) continue;
+                        double s = ((c.X - a.X) * sy - (c.Y - a.Y) * sx) / den, u = ((c.X - a.X) * ry - (c.Y - a.Y) * rx) / den;
+                        var x = new Point3D(a.X + s * rx, a.Y + s * ry, bZLinie ? a.Z + s * (b.Z - a.Z) : c.Z + u * (d.Z - c.Z));
+                        if (s < 0 || s > 1 || u < 0 || u > 1 || x.Distance2D(a) < f || x.Distance2D(b) < f || x.Distance2D(c) < f || x.Distance2D(d) < f) continue;
+                        SplitEdge(v[e], v[(e + 1) % 3], x);
+                        t--; break;   // the split triangle is looked at again; the new edges end on the line
+                    }
+            }
+        }
+
+        /// <summary>Inserts a point of the model's height into the triangle under it (onto the edge when within f of it); nothing when a corner is within f or outside the model.</summary>
+        void InsertPoint(Point3D p, double f)
+        {
+            var q = new Point3D(p.X, p.Y);
+            int t = -1;
+            if (!InterpolPktHoehe(q, ref t)) return;
+            int[] v = { Dreiecke[t].P1, Dreiecke[t].P2, Dreiecke[t].P3 };
+            if (v.Any(i => P(i).Distance2D(q) < f)) return;
+            for (int e = 0; e < 3; e++)
+                if (Math.Abs(Cross(P(v[e]), P(v[(e + 1) % 3]), q)) < f * P(v[e]).Distance2D(P(v[(e + 1) % 3]))) { SplitEdge(v[e], v[(e + 1) % 3], q); return; }
+            int n = NewPunkt(q);
+            Dreiecke[t] = new CL_aldenorDGM_Dreieck(v[0], v[1], n); Dreiecke.Add(new CL_aldenorDGM_Dreieck(v[1], v[2], n)); Dreiecke.Add(new CL_aldenorDGM_Dreieck(v[2], v[0], n));
+        }
+
+        /// <summary>Splits the edge c-d at x in the triangles on both sides (their orientation kept).</summary>
+        void SplitEdge(int c, int d, Point3D x)
+        {
+            int n = NewPunkt(x);
+            for (int t = Dreiecke.Count - 1; t >= 0; t--)
+            {
+                int[] v = { Dreiecke[t].P1, Dreiecke[t].P2, Dreiecke[t].P3 };
+                int k = Array.IndexOf(v, c), m = Array.IndexOf(v, d);
+                if (k < 0 || m < 0) continue;
+                int e = (k + 1) % 3 == m ? k : m;
+                Dreiecke[t] = new CL_aldenorDGM_Dreieck(v[e], n, v[(e + 2) % 3]); Dreiecke.Add(new CL_aldenorDGM_Dreieck(n, v[(e + 1) % 3], v[(e + 2) % 3]));
+            }
+        }
+
+        int NewPunkt(Point3D p)
+        {
+            m_idx = null;
+            Punkte.m_alPunkte.Add(new CL_aldenorDGM_Punkt { PunktNr = (Punkte.Count + 1).ToString(CultureInfo.InvariantCulture), Koordinaten = new Point3D(p.X, p.Y, p.Z) });
+            return Punkte.Count - 1;
         }
 
         /// <summary>Removes points lying on another point (snap radius) and drops the triangulation; returns the number removed.</summary>
@@ -274,7 +338,7 @@ namespace aldenor.DGM
 
         /// <summary>Boundary polygon given by point numbers (triangles outside it are dropped on triangulation).</summary>
         public void LadeRandPolygoneVektor(List<string> liPktNr, bool bErsetzen) { if (bErsetzen) RandPolygone.Clear(); RandPolygone.Add(new List<string>(liPktNr)); }
-        /// <summary>Break line given by point numbers (kept with the model; the triangulation stays plain Delaunay).</summary>
+        /// <summary>Break line given by point numbers (made triangle edges on triangulation with MitBruchkanten).</summary>
         public void LadeBruchkantenVektor(List<string> liPktNr, bool bErsetzen) { if (bErsetzen) Bruchkanten.Clear(); Bruchkanten.Add(new List<string>(liPktNr)); }
 
         public void Translation_Z(double dZ) { foreach (var p in Punkte.m_alPunkte) p.Koordinaten.Z += dZ; Punkte.UpdateExtrema(); }
