@@ -223,6 +223,7 @@ namespace garviLor
                                         Altitude = m_clGGAdata.Altitude + m_clGGAdata.GeoidalSeparation
                                     },
                                     ref baustelle, OBMENO_Transformation.eAngleFormat.eWindRose);
+                            m_locType = m_clTranformation.GetLocType();
                             // Clearing m_clFrame_NoLoc and LocInProzess ends the localisation run;
                             // m_clFrame_NoLoc must still be set up to this point because
                             // Initialize reads its mode and zone.
@@ -324,6 +325,7 @@ namespace garviLor
                                     Altitude = m_clGGAdata.Altitude + m_clGGAdata.GeoidalSeparation
                                 },
                                 ref baustelle, OBMENO_Transformation.eAngleFormat.eWindRose, ConverteHeightMode(m_clFrame_NoLoc.HeightMode));
+                        m_locType = m_clTranformation.GetLocType();
                         m_clFrame_NoLoc = null;
                         LocInProzess = false;
                         // Initialize may rewrite baustelle by ref; the result is stored as the
