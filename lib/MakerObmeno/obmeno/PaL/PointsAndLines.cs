@@ -91,7 +91,13 @@ namespace obmeno.PaL
         /// <summary>Next free key.</summary>
         [XmlIgnore] public int Index { get { return PointEntries.Count == 0 ? Math.Max(MaxKey, 0) + 1 : Math.Max(MaxKey, PointEntries.Keys.Max()) + 1; } }
 
-        public int Add(CL_obmenoPoint p) { int k = Index; PointEntries.Add(k, p); MaxKey = k; return k; }
+        /// <summary>Adds the point under the next free key; a point without a number (one recorded on the guidance screen) is numbered by that key.</summary>
+        public int Add(CL_obmenoPoint p)
+        {
+            int k = Index; PointEntries.Add(k, p); MaxKey = k;
+            if (string.IsNullOrEmpty(p.Attributes.PointNo)) p.Attributes.PointNo = k.ToString(CultureInfo.InvariantCulture);
+            return k;
+        }
     }
 
     public partial class CL_obmenoLineContainer
