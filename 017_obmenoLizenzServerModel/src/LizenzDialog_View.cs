@@ -15,7 +15,7 @@ namespace obmeno.LizenzServer.View
 
         public LizenzDialog_View(eDialogTyp typ, DateTime date, eAldenorLanguage language)
         {
-            bool de = language == eAldenorLanguage.eGerman;
+            bool de = obmeno.Util.Language.FromBribeliaToHermann(language) == "DE";
             string d = date.ToString("dd.MM.yyyy");
             string text;
             switch (typ)

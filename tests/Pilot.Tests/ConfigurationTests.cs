@@ -35,6 +35,19 @@ namespace Pilot.Tests
         }
 
         [Fact]
+        public void Access_rights_ok_saves_them_and_logs_the_change()
+        {
+            using (var frm = new garviLor.FRM_KonfigInstallation())
+            {
+                Call(frm, "BUT_Benutzerkonfiguration_Click", frm.GetType().GetField("BUT_Benutzerkonfiguration", Any).GetValue(frm), EventArgs.Empty);
+                var panel = frm.GetType().GetField("m_panel", Any).GetValue(frm);
+                Call(panel, "BUT_Zugriffsrechte_Click", panel.GetType().GetField("BUT_Zugriffsrechte", Any).GetValue(panel), EventArgs.Empty);
+                frm.PerformOk();
+                Assert.Contains("acc_shift_write", File.ReadAllText(zendeNia.Global.Cl_Global.FilenameOfFilekey("InfoFilePath")));
+            }
+        }
+
+        [Fact]
         public void Gnss_antenna_measurement_opens_the_measurement_for_the_chosen_antenna_layout()
         {
             // Shown forms are hidden, not disposed, at the end: Mono's X11 queue may still refer to them.

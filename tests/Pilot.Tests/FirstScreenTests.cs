@@ -67,6 +67,46 @@ namespace Pilot.Tests
             Application.Idle += pick;
         }
 
+        /// <summary>Answers the next flag screen (OBMENO_Sprache.FRM_Flaggen) as a user would: taps the flag of the given language.</summary>
+        private static void PickFlagInNextDialog(string code)
+        {
+            EventHandler pick = null;
+            pick = delegate
+            {
+                var dlg = Application.OpenForms.OfType<OBMENO_Sprache.FRM_Flaggen>().FirstOrDefault();
+                if (dlg == null) return;
+                Application.Idle -= pick;
+                dlg.Controls[0].Controls.OfType<Button>().First(b => b.Text == code).PerformClick();
+            };
+            Application.Idle += pick;
+        }
+
+        [Fact]
+        public void A_language_picked_by_flag_is_set_and_read_back_at_the_next_start()
+        {
+            using (var frm = new garviLor.FRM_First())
+            {
+                PickFlagInNextDialog("cz-CZ");
+                Call(frm, "PIC_Language_Click", Field(frm, "PIC_Language"), EventArgs.Empty);
+                Assert.Equal(OBMENO_LanguageManager.Language.CZ, OBMENO_LanguageManager.ObmenoLanguageManager.CurrentLanguage);
+
+                // the next start reads the stored setting back as FRM_First_Load does
+                var stored = Enum.Parse(typeof(aldenor.Language.eAldenorLanguage), zendeNia.Global.Cl_Global.LanguageSetting.ActualLanguage);
+                Assert.Equal("cz-CZ", zendeNia.Global.Cl_Global.languagesDict[(aldenor.Language.eAldenorLanguage)stored]);
+            }
+        }
+
+        [Fact]
+        public void The_machine_list_shows_each_machine_once()
+        {
+            Machine();
+            using (var frm = new garviLor.FRM_First())
+            {
+                Call(frm, "BUT_Maschine_Click", Field(frm, "BUT_Maschine"), EventArgs.Empty);
+                Assert.Single(((jaltaVan.garviLorListBox_Edit)Field(frm, "LISTBOX_Edit")).Items, "M");
+            }
+        }
+
         [Fact]
         public void A_new_design_gets_the_picked_stakeout_file_copied_and_imported()
         {

@@ -353,7 +353,9 @@ namespace zendeNia.Global {
                                                                                          {aldenor.Language.eAldenorLanguage.eAldenorLanguage_ru_RU,  "ru-RU"},
                                                                                          // short names CL_LanguageSetting.ActualLanguage stores
                                                                                          {aldenor.Language.eAldenorLanguage.DE, "de-DE"}, {aldenor.Language.eAldenorLanguage.EN, "en-GB"}, {aldenor.Language.eAldenorLanguage.PL, "pl-PL"},
-                                                                                         {aldenor.Language.eAldenorLanguage.RU, "ru-RU"}, {aldenor.Language.eAldenorLanguage.TH, "th-TH"}};
+                                                                                         {aldenor.Language.eAldenorLanguage.RU, "ru-RU"}, {aldenor.Language.eAldenorLanguage.TH, "th-TH"},
+                                                                                         {aldenor.Language.eAldenorLanguage.FR, "fr-FR"}, {aldenor.Language.eAldenorLanguage.IT, "it-IT"}, {aldenor.Language.eAldenorLanguage.ES, "es-ES"},
+                                                                                         {aldenor.Language.eAldenorLanguage.CZ, "cz-CZ"}};
 
         private static bool m_devMode = false;
         public static bool m_fakeGnss = false;

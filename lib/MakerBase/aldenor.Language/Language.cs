@@ -9,7 +9,7 @@ namespace aldenor.Language
     {
         eAldenorLanguage_de_DE, eAldenorLanguage_dev_DE, eAldenorLanguage_en_GB, eAldenorLanguage_fr_FR, eAldenorLanguage_it_IT,
         eAldenorLanguage_es_ES, eAldenorLanguage_pl_PL, eAldenorLanguage_cz_CZ, eAldenorLanguage_ru_RU,
-        DE, EN, PL, RU, TH, deDE, enUS, frFR, caCA, Deutsch, GERMAN, ENGLISH, FRENCH, CZECH, eGerman, Unknown
+        DE, EN, FR, IT, ES, PL, CZ, RU, TH, deDE, enUS, frFR, caCA, Deutsch, GERMAN, ENGLISH, FRENCH, CZECH, eGerman, Unknown
     }
 
     /// <summary>

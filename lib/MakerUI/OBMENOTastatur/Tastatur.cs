@@ -61,7 +61,7 @@ namespace OBMENOTastatur
         protected static string Letters(string lang)
         {
             return lang != null && lang.StartsWith("de", StringComparison.OrdinalIgnoreCase)
-                ? "1234567890qwertzuiopüasdfghjklöäyxcvbnmß-._ " : "1234567890qwertyuiopasdfghjkl-yxcvbnm._ ";
+                ? "1234567890qwertzuiopüasdfghjklöäyxcvbnmß-._ " : "1234567890qwertyuiopasdfghjkl-zxcvbnm._ ";
         }
 
         protected static DialogResult Run(Tastatur t)

@@ -26,10 +26,10 @@ namespace OBMENO_Sprache
     {
         internal static readonly Land[] Laender =
         {
-            new Land("de-DE", eAldenorLanguage.eAldenorLanguage_de_DE), new Land("en-GB", eAldenorLanguage.eAldenorLanguage_en_GB),
-            new Land("fr-FR", eAldenorLanguage.eAldenorLanguage_fr_FR), new Land("it-IT", eAldenorLanguage.eAldenorLanguage_it_IT),
-            new Land("es-ES", eAldenorLanguage.eAldenorLanguage_es_ES), new Land("pl-PL", eAldenorLanguage.eAldenorLanguage_pl_PL),
-            new Land("cz-CZ", eAldenorLanguage.eAldenorLanguage_cz_CZ), new Land("ru-RU", eAldenorLanguage.eAldenorLanguage_ru_RU)
+            new Land("de-DE", eAldenorLanguage.DE), new Land("en-GB", eAldenorLanguage.EN),
+            new Land("fr-FR", eAldenorLanguage.FR), new Land("it-IT", eAldenorLanguage.IT),
+            new Land("es-ES", eAldenorLanguage.ES), new Land("pl-PL", eAldenorLanguage.PL),
+            new Land("cz-CZ", eAldenorLanguage.CZ), new Land("ru-RU", eAldenorLanguage.RU)
         };
 
         private Land land = Laender[0];
