@@ -35,6 +35,32 @@ namespace Pilot.Tests
         }
 
         [Fact]
+        public void A_new_machine_named_and_typed_in_the_list_box_is_saved_by_OK()
+        {
+            // As FRM_First's machine list "New" opens it (FRM_First.2, LoadKonfigInst). Load runs by hand: under Mono,
+            // showing the form runs it twice (its ShowInTaskbar recreates the handle).
+            var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });
+            using (var frm = new garviLor.FRM_KonfigInstallation(tabs))
+            {
+                Call(frm, "FRM_KonfigInstallation_Load", frm, EventArgs.Empty);
+                var panel = (garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen)frm.GetType().GetField("m_panel", Any).GetValue(frm);
+                Call(panel, "Cl_Panel_Baggereinstellungen_Load", panel, EventArgs.Empty);   // opens the name list in its "New" mode
+                // The form's closing step names the alarm panel (ElementHost), which Mono can't load: left out.
+                panel.PerformNextDelegate -= (jaltaVan.DelegatePerformNext)Delegate.CreateDelegate(typeof(jaltaVan.DelegatePerformNext), frm, "EinstellungenSelected");
+                panel.Listbox.SelectedString = "Exc7";   // as typed
+                frm.PerformOk();
+                Call(panel, "BUT_BaggerTyp_Click", panel.GetType().GetField("BUT_BaggerTyp", Any).GetValue(panel), EventArgs.Empty);
+                panel.Listbox.SelectedString = panel.Listbox.Items[0];   // picks a type
+                frm.PerformOk();
+                frm.PerformOk();
+
+                string dir = Path.Combine(@"C:\obmeno-pilot-data\current\Maschine\Bagger", "Exc7");   // CL_Machine's folder
+                foreach (string file in new[] { "attributes.xml", "dimensions.xml", "sensors.xml", "connections.xml" })
+                    Assert.True(File.Exists(Path.Combine(dir, file)), file);
+            }
+        }
+
+        [Fact]
         public void Gnss_antenna_measurement_opens_the_measurement_for_the_chosen_antenna_layout()
         {
             // Shown forms are hidden, not disposed, at the end: Mono's X11 queue may still refer to them.

@@ -130,7 +130,7 @@ namespace garviLor
         private void Measure()
         {
             GPGMP_Data gmp = Cl_GNSS_Com.LastGMP();
-            if (gmp.Dt == default(DateTime)) { m_result.Text = "no position"; return; }
+            if (gmp.Hochwert == Cl_GPPPM_Parser.nullGMP.Hochwert) { m_result.Text = "no position"; return; }
             aldenor.GEO.Point3D p = new aldenor.GEO.Point3D(gmp.Rechtswert, gmp.Hochwert, gmp.Altitude);
             if (m_first == null) { m_first = p; m_result.Text = "1: " + p.X.ToString("F3") + " / " + p.Y.ToString("F3"); return; }
             double dx = p.X - m_first.X, dy = p.Y - m_first.Y, dz = p.Z - m_first.Z;

@@ -64,6 +64,7 @@ namespace garviLor
         protected DelegatePerformNext m_PerformNextDelegate;
         protected DelegatePerformNext m_PerformNextDelegateCancel;
         private Button_Click_delegate m_OkClick;
+        private IHandles_Buttons m_Rejoined;
 
         public TFRM_BandeU_Buttons()
         {
@@ -100,23 +101,34 @@ namespace garviLor
         public virtual void Wire_Next(IHandles_Buttons next)
         {
             next.Wire(this);
-            m_INextControl = next;
+            m_INextControl = m_Rejoined = next;
         }
 
         public virtual void Unwire() { m_INextControl = null; }
 
         public virtual void PerformOk()
         {
-            if (m_INextControl != null) { m_INextControl.PerformOk(); return; }
+            if (m_INextControl != null) { Pass(m_INextControl.PerformOk); return; }
             m_PerformNextDelegate?.Invoke();
             m_IPrevControl?.Unwire();
         }
 
         public virtual void PerformCancel()
         {
-            if (m_INextControl != null) { m_INextControl.PerformCancel(); return; }
+            if (m_INextControl != null) { Pass(m_INextControl.PerformCancel); return; }
             m_PerformNextDelegateCancel?.Invoke();
             m_IPrevControl?.Unwire();
+        }
+
+        /// <summary>
+        /// Passes a press down the chain. A join made while it travels stays: a list box's save or cancel handler wires
+        /// this form to its panel again, and the list box unwires this form only after that handler.
+        /// </summary>
+        private void Pass(Action press)
+        {
+            m_Rejoined = null;
+            press();
+            if (m_Rejoined != null) m_INextControl = m_Rejoined;
         }
 
         public DelegatePerformNext PerformNextDelegate { get { return m_PerformNextDelegate; } set { m_PerformNextDelegate = value; } }
