@@ -65,7 +65,8 @@ namespace Pilot.Tests
                 Call(panel, "BUT_BaggerTyp_Click", panel.GetType().GetField("BUT_BaggerTyp", Any).GetValue(panel), EventArgs.Empty);
                 panel.Listbox.SelectedString = panel.Listbox.Items[0];   // picks a type
                 frm.PerformOk();
-                frm.PerformOk();
+                frm.ActiveControl = frm.OkButton;   // the user taps the form's OK button
+                Call(frm, "m_BUT_OK_Click", frm.OkButton, EventArgs.Empty);
 
                 string dir = Path.Combine(@"C:\obmeno-pilot-data\current\Maschine\Bagger", "Exc7");   // CL_Machine's folder
                 foreach (string file in new[] { "attributes.xml", "dimensions.xml", "sensors.xml", "connections.xml" })

@@ -75,6 +75,9 @@ namespace garviLor
             m_BUT_OK.Click += delegate(object s, EventArgs e) { m_OkClick?.Invoke(s, e); };
             panel1.Controls.Add(m_BUT_OK);
             panel1.Controls.Add(m_BUT_Cancel);
+            // The forms' OK and Cancel clicks read the cancel mode from CancelButton.ImageIndex; the press goes down the chain, it does not close the form.
+            CancelButton = m_BUT_Cancel;
+            m_BUT_Cancel.DialogResult = DialogResult.None;
         }
 
         public Button OkButton { get { return m_BUT_OK; } }
