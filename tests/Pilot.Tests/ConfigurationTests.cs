@@ -74,6 +74,27 @@ namespace Pilot.Tests
         }
 
         [Fact]
+        public void A_new_bucket_named_in_the_list_box_is_saved_by_OK()
+        {
+            // As FRM_First's bucket list "New" opens it (FRM_First.2, LoadKonfigInst), for the current machine.
+            zendeNia.Global.Cl_Global.MachineUserConfig.Machine = new GalvoNix.CL_Machine("Exc8");
+            var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Anbaugeraete" });
+            using (var frm = new garviLor.FRM_KonfigInstallation(tabs))
+            {
+                Call(frm, "FRM_KonfigInstallation_Load", frm, EventArgs.Empty);
+                var panel = (garviLor.Forms_Configuration.Cl_Panel_Anbaugeraete)frm.GetType().GetField("m_panel", Any).GetValue(frm);
+                // The form's closing step names the alarm panel (ElementHost), which Mono can't load: left out.
+                panel.PerformNextDelegate -= (jaltaVan.DelegatePerformNext)Delegate.CreateDelegate(typeof(jaltaVan.DelegatePerformNext), frm, "EinstellungenSelected");
+                panel.Listbox.SelectedString = "L9";   // as typed
+                frm.PerformOk();
+
+                string dir = Path.Combine(@"C:\obmeno-pilot-data\current\Maschine\Bagger", "Exc8", "Löffel", "L9");   // CL_Löffel's folder
+                foreach (string file in new[] { "attributes.xml", "dimensions.xml", "sensors.xml" })
+                    Assert.True(File.Exists(Path.Combine(dir, file)), file);
+            }
+        }
+
+        [Fact]
         public void Gnss_antenna_measurement_opens_the_measurement_for_the_chosen_antenna_layout()
         {
             // Shown forms are hidden, not disposed, at the end: Mono's X11 queue may still refer to them.

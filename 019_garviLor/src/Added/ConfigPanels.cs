@@ -53,7 +53,10 @@ namespace garviLor.Forms_Configuration
         }
     }
 
-    /// <summary>Attachments (buckets, shields) of the current machine in the list box.</summary>
+    /// <summary>
+    /// Attachments (buckets, shields) of the current machine in the list box. Opened with a tab stack (FRM_First's
+    /// bucket list "New"), the list box starts in its New mode and OK saves the bucket named there under the machine.
+    /// </summary>
     public class Cl_Panel_Anbaugeraete : Cl_Panel_Config_List
     {
         public Cl_Panel_Anbaugeraete(TFRM_BandeU_Buttons tfrm, Stack<string> tabsRequested)
@@ -61,6 +64,12 @@ namespace garviLor.Forms_Configuration
             CL_Machine m = Cl_Global.MachineUserConfig == null ? null : Cl_Global.MachineUserConfig.Machine;
             if (m != null)
                 Listbox.SetItems(GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Anbaugeraet, GalvoNix_Data_Navi.eStatus.Current, string.Empty, m.Name, string.Empty));
+            if (tabsRequested == null || tabsRequested.Count == 0) return;
+            Listbox.BUT_New_Click(this, EventArgs.Empty);
+            tfrm.OkButton.Visible = true;
+            // OK comes to this panel itself; the save is subscribed before the form's handler, which then closes the form.
+            Unwire();
+            PerformNextDelegate += () => { CL_Löffel l = new CL_Löffel(m.Name, Listbox.CurSelection); l.SerializeAttributes(); l.SerializeDimensions(); l.SerializeSensors(); };
         }
     }
 
