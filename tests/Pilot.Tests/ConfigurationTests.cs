@@ -19,6 +19,31 @@ namespace Pilot.Tests
             return o.GetType().GetMethod(method, Any).Invoke(o, args);
         }
 
+        /// <summary>Taps a row of the list box as a mouse click does; a locked list takes no click.</summary>
+        private static void ClickRow(jaltaVan.garviLorListBox_Edit list, int row)
+        {
+            var view = (ListView)typeof(jaltaVan.garviLorListBox_Base).GetField("m_ListView", Any).GetValue(list);
+            Assert.True(view.Enabled);
+            IntPtr onScreen = view.Handle;   // Mono's list view selects only once its window is made, as on screen
+            view.Items[row].Selected = true;
+        }
+
+        /// <summary>Taps the list box's name field and types the name on the on-screen keyboard it opens, then its OK.</summary>
+        private static void TypeName(jaltaVan.garviLorListBox_Edit list, string name)
+        {
+            EventHandler type = null;
+            type = delegate
+            {
+                var keyboard = Application.OpenForms.OfType<OBMENOTastatur.Tastatur>().FirstOrDefault();
+                if (keyboard == null) return;
+                Application.Idle -= type;
+                var keys = keyboard.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().ToList();
+                foreach (string key in name.Select(c => c.ToString()).Concat(new[] { "OK" })) keys.First(b => b.Text == key).PerformClick();
+            };
+            Application.Idle += type;
+            Call(typeof(jaltaVan.garviLorListBox_Edit).GetField("m_TXT_Name", Any).GetValue(list), "OnClick", EventArgs.Empty);
+        }
+
         [Fact]
         public void User_settings_language_choice_sets_the_program_language()
         {
@@ -27,7 +52,7 @@ namespace Pilot.Tests
                 Call(frm, "BUT_Benutzerkonfiguration_Click", frm.GetType().GetField("BUT_Benutzerkonfiguration", Any).GetValue(frm), EventArgs.Empty);
                 var panel = (garviLor.Forms_Configuration.Cl_Panel_Config_User)frm.GetType().GetField("m_panel", Any).GetValue(frm);
                 Call(panel, "BUT_Language_Click", panel.GetType().GetField("BUT_Language", Any).GetValue(panel), EventArgs.Empty);
-                panel.Listbox.SelectedIndex = 1;   // DE, EN, PL, RU, TH
+                ClickRow(panel.Listbox, 1);   // DE, EN, PL, RU, TH
                 frm.PerformOk();
                 Assert.Equal(eAldenorLanguage.EN, zendeNia.Global.Cl_Global.Language);
                 Assert.False(panel.Listbox.Visible);
@@ -48,7 +73,7 @@ namespace Pilot.Tests
         }
 
         [Fact]
-        public void A_new_machine_named_and_typed_in_the_list_box_is_saved_by_OK()
+        public void After_naming_a_new_machine_on_the_keyboard_its_type_list_takes_a_click_and_OK_saves_it()
         {
             // As FRM_First's machine list "New" opens it (FRM_First.2, LoadKonfigInst). Load runs by hand: under Mono,
             // showing the form runs it twice (its ShowInTaskbar recreates the handle).
@@ -60,22 +85,22 @@ namespace Pilot.Tests
                 Call(panel, "Cl_Panel_Baggereinstellungen_Load", panel, EventArgs.Empty);   // opens the name list in its "New" mode
                 // The form's closing step names the alarm panel (ElementHost), which Mono can't load: left out.
                 panel.PerformNextDelegate -= (jaltaVan.DelegatePerformNext)Delegate.CreateDelegate(typeof(jaltaVan.DelegatePerformNext), frm, "EinstellungenSelected");
-                panel.Listbox.SelectedString = "Exc7";   // as typed
+                TypeName(panel.Listbox, "exc7");
                 frm.PerformOk();
                 Call(panel, "BUT_BaggerTyp_Click", panel.GetType().GetField("BUT_BaggerTyp", Any).GetValue(panel), EventArgs.Empty);
-                panel.Listbox.SelectedString = panel.Listbox.Items[0];   // picks a type
+                ClickRow(panel.Listbox, 4);   // Kettenbagger, right after the name step
                 frm.PerformOk();
                 frm.ActiveControl = frm.OkButton;   // the user taps the form's OK button
                 Call(frm, "m_BUT_OK_Click", frm.OkButton, EventArgs.Empty);
 
-                string dir = Path.Combine(@"C:\obmeno-pilot-data\current\Maschine\Bagger", "Exc7");   // CL_Machine's folder
+                string dir = Path.Combine(@"C:\obmeno-pilot-data\current\Maschine\Bagger", "exc7");   // CL_Machine's folder
                 foreach (string file in new[] { "attributes.xml", "dimensions.xml", "sensors.xml", "connections.xml" })
                     Assert.True(File.Exists(Path.Combine(dir, file)), file);
             }
         }
 
         [Fact]
-        public void A_new_bucket_named_in_the_list_box_is_saved_by_OK()
+        public void A_new_bucket_named_on_the_keyboard_is_saved_by_OK()
         {
             // As FRM_First's bucket list "New" opens it (FRM_First.2, LoadKonfigInst), for the current machine.
             zendeNia.Global.Cl_Global.MachineUserConfig.Machine = new GalvoNix.CL_Machine("Exc8");
@@ -86,10 +111,10 @@ namespace Pilot.Tests
                 var panel = (garviLor.Forms_Configuration.Cl_Panel_Anbaugeraete)frm.GetType().GetField("m_panel", Any).GetValue(frm);
                 // The form's closing step names the alarm panel (ElementHost), which Mono can't load: left out.
                 panel.PerformNextDelegate -= (jaltaVan.DelegatePerformNext)Delegate.CreateDelegate(typeof(jaltaVan.DelegatePerformNext), frm, "EinstellungenSelected");
-                panel.Listbox.SelectedString = "L9";   // as typed
+                TypeName(panel.Listbox, "l9");
                 frm.PerformOk();
 
-                string dir = Path.Combine(@"C:\obmeno-pilot-data\current\Maschine\Bagger", "Exc8", "Löffel", "L9");   // CL_Löffel's folder
+                string dir = Path.Combine(@"C:\obmeno-pilot-data\current\Maschine\Bagger", "Exc8", "Löffel", "l9");   // CL_Löffel's folder
                 foreach (string file in new[] { "attributes.xml", "dimensions.xml", "sensors.xml" })
                     Assert.True(File.Exists(Path.Combine(dir, file)), file);
             }

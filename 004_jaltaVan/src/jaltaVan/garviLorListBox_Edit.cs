@@ -13,7 +13,8 @@ namespace jaltaVan
 
     /// <summary>
     /// Selection list with New / Details / Delete / Export / Import buttons. Delete, Export and Import run the
-    /// delegates the host sets (Cl_ImportExportDelete); New enters an edit mode that LeaveEditMode / CancelEditMode end.
+    /// delegates the host sets (Cl_ImportExportDelete); New enters an edit mode with a name field, which
+    /// LeaveEditMode / CancelEditMode or the next SetItems end. A chosen row is the selection at once.
     /// </summary>
     public class garviLorListBox_Edit : garviLorListBox_Base
     {
@@ -28,8 +29,19 @@ namespace jaltaVan
         public Import_delegate ImportDelegate;
         public CheckDefComplete_delegate CheckDefCompleteDelegate;
 
+        private readonly TextBox m_TXT_Name = new TextBox { Dock = DockStyle.Top, Font = new Font(FontFamily.GenericSansSerif, 24f), Visible = false };
+        private bool m_New;
+
         public garviLorListBox_Edit()
         {
+            panel1.Controls.Add(m_TXT_Name);
+            m_TXT_Name.Click += delegate { OBMENOTastatur.TastaturAlpha.Eingabe(m_TXT_Name); };
+            m_ListView.SelectedIndexChanged += delegate
+            {
+                if (m_ListView.SelectedIndices.Count == 0) return;
+                m_SelectedIndex = m_ListView.SelectedIndices[0];
+                m_SelectedString = m_ListView.SelectedItems[0].SubItems[1].Text;
+            };
             var row = new FlowLayoutPanel { Dock = DockStyle.Fill };
             NewButton = Add(row, "Neu");
             DetailsButton = Add(row, "Details");
@@ -71,21 +83,37 @@ namespace jaltaVan
             set { NewButton.Visible = value; }
         }
 
-        /// <summary>The entry selected in the list (empty when none).</summary>
+        /// <summary>The name typed in New mode, else the entry selected in the list (empty when none).</summary>
         public string CurSelection
         {
-            get { return m_ListView.SelectedItems.Count > 0 ? m_ListView.SelectedItems[0].SubItems[1].Text : (SelectedString ?? string.Empty); }
+            get
+            {
+                if (m_New) return m_TXT_Name.Text;
+                return m_ListView.SelectedItems.Count > 0 ? m_ListView.SelectedItems[0].SubItems[1].Text : (SelectedString ?? string.Empty);
+            }
         }
 
-        /// <summary>New: the list and its buttons are locked until the host ends the edit (OK: LeaveEditMode, Cancel: CancelEditMode).</summary>
+        /// <summary>
+        /// New: an empty name field is shown (a tap opens the on-screen keyboard); the list and its buttons are locked
+        /// until the host ends the edit (OK: LeaveEditMode, Cancel: CancelEditMode) or fills the list anew.
+        /// </summary>
         public void BUT_New_Click(object sender, EventArgs e) { SetEditMode(true); }
 
         public void LeaveEditMode() { SetEditMode(false); }
 
         public void CancelEditMode() { SetEditMode(false); }
 
+        public override void SetItems(System.Collections.Generic.List<string> items)
+        {
+            SetEditMode(false);
+            base.SetItems(items);
+        }
+
         private void SetEditMode(bool on)
         {
+            m_New = on;
+            m_TXT_Name.Text = string.Empty;
+            m_TXT_Name.Visible = on;
             m_ListView.Enabled = !on;
             foreach (Control c in panel2.Controls[0].Controls) c.Enabled = !on;
         }
