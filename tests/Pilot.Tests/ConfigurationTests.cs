@@ -77,6 +77,9 @@ namespace Pilot.Tests
         {
             // As FRM_First's machine list "New" opens it (FRM_First.2, LoadKonfigInst). Load runs by hand: under Mono,
             // showing the form runs it twice (its ShowInTaskbar recreates the handle).
+            // The README's link: crawlers are written to the fixed folder name and read back under current\Maschine\Raupe.
+            Directory.CreateDirectory(Path.Combine("current", "Maschine", "Raupe"));
+            System.Diagnostics.Process.Start("ln", "-s current/Maschine/Raupe 'C:\\obmeno-pilot-data\\current\\Maschine\\Raupe'").WaitForExit();
             var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });
             using (var frm = new garviLor.FRM_KonfigInstallation(tabs))
             {
@@ -88,14 +91,15 @@ namespace Pilot.Tests
                 TypeName(panel.Listbox, "exc7");
                 frm.PerformOk();
                 Call(panel, "BUT_BaggerTyp_Click", panel.GetType().GetField("BUT_BaggerTyp", Any).GetValue(panel), EventArgs.Empty);
-                ClickRow(panel.Listbox, 4);   // Kettenbagger, right after the name step
+                ClickRow(panel.Listbox, 1);   // Raupe, right after the name step
                 frm.PerformOk();
                 frm.ActiveControl = frm.OkButton;   // the user taps the form's OK button
                 Call(frm, "m_BUT_OK_Click", frm.OkButton, EventArgs.Empty);
 
-                string dir = Path.Combine(@"C:\obmeno-pilot-data\current\Maschine\Bagger", "exc7");   // CL_Machine's folder
+                string dir = Path.Combine(@"C:\obmeno-pilot-data\current\Maschine\Raupe", "exc7");   // CL_Machine's crawler folder
                 foreach (string file in new[] { "attributes.xml", "dimensions.xml", "sensors.xml", "connections.xml" })
                     Assert.True(File.Exists(Path.Combine(dir, file)), file);
+                Assert.Contains("<Typ>Raupe</Typ>", File.ReadAllText(Path.Combine(dir, "attributes.xml")));
             }
         }
 

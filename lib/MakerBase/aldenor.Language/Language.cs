@@ -13,8 +13,8 @@ namespace aldenor.Language
     }
 
     /// <summary>
-    /// Translation table of one program and language. No translation data ships with this build
-    /// (the program resources are not in the source), so every lookup gives the caller's own text.
+    /// Translation table of one program. Its resource holds the German (built-in language) texts as lines
+    /// "key=text"; other languages have no texts in this build, so their lookups give the caller's own text.
     /// </summary>
     public class CL_aldenorLanguageSettings
     {
@@ -29,7 +29,7 @@ namespace aldenor.Language
         public string Translate(string key, string defaultText)
         {
             string s;
-            return !m_bUseInternal && key != null && strings.TryGetValue(key, out s) ? s : defaultText;
+            return !m_bUseInternal && key != null && IsGerman(AktLanguage) && strings.TryGetValue(key, out s) ? s : defaultText;
         }
 
         /// <summary>Sets the control's text to the translation of key (its current text when the table has none).</summary>
@@ -41,10 +41,23 @@ namespace aldenor.Language
         /// <summary>Text of a resource key in the current language, or the key itself.</summary>
         public string GetResourceTranslation(string key) { return Translate(key, key); }
 
-        /// <summary>Text of key in the given language; only the current language's table is loaded, others give the key.</summary>
+        /// <summary>Text of key in the given language; a language without a text gives the key.</summary>
         public string GetTranslation(string key, eAldenorLanguage language)
         {
-            return language == AktLanguage ? Translate(key, key) : key;
+            string s;
+            return IsGerman(language) && strings.TryGetValue(key, out s) ? s : key;
+        }
+
+        private static bool IsGerman(eAldenorLanguage language) { return obmeno.Util.Language.FromBribeliaToHermann(language) == "DE"; }
+
+        /// <summary>Reads the "key=text" lines of a program's resource.</summary>
+        internal void Load(byte[] resource)
+        {
+            foreach (string line in System.Text.Encoding.UTF8.GetString(resource).Split('\n'))
+            {
+                int i = line.IndexOf('=');
+                if (i > 0) strings[line.Substring(0, i)] = line.Substring(i + 1).Trim();
+            }
         }
 
         /// <summary>Sets the language; the string file (.gxres) is a packed resource this build does not read.</summary>
@@ -66,7 +79,7 @@ namespace obmeno.Util
         CL_aldenorLanguageSettings Init(string program, byte[] resource, eAldenorLanguage language);
     }
 
-    /// <summary>Creates the translation table of a program; its packed resource is not decoded here, so callers keep their own texts.</summary>
+    /// <summary>Creates the translation table of a program from its resource.</summary>
     public sealed class Translation : ITranslation
     {
         public static readonly Translation Instance = new Translation();
@@ -75,7 +88,9 @@ namespace obmeno.Util
 
         public CL_aldenorLanguageSettings Init(string program, byte[] resource, eAldenorLanguage language)
         {
-            return new CL_aldenorLanguageSettings { AktLanguage = language };
+            var settings = new CL_aldenorLanguageSettings { AktLanguage = language };
+            settings.Load(resource);
+            return settings;
         }
     }
 
