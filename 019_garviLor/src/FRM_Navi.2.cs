@@ -516,8 +516,13 @@ namespace garviLor
             // Baustelle
             m_currBaustelle = GalvoNix.CL_GalvoNix_Global.m_clUserConfig.Baustelle;
             // The site's localisation (CL_Baustelle.Lokalisierung, where the NoLoc measurement of .21 keeps it) places the GNSS positions on the site.
+            // A file Transformation cannot read (older formats, imported .loc/.loc_trans) is logged and the positions stay unlocalised.
             string locFile = GalvoNix.GalvoNix_Data_Navi.GetFullPathOfCurrentSubEntity(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix.eFileContentType.Lokalisierung, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
-            if (File.Exists(locFile)) { m_clTranformation.Initialize(locFile); m_locType = m_clTranformation.GetLocType(); }
+            if (File.Exists(locFile))
+            {
+                try { m_clTranformation.Initialize(locFile); m_locType = m_clTranformation.GetLocType(); }
+                catch (Exception ex) { log.Error("Lokalisierung " + locFile + " not read: " + ex.Message); }
+            }
 
 			// Crawlers use a blade configuration and excavators and loaders use a bucket
 			// configuration, while rovers get neither, so code that reads m_SchildConfig or

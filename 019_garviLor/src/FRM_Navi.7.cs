@@ -67,6 +67,7 @@ namespace garviLor {
 
 
             clLader.Initialize();
+            NaviUtils.PilotAngles.SetUnit( clLader );                                 // Winkel des Piloten in Grad
 
 
 
@@ -241,6 +242,7 @@ namespace garviLor {
 
 
             clBagger.Initialize ( nAnzahlAusleger );
+            NaviUtils.PilotAngles.SetUnit( clBagger );                                // Winkel des Piloten in Grad
 
 
 

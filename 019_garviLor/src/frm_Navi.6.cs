@@ -419,6 +419,8 @@ namespace garviLor
         /// </summary>
         private bool Initialize( Cl_Caterpillar clRaupe)
         {
+            // The dozer's drawing reads the heading in the model's unit, the pilot's degrees.
+            NaviUtils.PilotAngles.SetUnit(clRaupe);
             // The blade dimensions are copied from the global configuration only when it exists.
             // Otherwise the base point below is derived from whatever dimensions clRaupe already
             // carries.
