@@ -51,7 +51,7 @@ namespace Assist.Tests
         private static Form Offen(string typ) { return Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == typ && f.Visible); }
 
         /// <summary>Height check, bottom height, rectangle of 4 measured corners, working space, slope, topsoil.</summary>
-        private FRM_Baugrube Definieren(double humus = 0.3)
+        private FRM_Baugrube Definieren(double humus = 0.3, double x0 = 0, double y0 = 0, string winkel = "60")
         {
             FRM_Baugrube frm = Oeffnen();
             Ui.Klick(frm, "BTN_Hoehenbezug");
@@ -64,12 +64,12 @@ namespace Assist.Tests
             Ui.Klick(frm, "BTN_Grubenform");
             Assert.Contains("PunktAufnehmenStart", ereignisse);
             foreach (Point3D p in new[] { new Point3D(0, 0, 100), new Point3D(12, 0, 100), new Point3D(12, 6, 100), new Point3D(0, 6, 100) })
-                Assert.True(frm.PunktHinzufuegen(p, true));
+                Assert.True(frm.PunktHinzufuegen(new Point3D(x0 + p.X, y0 + p.Y, p.Z), true));
             Ui.Klick(Offen("FRM_AufnahmeZaehler"), "BTN_OK");
             Ui.Pump();
             Ui.Find<TextBox>(frm, "TXT_Arbeitsraum").Text = "1.0";
             Ui.Find<ComboBox>(frm, "CBO_WinkelEinheit").SelectedIndex = 1;   // grad
-            Ui.Find<TextBox>(frm, "TXT_Boeschungswinkel1").Text = "60";
+            Ui.Find<TextBox>(frm, "TXT_Boeschungswinkel1").Text = winkel;
             Ui.Find<TextBox>(frm, "TXT_HumusStaerke").Text = humus.ToString(System.Globalization.CultureInfo.InvariantCulture);
             return frm;
         }
@@ -95,6 +95,30 @@ namespace Assist.Tests
             // topsoil 0.3 m over the top area
             Assert.Equal(0.3 * Zahl(frm, "LBL_Flaeche"), Zahl(frm, "LBL_Humusabtrag"), 0.05 * 0.3 * Zahl(frm, "LBL_Flaeche"));
             Assert.Equal("100.00", Ui.Find<Label>(frm, "LBL_Decke_Wert").Text);
+            frm.Close();
+        }
+
+        [Fact]
+        public void Pit45AwayFromTheOrigin_LowerModelIsAProperTriangulation()
+        {
+            FRM_Baugrube frm = Definieren(0.3, 1000, 2000, "45");
+            Ui.Klick(frm, "BTN_Ohne");
+
+            // 45°: the cone corners' points lie on circles; each edge in at most two triangles, the areas sum to the slope top's
+            aldenor.DGM.CL_aldenorDGM dgm = Daten<aldenor.DGM.CL_aldenorDGM>("UnteresDGM");
+            var kanten = new Dictionary<string, int>();
+            double flaeche = 0;
+            foreach (var d in dgm.Dreiecke)
+            {
+                flaeche += Math.Abs(new PolyLine3D(new[] { dgm.Punkte[d.P1].Koordinaten, dgm.Punkte[d.P2].Koordinaten, dgm.Punkte[d.P3].Koordinaten }).Area);
+                foreach (int[] k in new[] { new[] { d.P1, d.P2 }, new[] { d.P2, d.P3 }, new[] { d.P3, d.P1 } })
+                {
+                    string key = Math.Min(k[0], k[1]) + "-" + Math.Max(k[0], k[1]);
+                    kanten[key] = kanten.TryGetValue(key, out int n) ? n + 1 : 1;
+                }
+            }
+            Assert.All(kanten.Values, n => Assert.InRange(n, 1, 2));
+            Assert.Equal(Math.Abs(Daten<PolyLine3D>("BoeschungsKopf").Area), flaeche, 2);
             frm.Close();
         }
 

@@ -197,25 +197,33 @@ namespace aldenor.DGM
             for (int i = 0; i < n; i++)
             {
                 Point3D p = pts[i];
-                var edges = new Dictionary<long, int[]>();
-                for (int t = tris.Count - 1; t >= 0; t--)
+                var cav = new List<int>();
+                for (int t = 0; t < tris.Count; t++)
                 {
                     double[] c = circ[t];
                     double dx = p.X - c[0], dy = p.Y - c[1];
-                    if (dx * dx + dy * dy > c[2]) continue;
-                    int[] tr = tris[t];
-                    for (int e = 0; e < 3; e++)
-                    {
-                        int a = tr[e], b = tr[(e + 1) % 3];
-                        long key = (long)Math.Min(a, b) * 1000003L + Math.Max(a, b);
-                        if (!edges.Remove(key)) edges[key] = new[] { a, b };
-                    }
-                    tris.RemoveAt(t); circ.RemoveAt(t);
+                    if (dx * dx + dy * dy <= c[2]) cav.Add(t);
                 }
+                // the cavity must be star-shaped from p (cocircular points, rounding): a triangle with an outer edge that p does not see stays
+                Dictionary<long, int[]> edges;
+                while (true)
+                {
+                    edges = new Dictionary<long, int[]>();
+                    foreach (int t in cav)
+                        for (int e = 0; e < 3; e++)
+                        {
+                            int a = tris[t][e], b = tris[t][(e + 1) % 3];
+                            long key = (long)Math.Min(a, b) * 1000003L + Math.Max(a, b);
+                            if (!edges.Remove(key)) edges[key] = new[] { a, b, t };
+                        }
+                    int[] bad = edges.Values.FirstOrDefault(e => Cross(pts[e[0]], pts[e[1]], p) <= 0);
+                    if (bad == null) break;
+                    cav.Remove(bad[2]);
+                }
+                for (int k = cav.Count - 1; k >= 0; k--) { tris.RemoveAt(cav[k]); circ.RemoveAt(cav[k]); }
                 foreach (int[] e in edges.Values)
                 {
                     int[] tr = { e[0], e[1], i };
-                    if (Cross(pts[tr[0]], pts[tr[1]], pts[tr[2]]) < 0) { tr[0] = e[1]; tr[1] = e[0]; }
                     tris.Add(tr); circ.Add(Circum(pts, tr));
                 }
             }
@@ -225,7 +233,7 @@ namespace aldenor.DGM
             if (MitBruchkanten)
                 foreach (List<string> b in Bruchkanten) { PolyLine3D pl = ToPoly(b); pl.Closed = false; InsertLine(pl, true); }
             if (bMitRand)
-                foreach (List<string> r in RandPolygone) { InsertLine(ToPoly(r), true); DelTriangsOutOfPolygon(ToPoly(r)); }
+                foreach (List<string> r in RandPolygone) DelTriangsOutOfPolygon(ToPoly(r));
             Punkte.UpdateExtrema();
             return Dreiecke.Count > 0;
         }
@@ -274,14 +282,14 @@ namespace aldenor.DGM
             for (int i = 0; i < (pl.Closed ? pl.Count : pl.Count - 1); i++)
             {
                 Point3D a = pl[i], b = pl[(i + 1) % pl.Count];
-                double rx = b.X - a.X, ry = b.Y - a.Y;
+                double rx = b.X - a.X, ry = b.Y - a.Y, len = Math.Sqrt(rx * rx + ry * ry);
                 for (int t = 0; t < Dreiecke.Count; t++)
                     for (int e = 0; e < 3; e++)
                     {
                         int[] v = { Dreiecke[t].P1, Dreiecke[t].P2, Dreiecke[t].P3 };
                         Point3D c = P(v[e]), d = P(v[(e + 1) % 3]);
                         double sx = d.X - c.X, sy = d.Y - c.Y, den = rx * sy - ry * sx;
-                        if (den == 0) continue;
+                        if (den == 0 || Math.Abs((c.X - a.X) * ry - (c.Y - a.Y) * rx) < f * len && Math.Abs((d.X - a.X) * ry - (d.Y - a.Y) * rx) < f * len) continue;   // parallel, or the edge lies on the line
                         double s = ((c.X - a.X) * sy - (c.Y - a.Y) * sx) / den, u = ((c.X - a.X) * ry - (c.Y - a.Y) * rx) / den;
                         var x = new Point3D(a.X + s * rx, a.Y + s * ry, bZLinie ? a.Z + s * (b.Z - a.Z) : c.Z + u * (d.Z - c.Z));
                         if (s < 0 || s > 1 || u < 0 || u > 1 || x.Distance2D(a) < f || x.Distance2D(b) < f || x.Distance2D(c) < f || x.Distance2D(d) < f) continue;
@@ -464,23 +472,26 @@ namespace aldenor.DGM
             Clear();
             FileName_Pkt = csFile;
             var ci = CultureInfo.InvariantCulture;
+            var alias = new Dictionary<string, string>();   // number of a point that snapped onto an existing one -> that point's number
             foreach (string raw in File.ReadAllLines(csFile))
             {
                 string[] t = raw.Split(new[] { ' ', '\t', ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (t.Length == 0 || t[0].StartsWith("#")) continue;
                 switch (t[0])
                 {
-                    case "P": if (t.Length >= 5) Punkte.AddNewPunkt(new Point3D(double.Parse(t[2], ci), double.Parse(t[3], ci), double.Parse(t[4], ci)), t[1], out _); break;
+                    case "P": if (t.Length >= 5 && !Punkte.AddNewPunkt(new Point3D(double.Parse(t[2], ci), double.Parse(t[3], ci), double.Parse(t[4], ci)), t[1], out int k)) alias[t[1]] = Punkte[k].PunktNr; break;
                     case "D": if (t.Length >= 4) Dreiecke.Add(new CL_aldenorDGM_Dreieck(int.Parse(t[1]), int.Parse(t[2]), int.Parse(t[3]))); break;
                     case "R": RandPolygone.Add(t.Skip(1).ToList()); break;
                     case "B": Bruchkanten.Add(t.Skip(1).ToList()); break;
                     default:
                         var v = t.Select(s => double.TryParse(s, NumberStyles.Float, ci, out double x) ? x : double.NaN).ToArray();
-                        if (v.Length >= 4 && !double.IsNaN(v[3])) Punkte.AddNewPunkt(new Point3D(v[1], v[2], v[3]), t[0], out _);
+                        if (v.Length >= 4 && !double.IsNaN(v[3])) { if (!Punkte.AddNewPunkt(new Point3D(v[1], v[2], v[3]), t[0], out int j)) alias[t[0]] = Punkte[j].PunktNr; }
                         else if (v.Length == 3 && !v.Any(double.IsNaN)) Punkte.AddNewPunkt(new Point3D(v[0], v[1], v[2]), null, out _);
                         break;
                 }
             }
+            foreach (List<string> l in Bruchkanten.Concat(RandPolygone))
+                for (int i = 0; i < l.Count; i++) if (alias.TryGetValue(l[i], out string a)) l[i] = a;
             MitBruchkanten = Bruchkanten.Count > 0;
             if (Dreiecke.Count == 0) DoTriangulation(true);
             Punkte.UpdateExtrema();
