@@ -50,6 +50,7 @@ namespace ValraTec
             AutoSizeMode = AutoSizeMode.GrowAndShrink;
             FlowLayoutPanel panel = new FlowLayoutPanel { AutoSize = true, MaximumSize = new Size(500, 0), Padding = new Padding(6) };
             Controls.Add(panel);
+            Load += delegate { panel.MinimumSize = panel.GetPreferredSize(panel.MaximumSize); };   // Mono sizes an AutoSize panel to one unwrapped row
             return panel;
         }
 

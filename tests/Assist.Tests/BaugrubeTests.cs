@@ -232,6 +232,27 @@ namespace Assist.Tests
         }
 
         [Fact]
+        public void ShapeAndValueDialogs_ShowEveryControlInside()
+        {
+            FRM_Baugrube frm = Oeffnen();
+            frm.Hoehenbezug = 0;
+            Ui.Find<TextBox>(frm, "TXT_Sohlentiefe").Text = "98";
+            var aussen = new List<string>();   // controls of the shown dialogs lying (partly) outside the panel or the panel outside the form
+            Action<Form> pruefen = f => aussen.AddRange(f.Controls[0].Controls.Cast<Control>()
+                .Where(c => !f.ClientRectangle.Contains(f.Controls[0].Bounds) || !f.Controls[0].ClientRectangle.Contains(c.Bounds)).Select(c => f.Text + ":" + c.Name));
+            Ui.Antwort("FRM_Formen", f => { pruefen(f); Ui.Klick(f, "BTN_1_2"); });   // rectangle from 3 points + width
+            Ui.Klick(frm, "BTN_Grubenform");
+            foreach (Point3D p in new[] { new Point3D(0, 0, 100), new Point3D(12, 0, 100), new Point3D(12, 6, 100) }) frm.PunktHinzufuegen(p, true);
+            Ui.Antwort("FRM_Formen", f => { pruefen(f); Ui.Find<TextBox>(f, "TXT_Eingabe").Text = "6"; Ui.Klick(f, "BTN_OK"); });
+            Ui.Klick(Offen("FRM_AufnahmeZaehler"), "BTN_OK");
+            Ui.Pump();
+
+            Assert.Equal(new[] { "FRM_Formen:Grubenform", "FRM_Formen:T" }, Ui.Dialoge.Where(d => d.StartsWith("FRM_Formen")));
+            Assert.Empty(aussen);
+            frm.Close();
+        }
+
+        [Fact]
         public void TopsoilThickerThanThePit_IsRefused()
         {
             FRM_Baugrube frm = Definieren(0.2);
