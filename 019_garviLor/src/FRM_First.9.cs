@@ -100,14 +100,14 @@ namespace garviLor
               FRM_First.m_UserConfMachine.ActualEntity = Cl_Global.MachineUserConfig.ActualEntity;
             }
             else if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[machineTypeOfEntityName] == 
-              GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
+              GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Raupe)
             {
                 GalvoNix.GalvoNix_Data_Navi.SetEntityObject(
-                  GalvoNix.GalvoNix_Data_Navi.eEntity.Schild,
+                  GalvoNix.GalvoNix_Data_Navi.eEntity.Raupe,
                   GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty,
                   this.LBL_Maschine.Text, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
                 this.machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(
-                  GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild, 
+                  GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Raupe, 
                   GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Machine;
                 List<string> list2 = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(
                         GalvoNix.GalvoNix_Data_Navi.eEntity.Schild,
@@ -154,7 +154,7 @@ namespace garviLor
               FRM_First.m_UserConfMachine.ActualEntity] == 
               GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger || 
               GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[FRM_First.m_UserConfMachine.ActualEntity] == 
-              GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
+              GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Raupe)
                 obmeno.Util.Logger.writeToLogFile("--- Last machine: " + this.m_last_machineName + " New machine: " + 
                   this.machineNew.Name);
             else

@@ -112,6 +112,7 @@ namespace garviLor
             FormClosing += new FormClosingEventHandler(FRM_First_Closing);
 
             MinimizeDelegate += new Minimize_Delegate(WindowMinimize);
+            ExitDelegate += delegate { But_Exit_Click(this, EventArgs.Empty); };
 
             log.Debug("End");
         }
@@ -134,7 +135,7 @@ namespace garviLor
                 m_UserConfMachine.Machine = machineNew;
                 m_UserConfMachine.Loeffel = loeffelNew;
             }
-            else if (GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
+            else if (GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe)
             {
                 m_UserConfMachine.Machine = machineNew;
                 m_UserConfMachine.Schild = shieldNew;
@@ -245,7 +246,7 @@ namespace garviLor
                 if (m_UserConfMachine.ActualEntity == GalvoNix_Data_Navi.eEntity.None) m_UserConfMachine.ActualEntity = GalvoNix_Data_Navi.eEntity.Bagger; // for devMode
 
                 if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger
-                 || GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
+                 || GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe)
                 { machineTypeNew = GalvoNix_Data_Navi.dictMaschinentypEntity[machineNew.Attributes.Typ]; }
                 else
                 { machineTypeNew = roverNew.IsSimulator ? GalvoNix_Data_Navi.eEntity.RoverSimulator : GalvoNix_Data_Navi.eEntity.Rover; }
@@ -265,7 +266,7 @@ namespace garviLor
                 Cl_Global.MachineType = Cl_Global.MachineUserConfig.ActualEntity;
 
                 if ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger
-                  || GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
+                  || GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe)
                  && machineNew != null && machineNew.Attributes != null)
                 {
                     LBL_Maschine.Text = machineNew.Attributes.Name;
@@ -280,7 +281,7 @@ namespace garviLor
 
                     if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger && loeffelNew != null && loeffelNew.Attributes != null)
                         LBL_Löffel.Text = loeffelNew.Attributes.Name;
-                    else if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Schild && shieldNew != null && shieldNew.Attributes != null)
+                    else if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe && shieldNew != null && shieldNew.Attributes != null)
                         LBL_Löffel.Text = shieldNew.Attributes.Name;
 
                     m_lastReceiverConnection = machineNew.Connections.ReceiverConnection;

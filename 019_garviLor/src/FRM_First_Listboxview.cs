@@ -200,7 +200,7 @@ namespace garviLor {
                     m_Liste = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Bagger, GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty, string.Empty); ;
                     m_Liste.AddRange(GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Raupe, GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty, string.Empty));
                     m_Liste.AddRange(GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix_Data_Navi.eEntity.Rover, GalvoNix_Data_Navi.eStatus.Current, string.Empty, string.Empty, string.Empty));
-                    if ((GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger || GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild) && machineNew != null)
+                    if ((GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger || GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Raupe) && machineNew != null)
                         LISTBOX_Edit.SetItems(m_Liste, machineNew.Name);
                     else if (GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Rover && roverNew != null)
                         LISTBOX_Edit.SetItems(m_Liste, roverNew.Name);

@@ -119,7 +119,7 @@ namespace garviLor
                     Global.Cl_Global.MachineType = second;
                     //only, if the tool was actually switched (new tool for bagger/shield or new bagger/shield),...
                     if ((GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[second] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger && machineNew != null && LBL_Maschine.Text != machineNew.Name) ||
-                        (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[second] == GalvoNix_Data_Navi.eGeneralizedEntity.Schild && machineNew != null && LBL_Maschine.Text != machineNew.Name) ||
+                        (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[second] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe && machineNew != null && LBL_Maschine.Text != machineNew.Name) ||
                         (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[second] == GalvoNix_Data_Navi.eGeneralizedEntity.Rover && roverNew != null && LBL_Maschine.Text != roverNew.Name)
                         || first != second)
                     {
@@ -189,14 +189,14 @@ namespace garviLor
                             else
                                 LBL_Löffel.Text = String.Empty;
                         }
-                        else if (second == GalvoNix.GalvoNix_Data_Navi.eEntity.Schild)
+                        else if (second == GalvoNix.GalvoNix_Data_Navi.eEntity.Raupe)
                         {
-                            GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, String.Empty, LBL_Maschine.Text, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
+                            GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Raupe, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, String.Empty, LBL_Maschine.Text, string.Empty, GalvoNix.GalvoNix_Data_Navi.eModus.permanently);
                             BUT_Löffel.Visible = true;
 
                             mtype = eMachineType.Schild;
 
-                            machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Machine;
+                            machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Raupe, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Machine;
                             lList = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, machineNew.Name, string.Empty);
 
                             String arm = String.Empty;
@@ -266,9 +266,9 @@ namespace garviLor
                                     LBL_Löffel.Text = String.Empty;
                             }
                         }
-                        else if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
+                        else if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe)
                         {
-                            machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Machine;
+                            machineNew = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Raupe, GalvoNix.GalvoNix_Data_Navi.eModus.permanently) as GalvoNix.CL_Machine;
                             lList = GalvoNix.GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, String.Empty, machineNew.Name, string.Empty);
                             machineTypeNew = GalvoNix.GalvoNix_Data_Navi.dictMaschinentypEntity[machineNew.Attributes.Typ];
                             if (shieldNew != null)
@@ -298,7 +298,7 @@ namespace garviLor
                     // replaced the machine. The log line chooses machineNew or roverNew to match
                     // that entity.
                     if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger ||
-                        GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
+                        GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe)
                     {
                         obmeno.Util.Logger.writeToLogFile("--- Last machine: " + m_last_machineName + " New machine: " + machineNew.Name);
                     }
@@ -316,7 +316,7 @@ namespace garviLor
                     // branch below could match, and it compares against Rover alone, so a
                     // simulator keeps its connections open.
                     if (m_editMode == editMode.Details && (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger ||
-                       GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild))
+                       GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNew] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Raupe))
                     {
                         if (machineNew.Sensors.Sensoren != null)
                         {

@@ -103,6 +103,31 @@ namespace Pilot.Tests
             }
         }
 
+        [Theory]
+        [InlineData(eAldenorLanguage.DE, "dzde")]
+        [InlineData(eAldenorLanguage.EN, "dzen")]
+        public void A_new_dozers_type_row_reads_Raupe_on_its_label_and_is_taken_as_Raupe(eAldenorLanguage language, string name)
+        {
+            // As above, in the language the user settings' language list sets; mtypSelected is what OK saves (tried above).
+            zendeNia.Global.Cl_Global.Language = language;
+            var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });
+            using (var frm = new garviLor.FRM_KonfigInstallation(tabs))
+            {
+                Call(frm, "FRM_KonfigInstallation_Load", frm, EventArgs.Empty);
+                var panel = (garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen)frm.GetType().GetField("m_panel", Any).GetValue(frm);
+                Call(panel, "Cl_Panel_Baggereinstellungen_Load", panel, EventArgs.Empty);
+                panel.PerformNextDelegate -= (jaltaVan.DelegatePerformNext)Delegate.CreateDelegate(typeof(jaltaVan.DelegatePerformNext), frm, "EinstellungenSelected");
+                TypeName(panel.Listbox, name);
+                frm.PerformOk();
+                Call(panel, "BUT_BaggerTyp_Click", panel.GetType().GetField("BUT_BaggerTyp", Any).GetValue(panel), EventArgs.Empty);
+                ClickRow(panel.Listbox, 1);   // Raupe
+                frm.PerformOk();
+
+                Assert.Equal("Raupe", ((Label)panel.GetType().GetField("LBL_BaggerTyp", Any).GetValue(panel)).Text);
+                Assert.Equal(GalvoNix.MaschinenTyp.Raupe, panel.GetType().GetField("mtypSelected", Any).GetValue(panel));
+            }
+        }
+
         [Fact]
         public void A_new_bucket_named_on_the_keyboard_is_saved_by_OK()
         {

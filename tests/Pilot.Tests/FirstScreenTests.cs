@@ -164,6 +164,27 @@ namespace Pilot.Tests
         }
 
         [Fact]
+        public void Picking_a_dozer_takes_it_with_its_blade_and_preselects_it_in_the_machine_list()
+        {
+            string dir = Path.GetFullPath(Path.Combine("current", "Maschine", "Raupe", "dz1"));
+            Directory.CreateDirectory(Path.Combine(dir, "Schild", "SCHILD"));
+            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_MachineAttributes>.SerializeXmlFile(Path.Combine(dir, "attributes.xml"),
+                new GalvoNix.CL_MachineAttributes { Name = "dz1", Typ = GalvoNix.MaschinenTyp.Raupe });
+            using (var frm = new garviLor.FRM_First())
+            {
+                Pick(frm, "BUT_Maschine", "dz1");
+                Assert.Equal("dz1", zendeNia.Global.Cl_Global.MachineUserConfig.Machine.Name);
+                Assert.Equal(GalvoNix.GalvoNix_Data_Navi.eEntity.Raupe, zendeNia.Global.Cl_Global.MachineUserConfig.ActualEntity);
+                Assert.Equal("SCHILD", zendeNia.Global.Cl_Global.MachineUserConfig.Schild.Name);
+
+                var list = (jaltaVan.garviLorListBox_Edit)Field(frm, "LISTBOX_Edit");
+                IntPtr onScreen = ((ListView)typeof(jaltaVan.garviLorListBox_Base).GetField("m_ListView", Any).GetValue(list)).Handle;   // Mono selects only once the window is made
+                Call(frm, "BUT_Maschine_Click", Field(frm, "BUT_Maschine"), EventArgs.Empty);
+                Assert.Equal("dz1", list.CurSelection);
+            }
+        }
+
+        [Fact]
         public void Editing_a_machines_connections_saves_them_into_its_connections_file()
         {
             Machine();

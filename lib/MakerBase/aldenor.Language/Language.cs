@@ -41,11 +41,11 @@ namespace aldenor.Language
         /// <summary>Text of a resource key in the current language, or the key itself.</summary>
         public string GetResourceTranslation(string key) { return Translate(key, key); }
 
-        /// <summary>Text of key in the given language; a language without a text gives the key.</summary>
+        /// <summary>Text of key in the given language; a language without texts gives the German (built-in) text, else the key.</summary>
         public string GetTranslation(string key, eAldenorLanguage language)
         {
             string s;
-            return IsGerman(language) && strings.TryGetValue(key, out s) ? s : key;
+            return strings.TryGetValue(key, out s) ? s : key;
         }
 
         private static bool IsGerman(eAldenorLanguage language) { return obmeno.Util.Language.FromBribeliaToHermann(language) == "DE"; }
