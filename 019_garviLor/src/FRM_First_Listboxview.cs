@@ -18,7 +18,7 @@ namespace garviLor {
             // before this runs.
             m_Liste.Clear();
             List<string> poss_Error = new List<string>();
-            if (GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild) {
+            if (GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Raupe) {
                 // For shield entities the list comes from the shield store, not the bucket store.
                 // The saved Schild name is preselected and made the actual offline entity.
                 m_Liste = GalvoNix_Data_Navi.GetNamesOfEntityObjects(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, string.Empty, machineNew.Name, string.Empty);
@@ -109,7 +109,7 @@ namespace garviLor {
             frmDrawing.FormClosed -= new FormClosedEventHandler(frmDrawing_FormClosed);
             frmDrawing.BusyAnimationCloseDelegate -= new BusyAnimationClose_delegate(CloseBusyAnimation);
             frmDrawing.UpdateBaustelleDelegate -= new UpdateBaustelle_delegate(UpdateBaustelle);
-            if (GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild) {
+            if (GalvoNix_Data_Navi.GeneralizedEntity[m_UserConfMachine.ActualEntity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Raupe) {
                 if (Cl_Global.MachineUserConfig.Schild != null) {
                     LBL_Löffel.Text = Cl_Global.MachineUserConfig.Schild.Name;
                     shieldNew = Cl_Global.MachineUserConfig.Schild;

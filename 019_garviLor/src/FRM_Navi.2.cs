@@ -462,9 +462,9 @@ namespace garviLor
 
 			m_bShowRover = bShowRover;
 			
-			// Tracked undercarriage, tracked mast and tracked loader all count as a crawler and
+			// Tracked undercarriage, tracked mast, tracked loader and dozer all count as a crawler and
 			// show the crawler tracks.
-			m_bShowRaupe = ((m_BaggerConfig.Attributes.Typ == MaschinenTyp.Kettenfahrwerk) || (m_BaggerConfig.Attributes.Typ == MaschinenTyp.Kettenmaste) || (m_BaggerConfig.Attributes.Typ == MaschinenTyp.Laderaupe));
+			m_bShowRaupe = ((m_BaggerConfig.Attributes.Typ == MaschinenTyp.Kettenfahrwerk) || (m_BaggerConfig.Attributes.Typ == MaschinenTyp.Kettenmaste) || (m_BaggerConfig.Attributes.Typ == MaschinenTyp.Laderaupe) || (m_BaggerConfig.Attributes.Typ == MaschinenTyp.Raupe));
 
 			if (IstRover) BUT_Split.Visible = false;
 
@@ -472,7 +472,7 @@ namespace garviLor
 			// picked only when the machine is neither a rover nor a crawler.
 			m_machineType = eMachineType.Excavator;
 			if (bShowRover) m_machineType = eMachineType.Rover;
-			else if ((m_BaggerConfig.Attributes.Typ == MaschinenTyp.Kettenfahrwerk) || (m_BaggerConfig.Attributes.Typ == MaschinenTyp.Kettenmaste) || (m_BaggerConfig.Attributes.Typ == MaschinenTyp.Laderaupe)) m_machineType = eMachineType.Caterpillar;
+			else if ((m_BaggerConfig.Attributes.Typ == MaschinenTyp.Kettenfahrwerk) || (m_BaggerConfig.Attributes.Typ == MaschinenTyp.Kettenmaste) || (m_BaggerConfig.Attributes.Typ == MaschinenTyp.Laderaupe) || (m_BaggerConfig.Attributes.Typ == MaschinenTyp.Raupe)) m_machineType = eMachineType.Caterpillar;
 			else if ((m_BaggerConfig.Attributes.Typ == MaschinenTyp.TeleskopLader) || (m_BaggerConfig.Attributes.Typ == MaschinenTyp.UnitLift)) m_machineType = eMachineType.Loader;
 
             // Rover mode leaves m_clBaseMaschine null, so every machine-only access further down
