@@ -31,16 +31,11 @@ namespace Pilot.Tests
         /// <summary>Taps the list box's name field and types the name on the on-screen keyboard it opens, then its OK.</summary>
         private static void TypeName(jaltaVan.garviLorListBox_Edit list, string name)
         {
-            EventHandler type = null;
-            type = delegate
+            NextDialog.Answer<OBMENOTastatur.Tastatur>(keyboard =>
             {
-                var keyboard = Application.OpenForms.OfType<OBMENOTastatur.Tastatur>().FirstOrDefault();
-                if (keyboard == null) return;
-                Application.Idle -= type;
                 var keys = keyboard.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().ToList();
                 foreach (string key in name.Select(c => c.ToString()).Concat(new[] { "OK" })) keys.First(b => b.Text == key).PerformClick();
-            };
-            Application.Idle += type;
+            });
             Call(typeof(jaltaVan.garviLorListBox_Edit).GetField("m_TXT_Name", Any).GetValue(list), "OnClick", EventArgs.Empty);
         }
 

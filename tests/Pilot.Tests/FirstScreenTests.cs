@@ -54,31 +54,18 @@ namespace Pilot.Tests
         /// <summary>Answers the next file dialog (DalteDex.Transfer) as a user would: picks the file and presses OK.</summary>
         private static void PickFileInNextDialog(string file)
         {
-            EventHandler pick = null;
-            pick = delegate
+            NextDialog.Answer<DalteDex.Transfer>(dlg =>
             {
-                var dlg = Application.OpenForms.OfType<DalteDex.Transfer>().FirstOrDefault();
-                if (dlg == null) return;
-                Application.Idle -= pick;
                 ((Label)Field(dlg, "LBL_Path")).Text = Path.GetDirectoryName(file);
                 ((TextBox)Field(dlg, "TXT_Dateiname")).Text = Path.GetFileName(file);
                 Call(dlg, "BTN_OK_Click", null, EventArgs.Empty);
-            };
-            Application.Idle += pick;
+            });
         }
 
         /// <summary>Answers the next flag screen (OBMENO_Sprache.FRM_Flaggen) as a user would: taps the flag of the given language.</summary>
         private static void PickFlagInNextDialog(string code)
         {
-            EventHandler pick = null;
-            pick = delegate
-            {
-                var dlg = Application.OpenForms.OfType<OBMENO_Sprache.FRM_Flaggen>().FirstOrDefault();
-                if (dlg == null) return;
-                Application.Idle -= pick;
-                dlg.Controls[0].Controls.OfType<Button>().First(b => b.Text == code).PerformClick();
-            };
-            Application.Idle += pick;
+            NextDialog.Answer<OBMENO_Sprache.FRM_Flaggen>(dlg => dlg.Controls[0].Controls.OfType<Button>().First(b => b.Text == code).PerformClick());
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Pilot.Tests
@@ -27,4 +29,21 @@ namespace Pilot.Tests
 
     [CollectionDefinition("Pilot")]
     public class PilotCollection : ICollectionFixture<PilotFixture> { }
+
+    /// <summary>Answers the next dialog of type T as a user would, once it is open (on the next idle after it shows).</summary>
+    internal static class NextDialog
+    {
+        public static void Answer<T>(Action<T> answer) where T : Form
+        {
+            EventHandler pick = null;
+            pick = delegate
+            {
+                T dlg = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (dlg == null) return;
+                Application.Idle -= pick;
+                answer(dlg);
+            };
+            Application.Idle += pick;
+        }
+    }
 }
