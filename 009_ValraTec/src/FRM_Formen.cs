@@ -31,6 +31,7 @@ namespace ValraTec
         public FRM_Formen(bool eingabe)
         {
             FlowLayoutPanel panel = Rahmen(Maincontroller.Daten.AufnahmeBeschriftung);
+            ControlBox = false;   // the caller relies on this dialog closing only by OK with a value
             panel.Controls.Add(new Label { Text = Maincontroller.Daten.AufnahmeBeschriftung + " [m]", AutoSize = true, Font = TXT_Eingabe.Font });
             panel.Controls.Add(TXT_Eingabe);
             Button ok = new Button { Name = "BTN_OK", Text = "OK", Size = new Size(110, 50) };
