@@ -306,26 +306,26 @@ namespace garviLor {
                         machineTypeNewSelected = GalvoNix_Data_Navi.dictMaschinentypEntity[machineNewSelected.Attributes.Typ];
                     }
                     else
-                        if (GalvoNix_Data_Navi.GeneralizedEntity[entity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)
+                        if (GalvoNix_Data_Navi.GeneralizedEntity[entity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Raupe)
                         {
                             success = GalvoNix_Data_Navi.SetEntityObject(
-                                GalvoNix.GalvoNix_Data_Navi.eEntity.BaggerSimulator,
-                                GalvoNix.GalvoNix_Data_Navi.eStatus.None,
+                                GalvoNix.GalvoNix_Data_Navi.eEntity.Raupe,
+                                GalvoNix.GalvoNix_Data_Navi.eStatus.Current,
                                 string.Empty, string.Empty,
                                 LISTBOX_Edit.CurSelection,
                                 string.Empty,
                                 GalvoNix_Data_Navi.eModus.temporarily);
-                            machineNewSelected = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger, GalvoNix_Data_Navi.eModus.temporarily) as CL_Machine;
+                            machineNewSelected = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Raupe, GalvoNix_Data_Navi.eModus.temporarily) as CL_Machine;
                             machineTypeNewSelected = GalvoNix_Data_Navi.dictMaschinentypEntity[machineNewSelected.Attributes.Typ];
                         }
                         else
                         {
-                            // Anything that is neither a machine nor a simulator machine is
+                            // Anything that is neither an excavator nor a dozer machine is
                             // handled as a rover. A rover sets its type from IsSimulator and does
                             // not use the dictionary.
                             success = GalvoNix_Data_Navi.SetEntityObject(
                                 GalvoNix.GalvoNix_Data_Navi.eEntity.Rover,
-                                GalvoNix.GalvoNix_Data_Navi.eStatus.None,
+                                GalvoNix.GalvoNix_Data_Navi.eStatus.Current,
                                 string.Empty, string.Empty,
                                 LISTBOX_Edit.CurSelection,
                                 string.Empty,

@@ -48,13 +48,13 @@ namespace garviLor
                 if (m_lastReceiverConnection != null)
                     m_lastReceiverConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Gnss, Cl_Connections.eDisconnectReason.normal);
             }
-            else if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNewSelected] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild)
+            else if (GalvoNix.GalvoNix_Data_Navi.GeneralizedEntity[machineTypeNewSelected] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Raupe)
             {
                 if ((machineNew != null) && (machineNewSelected.Name == machineNew.Name))
                     whatToDo = GalvoNix.GalvoNix_Data_Navi.eModus.permanently;
 
-                GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Schild, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, "", "", machineNewSelected.Name, "", whatToDo);
-                machineNewSelected = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Schild, whatToDo) as GalvoNix.CL_Machine;
+                GalvoNix.GalvoNix_Data_Navi.SetEntityObject(GalvoNix.GalvoNix_Data_Navi.eEntity.Raupe, GalvoNix.GalvoNix_Data_Navi.eStatus.Current, "", "", machineNewSelected.Name, "", whatToDo);
+                machineNewSelected = GalvoNix.GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Raupe, whatToDo) as GalvoNix.CL_Machine;
 
                 if (m_lastReceiverConnection != null)
                     m_lastReceiverConnection.Connected = !Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Gnss, Cl_Connections.eDisconnectReason.normal);

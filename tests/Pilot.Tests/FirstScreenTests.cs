@@ -150,13 +150,21 @@ namespace Pilot.Tests
             }
         }
 
-        [Fact]
-        public void Picking_a_dozer_takes_it_with_its_blade_and_preselects_it_in_the_machine_list()
+        /// <summary>A dozer dz1 with blade SCHILD in the data tree.</summary>
+        private static void Dozer()
         {
             string dir = Path.GetFullPath(Path.Combine("current", "Maschine", "Raupe", "dz1"));
             Directory.CreateDirectory(Path.Combine(dir, "Schild", "SCHILD"));
             obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_MachineAttributes>.SerializeXmlFile(Path.Combine(dir, "attributes.xml"),
                 new GalvoNix.CL_MachineAttributes { Name = "dz1", Typ = GalvoNix.MaschinenTyp.Raupe });
+            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Connections>.SerializeXmlFile(Path.Combine(dir, "connections.xml"),
+                new GalvoNix.CL_Connections { ReceiverConnection = new GalvoNix.Cl_Connection(), SensorConnection = new GalvoNix.Cl_Connection() });
+        }
+
+        [Fact]
+        public void Picking_a_dozer_takes_it_with_its_blade_and_preselects_it_in_the_machine_list()
+        {
+            Dozer();
             using (var frm = new garviLor.FRM_First())
             {
                 Pick(frm, "BUT_Maschine", "dz1");
@@ -191,6 +199,32 @@ namespace Pilot.Tests
                 var saved = obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Connections>.DeserializeXMLFile(file);
                 Assert.Equal(5017, saved.ReceiverConnection.ConnectionData.ipPort);
                 Assert.True(((Button)Field(frm, "BUT_Baustelle")).Enabled);
+            }
+        }
+
+        [Fact]
+        public void Editing_the_active_dozers_connections_saves_them_into_its_connections_file_and_keeps_it_with_its_blade()
+        {
+            Dozer();
+            using (var frm = new garviLor.FRM_First())
+            {
+                Pick(frm, "BUT_Maschine", "dz1");
+                Call(frm, "BUT_Maschine_Click", Field(frm, "BUT_Maschine"), EventArgs.Empty);
+                var list = (jaltaVan.garviLorListBox_Edit)Field(frm, "LISTBOX_Edit");
+                list.SelectedString = "dz1";
+                Call(frm, "ListBox_Details_Click", list.DetailsButton, EventArgs.Empty);
+                var panel = (garviLor.Sources.Forms_Configuration.Cl_Panel_Connections)Field(frm, "cl_Panel_Connections1");
+                ((DataGridView)panel.Controls[0]).Rows[0].Cells[3].Value = "5018";
+                panel.PerformOk();
+
+                var machine = (GalvoNix.CL_Machine)Field(frm, "machineNewSelected");
+                Assert.Equal("dz1", Path.GetFileName(machine.Path));
+                Assert.EndsWith("Raupe", Path.GetDirectoryName(machine.Path));
+                var saved = obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Connections>.DeserializeXMLFile(Path.Combine(machine.Path, "connections.xml"));
+                Assert.Equal(5018, saved.ReceiverConnection.ConnectionData.ipPort);
+                Assert.Equal("dz1", zendeNia.Global.Cl_Global.MachineUserConfig.Machine.Name);
+                Assert.Equal(GalvoNix.GalvoNix_Data_Navi.eEntity.Raupe, zendeNia.Global.Cl_Global.MachineUserConfig.ActualEntity);
+                Assert.Equal("SCHILD", zendeNia.Global.Cl_Global.MachineUserConfig.Schild.Name);
             }
         }
 
