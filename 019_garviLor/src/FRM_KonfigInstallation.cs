@@ -81,8 +81,8 @@ namespace garviLor
             this.BUT_Empfaengereinstellungen.Enabled = false;
             this.BUT_AutomatikHydraulik.Enabled = false;
             // The attachments button is enabled for an excavator only when a Loeffel with a
-            // non-empty name exists, and for a drill only when a Schild exists.
-            if ((((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) && (Cl_Global.MachineUserConfig.Loeffel != null)) && (!string.IsNullOrEmpty(Cl_Global.MachineUserConfig.Loeffel.Name))) || ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.drill) && (Cl_Global.MachineUserConfig.Schild != null)))
+            // non-empty name exists, and for a dozer only when a Schild exists.
+            if ((((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) && (Cl_Global.MachineUserConfig.Loeffel != null)) && (!string.IsNullOrEmpty(Cl_Global.MachineUserConfig.Loeffel.Name))) || ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe) && (Cl_Global.MachineUserConfig.Schild != null)))
             {
                 this.BUT_Anbaugeraete.Enabled = true;
             }
@@ -94,7 +94,7 @@ namespace garviLor
             // from the global configuration, and the system check is shown.
             if ((this.m_tabsRequested == null) || (this.m_tabsRequested.Count == 0))
             {
-                if ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) || (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.drill))
+                if ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) || (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe))
                 {
                     this.ActualMachineNew = Cl_Global.MachineUserConfig.Machine;
                 }
@@ -234,7 +234,7 @@ namespace garviLor
             this.BUT_Empfaengereinstellungen.Enabled = bEnable;
             this.BUT_Fehlersuche.Enabled = bEnable;
             this.BUT_Version.Enabled = bEnable;
-            if (((bEnable && (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)) && ((Cl_Global.MachineUserConfig.Loeffel != null) && !string.IsNullOrEmpty(Cl_Global.MachineUserConfig.Loeffel.Name))) || (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.drill))
+            if (((bEnable && (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)) && ((Cl_Global.MachineUserConfig.Loeffel != null) && !string.IsNullOrEmpty(Cl_Global.MachineUserConfig.Loeffel.Name))) || (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe))
             {
                 this.BUT_Anbaugeraete.Enabled = true;
             }
@@ -293,7 +293,7 @@ namespace garviLor
                 this.m_panel.Dispose();
                 this.m_panel = null;
             }
-            if ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) || (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.drill))
+            if ((GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger) || (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe))
             {
                 this.m_actualMachineNew = Cl_Global.MachineUserConfig.Machine;
                 // Makes the machine's sensor list the global sensor list.
@@ -801,6 +801,7 @@ namespace garviLor
             base.Controls.Add(this.BUT_Version);
             base.Icon = (Icon)resources.GetObject("$this.Icon");
             base.Name = "FRM_KonfigInstallation";
+            base.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.Manual;
             base.FormClosing += new FormClosingEventHandler(this.FRM_KonfigInstallation_FormClosing);
             base.Load += new EventHandler(this.FRM_KonfigInstallation_Load);

@@ -70,8 +70,7 @@ namespace Pilot.Tests
         [Fact]
         public void After_naming_a_new_machine_on_the_keyboard_its_type_list_takes_a_click_and_OK_saves_it()
         {
-            // As FRM_First's machine list "New" opens it (FRM_First.2, LoadKonfigInst). Load runs by hand: under Mono,
-            // showing the form runs it twice (its ShowInTaskbar recreates the handle).
+            // As FRM_First's machine list "New" opens it (FRM_First.2, LoadKonfigInst). Load runs by hand: the form is not shown.
             // The README's link: crawlers are written to the fixed folder name and read back under current\Maschine\Raupe.
             Directory.CreateDirectory(Path.Combine("current", "Maschine", "Raupe"));
             System.Diagnostics.Process.Start("ln", "-s current/Maschine/Raupe 'C:\\obmeno-pilot-data\\current\\Maschine\\Raupe'").WaitForExit();
@@ -120,6 +119,34 @@ namespace Pilot.Tests
 
                 Assert.Equal("Raupe", ((Label)panel.GetType().GetField("LBL_BaggerTyp", Any).GetValue(panel)).Text);
                 Assert.Equal(GalvoNix.MaschinenTyp.Raupe, panel.GetType().GetField("mtypSelected", Any).GetValue(panel));
+            }
+        }
+
+        [Fact]
+        public void Machine_settings_with_a_dozer_chosen_show_that_dozer()
+        {
+            // dz1 with its blade is chosen on the start screen, which then opens the configuration (FRM_First.5, LoadKonfigInst).
+            string dir = Path.Combine("current", "Maschine", "Raupe", "dz1");
+            Directory.CreateDirectory(Path.Combine(dir, "Schild", "SCHILD"));
+            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_MachineAttributes>.SerializeXmlFile(Path.Combine(dir, "attributes.xml"),
+                new GalvoNix.CL_MachineAttributes { Name = "dz1", Typ = GalvoNix.MaschinenTyp.Raupe });
+            using (var first = new garviLor.FRM_First())
+            {
+                Call(first, "BUT_Maschine_Click", first.GetType().GetField("BUT_Maschine", Any).GetValue(first), EventArgs.Empty);
+                var list = (jaltaVan.garviLorListBox_Edit)first.GetType().GetField("LISTBOX_Edit", Any).GetValue(first);
+                list.SelectedString = "dz1";
+                list.PerformOk();
+            }
+            using (var frm = new garviLor.FRM_KonfigInstallation())
+            {
+                // Load ends by opening the system-check panel (ElementHost), which Mono can't load.
+                Assert.IsType<TypeLoadException>(Assert.Throws<TargetInvocationException>(() => Call(frm, "FRM_KonfigInstallation_Load", frm, EventArgs.Empty)).InnerException);
+                Call(frm, "BUT_Maschineneinstellungen_Click", frm.GetType().GetField("BUT_Maschineneinstellungen", Any).GetValue(frm), EventArgs.Empty);
+                var panel = (garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen)frm.GetType().GetField("m_panel", Any).GetValue(frm);
+                Call(panel, "Cl_Panel_Baggereinstellungen_Load", panel, EventArgs.Empty);
+
+                Assert.Equal("dz1", ((Label)panel.GetType().GetField("LBL_GeraeteName", Any).GetValue(panel)).Text);
+                Assert.Equal("Raupe", ((Label)panel.GetType().GetField("LBL_BaggerTyp", Any).GetValue(panel)).Text);
             }
         }
 

@@ -2386,7 +2386,7 @@ namespace GalvoNix
             Laderaupe,
             Ladeschaufel,
             None,
-            drill, Telair, Rotator, SIMULATORMASCHINE, ExternalMachine,
+            Telair, Rotator, SIMULATORMASCHINE, ExternalMachine,
             OBMENO_Navi_Sensors_SEP, OBMENO_Navi_Sensors_AVD, OBMENO_Navi_Sensors_ERA, OBMENO_Navi_Sensors_ERA16, OBMENO_Navi_Sensors_SBSEP, OBMENO_Navi_Sensors_SBSEP3
         }
 

@@ -1781,7 +1781,7 @@ namespace garviLor.Forms_Configuration
                 // something changed, under the global ActualEntity. For rovers the same text is
                 // written for the stab as well.
                 GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity],
-                                                 GalvoNix.eFileContentType.Connections, ChangeLogText, string.Empty, GalvoNix_Data_Navi.eModus.temporarily);
+                                                 GalvoNix.eFileContentType.Connections, ChangeLogText, string.Empty, m_NeuerEintrag ? GalvoNix_Data_Navi.eModus.temporarily : GalvoNix_Data_Navi.eModus.permanently);
 
                 if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Rover)
                 {
