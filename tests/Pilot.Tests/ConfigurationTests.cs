@@ -126,10 +126,7 @@ namespace Pilot.Tests
         public void Machine_settings_with_a_dozer_chosen_show_that_dozer()
         {
             // dz1 with its blade is chosen on the start screen, which then opens the configuration (FRM_First.5, LoadKonfigInst).
-            string dir = Path.Combine("current", "Maschine", "Raupe", "dz1");
-            Directory.CreateDirectory(Path.Combine(dir, "Schild", "SCHILD"));
-            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_MachineAttributes>.SerializeXmlFile(Path.Combine(dir, "attributes.xml"),
-                new GalvoNix.CL_MachineAttributes { Name = "dz1", Typ = GalvoNix.MaschinenTyp.Raupe });
+            FirstScreenTests.Dozer();
             using (var first = new garviLor.FRM_First())
             {
                 Call(first, "BUT_Maschine_Click", first.GetType().GetField("BUT_Maschine", Any).GetValue(first), EventArgs.Empty);

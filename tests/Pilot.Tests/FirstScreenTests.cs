@@ -151,7 +151,7 @@ namespace Pilot.Tests
         }
 
         /// <summary>A dozer dz1 with blade SCHILD in the data tree.</summary>
-        private static void Dozer()
+        internal static void Dozer()
         {
             string dir = Path.GetFullPath(Path.Combine("current", "Maschine", "Raupe", "dz1"));
             Directory.CreateDirectory(Path.Combine(dir, "Schild", "SCHILD"));
