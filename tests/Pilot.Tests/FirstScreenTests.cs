@@ -40,12 +40,18 @@ namespace Pilot.Tests
         }
 
         /// <summary>An excavator M with bucket L1 in the data tree.</summary>
-        private static string Machine()
+        private static string Machine() { return Machine("Bagger", "M", GalvoNix.MaschinenTyp.Kettenbagger, Path.Combine("Löffel", "L1")); }
+
+        /// <summary>A dozer dz1 with blade SCHILD in the data tree.</summary>
+        internal static void Dozer() { Machine("Raupe", "dz1", GalvoNix.MaschinenTyp.Raupe, Path.Combine("Schild", "SCHILD")); }
+
+        /// <summary>A machine with one attachment, its attributes and empty connections in its type folder.</summary>
+        private static string Machine(string folder, string name, GalvoNix.MaschinenTyp typ, string attachment)
         {
-            string dir = Path.GetFullPath(Path.Combine("current", "Maschine", "Bagger", "M"));
-            Directory.CreateDirectory(Path.Combine(dir, "Löffel", "L1"));
+            string dir = Path.GetFullPath(Path.Combine("current", "Maschine", folder, name));
+            Directory.CreateDirectory(Path.Combine(dir, attachment));
             obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_MachineAttributes>.SerializeXmlFile(Path.Combine(dir, "attributes.xml"),
-                new GalvoNix.CL_MachineAttributes { Name = "M", Typ = GalvoNix.MaschinenTyp.Kettenbagger });
+                new GalvoNix.CL_MachineAttributes { Name = name, Typ = typ });
             obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Connections>.SerializeXmlFile(Path.Combine(dir, "connections.xml"),
                 new GalvoNix.CL_Connections { ReceiverConnection = new GalvoNix.Cl_Connection(), SensorConnection = new GalvoNix.Cl_Connection() });
             return dir;
@@ -148,17 +154,6 @@ namespace Pilot.Tests
                 Assert.Equal("L2", zendeNia.Global.Cl_Global.MachineUserConfig.Loeffel.Name);
                 Assert.Equal("L2", ((Label)Field(frm, "LBL_Löffel")).Text);
             }
-        }
-
-        /// <summary>A dozer dz1 with blade SCHILD in the data tree.</summary>
-        internal static void Dozer()
-        {
-            string dir = Path.GetFullPath(Path.Combine("current", "Maschine", "Raupe", "dz1"));
-            Directory.CreateDirectory(Path.Combine(dir, "Schild", "SCHILD"));
-            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_MachineAttributes>.SerializeXmlFile(Path.Combine(dir, "attributes.xml"),
-                new GalvoNix.CL_MachineAttributes { Name = "dz1", Typ = GalvoNix.MaschinenTyp.Raupe });
-            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Connections>.SerializeXmlFile(Path.Combine(dir, "connections.xml"),
-                new GalvoNix.CL_Connections { ReceiverConnection = new GalvoNix.Cl_Connection(), SensorConnection = new GalvoNix.Cl_Connection() });
         }
 
         [Fact]
