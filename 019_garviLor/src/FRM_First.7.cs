@@ -31,9 +31,9 @@ namespace garviLor
 
             GalvoNix.GalvoNix_Data_Navi.eModus whatToDo = GalvoNix.GalvoNix_Data_Navi.eModus.temporarily;
 
-            // Both drill vehicle types are saved as Bohrwagen and read back as Rover; only the
+            // Both rover types (Rover and RoverSimulator) are read back from their Rover.xml; only the
             // receiver connection is dropped, since this branch has no main sensor.
-            if ((machineTypeNewSelected == GalvoNix.GalvoNix_Data_Navi.eEntity.Rover) || (machineTypeNewSelected == GalvoNix.GalvoNix_Data_Navi.eEntity.Rover))
+            if ((machineTypeNewSelected == GalvoNix.GalvoNix_Data_Navi.eEntity.Rover) || (machineTypeNewSelected == GalvoNix.GalvoNix_Data_Navi.eEntity.RoverSimulator))
             {
                 // Update mode is used only when the chosen entity keeps the name of the one loaded
                 // before; otherwise the mode stays nothingDone.

@@ -148,6 +148,44 @@ namespace Pilot.Tests
         }
 
         [Fact]
+        public void Machine_settings_of_a_chosen_rover_save_its_new_type_and_log_the_change_for_its_rod()
+        {
+            // rv1 and its rod as a new rover's OK writes them (the rod under its fixed folder name, the README's link), chosen on the
+            // start screen, which then opens the configuration (FRM_First.5, LoadKonfigInst).
+            string dir = Path.GetFullPath(Path.Combine("current", "Maschine", "Rover", "rv1"));
+            Directory.CreateDirectory(dir);
+            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Rover>.SerializeXmlFile(Path.Combine(dir, "Rover.xml"), new GalvoNix.CL_Rover("rv1") { Path = dir });
+            Directory.CreateDirectory(Path.Combine("current", "Maschine", "Rover", "Stab"));
+            System.Diagnostics.Process.Start("ln", "-s current/Maschine/Rover/Stab 'C:\\obmeno-pilot-data\\current\\Maschine\\Rover\\Stab'").WaitForExit();
+            string stab = new GalvoNix.CL_Stab("Default").Path;
+            Directory.CreateDirectory(stab);
+            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Stab>.SerializeXmlFile(Path.Combine(stab, "Default.xml"), new GalvoNix.CL_Stab("Default") { Hoehe = 2.0 });
+            using (var first = new garviLor.FRM_First())
+            {
+                Call(first, "BUT_Maschine_Click", first.GetType().GetField("BUT_Maschine", Any).GetValue(first), EventArgs.Empty);
+                var list = (jaltaVan.garviLorListBox_Edit)first.GetType().GetField("LISTBOX_Edit", Any).GetValue(first);
+                list.SelectedString = "rv1";
+                list.PerformOk();
+            }
+            using (var frm = new garviLor.FRM_KonfigInstallation())
+            {
+                Assert.IsType<TypeLoadException>(Assert.Throws<TargetInvocationException>(() => Call(frm, "FRM_KonfigInstallation_Load", frm, EventArgs.Empty)).InnerException);
+                Call(frm, "BUT_Maschineneinstellungen_Click", frm.GetType().GetField("BUT_Maschineneinstellungen", Any).GetValue(frm), EventArgs.Empty);
+                var panel = (garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen)frm.GetType().GetField("m_panel", Any).GetValue(frm);
+                Call(panel, "Cl_Panel_Baggereinstellungen_Load", panel, EventArgs.Empty);
+                // The form's closing step names the alarm panel (ElementHost), which Mono can't load: left out.
+                panel.PerformNextDelegate -= (jaltaVan.DelegatePerformNext)Delegate.CreateDelegate(typeof(jaltaVan.DelegatePerformNext), frm, "EinstellungenSelected");
+                Call(panel, "BUT_BaggerTyp_Click", panel.GetType().GetField("BUT_BaggerTyp", Any).GetValue(panel), EventArgs.Empty);
+                ClickRow(panel.Listbox, 11);   // RoverSimulator
+                frm.PerformOk();
+                frm.PerformOk();   // the form's OK, as its button passes it on (a test's repeated click would be taken for a double click)
+
+                Assert.True(obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Rover>.DeserializeXMLFile(Path.Combine(dir, "Rover.xml")).IsSimulator);
+                Assert.True(File.Exists(Path.Combine(stab.Replace("current", "modified"), "ChangeLog.txt")));
+            }
+        }
+
+        [Fact]
         public void A_new_bucket_named_on_the_keyboard_is_saved_by_OK()
         {
             // As FRM_First's bucket list "New" opens it (FRM_First.2, LoadKonfigInst), for the current machine.

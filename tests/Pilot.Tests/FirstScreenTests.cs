@@ -224,6 +224,28 @@ namespace Pilot.Tests
         }
 
         [Fact]
+        public void Editing_a_rover_simulators_connection_saves_it_into_its_rover_file()
+        {
+            string dir = Path.GetFullPath(Path.Combine("current", "Maschine", "Rover", "rv2"));
+            Directory.CreateDirectory(dir);
+            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Rover>.SerializeXmlFile(Path.Combine(dir, "Rover.xml"), new GalvoNix.CL_Rover("rv2") { Path = dir, IsSimulator = true });
+            using (var frm = new garviLor.FRM_First())
+            {
+                Call(frm, "BUT_Maschine_Click", Field(frm, "BUT_Maschine"), EventArgs.Empty);
+                var list = (jaltaVan.garviLorListBox_Edit)Field(frm, "LISTBOX_Edit");
+                list.SelectedString = "rv2";
+                Call(frm, "ListBox_Details_Click", list.DetailsButton, EventArgs.Empty);
+                var panel = (garviLor.Sources.Forms_Configuration.Cl_Panel_Connections)Field(frm, "cl_Panel_Connections1");
+                ((DataGridView)panel.Controls[0]).Rows[0].Cells[3].Value = "3103";
+                panel.PerformOk();
+
+                var saved = obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Rover>.DeserializeXMLFile(Path.Combine(dir, "Rover.xml"));
+                Assert.Equal(3103, saved.Connection.ConnectionData.ipPort);
+                Assert.Equal(3103, ((GalvoNix.CL_Rover)Field(frm, "roverNewSelected")).Connection.ConnectionData.ipPort);
+            }
+        }
+
+        [Fact]
         public void Picking_a_site_sets_it_and_its_first_design()
         {
             using (var frm = new garviLor.FRM_First())

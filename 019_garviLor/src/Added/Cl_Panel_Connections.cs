@@ -7,7 +7,7 @@ namespace garviLor.Sources.Forms_Configuration
 {
     /// <summary>
     /// Shows and edits the connections of the selected machine (receiver and sensors) or rover:
-    /// one grid row each; OK writes the rows back into the connection objects (a machine's into its connections.xml) before the chain goes on.
+    /// one grid row each; OK writes the rows back into the connection objects (a machine's into its connections.xml, a rover's into its Rover.xml) before the chain goes on.
     /// </summary>
     public class Cl_Panel_Connections : garviLor.Forms_Configuration.Cl_Panel_Config_Base
     {
@@ -63,7 +63,11 @@ namespace garviLor.Sources.Forms_Configuration
                 int.TryParse(Convert.ToString(row.Cells[5].Value), NumberStyles.Integer, CultureInfo.InvariantCulture, out d.baudrate);
                 conn.ConnectionData = d;
             }
-            if (m_machine != null && GalvoNix_Data_Navi.GeneralizedEntity[MachineType] != GalvoNix_Data_Navi.eGeneralizedEntity.Rover) m_machine.SerializeConnections();
+            if (GalvoNix_Data_Navi.GeneralizedEntity[MachineType] == GalvoNix_Data_Navi.eGeneralizedEntity.Rover)
+            {
+                if (m_rover != null) obmeno.Util.Cl_XmlSerDeser<CL_Rover>.SerializeXmlFile(System.IO.Path.Combine(m_rover.Path, "Rover.xml"), m_rover.Clone());
+            }
+            else if (m_machine != null) m_machine.SerializeConnections();
             base.PerformOk();
         }
     }

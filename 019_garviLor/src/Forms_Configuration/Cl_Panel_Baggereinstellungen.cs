@@ -1786,7 +1786,7 @@ namespace garviLor.Forms_Configuration
                 if (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Rover)
                 {
                     GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.eGeneralizedEntity.Stab,
-                                                     GalvoNix.eFileContentType.Sensors, ChangeLogText, string.Empty, GalvoNix_Data_Navi.eModus.temporarily);
+                                                     GalvoNix.eFileContentType.Default, ChangeLogText, string.Empty, m_NeuerEintrag ? GalvoNix_Data_Navi.eModus.temporarily : GalvoNix_Data_Navi.eModus.permanently);
                 }
             }
 
