@@ -39,6 +39,29 @@ namespace Pilot.Tests
             Call(typeof(jaltaVan.garviLorListBox_Edit).GetField("m_TXT_Name", Any).GetValue(list), "OnClick", EventArgs.Empty);
         }
 
+        /// <summary>Picks a machine in the start screen's machine list and confirms with OK.</summary>
+        private static void ChooseOnStartScreen(string machine)
+        {
+            using (var first = new garviLor.FRM_First())
+            {
+                Call(first, "BUT_Maschine_Click", first.GetType().GetField("BUT_Maschine", Any).GetValue(first), EventArgs.Empty);
+                var list = (jaltaVan.garviLorListBox_Edit)first.GetType().GetField("LISTBOX_Edit", Any).GetValue(first);
+                list.SelectedString = machine;
+                list.PerformOk();
+            }
+        }
+
+        /// <summary>Opens the configuration's machine settings for the chosen machine, as its button does.</summary>
+        private static garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen OpenMachineSettings(garviLor.FRM_KonfigInstallation frm)
+        {
+            // Load ends by opening the system-check panel (ElementHost), which Mono can't load.
+            Assert.IsType<TypeLoadException>(Assert.Throws<TargetInvocationException>(() => Call(frm, "FRM_KonfigInstallation_Load", frm, EventArgs.Empty)).InnerException);
+            Call(frm, "BUT_Maschineneinstellungen_Click", frm.GetType().GetField("BUT_Maschineneinstellungen", Any).GetValue(frm), EventArgs.Empty);
+            var panel = (garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen)frm.GetType().GetField("m_panel", Any).GetValue(frm);
+            Call(panel, "Cl_Panel_Baggereinstellungen_Load", panel, EventArgs.Empty);
+            return panel;
+        }
+
         [Fact]
         public void User_settings_language_choice_sets_the_program_language()
         {
@@ -127,20 +150,10 @@ namespace Pilot.Tests
         {
             // dz1 with its blade is chosen on the start screen, which then opens the configuration (FRM_First.5, LoadKonfigInst).
             FirstScreenTests.Dozer();
-            using (var first = new garviLor.FRM_First())
-            {
-                Call(first, "BUT_Maschine_Click", first.GetType().GetField("BUT_Maschine", Any).GetValue(first), EventArgs.Empty);
-                var list = (jaltaVan.garviLorListBox_Edit)first.GetType().GetField("LISTBOX_Edit", Any).GetValue(first);
-                list.SelectedString = "dz1";
-                list.PerformOk();
-            }
+            ChooseOnStartScreen("dz1");
             using (var frm = new garviLor.FRM_KonfigInstallation())
             {
-                // Load ends by opening the system-check panel (ElementHost), which Mono can't load.
-                Assert.IsType<TypeLoadException>(Assert.Throws<TargetInvocationException>(() => Call(frm, "FRM_KonfigInstallation_Load", frm, EventArgs.Empty)).InnerException);
-                Call(frm, "BUT_Maschineneinstellungen_Click", frm.GetType().GetField("BUT_Maschineneinstellungen", Any).GetValue(frm), EventArgs.Empty);
-                var panel = (garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen)frm.GetType().GetField("m_panel", Any).GetValue(frm);
-                Call(panel, "Cl_Panel_Baggereinstellungen_Load", panel, EventArgs.Empty);
+                var panel = OpenMachineSettings(frm);
 
                 Assert.Equal("dz1", ((Label)panel.GetType().GetField("LBL_GeraeteName", Any).GetValue(panel)).Text);
                 Assert.Equal("Raupe", ((Label)panel.GetType().GetField("LBL_BaggerTyp", Any).GetValue(panel)).Text);
@@ -160,19 +173,10 @@ namespace Pilot.Tests
             string stab = new GalvoNix.CL_Stab("Default").Path;
             Directory.CreateDirectory(stab);
             obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Stab>.SerializeXmlFile(Path.Combine(stab, "Default.xml"), new GalvoNix.CL_Stab("Default") { Hoehe = 2.0 });
-            using (var first = new garviLor.FRM_First())
-            {
-                Call(first, "BUT_Maschine_Click", first.GetType().GetField("BUT_Maschine", Any).GetValue(first), EventArgs.Empty);
-                var list = (jaltaVan.garviLorListBox_Edit)first.GetType().GetField("LISTBOX_Edit", Any).GetValue(first);
-                list.SelectedString = "rv1";
-                list.PerformOk();
-            }
+            ChooseOnStartScreen("rv1");
             using (var frm = new garviLor.FRM_KonfigInstallation())
             {
-                Assert.IsType<TypeLoadException>(Assert.Throws<TargetInvocationException>(() => Call(frm, "FRM_KonfigInstallation_Load", frm, EventArgs.Empty)).InnerException);
-                Call(frm, "BUT_Maschineneinstellungen_Click", frm.GetType().GetField("BUT_Maschineneinstellungen", Any).GetValue(frm), EventArgs.Empty);
-                var panel = (garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen)frm.GetType().GetField("m_panel", Any).GetValue(frm);
-                Call(panel, "Cl_Panel_Baggereinstellungen_Load", panel, EventArgs.Empty);
+                var panel = OpenMachineSettings(frm);
                 // The form's closing step names the alarm panel (ElementHost), which Mono can't load: left out.
                 panel.PerformNextDelegate -= (jaltaVan.DelegatePerformNext)Delegate.CreateDelegate(typeof(jaltaVan.DelegatePerformNext), frm, "EinstellungenSelected");
                 Call(panel, "BUT_BaggerTyp_Click", panel.GetType().GetField("BUT_BaggerTyp", Any).GetValue(panel), EventArgs.Empty);

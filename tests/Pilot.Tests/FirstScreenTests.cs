@@ -30,6 +30,16 @@ namespace Pilot.Tests
             list.PerformOk();
         }
 
+        /// <summary>Opens the machine list, selects the machine and taps Details, which shows its connections panel.</summary>
+        private static garviLor.Sources.Forms_Configuration.Cl_Panel_Connections Details(garviLor.FRM_First frm, string machine)
+        {
+            Call(frm, "BUT_Maschine_Click", Field(frm, "BUT_Maschine"), EventArgs.Empty);
+            var list = (jaltaVan.garviLorListBox_Edit)Field(frm, "LISTBOX_Edit");
+            list.SelectedString = machine;
+            Call(frm, "ListBox_Details_Click", list.DetailsButton, EventArgs.Empty);
+            return (garviLor.Sources.Forms_Configuration.Cl_Panel_Connections)Field(frm, "cl_Panel_Connections1");
+        }
+
         /// <summary>Makes site C (kept apart from the fixture's A and B) the current one.</summary>
         private static GalvoNix.CL_Baustelle SiteC()
         {
@@ -180,11 +190,7 @@ namespace Pilot.Tests
             Machine();
             using (var frm = new garviLor.FRM_First())
             {
-                Call(frm, "BUT_Maschine_Click", Field(frm, "BUT_Maschine"), EventArgs.Empty);
-                var list = (jaltaVan.garviLorListBox_Edit)Field(frm, "LISTBOX_Edit");
-                list.SelectedString = "M";
-                Call(frm, "ListBox_Details_Click", list.DetailsButton, EventArgs.Empty);
-                var panel = (garviLor.Sources.Forms_Configuration.Cl_Panel_Connections)Field(frm, "cl_Panel_Connections1");
+                var panel = Details(frm, "M");
                 var grid = (DataGridView)panel.Controls[0];
                 grid.Rows[0].Cells[2].Value = "127.0.0.1";
                 grid.Rows[0].Cells[3].Value = "5017";
@@ -204,11 +210,7 @@ namespace Pilot.Tests
             using (var frm = new garviLor.FRM_First())
             {
                 Pick(frm, "BUT_Maschine", "dz1");
-                Call(frm, "BUT_Maschine_Click", Field(frm, "BUT_Maschine"), EventArgs.Empty);
-                var list = (jaltaVan.garviLorListBox_Edit)Field(frm, "LISTBOX_Edit");
-                list.SelectedString = "dz1";
-                Call(frm, "ListBox_Details_Click", list.DetailsButton, EventArgs.Empty);
-                var panel = (garviLor.Sources.Forms_Configuration.Cl_Panel_Connections)Field(frm, "cl_Panel_Connections1");
+                var panel = Details(frm, "dz1");
                 ((DataGridView)panel.Controls[0]).Rows[0].Cells[3].Value = "5018";
                 panel.PerformOk();
 
@@ -231,11 +233,7 @@ namespace Pilot.Tests
             obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Rover>.SerializeXmlFile(Path.Combine(dir, "Rover.xml"), new GalvoNix.CL_Rover("rv2") { Path = dir, IsSimulator = true });
             using (var frm = new garviLor.FRM_First())
             {
-                Call(frm, "BUT_Maschine_Click", Field(frm, "BUT_Maschine"), EventArgs.Empty);
-                var list = (jaltaVan.garviLorListBox_Edit)Field(frm, "LISTBOX_Edit");
-                list.SelectedString = "rv2";
-                Call(frm, "ListBox_Details_Click", list.DetailsButton, EventArgs.Empty);
-                var panel = (garviLor.Sources.Forms_Configuration.Cl_Panel_Connections)Field(frm, "cl_Panel_Connections1");
+                var panel = Details(frm, "rv2");
                 ((DataGridView)panel.Controls[0]).Rows[0].Cells[3].Value = "3103";
                 panel.PerformOk();
 
