@@ -165,9 +165,7 @@ namespace Pilot.Tests
         {
             // rv1 and its rod as a new rover's OK writes them (the rod under its fixed folder name, the README's link), chosen on the
             // start screen, which then opens the configuration (FRM_First.5, LoadKonfigInst).
-            string dir = Path.GetFullPath(Path.Combine("current", "Maschine", "Rover", "rv1"));
-            Directory.CreateDirectory(dir);
-            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Rover>.SerializeXmlFile(Path.Combine(dir, "Rover.xml"), new GalvoNix.CL_Rover("rv1") { Path = dir });
+            string dir = FirstScreenTests.Rover("rv1", false);
             Directory.CreateDirectory(Path.Combine("current", "Maschine", "Rover", "Stab"));
             System.Diagnostics.Process.Start("ln", "-s current/Maschine/Rover/Stab 'C:\\obmeno-pilot-data\\current\\Maschine\\Rover\\Stab'").WaitForExit();
             string stab = new GalvoNix.CL_Stab("Default").Path;

@@ -55,6 +55,15 @@ namespace Pilot.Tests
         /// <summary>A dozer dz1 with blade SCHILD in the data tree.</summary>
         internal static void Dozer() { Machine("Raupe", "dz1", GalvoNix.MaschinenTyp.Raupe, Path.Combine("Schild", "SCHILD")); }
 
+        /// <summary>A rover (or rover simulator) with its Rover.xml in the data tree.</summary>
+        internal static string Rover(string name, bool simulator)
+        {
+            string dir = Path.GetFullPath(Path.Combine("current", "Maschine", "Rover", name));
+            Directory.CreateDirectory(dir);
+            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Rover>.SerializeXmlFile(Path.Combine(dir, "Rover.xml"), new GalvoNix.CL_Rover(name) { Path = dir, IsSimulator = simulator });
+            return dir;
+        }
+
         /// <summary>A machine with one attachment, its attributes and empty connections in its type folder.</summary>
         private static string Machine(string folder, string name, GalvoNix.MaschinenTyp typ, string attachment)
         {
@@ -228,9 +237,7 @@ namespace Pilot.Tests
         [Fact]
         public void Editing_a_rover_simulators_connection_saves_it_into_its_rover_file()
         {
-            string dir = Path.GetFullPath(Path.Combine("current", "Maschine", "Rover", "rv2"));
-            Directory.CreateDirectory(dir);
-            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Rover>.SerializeXmlFile(Path.Combine(dir, "Rover.xml"), new GalvoNix.CL_Rover("rv2") { Path = dir, IsSimulator = true });
+            string dir = Rover("rv2", true);
             using (var frm = new garviLor.FRM_First())
             {
                 var panel = Details(frm, "rv2");
