@@ -39,6 +39,50 @@ namespace Pilot.Tests
             Call(typeof(jaltaVan.garviLorListBox_Edit).GetField("m_TXT_Name", Any).GetValue(list), "OnClick", EventArgs.Empty);
         }
 
+        /// <summary>
+        /// As FRM_First's machine list "New" opens the machine settings (FRM_First.2, LoadKonfigInst): the name typed on the
+        /// keyboard, OK, then the type list's row and OK. Load runs by hand: the form is not shown.
+        /// </summary>
+        private static garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen NewEntry(garviLor.FRM_KonfigInstallation frm, string name, int typeRow)
+        {
+            Call(frm, "FRM_KonfigInstallation_Load", frm, EventArgs.Empty);
+            var panel = (garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen)frm.GetType().GetField("m_panel", Any).GetValue(frm);
+            Call(panel, "Cl_Panel_Baggereinstellungen_Load", panel, EventArgs.Empty);   // opens the name list in its "New" mode
+            // The form's closing step names the alarm panel (ElementHost), which Mono can't load: left out.
+            panel.PerformNextDelegate -= (jaltaVan.DelegatePerformNext)Delegate.CreateDelegate(typeof(jaltaVan.DelegatePerformNext), frm, "EinstellungenSelected");
+            TypeName(panel.Listbox, name);
+            frm.PerformOk();
+            Call(panel, "BUT_BaggerTyp_Click", panel.GetType().GetField("BUT_BaggerTyp", Any).GetValue(panel), EventArgs.Empty);
+            ClickRow(panel.Listbox, typeRow);   // Radbagger, Raupe, Laderaupe, LaderaupeSimulator, Kettenbagger, ..., Rover (7)
+            frm.PerformOk();
+            return panel;
+        }
+
+        /// <summary>
+        /// Opens the dimensions editor and enters each value in its row ("Point_Drehachse_Gps.Z"), as the grid takes typed
+        /// text, then the editor's OK.
+        /// </summary>
+        private static void TypeDimensions(garviLor.FRM_KonfigInstallation frm, garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen panel, params string[] rowValues)
+        {
+            Call(panel, "BUT_Baggerabmessungen_Click", panel.GetType().GetField("BUT_Baggerabmessungen", Any).GetValue(panel), EventArgs.Empty);
+            var grid = panel.Controls.OfType<garviLor.Forms_Configuration.Cl_Baggerabmessungen_Config>().Single().Controls.OfType<PropertyGrid>().Single();
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null) root = root.Parent;
+            for (int i = 0; i < rowValues.Length; i += 2)
+            {
+                GridItem row = root;
+                foreach (string label in rowValues[i].Split('.'))
+                    row = All(row).First(g => g.Label == label);
+                row.PropertyDescriptor.SetValue(row.Parent.Value, row.PropertyDescriptor.Converter.ConvertFromInvariantString(rowValues[i + 1]));
+            }
+            frm.PerformOk();
+        }
+
+        private static System.Collections.Generic.IEnumerable<GridItem> All(GridItem item)
+        {
+            return item.GridItems.Cast<GridItem>().SelectMany(g => g.GridItemType == GridItemType.Category ? All(g) : new[] { g });
+        }
+
         /// <summary>Picks a machine in the start screen's machine list and confirms with OK.</summary>
         private static void ChooseOnStartScreen(string machine)
         {
@@ -93,23 +137,13 @@ namespace Pilot.Tests
         [Fact]
         public void After_naming_a_new_machine_on_the_keyboard_its_type_list_takes_a_click_and_OK_saves_it()
         {
-            // As FRM_First's machine list "New" opens it (FRM_First.2, LoadKonfigInst). Load runs by hand: the form is not shown.
             // The README's link: crawlers are written to the fixed folder name and read back under current\Maschine\Raupe.
             Directory.CreateDirectory(Path.Combine("current", "Maschine", "Raupe"));
             System.Diagnostics.Process.Start("ln", "-s current/Maschine/Raupe 'C:\\obmeno-pilot-data\\current\\Maschine\\Raupe'").WaitForExit();
             var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });
             using (var frm = new garviLor.FRM_KonfigInstallation(tabs))
             {
-                Call(frm, "FRM_KonfigInstallation_Load", frm, EventArgs.Empty);
-                var panel = (garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen)frm.GetType().GetField("m_panel", Any).GetValue(frm);
-                Call(panel, "Cl_Panel_Baggereinstellungen_Load", panel, EventArgs.Empty);   // opens the name list in its "New" mode
-                // The form's closing step names the alarm panel (ElementHost), which Mono can't load: left out.
-                panel.PerformNextDelegate -= (jaltaVan.DelegatePerformNext)Delegate.CreateDelegate(typeof(jaltaVan.DelegatePerformNext), frm, "EinstellungenSelected");
-                TypeName(panel.Listbox, "exc7");
-                frm.PerformOk();
-                Call(panel, "BUT_BaggerTyp_Click", panel.GetType().GetField("BUT_BaggerTyp", Any).GetValue(panel), EventArgs.Empty);
-                ClickRow(panel.Listbox, 1);   // Raupe, right after the name step
-                frm.PerformOk();
+                NewEntry(frm, "exc7", 1);   // Raupe, right after the name step
                 frm.ActiveControl = frm.OkButton;   // the user taps the form's OK button
                 Call(frm, "m_BUT_OK_Click", frm.OkButton, EventArgs.Empty);
 
@@ -118,6 +152,41 @@ namespace Pilot.Tests
                     Assert.True(File.Exists(Path.Combine(dir, file)), file);
                 Assert.Contains("<Typ>Raupe</Typ>", File.ReadAllText(Path.Combine(dir, "attributes.xml")));
             }
+        }
+
+        [Fact]
+        public void A_new_machines_antenna_point_and_boom_length_typed_in_its_dimensions_editor_are_saved_with_it()
+        {
+            var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });
+            using (var frm = new garviLor.FRM_KonfigInstallation(tabs))
+            {
+                var panel = NewEntry(frm, "exc8", 4);   // Kettenbagger
+                TypeDimensions(frm, panel, "Point_Drehachse_Gps.X", "0.5", "Point_Drehachse_Gps.Y", "-1.2", "Point_Drehachse_Gps.Z", "3.1", "DimAusleger.Length", "5.7");
+                frm.PerformOk();
+
+                var dim = obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_MachineDimensions>.DeserializeXMLFile(
+                    Path.Combine(@"C:\obmeno-pilot-data\current\Maschine\Bagger", "exc8", "dimensions.xml"));   // CL_Machine's excavator folder
+                Assert.Equal("0.500 -1.200 3.100", dim.AntennenReceiverPunkt.ToString());
+                Assert.Equal(5.7, dim.DimAusleger.Length);
+            }
+        }
+
+        [Fact]
+        public void A_rod_height_typed_for_a_new_rover_is_what_the_rover_holds_when_it_is_chosen_again()
+        {
+            // The README's links: a rover and its rod are written to the fixed folder names and read back under current\Maschine\Rover.
+            Directory.CreateDirectory(Path.Combine("current", "Maschine", "Rover", "Stab"));
+            System.Diagnostics.Process.Start("ln", "-s current/Maschine/Rover 'C:\\obmeno-pilot-data\\current\\Maschine\\Rover\\'").WaitForExit();
+            System.Diagnostics.Process.Start("ln", "-s current/Maschine/Rover/Stab 'C:\\obmeno-pilot-data\\current\\Maschine\\Rover\\Stab'").WaitForExit();
+            var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });
+            using (var frm = new garviLor.FRM_KonfigInstallation(tabs))
+            {
+                var panel = NewEntry(frm, "rv3", 7);   // Rover
+                TypeDimensions(frm, panel, "Point_Drehachse_Gps.Z", "1.8");
+                frm.PerformOk();
+            }
+            ChooseOnStartScreen("rv3");
+            Assert.Equal(1.8, zendeNia.Global.Cl_Global.UserConfig.Stab.Hoehe);
         }
 
         [Theory]
@@ -130,15 +199,7 @@ namespace Pilot.Tests
             var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });
             using (var frm = new garviLor.FRM_KonfigInstallation(tabs))
             {
-                Call(frm, "FRM_KonfigInstallation_Load", frm, EventArgs.Empty);
-                var panel = (garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen)frm.GetType().GetField("m_panel", Any).GetValue(frm);
-                Call(panel, "Cl_Panel_Baggereinstellungen_Load", panel, EventArgs.Empty);
-                panel.PerformNextDelegate -= (jaltaVan.DelegatePerformNext)Delegate.CreateDelegate(typeof(jaltaVan.DelegatePerformNext), frm, "EinstellungenSelected");
-                TypeName(panel.Listbox, name);
-                frm.PerformOk();
-                Call(panel, "BUT_BaggerTyp_Click", panel.GetType().GetField("BUT_BaggerTyp", Any).GetValue(panel), EventArgs.Empty);
-                ClickRow(panel.Listbox, 1);   // Raupe
-                frm.PerformOk();
+                var panel = NewEntry(frm, name, 1);   // Raupe
 
                 Assert.Equal("Raupe", ((Label)panel.GetType().GetField("LBL_BaggerTyp", Any).GetValue(panel)).Text);
                 Assert.Equal(GalvoNix.MaschinenTyp.Raupe, panel.GetType().GetField("mtypSelected", Any).GetValue(panel));
@@ -163,14 +224,13 @@ namespace Pilot.Tests
         [Fact]
         public void Machine_settings_of_a_chosen_rover_save_its_new_type_and_log_the_change_for_its_rod()
         {
-            // rv1 and its rod as a new rover's OK writes them (the rod under its fixed folder name, the README's link), chosen on the
-            // start screen, which then opens the configuration (FRM_First.5, LoadKonfigInst).
+            // rv1 and its rod as a new rover's OK writes them (the rod as Default.xml in its fixed root folder, the README's link),
+            // chosen on the start screen, which then opens the configuration (FRM_First.5, LoadKonfigInst).
             string dir = FirstScreenTests.Rover("rv1", false);
             Directory.CreateDirectory(Path.Combine("current", "Maschine", "Rover", "Stab"));
             System.Diagnostics.Process.Start("ln", "-s current/Maschine/Rover/Stab 'C:\\obmeno-pilot-data\\current\\Maschine\\Rover\\Stab'").WaitForExit();
-            string stab = new GalvoNix.CL_Stab("Default").Path;
-            Directory.CreateDirectory(stab);
-            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Stab>.SerializeXmlFile(Path.Combine(stab, "Default.xml"), new GalvoNix.CL_Stab("Default") { Hoehe = 2.0 });
+            string stab = new GalvoNix.CL_Stab().Path;
+            obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Stab>.SerializeXmlFile(Path.Combine(stab, "Default.xml"), new GalvoNix.CL_Stab { Name = "Default", Hoehe = 2.0 });
             ChooseOnStartScreen("rv1");
             using (var frm = new garviLor.FRM_KonfigInstallation())
             {
@@ -184,6 +244,7 @@ namespace Pilot.Tests
 
                 Assert.True(obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Rover>.DeserializeXMLFile(Path.Combine(dir, "Rover.xml")).IsSimulator);
                 Assert.True(File.Exists(Path.Combine(stab.Replace("current", "modified"), "ChangeLog.txt")));
+                Assert.Equal(2.0, obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Stab>.DeserializeXMLFile(Path.Combine(stab, "Default.xml")).Hoehe);
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -73,10 +74,19 @@ namespace garviLor.Forms_Configuration
         }
     }
 
-    /// <summary>Editor of the machine (or rover) dimensions; OK and Cancel raise DialogClose.</summary>
+    /// <summary>
+    /// Editor of the machine (or rover) dimensions; OK and Cancel raise DialogClose. Points and boom lengths
+    /// open into their X/Y/Z and length rows.
+    /// </summary>
     public class Cl_Baggerabmessungen_Config : Cl_Panel_Config_Base
     {
         private readonly PropertyGrid m_grid = new PropertyGrid { Dock = DockStyle.Fill };
+
+        static Cl_Baggerabmessungen_Config()
+        {
+            TypeDescriptor.AddAttributes(typeof(aldenor.GEO.Point3D), new TypeConverterAttribute(typeof(ExpandableObjectConverter)));
+            TypeDescriptor.AddAttributes(typeof(talreLia.Cl_BoomDimensions), new TypeConverterAttribute(typeof(ExpandableObjectConverter)));
+        }
 
         public event EventHandler DialogClose;
 

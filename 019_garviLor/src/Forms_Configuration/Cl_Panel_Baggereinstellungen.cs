@@ -1719,9 +1719,10 @@ namespace garviLor.Forms_Configuration
                             Logger.writeToLogFile("*** Serializing to " + Path.Combine(m_actualRover.Path, "Rover.xml") + " fehlgeschlagen!\r\nReason: " + ee.Message);
                         }
 
-                        // The stab is always saved as "Default". Its height is 2.0 unless an
-                        // existing stab supplies one.
-                        CL_Stab newStab = new CL_Stab("Default");
+                        // The stab is always saved as "Default", as Default.xml in the stab root
+                        // where SetEntityObject reads it. Its height is 2.0 unless an existing
+                        // stab supplies one.
+                        CL_Stab newStab = new CL_Stab { Name = "Default" };
                         newStab.Hoehe = 2.0;
                         if (m_actualStab != null) newStab.Hoehe = m_actualStab.Hoehe;
                         CL_Stab clonedStab = newStab.Clone();
