@@ -78,6 +78,7 @@ namespace Pilot.Tests
             frm.PerformOk();
         }
 
+        /// <summary>The rows under a grid item, the rows of its categories included.</summary>
         private static System.Collections.Generic.IEnumerable<GridItem> All(GridItem item)
         {
             return item.GridItems.Cast<GridItem>().SelectMany(g => g.GridItemType == GridItemType.Category ? All(g) : new[] { g });
@@ -87,12 +88,18 @@ namespace Pilot.Tests
         private static void ChooseOnStartScreen(string machine)
         {
             using (var first = new garviLor.FRM_First())
-            {
-                Call(first, "BUT_Maschine_Click", first.GetType().GetField("BUT_Maschine", Any).GetValue(first), EventArgs.Empty);
-                var list = (jaltaVan.garviLorListBox_Edit)first.GetType().GetField("LISTBOX_Edit", Any).GetValue(first);
-                list.SelectedString = machine;
-                list.PerformOk();
-            }
+                FirstScreenTests.Pick(first, "BUT_Maschine", machine);
+        }
+
+        /// <summary>
+        /// The README's link: machine files written to a fixed folder name (C:\obmeno-pilot-data\current\Maschine\ and the
+        /// folder, as the code writes it) land under current\Maschine, where they are read back.
+        /// </summary>
+        private static void LinkFixedFolder(string folder)
+        {
+            string read = Path.Combine("current", "Maschine", folder.TrimEnd('\\').Replace('\\', '/'));
+            Directory.CreateDirectory(read);
+            System.Diagnostics.Process.Start("ln", "-s " + read + " 'C:\\obmeno-pilot-data\\current\\Maschine\\" + folder + "'").WaitForExit();
         }
 
         /// <summary>Opens the configuration's machine settings for the chosen machine, as its button does.</summary>
@@ -137,9 +144,7 @@ namespace Pilot.Tests
         [Fact]
         public void After_naming_a_new_machine_on_the_keyboard_its_type_list_takes_a_click_and_OK_saves_it()
         {
-            // The README's link: crawlers are written to the fixed folder name and read back under current\Maschine\Raupe.
-            Directory.CreateDirectory(Path.Combine("current", "Maschine", "Raupe"));
-            System.Diagnostics.Process.Start("ln", "-s current/Maschine/Raupe 'C:\\obmeno-pilot-data\\current\\Maschine\\Raupe'").WaitForExit();
+            LinkFixedFolder("Raupe");   // crawlers
             var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });
             using (var frm = new garviLor.FRM_KonfigInstallation(tabs))
             {
@@ -174,10 +179,8 @@ namespace Pilot.Tests
         [Fact]
         public void A_rod_height_typed_for_a_new_rover_is_what_the_rover_holds_when_it_is_chosen_again()
         {
-            // The README's links: a rover and its rod are written to the fixed folder names and read back under current\Maschine\Rover.
-            Directory.CreateDirectory(Path.Combine("current", "Maschine", "Rover", "Stab"));
-            System.Diagnostics.Process.Start("ln", "-s current/Maschine/Rover 'C:\\obmeno-pilot-data\\current\\Maschine\\Rover\\'").WaitForExit();
-            System.Diagnostics.Process.Start("ln", "-s current/Maschine/Rover/Stab 'C:\\obmeno-pilot-data\\current\\Maschine\\Rover\\Stab'").WaitForExit();
+            LinkFixedFolder(@"Rover\");   // rovers
+            LinkFixedFolder(@"Rover\Stab");   // their rod
             var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });
             using (var frm = new garviLor.FRM_KonfigInstallation(tabs))
             {
@@ -227,8 +230,7 @@ namespace Pilot.Tests
             // rv1 and its rod as a new rover's OK writes them (the rod as Default.xml in its fixed root folder, the README's link),
             // chosen on the start screen, which then opens the configuration (FRM_First.5, LoadKonfigInst).
             string dir = FirstScreenTests.Rover("rv1", false);
-            Directory.CreateDirectory(Path.Combine("current", "Maschine", "Rover", "Stab"));
-            System.Diagnostics.Process.Start("ln", "-s current/Maschine/Rover/Stab 'C:\\obmeno-pilot-data\\current\\Maschine\\Rover\\Stab'").WaitForExit();
+            LinkFixedFolder(@"Rover\Stab");
             string stab = new GalvoNix.CL_Stab().Path;
             obmeno.Util.Cl_XmlSerDeser<GalvoNix.CL_Stab>.SerializeXmlFile(Path.Combine(stab, "Default.xml"), new GalvoNix.CL_Stab { Name = "Default", Hoehe = 2.0 });
             ChooseOnStartScreen("rv1");

@@ -22,7 +22,7 @@ namespace Pilot.Tests
         private static object Call(object o, string name, params object[] args) { return o.GetType().GetMethod(name, Any).Invoke(o, args); }
 
         /// <summary>Clicks a start-screen button, picks an entry in the list it opens and confirms with OK.</summary>
-        private static void Pick(garviLor.FRM_First frm, string button, string entry)
+        internal static void Pick(garviLor.FRM_First frm, string button, string entry)
         {
             Call(frm, button + "_Click", Field(frm, button), EventArgs.Empty);
             var list = (jaltaVan.garviLorListBox_Edit)Field(frm, "LISTBOX_Edit");
