@@ -836,7 +836,7 @@ namespace aldenor.MAP
             }
 
             // No match for m_csPfmtName means the size is treated as user defined.
-            m_bPfmtUserDefined = (m_nPfmtIndex == -1);
+            m_bPfmtUserDefined = m_bPfmtUserDefined || (m_nPfmtIndex == -1);
         }
 
         /// <summary>
@@ -1825,6 +1825,8 @@ namespace aldenor.MAP
                             if (clTypTbl_PapierFmt.Items[i].m_csName.CompareTo(m_csPfmtName) == 0)
                             {
                                 m_nPfmtIndex = i;
+                                m_dPfmtMaxBreiteMM = clTypTbl_PapierFmt.Items[i].m_dDeltaX;
+                                m_dPfmtMaxHoeheMM = clTypTbl_PapierFmt.Items[i].m_dDeltaY;
                                 break;
                             }
                         }
