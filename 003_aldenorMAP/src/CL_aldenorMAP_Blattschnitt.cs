@@ -94,18 +94,19 @@ namespace aldenor.MAP
     A4_2     25000    -5000    75000     5000      500     2 1.0,3 0.5   3                0         50    // */
             while (!sr.EndOfStream)
             {
-                csLine = sr.ReadLine(); csLine = csLine.Trim();
+                csLine = sr.ReadLine();
 
-                // The line just read is dropped when it is the last one in the file, so the file
-                // needs a trailing line after its last entry.
-                if (sr.EndOfStream) 
+                // Reading stops when no further line can be read.
+                if (csLine == null) 
                     break ;
+                csLine = csLine.Trim();
 
                 if ((String.IsNullOrEmpty(csLine)) || (csLine.StartsWith(";")))          // Kommentare
                     {}
                 else
                     {
                         lsTokken = csLine.Split(lcTokkenTrenner, StringSplitOptions.RemoveEmptyEntries);   
+                        if (lsTokken.Length < 10) { continue; }
 
                         clBlattschnitt = new CL_aldenorMAP_Blattschnitt();
                         clBlattschnitt.m_csName = lsTokken[0];

@@ -60,4 +60,26 @@ public class RahmenTests
             Directory.Delete(dir, true);
         }
     }
+
+    [Fact]
+    public void Blattschnitt_FileWithShortLine_LoadsEveryFullEntry()
+    {
+        // a sheet-cut file as the user picks it in the dialog: two full entries around a short line
+        string file = Path.Combine(Path.GetTempPath(), "MapTests_" + Guid.NewGuid().ToString("N") + ".map");
+        File.WriteAllText(file, ";Name UL_X UL_Y OR_X OR_Y Masstab KoordLeiste KoordLeisteFormat GridStil GridStep\r\n"
+            + "A0_1 -25000 -24000 25000 -20000 1000 2 0 0 50\r\n"
+            + "A0_2 25000\r\n"
+            + "A1_1 -25000 -20000 25000 -15000 1000 2 1 0 50\r\n");
+        try
+        {
+            var table = new aldenor.Tools.CL_aldenorTypeTable();
+            typeof(CL_aldeViaRAW).Assembly.GetType("aldenor.MAP.CL_aldenorMAP_Blattschnitt")
+                .GetMethod("LoadTypeTable").Invoke(null, new object[] { table, file });
+            Assert.Equal(new[] { "A0_1", "A1_1" }, Enumerable.Range(0, table.Count).Select(i => table[i].m_csBezeichnung));
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+    }
 }
