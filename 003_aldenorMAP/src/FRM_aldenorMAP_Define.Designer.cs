@@ -958,6 +958,7 @@ namespace aldenor.MAP
 			// NUD_Color
 			// 
 			this.NUD_Color.Location = new System.Drawing.Point(130, 179);
+			this.NUD_Color.Maximum = new decimal(new int[] { 256, 0, 0, 0 });
 			this.NUD_Color.Name = "NUD_Color";
 			this.NUD_Color.Size = new System.Drawing.Size(120, 20);
 			this.NUD_Color.TabIndex = 16;
