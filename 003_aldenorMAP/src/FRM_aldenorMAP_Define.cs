@@ -1028,6 +1028,8 @@ namespace aldenor.MAP
 
 		private void BUT_Layout3_Click(object sender, EventArgs e)
 		{
+			GetDlgItems();
+
 			m_clMap.m_bMitTitel					= true;
 			m_clMap.m_bMitTextRahmen			= true;
 			m_clMap.m_eKlStil					= egtcMAP_KoordLeiste.LINKS_OBEN;
@@ -1038,6 +1040,8 @@ namespace aldenor.MAP
 
 		private void BUT_Layout4_Click(object sender, EventArgs e)
 		{
+			GetDlgItems();
+
 			m_clMap.m_bMitTitel					= true;
 			m_clMap.m_bMitTextRahmen			= true;
 			m_clMap.m_eKlStil					= egtcMAP_KoordLeiste.LINKS_OBEN;
@@ -1326,10 +1330,12 @@ namespace aldenor.MAP
 		}
 
 		/// <summary>
-		/// Only this flag is taken over. SetDlgItems then refills every control from m_clMap.
+		/// All dialog values are taken over. SetDlgItems then refills every control from m_clMap.
 		/// </summary>
 		private void ChkB_MitTextFeld_CheckedChanged(object sender, EventArgs e)
 		{
+				if (ChkB_MitTextFeld.Checked == m_clMap.m_bMitTextRahmen) return;
+				GetDlgItems();
 				m_clMap.m_bMitTextRahmen			= ChkB_MitTextFeld.Checked;
 				SetDlgItems();
 		}
