@@ -95,7 +95,7 @@ namespace zendeNia
               Directory.CreateDirectory(to1);
 
               //copy dxf-file to new directory
-              string dxf = getFilePath(clBaustelle.Name, clEntwurf.Name, baustelleGewerkFileTypes.dxf);
+              string dxf = String.IsNullOrEmpty(clEntwurf.FilenameDxf) ? "" : getFilePath(clBaustelle.Name, clEntwurf.Name, baustelleGewerkFileTypes.dxf);
               copyFileToNewStructure(ref dxf, digidat, to1, ref deleteOk, ref deleteNot);
               // The copy call rewrites dxf to a bare file name, so this stores only the name, not
               // a full path.
@@ -105,7 +105,7 @@ namespace zendeNia
               }
 
               //copy dgm1-file to new directory
-              string dgm1 = getFilePath(clBaustelle.Name, clEntwurf.Name, baustelleGewerkFileTypes.dgm1);
+              string dgm1 = String.IsNullOrEmpty(clEntwurf.FilenameIstDgm) ? "" : getFilePath(clBaustelle.Name, clEntwurf.Name, baustelleGewerkFileTypes.dgm1);
               copyFileToNewStructure(ref dgm1, digidat, to1, ref deleteOk, ref deleteNot);
               if (String.Compare(clEntwurf.FilenameIstDgm, dgm1) != 0)
               {
@@ -113,7 +113,7 @@ namespace zendeNia
               }
 
               //copy dgm2-file to new directory
-              string dgm2 = getFilePath(clBaustelle.Name, clEntwurf.Name, baustelleGewerkFileTypes.dgm2);
+              string dgm2 = String.IsNullOrEmpty(clEntwurf.FilenameSollDgm) ? "" : getFilePath(clBaustelle.Name, clEntwurf.Name, baustelleGewerkFileTypes.dgm2);
               copyFileToNewStructure(ref dgm2, digidat, to1, ref deleteOk, ref deleteNot);
               if (String.Compare(clEntwurf.FilenameSollDgm, dgm2) != 0)
               {
@@ -230,9 +230,8 @@ namespace zendeNia
           {
             if (File.Exists(csFileName))
             {
-              // GetFullPath of a full file path yields the file path itself, not its folder.
-              // Combine below then appends the name, so the copy source is usually missing.
-              csFromDirectory = Path.GetFullPath(csFileName);
+              // Take the folder of the full file path; Combine below then appends the name.
+              csFromDirectory = Path.GetDirectoryName(Path.GetFullPath(csFileName));
             }
             csFileName = Path.GetFileName(csFileName);
           }
