@@ -330,7 +330,7 @@ namespace zendeNia
 					Util.ZipUtils.UnZipFiles(importPath, Path.Combine(Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "imported", "Baustelle"), string.Empty, false);
                     // If a different name was chosen, the unpacked folder is moved under that
                     // name. The change log records both names.
-                    if (Path.GetFileNameWithoutExtension(fileName) != sourcePath)
+                    if (!string.IsNullOrEmpty(sourcePath) && Path.GetFileNameWithoutExtension(fileName) != sourcePath)
                     {
                         dirName = Path.Combine(Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "current", "Baustelle", sourcePath);
                         GalvoNix_Data_Navi.WriteChangeLog(GalvoNix_Data_Navi.eGeneralizedEntity.Baustelle, GalvoNix_Data_Navi.eTransferMode.imported, fileName, string.Empty, sourcePath);
@@ -688,7 +688,7 @@ namespace zendeNia
                     // oldFileName is only filled when the trade is renamed. The log then records
                     // the new name next to the original one.
                     oldFileName = Path.GetFileNameWithoutExtension(fileName) == entryName ? string.Empty : entryName;
-                    if (Path.GetFileNameWithoutExtension(fileName) != entryName)
+                    if (!string.IsNullOrEmpty(entryName) && Path.GetFileNameWithoutExtension(fileName) != entryName)
                     {
 						unzipDir = Path.Combine(Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "imported", "Baustelle", Cl_Global.UserConfig.Baustelle.Name, "Gewerk", Path.GetFileNameWithoutExtension(fileName));
                         entryDir = Path.Combine(Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "current", "Baustelle", Cl_Global.UserConfig.Baustelle.Name, "Gewerk", entryName);
@@ -935,16 +935,17 @@ namespace zendeNia
                 var schild = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Schild, GalvoNix_Data_Navi.eModus.temporarily) as CL_Shield;
                 string entryDir = schild.Path;
                 string exportToDir = Path.Combine(exportDir, entryAs);
+                DirectoryUtil.DirectoryCopy(entryDir, exportToDir, true);
 
-                // Here attributes.xml is written into the source folder before copying, so the
-                // copied file already carries the new name.
+                // Here attributes.xml is written into the copied folder, so only the export
+                // carries the new name.
                 if (entryAs != entryName)
                 {
                     schild.Attributes.Name = entryAs;
                     CL_ShieldAttributes schildAttributes = schild.Attributes.Clone();
                     try
                     {
-                        Cl_XmlSerDeser<CL_ShieldAttributes>.SerializeXmlFile(Path.Combine(entryDir, "attributes.xml"), schildAttributes);
+                        Cl_XmlSerDeser<CL_ShieldAttributes>.SerializeXmlFile(Path.Combine(exportToDir, "attributes.xml"), schildAttributes);
                     }
                     catch (Exception ex)
                     {
@@ -959,9 +960,6 @@ namespace zendeNia
                         return false;
                     }
                 }
-                // The copy happens after the attribute update, so the staged export includes it.
-                DirectoryUtil.DirectoryCopy(entryDir, exportToDir, true);
-
                 if (!Directory.Exists(Path.Combine(exportDir, "Schild")))
                     Directory.CreateDirectory(Path.Combine(exportDir, "Schild"));
 
@@ -1049,16 +1047,16 @@ namespace zendeNia
                 var ladeschaufel = GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Ladeschaufel, GalvoNix_Data_Navi.eModus.temporarily) as CL_Löffel;
                 string entryDir = ladeschaufel.Path;
                 string exportToDir = Path.Combine(exportDir, entryAs);
+                DirectoryUtil.DirectoryCopy(entryDir, exportToDir, true);
 
-                // As with blades, the renamed attributes are written into the source folder before
-                // the copy.
+                // As with blades, the renamed attributes are written into the copied folder.
                 if (entryAs != entryName)
                 {
                     ladeschaufel.Attributes.Name = entryAs;
                     CL_LoeffelAttributes ladeschaufelAttributes = ladeschaufel.Attributes.Clone();
                     try
                     {
-                        Cl_XmlSerDeser<CL_LoeffelAttributes>.SerializeXmlFile(Path.Combine(entryDir, "attributes.xml"), ladeschaufelAttributes);
+                        Cl_XmlSerDeser<CL_LoeffelAttributes>.SerializeXmlFile(Path.Combine(exportToDir, "attributes.xml"), ladeschaufelAttributes);
                     }
                     catch (Exception ex)
                     {
@@ -1073,8 +1071,6 @@ namespace zendeNia
                         return false;
                     }
                 }
-                DirectoryUtil.DirectoryCopy(entryDir, exportToDir, true);
-
                 if (!Directory.Exists(Path.Combine(exportDir, "Ladeschaufel")))
                     Directory.CreateDirectory(Path.Combine(exportDir, "Ladeschaufel"));
 
@@ -1289,14 +1285,14 @@ namespace zendeNia
                     try
                     {
                         // Bucket archives are unpacked as a staging step into the
-                        // "deleted\Maschine\Bagger\<machine>\Löffel" folder, then moved into
+                        // "imported\Maschine\Bagger\<machine>\Löffel" folder, then moved into
                         // "current".
-                        Util.ZipUtils.UnZipFiles(importPath, Path.Combine(Directory.GetParent (Cl_Global.UserConfig.DefaultPath).FullName , "deleted", "Maschine", "Bagger", Cl_Global.MachineUserConfig.Machine.Name, "Löffel"), string.Empty, false);
-                        oldDir = Path.Combine(Directory.GetParent (Cl_Global.UserConfig.DefaultPath).FullName , "deleted", "Maschine", "Bagger", Cl_Global.MachineUserConfig.Machine.Name, "Löffel", Path.GetFileNameWithoutExtension(fileName));
+                        Util.ZipUtils.UnZipFiles(importPath, Path.Combine(Directory.GetParent (Cl_Global.UserConfig.DefaultPath).FullName , "imported", "Maschine", "Bagger", Cl_Global.MachineUserConfig.Machine.Name, "Löffel"), string.Empty, false);
+                        oldDir = Path.Combine(Directory.GetParent (Cl_Global.UserConfig.DefaultPath).FullName , "imported", "Maschine", "Bagger", Cl_Global.MachineUserConfig.Machine.Name, "Löffel", Path.GetFileNameWithoutExtension(fileName));
                         string logName = Path.GetFileNameWithoutExtension(fileName) == oldFileName ? string.Empty : oldFileName;
                         // On rename, attributes.xml in the unpacked folder gets the new name
                         // before the folder is moved. The stored name then matches the folder.
-                        if (Path.GetFileNameWithoutExtension(fileName) != oldFileName)
+                        if (!string.IsNullOrEmpty(oldFileName) && Path.GetFileNameWithoutExtension(fileName) != oldFileName)
                         {
                             CL_LoeffelAttributes locherAttributes = new CL_LoeffelAttributes();
                             try
@@ -1443,12 +1439,12 @@ namespace zendeNia
 			{
 				try
 				{
-					// Blades are staged under "deleted\Maschine\Raupe\<machine>\Schild" before the
+					// Blades are staged under "imported\Maschine\Raupe\<machine>\Schild" before the
 					// move into "current".
-					Util.ZipUtils.UnZipFiles(importPath, Path.Combine(Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "deleted", "Maschine", "Raupe", Cl_Global.MachineUserConfig.Machine.Name, "Schild"), string.Empty, false);
-					unzipDir = Path.Combine(Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "deleted", "Maschine", "Raupe", Cl_Global.MachineUserConfig.Machine.Name, "Schild", Path.GetFileNameWithoutExtension(fileName));
+					Util.ZipUtils.UnZipFiles(importPath, Path.Combine(Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "imported", "Maschine", "Raupe", Cl_Global.MachineUserConfig.Machine.Name, "Schild"), string.Empty, false);
+					unzipDir = Path.Combine(Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "imported", "Maschine", "Raupe", Cl_Global.MachineUserConfig.Machine.Name, "Schild", Path.GetFileNameWithoutExtension(fileName));
 					string oldFileName = Path.GetFileNameWithoutExtension(fileName) == sourcePath ? string.Empty : sourcePath;
-					if (Path.GetFileNameWithoutExtension(fileName) != sourcePath)
+					if (!string.IsNullOrEmpty(sourcePath) && Path.GetFileNameWithoutExtension(fileName) != sourcePath)
 					{
 						CL_ShieldAttributes schildAttributes = new CL_ShieldAttributes();
                         try
@@ -1592,7 +1588,7 @@ namespace zendeNia
 					Util.ZipUtils.UnZipFiles(importPath, Path.Combine(Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "deleted", "Maschine", "Bagger", Cl_Global.MachineUserConfig.Machine.Name, "Ladeschaufel"), string.Empty, false);
 					unzipDir = Path.Combine(Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "deleted", "Maschine", "Bagger", Cl_Global.MachineUserConfig.Machine.Name, "Ladeschaufel", Path.GetFileNameWithoutExtension(fileName));
 					string oldFileName = Path.GetFileNameWithoutExtension(fileName) == sourcePath ? string.Empty : sourcePath;
-					if (Path.GetFileNameWithoutExtension(fileName) != sourcePath)
+					if (!string.IsNullOrEmpty(sourcePath) && Path.GetFileNameWithoutExtension(fileName) != sourcePath)
 					{
 						CL_LoeffelAttributes ladeschaufelAttributes = new CL_LoeffelAttributes();
                         try
@@ -1688,8 +1684,8 @@ namespace zendeNia
                 entryName = split[0];
             }
             String entryDir = string.Empty;
-            // Bucket backups go to "deleted\Maschine\Bagger\<machine>\Löffel". The same folder
-            // serves as the import staging area.
+            // Bucket backups go to "deleted\Maschine\Bagger\<machine>\Löffel". The import staging
+            // area is a separate folder.
             string deleteDir = Path.Combine(Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "deleted", "Maschine", "Bagger", Cl_Global.MachineUserConfig.Machine.Name, "Löffel");
             using (ObmenoMessageBox mess = new ObmenoMessageBox(MsgTitle.Attention, ButLayout.YesNo, "Wollen Sie wirklich den Löffel" + Environment.NewLine + entryName + Environment.NewLine + "löschen?", new Point(0, 0), new Size(720, 560), Cl_Global.LanguageObmeno))
             {
@@ -2059,11 +2055,19 @@ namespace zendeNia
                 try
                 {
                     // All machine archives are first unpacked into "deleted\Maschine\Bagger".
-                    // Unpack errors are ignored here and show up below as missing files.
+                    // An unpack error ends the import.
                     Util.ZipUtils.UnZipFiles(importPath, Path.Combine(Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "deleted", "Maschine", "Bagger"), string.Empty, false);
                 }
-                catch  (Exception )
+                catch  (Exception ex)
                 {
+                    using (ObmenoMessageBox mess = new ObmenoMessageBox(MsgTitle.Attention, ButLayout.Ok, "Unzip von " + Environment.NewLine + importPath + Environment.NewLine + "fehlgeschlagen!" + Environment.NewLine + "Systemmeldung: " + ex.Message, new Point(0, 0), new Size(720, 560), Cl_Global.LanguageObmeno))
+                    {
+                        if (mess.ShowDialog() == DialogResult.OK)
+                        {
+                            mess.Dispose();
+                        }
+                    }
+                    return false;
                 }
 
                 // A Rover.xml in the unpacked folder marks a rover. The staged copy is removed and
@@ -2071,7 +2075,10 @@ namespace zendeNia
                 if (File.Exists(Path.Combine(new string[] { Path.Combine(Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "deleted", "Maschine", "Bagger", fileName), "Rover.xml" })))
                 {
                     Directory.Delete (Path.Combine(new string[] { Path.Combine(Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "deleted", "Maschine", "Bagger", fileName ) } ) , true);
-                    ImportRover(sourcePath, importPath, fileName);
+                    if (string.IsNullOrEmpty(sourcePath))
+                        sourcePath = fileName;
+                    if (!ImportRover(sourcePath, importPath, fileName))
+                        return false;
                     newEntry = sourcePath;
                     return true;
                     
@@ -2112,7 +2119,7 @@ namespace zendeNia
                 			locherAttributes.SchnellwechslerSpecified = true; locherAttributes.SchwenkauslegerSpecified = true; locherAttributes.StielverlaengerungSpecified = true;
                 			locherAttributes.VerstellauslegerSpecified = true;   
                         }
-                        if (Path.GetFileNameWithoutExtension(fileName) != sourcePath)
+                        if (!string.IsNullOrEmpty(sourcePath) && Path.GetFileNameWithoutExtension(fileName) != sourcePath)
                         {
                             // Raupe, RaupeSimulator and RaupeAutomatisiert go under
                             // "current\Maschine\Raupe"; all other types under "Bagger". The same
@@ -2431,9 +2438,9 @@ namespace zendeNia
                 try
                 {
                     Util.ZipUtils.UnZipFiles(importPath, Path.Combine(Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "deleted", "Maschine", "Rover"), string.Empty, false);
-                    // Only on a rename are the folder moved and Rover.xml rewritten. Otherwise the
-                    // method returns true with the unpacked folder left in the staging area.
-                    if (Path.GetFileNameWithoutExtension(selectedEntry) != newEntry)
+                    // The unpacked folder is moved into "current" under newEntry and Rover.xml is
+                    // rewritten to match.
+                    if (Path.GetFileNameWithoutExtension(selectedEntry) != newEntry || !string.IsNullOrEmpty(newEntry))
                     {
                         deleteDir = Path.Combine(new string[] { Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "deleted", "Maschine", "Rover", Path.GetFileNameWithoutExtension(selectedEntry) });
                         entryDir = Path.Combine(new string[] { Directory.GetParent(Cl_Global.UserConfig.DefaultPath).FullName, "current", "Maschine", "Rover", newEntry });

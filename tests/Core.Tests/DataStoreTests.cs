@@ -50,5 +50,30 @@ namespace Core.Tests
             Assert.Equal("P1 100.0 200.0 300.0", File.ReadAllText(Path.Combine(site, "Festpunkte.koo")));
             Assert.Contains("B1", File.ReadAllText(Path.Combine(dir, "modified", "ChangeLog.txt")));
         }
+
+        [Fact]
+        public void Bucket_ImportUnderTheNameOfADeletedOne_KeepsItsBackup()
+        {
+            string dir = Ui.Scratch();
+            Pilot.Start();
+            Pilot.ConfigureMachine(2011, 2021);
+            string backup = Path.Combine(dir, "deleted", "Maschine", "Bagger", "Bagger1", "Löffel", "L1");
+            Directory.CreateDirectory(backup);
+            File.WriteAllText(Path.Combine(backup, "alt.txt"), "old bucket");
+            string usb = Path.Combine(dir, "usb");
+            Directory.CreateDirectory(Path.Combine(usb, "L1"));
+            File.WriteAllText(Path.Combine(usb, "L1", "neu.txt"), "new bucket");
+            string zip = Path.Combine(usb, "Löffel_L1.zip");
+            ZipFile.CreateFromDirectory(Path.Combine(usb, "L1"), zip, CompressionLevel.Fastest, true);
+
+            string newEntry;
+            Transfer(usb, zip);
+            Assert.True(Cl_ImportExportDelete.ImportLöffel(out newEntry), string.Join("\n", Ui.Dialoge));
+            Assert.Equal("L1", newEntry);
+            string current = Path.Combine(dir, "current", "Maschine", "Bagger", "Bagger1", "Löffel", "L1");
+            Assert.Equal("new bucket", File.ReadAllText(Path.Combine(current, "neu.txt")));
+            Assert.False(File.Exists(Path.Combine(current, "alt.txt")));
+            Assert.Equal("old bucket", File.ReadAllText(Path.Combine(backup, "alt.txt")));
+        }
     }
 }
