@@ -90,7 +90,17 @@ namespace zendeNia
 		/// <returns></returns>
 		public static bool isPortInUse(string ipAddress, int port)
 		{
-			return ConnectionMonitor.PortInUse(port);
+			IPAddress remote;
+			if (!IPAddress.TryParse(ipAddress, out remote))
+				return false;
+
+			IPGlobalProperties ipProperties = IPGlobalProperties.GetIPGlobalProperties();
+			foreach (TcpConnectionInformation conn in ipProperties.GetActiveTcpConnections())
+			{
+				if (conn.State == TcpState.Established && conn.RemoteEndPoint.Port == port && conn.RemoteEndPoint.Address.Equals(remote))
+					return true;
+			}
+			return false;
 		}
 
 		/// <summary>
