@@ -65,6 +65,20 @@ namespace Core.Tests
         }
 
         [Fact]
+        public void TiltRotatorList_ARotatorIsFoundByItsIdAndChangeUnit()
+        {
+            string dir = Ui.Scratch();
+            string list = Path.Combine(dir, "TrList");
+            File.WriteAllText(list, "R5 SW3 0.25 0.5 0.75 1.25\r\n");
+            Cl_Global.ListTiltrotatoren = new Crypt.TiltRotator().ProcessData(list);
+
+            Crypt.sTiltAbmessungen tr = Cl_Global.SetGetTiltrotator("R5-SW3");
+            Assert.Equal("R5", tr.Id);
+            Assert.Equal(0.25, tr.K1);
+            Assert.Equal(1.25, tr.K4);
+        }
+
+        [Fact]
         public void Licence_CheckRefuses()
         {
             Ui.Scratch();

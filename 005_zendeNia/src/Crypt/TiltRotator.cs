@@ -58,7 +58,7 @@ namespace Crypt
 					stTilt.c = 0.00;
 					tList.Add(stTilt);
 				}
-				else if (noIDMtchRot.Success)
+				else if (noIDMtchRot.Success && !mtchRot.Success)
 				{
 					sTiltAbmessungen stTilt = new sTiltAbmessungen();        
 					stTilt.Id = noID;
