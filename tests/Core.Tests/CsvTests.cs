@@ -27,6 +27,22 @@ namespace Core.Tests
         }
 
         [Fact]
+        public void SemicolonCsvWithDecimalCommas_IsReadWithTheChosenSeparator()
+        {
+            string dir = Ui.Scratch();
+            Pilot.Start();
+            string csv = Path.Combine(dir, "punkte.csv");
+            File.WriteAllText(csv, "P1;100,5;200,25;300,0\r\n");
+            Assert.True(CsvToPointsAndLinesXml.ReadCsv(csv, false, separator.Semikolon, new CultureInfo("de-DE"),
+                dateMode.today, pointDescr.koo_short, punktTyp.Festpunkt, string.Empty), string.Join("\n", Ui.Dialoge));
+
+            var pal = obmeno.Util.Cl_XmlSerDeser<Cl_All_PointsPolyLinesOld>.DeserializeXMLFile(Path.Combine(dir, "Festpunkte.xml"));
+            PointSymbolInfoOld p1 = pal.Points.PointEntries.Values.Single(p => p.code == "P1");
+            Assert.Equal(100.5, p1.punkt.X);
+            Assert.Equal(200.25, p1.punkt.Y);
+        }
+
+        [Fact]
         public void CsvWithTooFewColumns_IsRefusedWithAMessage()
         {
             string dir = Ui.Scratch();

@@ -164,8 +164,8 @@ namespace zendeNia.FileFormatConversions {
         {
             separator detectedSeparator = sep;
 
-            // Samples the first non-empty line. The detected separator overrides sep, and sep is
-            // kept only when no candidate gives four or more columns, or when the file is empty.
+            // Samples the first non-empty line. sep is kept when it gives four or more columns;
+            // otherwise the first candidate that does replaces it. An empty file keeps sep.
             using (var sr = new  System.IO.StreamReader(path))
             {
                 var lineRead = sr.ReadLine();
@@ -174,7 +174,7 @@ namespace zendeNia.FileFormatConversions {
                     lineRead = sr.ReadLine();
                 }
                 sr.Close();
-                if (lineRead != null)
+                if (lineRead != null && lineRead.Split(separatorDict[sep]).Count() < 4)
                 {
                     foreach (var key in separatorDict.Keys)
                     {
@@ -360,7 +360,7 @@ namespace zendeNia.FileFormatConversions {
                     // otherwise the current time is used.
                     foreach(PointSymbolLikePaL p in PointSymbolsLikePaL) {
                         if(dm == dateMode.Keep) {
-                            AddToPoints("", new GEO.Point3D(p.pX, p.pY, p.pZ), p.scale, p.layer, p.date, p.time, "");
+                            AddToPoints("", new GEO.Point3D(p.pX, p.pY, p.pZ), p.scale, p.layer, "", p.date, p.time);
                         } else {
                             AddToPoints("", new GEO.Point3D(p.pX, p.pY, p.pZ), p.scale, p.layer, "");
                         }
@@ -438,7 +438,7 @@ namespace zendeNia.FileFormatConversions {
                 // ".koo" name, and an existing target is deleted first because File.Move fails if
                 // the destination exists. Example: "pts.csv" becomes "pts.koo". A file that
                 // already has ".koo" is left as it is.
-                if(extension != ".koo") {
+                if(!string.Equals(extension, ".koo", StringComparison.OrdinalIgnoreCase)) {
                     outputFileName = Path.ChangeExtension(outputFileName, ".koo");
                     try {
                         if(File.Exists(Path.Combine(Path.GetDirectoryName(path), outputFileName)))
