@@ -250,17 +250,23 @@ namespace zendeNia.GNSS
                     IRoverWhoIsWho WhoIsWho = new RoverWhoIsWho();
                     // The rover type is probed on the serial port before it is opened here. A
                     // HiTarget result selects the HiTarget correction format below.
-                    eRoverType Type = WhoIsWho.GetType(obmeno.Util.ConnectionMode.ConnSerial, "", -1, ComPortRover, Cl_Global.UserConfig.Rover.Connection.ConnectionData.baudrate);
+                    int baudRate = (Cl_Global.MachineUserConfig.ActualEntity == GalvoNix_Data_Navi.eEntity.Bagger ||
+                                    Cl_Global.MachineUserConfig.ActualEntity == GalvoNix_Data_Navi.eEntity.Raupe ||
+                                    Cl_Global.MachineUserConfig.ActualEntity == GalvoNix_Data_Navi.eEntity.Hybrid ||
+                                    Cl_Global.MachineUserConfig.ActualEntity == GalvoNix_Data_Navi.eEntity.RaupeAutomatisiert)
+                        ? Cl_Global.MachineUserConfig.Machine.Connections.ReceiverConnection.ConnectionData.baudrate
+                        : Cl_Global.UserConfig.Rover.Connection.ConnectionData.baudrate;
+                    eRoverType Type = WhoIsWho.GetType(obmeno.Util.ConnectionMode.ConnSerial, "", -1, ComPortRover, baudRate);
 
                     if (Type == eRoverType.eRoverTypeHiTarget)
                         roverIsHiTarget = true;
 
-                    // Binary mode always opens at 115200 baud. NMEA mode uses the configured rover
-                    // baud rate.
+                    // Binary mode always opens at 115200 baud. NMEA mode uses the configured
+                    // receiver baud rate.
                     if (mode == GnssMode.GnssBinary)
                         m_serialClient = new SerialClient(ComPortRover, BAUD_BINARY);
                     else
-                        m_serialClient = new SerialClient(ComPortRover, Cl_Global.UserConfig.Rover.Connection.ConnectionData.baudrate);
+                        m_serialClient = new SerialClient(ComPortRover, baudRate);
                
                     m_serialClient.OnReceiving += new EventHandler<DataStreamEventArgs>(receiveHandler);
                     if (m_UpdateValuesStartOrStop_delegate != null)
@@ -495,8 +501,8 @@ namespace zendeNia.GNSS
                 }
 
                 // After Ignore, no TCP client is created and the instance stays unconnected. A
-                // serial rover never takes this path.
-                if (!cancel &&
+                // serial link never takes this path.
+                if (!cancel && m_connectionMode != ConnectionMode.ConnSerial &&
                         !(Cl_Global.MachineUserConfig.ActualEntity== GalvoNix_Data_Navi.eEntity.Rover && Cl_Global.UserConfig.Rover.Connection.ConnectionData.connMode == ConnectionMode.ConnSerial))
                 {
                     // IPAddress.Parse throws on a host name or malformed address. Because this is
@@ -818,7 +824,7 @@ namespace zendeNia.GNSS
                 Cl_Global.m_alarmmonitor.AlarmsRequired.Add(Cl_Global.m_alarmmonitor.Alarm_Übertragung);
             if (!Cl_Global.m_alarmmonitor.AlarmsRequired.Contains(Cl_Global.m_alarmmonitor.Alarm_KorrekturdatenAlter))
                 Cl_Global.m_alarmmonitor.AlarmsRequired.Add(Cl_Global.m_alarmmonitor.Alarm_KorrekturdatenAlter);
-            if (!Cl_Global.m_alarmmonitor.AlarmsRequired.Contains(Cl_Global.m_alarmmonitor.Alarm_KorrekturdatenAlter))
+            if (!Cl_Global.m_alarmmonitor.AlarmsRequired.Contains(Cl_Global.m_alarmmonitor.Alarm_Schild))
                 Cl_Global.m_alarmmonitor.AlarmsRequired.Add(Cl_Global.m_alarmmonitor.Alarm_Schild);
             if (!Cl_Global.m_alarmmonitor.AlarmsRequired.Contains(Cl_Global.m_alarmmonitor.Alarm_BasislinienLaengeUndId))
                 Cl_Global.m_alarmmonitor.AlarmsRequired.Add(Cl_Global.m_alarmmonitor.Alarm_BasislinienLaengeUndId);
