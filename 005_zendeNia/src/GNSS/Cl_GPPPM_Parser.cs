@@ -559,9 +559,9 @@ namespace zendeNia.GNSS
 
                     try
                     {
-                        // The SNR field of the last group still carries "*checksum", so its
-                        // int.Parse fails and that Db becomes -1.
-                        tmpDb = int.Parse(GSV[offset + i * 4 + 3], cultInfo);
+                        // The SNR field of the last group still carries "*checksum", which is
+                        // cut off before parsing.
+                        tmpDb = int.Parse(GSV[offset + i * 4 + 3].Split('*')[0], cultInfo);
                     }
                     catch
                     {
@@ -872,7 +872,7 @@ namespace zendeNia.GNSS
                 // Vertical Root Mean Square
                 try
                 {
-                    RreData.VRMS = double.Parse(RRE[(2 * RreData.NrSat - 2) + 6], cultInfo);
+                    RreData.VRMS = double.Parse(RRE[(2 * RreData.NrSat - 2) + 6].Split('*')[0], cultInfo);
                 }
                 catch
                 {
