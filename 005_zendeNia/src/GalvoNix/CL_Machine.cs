@@ -98,9 +98,9 @@ namespace GalvoNix
 		/// </summary>
 		public CL_Machine Clone()
 			{
-			// Uses the named constructor, so cloning creates the Bagger\<Name> folder if it is
-			// missing. The parts are shared with the original, not copied.
-			CL_Machine Machine_Clone = new CL_Machine(this.Name);
+			// Uses the named constructor when Name is set, so cloning creates the Bagger\<Name>
+			// folder if it is missing. The parts are shared with the original, not copied.
+			CL_Machine Machine_Clone = (this.Name == null) ? new CL_Machine() : new CL_Machine(this.Name);
 			Machine_Clone.Attributes  = this.Attributes;
 			Machine_Clone.Dimensions  = this.Dimensions;
 			Machine_Clone.Sensors     = this.Sensors;
@@ -152,17 +152,28 @@ namespace GalvoNix
             if (!Directory.Exists(Path)) { Directory.CreateDirectory(Path); }
 			// The Modbus removals below must act on the clone's list, but Clone copies only the
 			// Sensoren reference, so the Find and Remove calls reach the same Cl_All_Sensoren
-			// object that this machine holds.
+			// object that this machine holds. The removed entries are put back at their places
+			// after writing.
 			CL_Sensors _Sensors = Sensors.Clone();
             // Bucket swivel and mast sensors are not written to the machine's sensors.xml; at most
             // one of each type is removed, so a second entry of the same type stays.
             CL_Sensor_Modbus modbus = _Sensors.Sensoren.Sensoren_Modbus.Sensoren.Find(delegate(CL_Sensor_Modbus o) { return o.SensorTyp == eSensor.Schwenkloeffelsensor; });
+            int modbusIndex = _Sensors.Sensoren.Sensoren_Modbus.Sensoren.IndexOf(modbus);
             if (modbus != null) { _Sensors.Sensoren.Sensoren_Modbus.Sensoren.Remove(modbus); }
             CL_Sensor_Modbus modbus2 = _Sensors.Sensoren.Sensoren_Modbus.Sensoren.Find(delegate(CL_Sensor_Modbus o) { return o.SensorTyp == eSensor.Mastsensor; });
+            int modbus2Index = _Sensors.Sensoren.Sensoren_Modbus.Sensoren.IndexOf(modbus2);
             if (modbus2 != null) { _Sensors.Sensoren.Sensoren_Modbus.Sensoren.Remove(modbus2); }
-			return Cl_XmlSerDeser<CL_Sensors>.SerializeXmlFile(
-                System.IO.Path.Combine(Path, "sensors.xml"),
-				_Sensors);
+            try
+                {
+			    return Cl_XmlSerDeser<CL_Sensors>.SerializeXmlFile(
+                    System.IO.Path.Combine(Path, "sensors.xml"),
+				    _Sensors);
+                }
+            finally
+                {
+                if (modbus2 != null) { _Sensors.Sensoren.Sensoren_Modbus.Sensoren.Insert(modbus2Index, modbus2); }
+                if (modbus != null) { _Sensors.Sensoren.Sensoren_Modbus.Sensoren.Insert(modbusIndex, modbus); }
+                }
 			}
 
         public bool SerializeConnections()
