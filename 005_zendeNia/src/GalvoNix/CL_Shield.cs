@@ -51,13 +51,14 @@ namespace GalvoNix
 	/// </summary>
 	public CL_Shield Clone()
 		{
-		// Shallow copy: the clone shares Attributes, Dimensions and Sensors with this instance,
-		// and Path and Name are not copied.
+		// Copy: Attributes, Dimensions and Sensors are cloned, and Path and Name are copied.
 		CL_Shield Shield_Clone = new CL_Shield();
 
-		Shield_Clone.Attributes = this.Attributes;
-		Shield_Clone.Dimensions = this.Dimensions;
-		Shield_Clone.Sensors = this.Sensors;
+		Shield_Clone.Path = this.Path;
+		Shield_Clone.Name = this.Name;
+		Shield_Clone.Attributes = this.Attributes == null ? null : this.Attributes.Clone();
+		Shield_Clone.Dimensions = this.Dimensions == null ? null : this.Dimensions.Clone();
+		Shield_Clone.Sensors = this.Sensors == null ? null : this.Sensors.Clone();
 
 		return Shield_Clone;
 		}
