@@ -341,7 +341,10 @@ namespace GalvoNix
                                     CL_GalvoNix_Global.m_clTmpStab = new CL_Stab(stab);
                                 }
                             }
-                            CL_GalvoNix_Global.m_clUserConfig.Stab.Name = stab + ".xml";
+                            if (how == eModus.permanently)
+                                CL_GalvoNix_Global.m_clUserConfig.Stab.Name = stab + ".xml";
+                            else
+                                CL_GalvoNix_Global.m_clTmpStab.Name = stab + ".xml";
                             return true;
                         }
                         break;
@@ -534,8 +537,8 @@ namespace GalvoNix
                                                         status, "Maschine", "Bagger", maschine);
 
                         // With no attachment name, the Löffel folder is created if it is missing
-                        // and the permanent Loeffel is reset to an empty object. The method
-                        // returns true in both permanent and temporary mode.
+                        // and the Loeffel of the requested mode is reset to an empty object. The
+                        // method returns true in both permanent and temporary mode.
                         if (string.IsNullOrEmpty(anbaugeraet))
                         {
                             // Falls doch ein Ordner "Löffel" sein sollte, dann anlegen
@@ -544,7 +547,10 @@ namespace GalvoNix
                                 Directory.CreateDirectory(Path.Combine(fullPath, "Löffel"));
                             }
 
-                            CL_GalvoNix_Machine_Global.m_clMachineUserConfig.Loeffel = new CL_Löffel();
+                            if (how == eModus.permanently)
+                                CL_GalvoNix_Machine_Global.m_clMachineUserConfig.Loeffel = new CL_Löffel();
+                            else
+                                CL_GalvoNix_Machine_Global.m_clTmpLoeffel = new CL_Löffel();
                             return true;
                         }
 
