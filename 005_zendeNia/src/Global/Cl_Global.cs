@@ -670,13 +670,14 @@ namespace zendeNia.Global {
             obmeno.PaL.CL_obmenoLineSymbol redSymbol = obmenoLineCollection.GetItem("SolidRed");
 
             // VD-specific
-            colorDefs.Add("SolidGreen", new ColorDef{ VdColorIndex=81, aldenorColor = greenSymbol.aldenorColor});
-            colorDefs.Add("SolidBlue", new ColorDef{ VdColorIndex=159, aldenorColor = blueSymbol.aldenorColor});
-            colorDefs.Add("SolidMagenta", new ColorDef{ VdColorIndex=209, aldenorColor = magentaSymbol.aldenorColor});
-            colorDefs.Add("SolidRed", new ColorDef{ VdColorIndex=239, aldenorColor = redSymbol.aldenorColor});
+            colorDefs["SolidGreen"] = new ColorDef{ VdColorIndex=81, aldenorColor = greenSymbol.aldenorColor};
+            colorDefs["SolidBlue"] = new ColorDef{ VdColorIndex=159, aldenorColor = blueSymbol.aldenorColor};
+            colorDefs["SolidMagenta"] = new ColorDef{ VdColorIndex=209, aldenorColor = magentaSymbol.aldenorColor};
+            colorDefs["SolidRed"] = new ColorDef{ VdColorIndex=239, aldenorColor = redSymbol.aldenorColor};
 
             // The legacy combined allObjekt.xml is split into machine and Baustelle objects,
-            // backed up as .old and then deleted, so this branch runs at most once per file.
+            // backed up as .old and deleted once the split has been saved.
+            bool legacyLoaded = false;
             if (File.Exists(filename)) {
 
                 Cl_All_Objekte all_obj = Cl_All_Objekte.DeserializeXML(filename);
@@ -694,9 +695,10 @@ namespace zendeNia.Global {
                 m_clAllObjekteBaustelle = new Cl_All_Objekte_Baustelle();
                 m_clAllObjekteBaustelle.Baustellen = all_obj.Baustellen;
                 m_clAllObjekteBaustelle.Entwuerfe = all_obj.Entwürfe;
+                legacyLoaded = true;
 
                 // The split is written to disk only when saving is allowed. The source is deleted
-                // either way, and only the .old copy remains.
+                // only in that case; the .old copy is made either way.
                 if (!DoNotSaveXmls)
                 {
                     m_clAllObjekteMaschine.SerializeXML();
@@ -707,7 +709,7 @@ namespace zendeNia.Global {
                 File.Copy(filename, filename + ".old", true);
 
                 // Bereinigung
-                if (File.Exists(filename)) File.Delete(filename);
+                if (!DoNotSaveXmls && File.Exists(filename)) File.Delete(filename);
             }
 
             if (File.Exists(filenameAllObjekteMaschine)) {
@@ -720,7 +722,7 @@ namespace zendeNia.Global {
                 } catch {
                     migration_old_data_needed = false;
                 }
-            } else {
+            } else if (!legacyLoaded) {
                 // Initialisiere leere Maschine
                 m_clAllObjekteMaschine = new Cl_All_Objekte_Maschine();
             }
@@ -732,7 +734,7 @@ namespace zendeNia.Global {
                 } catch {
                     migration_old_data_needed = false;
                 }
-            } else {
+            } else if (!legacyLoaded) {
                 // Initialisiere leere Baustelle
                 m_clAllObjekteBaustelle = new Cl_All_Objekte_Baustelle();
             }
@@ -949,7 +951,7 @@ namespace zendeNia.Global {
                     Language);
 
                 // dev_DE and any unlisted language use the internal strings with German UI
-                // culture. Czech is mapped to the culture name "cz".
+                // culture. Czech is mapped to the culture name "cs".
                 switch (Language) {
                     case aldenor.Language.eAldenorLanguage.eAldenorLanguage_dev_DE:
                         m_clResources.m_bUseInternal = true;
@@ -974,7 +976,7 @@ namespace zendeNia.Global {
                         System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("pl");
                         break;
                     case aldenor.Language.eAldenorLanguage.eAldenorLanguage_cz_CZ:
-                        System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("cz");
+                        System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("cs");
                         break;
                     default:
                         m_clResources.m_bUseInternal = true;
@@ -1020,7 +1022,7 @@ namespace zendeNia.Global {
                     System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("pl");
                     break;
                 case aldenor.Language.eAldenorLanguage.eAldenorLanguage_cz_CZ:
-                    System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("cz");
+                    System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("cs");
                     break;
                 default:
                     m_clResources.m_bUseInternal = true;
