@@ -283,6 +283,10 @@ namespace zendeNia.Joystick
                 // generate message
                 m_tcpClient.Write(buf);          // TCP message
             }
+            catch (Exception e)
+            {
+                obmeno.Util.Logger.writeToLogFile("(SendMessage) failed; reason:\r\n" + e.Message);
+            }
             finally
             {
                 // The timer is re-armed even when Write throws, so polling continues after a
@@ -442,8 +446,11 @@ namespace zendeNia.Joystick
                             MatchCollection m = r.Matches(msg);
                             if (m.Count == 0)
                             {
-                                // A frame with no KEY=value pairs jumps back to the loop without
-                                // trimming the buffer.
+                                // A frame with no KEY=value pairs is trimmed from the buffer and
+                                // skipped.
+                                Array.Copy(m_blockBuffer, stop, m_blockBuffer, 0, m_blockBuffer.Length - stop);
+                                m_actualBuflen -= stop;
+                                start = Array.IndexOf(m_blockBuffer, (byte)'^');
                                 continue;
                             }
 
@@ -556,6 +563,18 @@ namespace zendeNia.Joystick
                             m_actualBuflen -= stop;
 
                             start = Array.IndexOf(m_blockBuffer, (byte)'^');
+                        }
+                        else if (stop == 0)
+                        {
+                            // Empty frame: look for the next one.
+                            start = Array.IndexOf(m_blockBuffer, (byte)'^');
+                        }
+                        else
+                        {
+                            // Frame not complete yet: put the '^' back and wait for more data.
+                            Array.Copy(m_blockBuffer, 0, m_blockBuffer, 1, m_actualBuflen - 1);
+                            m_blockBuffer[0] = (byte)'^';
+                            break;
                         }
                     }
                 }
