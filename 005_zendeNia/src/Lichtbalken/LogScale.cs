@@ -106,11 +106,11 @@ namespace zendeNia.Lichtbalken
         {
             if (x >= limSensitive)
             {
-                return m_posLichtbalken + m_laengeLichtbalken * (limMini);
+                return m_posLichtbalken + m_laengeLichtbalken - m_laengeLichtbalken * 0.8;
             }
             else if (x <= -limSensitive)
             {
-                return ((double)m_posLichtbalken + (double)(m_laengeLichtbalken) - (limMini));
+                return ((double)m_posLichtbalken + (double)(m_laengeLichtbalken) - (0.01));
             }
             else if (x < 0)
             {
