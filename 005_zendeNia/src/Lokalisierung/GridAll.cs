@@ -318,7 +318,7 @@ namespace zendeNia.Lokalisierung
 
             if (index <= -1)
             {
-                p1.y -= distY;
+                p2.y -= distY;
             }
             else
             {
