@@ -208,6 +208,7 @@ namespace zendeNia.Lokalisierung
             }
 
             stationsReverseX.Sort();//Grid-Punkte nach X-Koordinaten sortieren
+            stationsReverseY.Sort();//Grid-Punkte nach Y-Koordinaten sortieren
 
             double meanDistances = 0.0;
             for (int i = 1; i < stationsReverseX.Count; i++)//Berechnung der Abstände der Grid-Punkte
@@ -233,6 +234,7 @@ namespace zendeNia.Lokalisierung
 
             m_tableH7 = table;
             GridAll.Init();
+            m_currentCell = null;
         }
 
         /// <summary>
@@ -375,6 +377,7 @@ namespace zendeNia.Lokalisierung
                         if (!Grid.Complete3x3Grid(m_currentCell))//alle 9 Punkte vorhanden?
                         {
                             undul = 999999.0;//invalidate flag; Randzelle wurde nicht vom Algorithmus gefunden => "Innenzone", aber eine oder mehrere Zellen des 3x3-Quadrates nicht vorhanden
+                            m_currentCell = null;
                             //Dann Außenzone => keine TS-Höhenberechnung
                         }
 
@@ -393,7 +396,7 @@ namespace zendeNia.Lokalisierung
                     }
                 }
 
-                else undul = 999999.0;//invalidate flag, kein geeignetes Grid gefunden
+                else { undul = 999999.0; m_currentCell = null; }//invalidate flag, kein geeignetes Grid gefunden
             }
             else//Punkt liegt noch in Cell
             {
@@ -539,6 +542,7 @@ namespace zendeNia.Lokalisierung
                     m_tableH7.Helmert_RotZ,
                     m_tableH7.Helmert_ScaleFactor);
                 GridAll.Init();
+                m_currentCell = null;
             }
             else
             {
