@@ -46,13 +46,13 @@ namespace zendeNia.Sensor {
 			canbusTimers.Add(address, timer);
     }
     public void RemoveTimer(int address) {
-      if (canbusTimers[address] != null) {
+      if (canbusTimers.ContainsKey(address) && canbusTimers[address] != null) {
 				canbusTimers[address].Elapsed -= new ElapsedEventHandler(CanbusWaitTimeElasped);
 				canbusTimers[address].Stop();
 				canbusTimers[address].Close();
 				canbusTimers[address].Dispose();
-				// The key stays in the dictionary holding null.
-				canbusTimers[address] = null;
+				// The key is taken out of the dictionary.
+				canbusTimers.Remove(address);
       }
     }
 		public void StopTimer(int address) {
@@ -92,7 +92,7 @@ namespace zendeNia.Sensor {
 			}
 		}
     public void ReleaseTimers() {
-      // The keys are copied because RemoveTimer writes through the indexer, which would break
+      // The keys are copied because RemoveTimer removes entries, which would break
       // enumeration of the live dictionary.
       foreach (int i in canbusTimers.Keys.ToList()) {
         RemoveTimer(i);
