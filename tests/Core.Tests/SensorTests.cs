@@ -115,5 +115,29 @@ namespace Core.Tests
             Assert.Contains(Ui.Dialoge, d => d.Contains("Kann Verbindung zu Sensoren nicht öffnen"));
             Cl_Connections.Disconnect(Cl_Connections.ConnectionTarget.Sensors, Cl_Connections.eDisconnectReason.normal);
         }
+
+        [Fact]
+        public void SwivelBucket_CalibratedTiltSensorIsPolled()
+        {
+            Ui.Scratch();
+            Pilot.Start();
+            Pilot.ConfigureMachine(2011, 2021);
+            CL_Löffel before = Cl_Global.MachineUserConfig.Loeffel;
+            var tilt = new CL_Sensor_Modbus(eSensor.Schwenkloeffelsensor) { CalibrationContainer = new talreLia.Cl_AngleCalibrationContainer() };
+            tilt.CalibrationContainer.Items.Add(new talreLia.Cl_AngleCalibration { AngleRadian = 0.1, Height = 1.0 });
+            Cl_Global.MachineUserConfig.Loeffel = new CL_Löffel
+            {
+                Attributes = new CL_LoeffelAttributes { Merkmal = eLöffelMerkmal.schwenken },
+                Sensors = new CL_LoeffelSensors { SchwenkSensor = tilt }
+            };
+            try
+            {
+                Cl_All_Sensoren all = Cl_Global.MachineUserConfig.Machine.Sensors.Sensoren;
+                all.InitSensoren();
+                Assert.Contains(tilt, all.Sensoren_Modbus.Sensoren);
+                Assert.True(tilt.GetValuesAnyway);
+            }
+            finally { Cl_Global.MachineUserConfig.Loeffel = before; }
+        }
     }
 }

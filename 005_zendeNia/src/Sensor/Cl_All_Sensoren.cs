@@ -126,8 +126,8 @@ namespace zendeNia.Sensor
 			else if (Cl_Global.MachineUserConfig.Machine.Attributes.Typ == MaschinenTyp.Raupe ||
 				Cl_Global.MachineUserConfig.Machine.Attributes.Typ == MaschinenTyp.RaupeAutomatisiert)
 			{
-				// Crawlers drop every loaded sensor, so only the mast and shield sensors below
-				// stay in the list and dictionary.
+				// Crawlers drop every loaded sensor, so only the mast sensor below stays in the
+				// list and dictionary; the shield pitch comes from the GNSS.
 				m_Sensoren_Modbus.Sensoren.Clear();
 				m_dicModbusSensoren.Clear();
 				CL_Sensor_Modbus gsm = null;
@@ -223,13 +223,12 @@ namespace zendeNia.Sensor
 							CL_Sensor_Modbus gsm2 = Cl_Global.MachineUserConfig.Loeffel.Sensors.SchwenkSensor;
 							if (gsm2 != null)
 							{
-								// A pivot sensor from the bucket configuration is only added when
-								// it has no calibration points. A calibrated one is then in
-								// neither the sensor list nor the switch below, but it still gets
-								// its dictionary entry after this block.
+								// A pivot sensor from the bucket configuration is always added;
+								// the configuration is only updated when it has no calibration
+								// points.
+								m_Sensoren_Modbus.Sensoren.Add(gsm2);
 								if (gsm2.CalibrationContainer == null || gsm2.CalibrationContainer.Items.Count == 0)
 								{
-									m_Sensoren_Modbus.Sensoren.Add(gsm2);
 									sLog = "Moved Schwenklöffel Sensor from Machine to Löffel";
 									GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.GeneralizedEntity[GalvoNix_Data_Navi.eEntity.Anbaugeraet], eFileContentType.Sensors, sLog, string.Empty, GalvoNix_Data_Navi.eModus.permanently);
 								}
@@ -260,12 +259,12 @@ namespace zendeNia.Sensor
 							}
 							else
 							{
-								gsmSchwenk = new CL_Sensor_Modbus(eSensor.LoeffelRotatorsensor);
-								gsmSchwenk.Name = "LoeffelRotatorsensor";
-								gsmSchwenk.SmName = "LoeffelRotatorsensor";
+								gsmSchwenk = new CL_Sensor_Modbus(eSensor.RotatorSchwenksensor);
+								gsmSchwenk.Name = "RotatorSchwenksensor";
+								gsmSchwenk.SmName = "RotatorSchwenksensor";
 								gsmSchwenk.CalibrationContainer = new Cl_AngleCalibrationContainer();
 								m_Sensoren_Modbus.Sensoren.Add(gsmSchwenk);
-								Cl_Global.MachineUserConfig.Loeffel.Sensors.RotatorSensor = gsmSchwenk;
+								Cl_Global.MachineUserConfig.Loeffel.Sensors.SchwenkSensor = gsmSchwenk;
 								sLog = "Added Rotator Sensor to Löffel";
 								GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.GeneralizedEntity[GalvoNix_Data_Navi.eEntity.Anbaugeraet], eFileContentType.Sensors, sLog, string.Empty, GalvoNix_Data_Navi.eModus.permanently);
 							}
@@ -411,9 +410,9 @@ namespace zendeNia.Sensor
 							}
 							break;
 						case eSensor.LoeffelRotatorsensor:
-							// Reads the bucket attributes without a null check, so this sensor
-							// type needs a bucket with attributes.
-							if (Cl_Global.MachineUserConfig.Loeffel.Attributes.Merkmal == eLöffelMerkmal.rotieren)
+							// Without a bucket with attributes this sensor is switched off.
+							if (Cl_Global.MachineUserConfig.Loeffel != null && Cl_Global.MachineUserConfig.Loeffel.Attributes != null &&
+								Cl_Global.MachineUserConfig.Loeffel.Attributes.Merkmal == eLöffelMerkmal.rotieren)
 							{
 								mod_sensor.Name = "LoeffelRotatorsensor";
 								cl_alarm.Alarm_Rotatorsensor.Wire(mod_sensor);
@@ -434,7 +433,8 @@ namespace zendeNia.Sensor
 							}
 							break;
 						case eSensor.RotatorSchwenksensor:
-							if (Cl_Global.MachineUserConfig.Loeffel.Attributes.Merkmal == eLöffelMerkmal.rotieren)
+							if (Cl_Global.MachineUserConfig.Loeffel != null && Cl_Global.MachineUserConfig.Loeffel.Attributes != null &&
+								Cl_Global.MachineUserConfig.Loeffel.Attributes.Merkmal == eLöffelMerkmal.rotieren)
 							{
 								mod_sensor.Name = "RotatorSchwenksensor";
 								cl_alarm.Alarm_RotatorSchwenksensor.Wire(mod_sensor);
@@ -564,9 +564,8 @@ namespace zendeNia.Sensor
 						}
 						break;
 					case eSensor.LoeffelRotatorsensor:
-						// As in InitSensoren, this reads the bucket attributes without a null
-						// check.
-						if(Cl_Global.MachineUserConfig.Loeffel.Attributes.Merkmal == eLöffelMerkmal.rotieren)
+						if(Cl_Global.MachineUserConfig.Loeffel != null && Cl_Global.MachineUserConfig.Loeffel.Attributes != null &&
+							Cl_Global.MachineUserConfig.Loeffel.Attributes.Merkmal == eLöffelMerkmal.rotieren)
 						{
 							mod_sensor.Name = "LoeffelRotatorsensor";
 							alarmMonitor.Alarm_Rotatorsensor.Wire(Cl_Global.JsRotationsensor); //Für Löffelrotator
@@ -705,9 +704,9 @@ namespace zendeNia.Sensor
 			for (int i = 0; i < m_Sensoren_Modbus.Sensoren.Count; i++)
 			{
 				CL_Sensor_Modbus sensor = m_Sensoren_Modbus.Sensoren[i];
-				// Indexes the table directly, so a sensor type missing from sensorExistence throws
-				// KeyNotFoundException instead of being kept or dropped.
-				if (sensorExistence[sensor.SensorTyp])
+				// A sensor type missing from sensorExistence is added to it on its first entry.
+				bool seen;
+				if (sensorExistence.TryGetValue(sensor.SensorTyp, out seen) && seen)
 					listToDelete.Add(i);
 				else
 					sensorExistence[sensor.SensorTyp] = true;
