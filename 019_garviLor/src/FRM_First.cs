@@ -98,6 +98,7 @@ namespace garviLor
             // Setup for Layout handling
             Layout += new LayoutEventHandler(Form_Layout);
             InitializeComponent();
+            Cl_Global.MainForm = this;
             this.AutoScaleMode = AutoScaleMode.None;
             this.AutoSize = false;
             m_curr_windowState = FormWindowState.Normal;

@@ -1014,6 +1014,7 @@ namespace zendeNia.Sensor
                 // Reached only when all connection steps above have passed.
                 m_portIsOpen = true;
                 // install callback for a broken connection
+                Cl_Connections.TcpConnectionBroken -= new TcpConnectionBroken_delegate(ConnectionBroken);
                 Cl_Connections.TcpConnectionBroken += new TcpConnectionBroken_delegate(ConnectionBroken);
                 // install callback for tcp client read
                 if (BusType == eBusType.MODBUS || BusType == eBusType.BOTH)
@@ -1230,6 +1231,7 @@ namespace zendeNia.Sensor
         /// </summary>
         public void addSensorObservation(CL_Sensor_Modbus sensor)
         {
+            bool internalLockTaken = false;
             if (BusType != eBusType.CANBUS && tmr_SendMaxWait != null)
                 tmr_SendMaxWait.Change(Timeout.Infinite, Timeout.Infinite);
             if (tmr_ReadMaxWait != null)
@@ -1241,6 +1243,7 @@ namespace zendeNia.Sensor
 
                 if (Cl_Global.LoggingEnabled)
                     Logger.writeToLogFile("Sensors: addSensorObservation send mutex internal Request ...(" + sensor.Name + ")");
+                internalLockTaken = mutexInternalSync.WaitOne(1000);
                 // A sensor type that is already polled is only re-enabled and registered globally.
                 // It is never added twice.
                 if (m_Sensoren.Sensoren.Find(o => o.SensorTyp == sensor.SensorTyp) != null)
@@ -1283,7 +1286,7 @@ namespace zendeNia.Sensor
             }
             finally
             {
-                if (ReadLockTaken)
+                if (internalLockTaken)
                 {
                     if (Cl_Global.LoggingEnabled)
                         Logger.writeToLogFile("Sensors: send mutex internal Release ...(" + sensor.Name + ")");
@@ -1295,7 +1298,7 @@ namespace zendeNia.Sensor
                     {
                         Logger.writeToLogFile("mutexInternalSync.ReleaseMutex exception! index: " + m_iActSensorIndex);
                     }
-                    ReadLockTaken = false;
+                    internalLockTaken = false;
                 }
                 else
                     Logger.writeToLogFile("Sensors3: could not get lock");
@@ -1311,6 +1314,7 @@ namespace zendeNia.Sensor
         /// </summary>
         public void removeSensorObservation(CL_Sensor_Modbus sensor)
         {
+            bool internalLockTaken = false;
             if (BusType != eBusType.CANBUS && tmr_SendMaxWait != null)
                 this.tmr_SendMaxWait.Change(Timeout.Infinite, Timeout.Infinite);
             if (tmr_ReadMaxWait != null)
@@ -1322,6 +1326,7 @@ namespace zendeNia.Sensor
 
                 if (Cl_Global.LoggingEnabled)
                     Logger.writeToLogFile("Sensors: removeSensorObservation send mutex internal Request ... (" + sensor.Name + ")");
+                internalLockTaken = mutexInternalSync.WaitOne(1000);
                 CL_Sensor_Modbus sens = m_Sensoren.Sensoren.Find(o => o.SensorTyp == sensor.SensorTyp);
                 if (sens == null)
                 {
@@ -1352,7 +1357,8 @@ namespace zendeNia.Sensor
                 {
                     try
                     {
-                        StopTimer(sens.Adresse);
+                        RemoveTimer(sens.Adresse);
+                        canbusTimers.Remove(sens.Adresse);
                     }
                     catch { }
                 }
@@ -1360,7 +1366,7 @@ namespace zendeNia.Sensor
             }
             finally
             {
-                if (ReadLockTaken)
+                if (internalLockTaken)
                 {
                     if (Cl_Global.LoggingEnabled)
                         Logger.writeToLogFile("Sensors: send mutex internal Release ...(" + sensor.Name + ")");
@@ -1371,7 +1377,7 @@ namespace zendeNia.Sensor
                     catch
                     {
                     }
-                    ReadLockTaken = false;
+                    internalLockTaken = false;
                 }
                 else
                     Logger.writeToLogFile("Sensors4: could not get lock");
@@ -2389,7 +2395,7 @@ namespace zendeNia.Sensor
                     // mentioned that this error state could only be found with very few sensors connected to the machine
                     // ****************************************************************************
                     if (ParentForm == null)
-                        ParentForm = new Form();
+                        ParentForm = Cl_Global.MainForm;
                     // The dialog runs on the form's thread through BeginInvoke, so the polling
                     // thread that called Fehlerbehandlung does not block on it.
                     ParentForm.BeginInvoke((MethodInvoker)delegate
