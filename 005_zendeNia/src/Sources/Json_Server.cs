@@ -42,7 +42,12 @@ namespace zendeNia.Sources
             // already closed sockets.
             foreach (Socket socket in clientSockets)
             {
-                socket.Shutdown(SocketShutdown.Both);
+                try
+                {
+                    socket.Shutdown(SocketShutdown.Both);
+                }
+                catch (SocketException) { }
+                catch (ObjectDisposedException) { }
                 socket.Close();
             }
             if (serverSocket != null)
@@ -64,10 +69,15 @@ namespace zendeNia.Sources
             {
                 return;
             }
+            catch (SocketException)
+            {
+                serverSocket.BeginAccept(AcceptCallback, null);
+                return;
+            }
 
             // Only accepted sockets are tracked; no receive is started here, so ReceiveCallback
             // never runs for them.
-            clientSockets.Add(socket);
+            lock (clientSockets) clientSockets.Add(socket);
             // Each accept handles one client, so the next accept has to be posted again to keep
             // listening.
             serverSocket.BeginAccept(AcceptCallback, null);
@@ -82,22 +92,30 @@ namespace zendeNia.Sources
             byte[] data = Encoding.ASCII.GetBytes(_Text);
             // The loop runs over a copy because disconnected sockets are removed from the list
             // inside it.
-            foreach (Socket socket in clientSockets.ToList())
+            List<Socket> sockets;
+            lock (clientSockets) sockets = clientSockets.ToList();
+            foreach (Socket socket in sockets)
             {
                 // Connected only reflects the last operation, so a dead peer is dropped on a later
                 // call, after a send has failed.
                 if (socket.Connected)
                     socket.BeginSend(data, 0, data.Length, SocketFlags.None, SendCallback, socket);
                 else
-                    clientSockets.Remove(socket);
+                    lock (clientSockets) clientSockets.Remove(socket);
             }
         }
 
         private static void SendCallback(IAsyncResult AR)
         {
             Socket socket = (Socket)AR.AsyncState;
-            // A failed send throws here on a thread-pool thread, as nothing catches it.
-            socket.EndSend(AR);
+            // A failed send throws here on a thread-pool thread; it is caught, and the socket is
+            // dropped by a later SendText call.
+            try
+            {
+                socket.EndSend(AR);
+            }
+            catch (SocketException) { }
+            catch (ObjectDisposedException) { }
         }
 
         private static void ReceiveCallback(IAsyncResult AR)
