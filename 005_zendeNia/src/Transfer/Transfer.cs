@@ -88,7 +88,7 @@ namespace zendeNia.Transfer
          {"ICO",".ico"},
          {"SVG",".svg"},
          {"PDF",".pdf"},
-         {"HP-GL",".HPG"}
+         {"HP-GL",".hpg"}
                                                                       };
       /// <summary>
       /// Maps an extension or a full folder path to its index in VerzeichnisseUndBilderListe.
@@ -391,7 +391,7 @@ namespace zendeNia.Transfer
          BTN_OK.Text = m_OKButtonText;
          // Must run after the tree is filled: GetFilesAndFolder empties TXT_Dateiname on every
          // listing, so an earlier assignment would be lost.
-         TXT_Dateiname.Text = m_saveAs;
+         TXT_Dateiname.Text = string.IsNullOrEmpty(m_saveAs) ? m_FileName : m_saveAs;
 
          string OkButtonAusschrift = string.Empty;
          // "Export" forces save mode and "Import" load mode. Both show the file name box, because
@@ -420,7 +420,7 @@ namespace zendeNia.Transfer
          if (!LadenDialog | !m_PreviewWindow)
          {
             LBL_Export.Text = "Speichern nach:";
-            TXT_Dateiname.Text = m_saveAs;
+            TXT_Dateiname.Text = string.IsNullOrEmpty(m_saveAs) ? m_FileName : m_saveAs;
             FensterKleiner();
          }
 
@@ -778,7 +778,8 @@ namespace zendeNia.Transfer
          bool istZuÜberschreiben = true;
          // Only a save dialog with the prompt on asks. Only a DialogResult of OK counts as consent
          // to overwrite.
-         if (File.Exists(Path.Combine(LBL_Path.Text, TXT_Dateiname.Text)) && m_OverwritePrompt && !LadenDialog)
+         string Ordner = File.Exists(LBL_Path.Text) ? Path.GetDirectoryName(LBL_Path.Text) : LBL_Path.Text;
+         if (File.Exists(Path.Combine(Ordner, TXT_Dateiname.Text)) && m_OverwritePrompt && !LadenDialog)
          {
             using (ObmenoMessageBox messageBox = new ObmenoMessageBox(MsgTitle.Information, ButLayout.YesNo, "Datei " + TXT_Dateiname.Text + " schon vorhanden\r\n\r\nÜberschreiben ?", new Point(0, 0), new Size(720, 560)))
             {
@@ -800,7 +801,7 @@ namespace zendeNia.Transfer
             m_FileComplete = SelectedPath;
             // In save mode the name is appended to the folder. In load mode LBL_Path already holds
             // the selected node's full path.
-            if (m_LoadSave == DialogType.Speichern) m_FileComplete = Path.Combine(m_FileComplete, m_FileName);
+            if (m_LoadSave == DialogType.Speichern) m_FileComplete = Path.Combine(Ordner, m_FileName);
             DialogResult = DialogResult.OK;
          }
          // Loading without a selected file clears name and full path. FileExtension and FilePath
@@ -856,7 +857,7 @@ namespace zendeNia.Transfer
          if (!string.IsNullOrEmpty(TXT_Dateiname.Text) &
             CBO_Filter.SelectedItem != null &          // sobald nicht gefüllt, Index auf -1 
             !FilterListe[CBO_Filter.SelectedItem.ToString()].Contains(";") &
-            !CBO_Filter.SelectedItem.ToString().Contains("*.*"))
+            !FilterListe[CBO_Filter.SelectedItem.ToString()].Contains("*"))
          {
             // Swaps the typed name's extension for the filter's: "Plan.dwg" with "VDML (*.vdml)"
             // becomes "Plan.vdml". Filters with several extensions (";") or "*.*" leave the name
@@ -864,7 +865,7 @@ namespace zendeNia.Transfer
             TXT_Dateiname.Text = Path.GetFileNameWithoutExtension(TXT_Dateiname.Text) +
                FilterListe[CBO_Filter.SelectedItem.ToString()];
 
-            if (m_VDVersionUse)
+            if (m_VDVersionUse && CBO_Filter.SelectedItem.ToString().IndexOf("(") > 0)
                m_VDVersion = CBO_Filter.SelectedItem.ToString().Substring(0, CBO_Filter.SelectedItem.ToString().IndexOf("(") - 1);
          }
          // From the first selection on, m_Filter holds only the chosen extension (for example
