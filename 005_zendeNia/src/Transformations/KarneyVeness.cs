@@ -249,7 +249,7 @@ namespace Transformations
                 for (int i = 1; i <= 6; i++)
                     gammaPrime += 2 * i * β[i] * Math.Sin(2 * i * eta) * Math.Sinh(2 * i * xi);
 
-                double zeta = ATanh(Math.Tan(eta) * Math.Tanh(xi));
+                double zeta = Math.Atan(Math.Tan(etaPrime) * Math.Tanh(xiPrime));
                 double zetaPrime = Math.Atan2(gammaPrime, gamma);
                 double convergence = zeta + zetaPrime;
 
