@@ -51,6 +51,7 @@ namespace Util
         private int m_nLongPressedInterval = 1000;
         private bool m_bLongPressed = false;
         private bool m_bLongPressedEnabled = false;
+        private bool m_bBorderChanged = false;
         /// <summary>
         /// Once true, PaintBackground strokes with m_BorderColor and m_BorderWidth instead of the
         /// derived shadowLight color.
@@ -67,9 +68,10 @@ namespace Util
 		{
             base.FlatStyle = FlatStyle.Flat;
 
-            // No SynchronizingObject is set, so Elapsed runs on a thread-pool thread. The timer is
+            // SynchronizingObject is this control, so Elapsed runs on the UI thread. The timer is
             // started per press and stops itself after firing once.
             m_LoopButtonTimer = new System.Timers.Timer();
+            m_LoopButtonTimer.SynchronizingObject = this;
             m_LoopButtonTimer.Interval = m_nLongPressedInterval;
             m_LoopButtonTimer.Enabled = false;
             m_LoopButtonTimer.Elapsed += new System.Timers.ElapsedEventHandler(m_LoopButtonTimerEvent);
@@ -485,8 +487,10 @@ namespace Util
             // remembered for ResetBorder, then the width is doubled and the color set to red. The
             // repaint comes from the BorderColor setter, since the width is written to the field
             // directly.
+            if (!m_LoopButtonTimer.Enabled) return;
             m_LoopButtonTimer.Stop();
             m_bLongPressed = true;
+            m_bBorderChanged = true;
             m_MemBorderColor = this.BorderColor;
             m_MemBorderWidth = m_BorderWidth;
             this.m_BorderWidth *= 2;
@@ -499,6 +503,8 @@ namespace Util
         {
             // The BorderColor setter below sets m_borderSpec again whenever the remembered color
             // differs from the current one.
+            if (!m_bBorderChanged) return;
+            m_bBorderChanged = false;
             m_borderSpec = false;
            m_BorderWidth = m_MemBorderWidth; 
            this.BorderColor = m_MemBorderColor;
@@ -539,19 +545,19 @@ namespace Util
 				gp.AddRectangle(r);
 
 			// Top right corner.
-			if((corners & Corners.TopRight) == Corners.TopRight)
+			if(radius>0 && (corners & Corners.TopRight) == Corners.TopRight)
 				gp.AddArc(r.Right-radius, r.Top, radius, radius, 270, 90);
 			else
 				gp.AddLine(r.Right, r.Top, r.Right, r.Top);
 
 			// Bottom right corner
-			if((corners & Corners.BottomRight) == Corners.BottomRight)
+			if(radius>0 && (corners & Corners.BottomRight) == Corners.BottomRight)
 				gp.AddArc(r.Right-radius, r.Bottom-radius, radius, radius, 0, 90);
 			else
 				gp.AddLine(r.Right, r.Bottom, r.Right, r.Bottom);
 
 			// Bottom left corner
-			if((corners & Corners.BottomLeft) == Corners.BottomLeft)
+			if(radius>0 && (corners & Corners.BottomLeft) == Corners.BottomLeft)
 				gp.AddArc(r.Left, r.Bottom-radius, radius, radius, 90, 90);
 			else
 				gp.AddLine(r.Left, r.Bottom, r.Left, r.Bottom);
