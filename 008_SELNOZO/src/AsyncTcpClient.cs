@@ -52,7 +52,7 @@ namespace SELNOZO
         /// </summary>
         public AsyncTcpClient(string hostNameOrAddress, int port) : this(port)
         {
-            this.addressesSet = new AutoResetEvent(false);
+            this.addressesSet = new ManualResetEvent(false);
             Dns.BeginGetHostAddresses(hostNameOrAddress, GetHostAddressesCallback, null);
         }        
            
@@ -258,8 +258,18 @@ namespace SELNOZO
         private void GetHostAddressesCallback(IAsyncResult result)
         {
             // Connect waits on this event, so it must be set after addresses is assigned.
-            this.addresses = Dns.EndGetHostAddresses(result);
-            ((AutoResetEvent)this.addressesSet).Set();
+            try
+            {
+                this.addresses = Dns.EndGetHostAddresses(result);
+            }
+            catch (Exception ex)
+            {
+                Logger.writeToLogFile("*** (GetHostAddressesCallback) host name resolution failed ***: " + ex.Message);
+            }
+            finally
+            {
+                ((ManualResetEvent)this.addressesSet).Set();
+            }
         }
 
 
