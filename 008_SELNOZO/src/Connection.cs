@@ -29,6 +29,9 @@ namespace SELNOZO
         private AsyncTcpClient m_tcpClient = null;
         private Parse parser = new Parse();
         private byte[] m_blockBuffer = null;
+        // Carries an incomplete UTF-8 sequence and an unterminated line over to the next read.
+        private Decoder m_decoder = Encoding.UTF8.GetDecoder();
+        private string m_pendingLine = string.Empty;
         private bool log = true;
         /// <summary>
         /// Named Windows mutex, shared by every Connection instance and by any process that opens
@@ -236,13 +239,21 @@ namespace SELNOZO
             {               
                 mutexEnter = ConnectionMutex.WaitOne(); // Safety
 
-                string datastr = System.Text.Encoding.UTF8.GetString(data, 0, nrBytesRead);
+                char[] chars = new char[m_decoder.GetCharCount(data, 0, nrBytesRead)];
+                int nrChars = m_decoder.GetChars(data, 0, nrBytesRead, chars, 0);
+                string datastr = m_pendingLine + new string(chars, 0, nrChars);
+
+                // A trailing "\r" may be the first half of a "\r\n" split across reads.
+                bool endsWithCR = datastr.EndsWith("\r");
+                if (endsWithCR)
+                    datastr = datastr.Substring(0, datastr.Length - 1);
 
                 string[] words;
 
-                // Each chunk is split on its own, with the same separator order and empty-entry
-                // handling as ConnectFake.
+                // Separator order and empty-entry handling match ConnectFake. The text after the
+                // last separator is kept until the rest of its line arrives.
                 words = datastr.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+                m_pendingLine = words[words.Length - 1] + (endsWithCR ? "\r" : "");
                 parser.CheckData(words);
             }
             catch (Exception ex)

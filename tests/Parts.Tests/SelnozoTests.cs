@@ -71,6 +71,18 @@ namespace Parts.Tests
             }
         }
 
+        [Fact]
+        public void Frame_SplitAcrossTwoReads_IsParsedWhole()
+        {
+            SELNOZO.Control.sollAuflast = 0;
+            Connection connection = new Connection("127.0.0.1", 0);
+            // the target-load frame arrives in two TCP reads, cut inside the line
+            byte[] frame = System.Text.Encoding.ASCII.GetBytes(CompactorStandIn.Line(Soll, "8813000000000000"));
+            connection.TcpReadCallback(frame.Take(12).ToArray(), 12);
+            connection.TcpReadCallback(frame.Skip(12).ToArray(), frame.Length - 12);
+            Assert.Equal(5000, SELNOZO.Control.sollAuflast);
+        }
+
         private static Evaluation Pass(int direction, int frq, double load, bool end)
         {
             SELNOZO.Control.sollAuflast = 5000;
