@@ -101,6 +101,7 @@ namespace ValraTec
                             {
                                 OBMENO_Firmendaten.Firmendaten FRMFirmenEintrag = new OBMENO_Firmendaten.Firmendaten(Maincontroller.Daten.Baustelle, Maincontroller.Daten.Uebersetzung.Code, OBMENO_Firmendaten.Anzeige.Konfigurieren, false);//1.1.1.17
                                 FRMFirmenEintrag.ShowDialog();
+                                Firmendaten = new OBMENO_Firmendaten.Firmendaten(Maincontroller.Daten.Baustelle);
                             }
 
                             FRM_Unterschrift FRMunterschrift = new FRM_Unterschrift(Firmendaten);
@@ -661,8 +662,8 @@ namespace ValraTec
         {
             get
             {
-                // Parses with the current culture; empty text throws a FormatException.
-                return decimal.Parse(Text);
+                // Parses with '.' as the decimal mark, as stored by OnKeyPress; empty text throws a FormatException.
+                return decimal.Parse(Text.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture);
             }
         }
 
