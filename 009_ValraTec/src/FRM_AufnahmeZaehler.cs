@@ -32,7 +32,7 @@ namespace ValraTec
                 LBL_AnzahlPunkte.Text = Maincontroller.Daten.PunkteAufnahme.Count + " " + Maincontroller.Daten.Uebersetzung.UebersetzeText("FRM_AufnahmeZaehler_TXT_von", "von")+ " " + Maincontroller.Daten.AufnahmeMaxPunkte;
             }
 
-            BTN_Loeschen.Enabled = true;
+            BTN_Loeschen.Enabled = Maincontroller.Daten.PunkteAufnahme.Count > 0;
 
             //mindestens 3 Punkte aufgenommen                    max. Anzahl Punkte erreicht
             if ((Maincontroller.Daten.AufnahmeMaxPunkte == 99999 & Maincontroller.Daten.PunkteAufnahme.Count > 2) |
