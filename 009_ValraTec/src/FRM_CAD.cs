@@ -163,6 +163,8 @@ namespace ValraTec
         // After undoing C and then B the list is [C, B], and B comes back first.
         Maincontroller.Daten.Auswahlpunkte.Add(new Auswahlpunkte(0.0, this.geloeschtePunkte[this.geloeschtePunkte.Count - 1]));
         this.geloeschtePunkte.RemoveAt(this.geloeschtePunkte.Count - 1);
+        Util.CADLinieZeichnen();
+        this.LBL_Grip_Punkte_Zahl.Text = Maincontroller.Daten.CADLinie.VertexList.Count.ToString();
       }
       else
       {
@@ -224,8 +226,8 @@ namespace ValraTec
         // before both go to the closing test.
         ptResult2 = new gPoint(ptResult1);
         // The right angle is taken against the edge formed by the last two vertices, and only once
-        // more than two vertices exist.
-        if (this.CHK_rechtwinklig.Checked && Maincontroller.Daten.CADLinie.VertexList.Count > 2)
+        // at least two vertices exist.
+        if (this.CHK_rechtwinklig.Checked && Maincontroller.Daten.CADLinie.VertexList.Count > 1)
         {
           gPoint ptResult3 = new gPoint();
           // The snap uses the last preview cursor position, not the picked point. It replaces only
@@ -325,7 +327,7 @@ namespace ValraTec
         this.Position1 = ptResult1;
       }
       gPoint ptResult2 = new gPoint();
-      if (CL_aldenorVDRAW.GetPoint(Maincontroller.Daten.Plan, out ptResult2, Maincontroller.Daten.Uebersetzung.UebersetzeText("FRM_CAD_TXT6", "Kreispunkt :"), -1) == StatusCode.Success)
+      if (this.Position1 != null && CL_aldenorVDRAW.GetPoint(Maincontroller.Daten.Plan, out ptResult2, Maincontroller.Daten.Uebersetzung.UebersetzeText("FRM_CAD_TXT6", "Kreispunkt :"), -1) == StatusCode.Success)
       {
         this.BTN_Zurueck.Enabled = true;
         this.KreisPunkt = ptResult2;
