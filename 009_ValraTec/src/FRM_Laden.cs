@@ -66,7 +66,7 @@ namespace ValraTec
         private void FRM_Laden_Load(object sender, EventArgs e)
         {
             Dateien_umbauen();
-            this.DialogResult = DialogResult.Yes;
+            this.DialogResult = DialogResult.None;
         }
 
         private void Dateien_umbauen()
