@@ -38,7 +38,7 @@ namespace ValraTec
 			this.InitializeComponent();
 			this.BTN_Unterschrift.Visible = !Maincontroller.Daten.AusCAD;
 			// Shown only while the client has not signed.
-			this.BTN_Unterschrift.Visible = !Maincontroller.Daten.gespeicherteBaugrube.UnterschriftAuftraggeber;
+			this.BTN_Unterschrift.Visible = !Maincontroller.Daten.AusCAD && !Maincontroller.Daten.gespeicherteBaugrube.UnterschriftAuftraggeber;
 			this.SpracheUmsetzen();
 			// A null or relative path makes the Uri constructor throw.
 			this.webBrowser1.Url = new Uri(Dokument);
