@@ -109,8 +109,8 @@ namespace ValraTec
 
 		private void MitarbeiterFuellen()
 		{
-			// Detached so that setting index 0 below does not run the new-entry branch. With an
-			// empty staff list, index 0 is the "anlegen" entry itself.
+			// Detached so that setting the index below does not run the new-entry branch. With an
+			// empty staff list nothing is selected, so picking the "anlegen" entry is a change.
 			CBO_Mitarbeiter.SelectedIndexChanged -= CBO_Mitarbeiter_SelectedIndexChanged;
 			MitarbeiterListe = new List<string>();
 
@@ -128,8 +128,8 @@ namespace ValraTec
 				CBO_Mitarbeiter.Items.Add(s);
 			}
 			CBO_Mitarbeiter.Items.Add(TXT_anlegen);
-			CBO_Mitarbeiter.SelectedIndex = 0;
-			m_MitarbeiterAuswahl = CBO_Mitarbeiter.SelectedItem.ToString();
+			CBO_Mitarbeiter.SelectedIndex = MitarbeiterListe.Count > 0 ? 0 : -1;
+			m_MitarbeiterAuswahl = CBO_Mitarbeiter.SelectedIndex >= 0 ? CBO_Mitarbeiter.SelectedItem.ToString() : string.Empty;
 
 			CBO_Mitarbeiter.SelectedIndexChanged += CBO_Mitarbeiter_SelectedIndexChanged;
 		}
@@ -258,7 +258,7 @@ namespace ValraTec
 				// does not re-enter this handler.
 				CBO_Mitarbeiter.SelectedIndexChanged -= CBO_Mitarbeiter_SelectedIndexChanged;
 				TastaturKomplett.Eingabe(TXT_Mitarbeiter, Maincontroller.Daten.Uebersetzung.aktuellesLand.Code);
-				CBO_Mitarbeiter.Items.Add(TXT_Mitarbeiter.Text);
+				CBO_Mitarbeiter.Items.Insert(CBO_Mitarbeiter.Items.Count - 1, TXT_Mitarbeiter.Text);
 				CBO_Mitarbeiter.SelectedItem = TXT_Mitarbeiter.Text;
 				// MitarbeiterListe is the same list object as the company's Mitarbeiter, so the
 				// new name is also added there.
