@@ -295,7 +295,8 @@ namespace ValraTec
                         ReferenzSohle.Invalidate();
                     }
                     ReferenzSohle = (vdInsert)gripSelection[0];
-                    int I1 = int.Parse(ReferenzSohle.Label);
+                    int I1;
+                    int.TryParse(ReferenzSohle.Label, out I1);
                     ReferenzSohle.HighLight = true;
                     ReferenzSohle.Update();
                     ReferenzSohle.Invalidate();
@@ -352,9 +353,9 @@ namespace ValraTec
         {
             OBMENOTastatur.TastaturNum.Eingabe(TXT_Eingabe);
             double Wert = 0;
-            if (double.TryParse(TXT_Eingabe.Text, out Wert) == true)
+            if (double.TryParse(TXT_Eingabe.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out Wert) == true)
             {
-                if (Wert != ListeWerte[LST_Punkte.SelectedIndex.ToString()])
+                if (ListeWerte.ContainsKey(LST_Punkte.SelectedIndex.ToString()) && Wert != ListeWerte[LST_Punkte.SelectedIndex.ToString()])
                 {
                     LinieVerschieben(LST_Punkte.SelectedIndex, Wert);
                 }
@@ -380,6 +381,7 @@ namespace ValraTec
             double tempWert = neuerWert - this.ListeWerte[LST_Punkte.SelectedIndex.ToString()];
             ArbeitsraumLinie[Index1].X -= tempWert;
             ArbeitsraumLinie[Index2].X -= tempWert;
+            this.ListeWerte[LST_Punkte.SelectedIndex.ToString()] = neuerWert;
             m_vdDocument.Redraw(true);
         }
 
