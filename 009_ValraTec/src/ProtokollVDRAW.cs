@@ -72,7 +72,7 @@ namespace ValraTec
             Maincontroller.Daten.Plan.ActiveLayer = lay_old;
             Maincontroller.Daten.Plan.ActiveLayer = lay_old;
 
-            // This name must match the FindName lookup that activates the layout before printing.
+            // This layout object is activated directly before printing.
             vdLayout layout_book = new vdLayout();
             layout_book.SetUnRegisterDocument(Maincontroller.Daten.Plan);
             layout_book.setDocumentDefaults();
@@ -354,7 +354,7 @@ namespace ValraTec
 
             // The layout must be active before the printer settings below, because they are
             // applied through ActiveLayOut.
-            Maincontroller.Daten.Plan.ActiveLayOut = Maincontroller.Daten.Plan.LayOuts.FindName("LayoutBemassung");
+            Maincontroller.Daten.Plan.ActiveLayOut = layout_book;
 
             Maincontroller.Daten.Plan.Redraw(true);
             vdObjects.PrinterScale scale = new vdObjects.PrinterScale(1,1 );
