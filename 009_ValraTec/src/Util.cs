@@ -220,8 +220,10 @@ namespace ValraTec
             }
             gPoint BaugPkte = new gPoint();
             gPoint ArbeitPkte = new gPoint();
-            if (Formulas.BaugrubenHoehenextrapoliertePunkte(CL_aldenorVDRAW.New_gPoint(Maincontroller.Daten.PunkteAufnahme[0].obmenoPoint), CL_aldenorVDRAW.New_gPoint(Maincontroller.Daten.PunkteAufnahme[1].obmenoPoint), CL_aldenorVDRAW.New_gPoint(Maincontroller.Daten.PunkteAufnahme[2].obmenoPoint), Maincontroller.Daten.EingabeWert, out BaugPkte, out ArbeitPkte))
+            if (!Formulas.BaugrubenHoehenextrapoliertePunkte(CL_aldenorVDRAW.New_gPoint(Maincontroller.Daten.PunkteAufnahme[0].obmenoPoint), CL_aldenorVDRAW.New_gPoint(Maincontroller.Daten.PunkteAufnahme[1].obmenoPoint), CL_aldenorVDRAW.New_gPoint(Maincontroller.Daten.PunkteAufnahme[2].obmenoPoint), Distanz, out BaugPkte, out ArbeitPkte))
             {
+                Logger("BaugrubenHoehenextrapoliertePunkte fehlgeschlagen");
+                return;
             }
             // PunktAufnahme überschreiben
             Maincontroller.Daten.PunkteAufnahme.RemoveAt(2);

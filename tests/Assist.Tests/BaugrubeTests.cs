@@ -216,6 +216,28 @@ namespace Assist.Tests
         }
 
         [Fact]
+        public void RectangleFromThreePoints_TakesTheWidthFromTheThirdPoint()
+        {
+            FRM_Baugrube frm = Oeffnen();
+            frm.Hoehenbezug = 0;
+            Ui.Find<TextBox>(frm, "TXT_Sohlentiefe").Text = "98";
+            Ui.Antwort("FRM_Formen", Ui.Knopf("BTN_1_3"));   // rectangle from 3 points, no value asked
+            Ui.Klick(frm, "BTN_Grubenform");
+            foreach (Point3D p in new[] { new Point3D(0, 0, 100), new Point3D(12, 0, 100), new Point3D(5, 6, 100) }) frm.PunktHinzufuegen(p, true);
+            Ui.Klick(Offen("FRM_AufnahmeZaehler"), "BTN_OK");
+            Ui.Pump();
+
+            // the far side runs through the third point, 6 m from the first side
+            List<CL_obmenoPoint> punkte = Daten<List<CL_obmenoPoint>>("PunkteAufnahme");
+            Assert.Equal(4, punkte.Count);
+            Assert.Equal(12, punkte[2].obmenoPoint.X, 6);
+            Assert.Equal(6, punkte[2].obmenoPoint.Y, 6);
+            Assert.Equal(0, punkte[3].obmenoPoint.X, 6);
+            Assert.Equal(6, punkte[3].obmenoPoint.Y, 6);
+            frm.Close();
+        }
+
+        [Fact]
         public void FirstPointFarAboveTheBottom_StopsTheCapture()
         {
             FRM_Baugrube frm = Oeffnen();
