@@ -111,6 +111,7 @@ namespace AllaTor
       }
       else
       {
+        m_dicModbusSensoren.Clear();
         // Each optional boom sensor is added only when the machine has that attribute and no
         // sensor of that type is in the list yet.
         if (Config.Machine.Attributes.Verstellausleger &&
@@ -413,7 +414,7 @@ namespace AllaTor
     }
     /// <summary>
     /// Keeps the first sensor of each type and removes later ones. A type missing from this
-    /// dictionary throws KeyNotFoundException.
+    /// dictionary is added to it when first seen.
     /// </summary>
     private void GetRidOfMultipleEntries()
     {
@@ -431,7 +432,8 @@ namespace AllaTor
       for (int index = 0; index < m_Sensoren_Modbus.Sensoren.Count; index++)
       {
         CL_Sensor_Modbus sensor = m_Sensoren_Modbus.Sensoren[index];
-        if (presenceKontroller[sensor.SensorTyp] == true)
+        bool present;
+        if (presenceKontroller.TryGetValue(sensor.SensorTyp, out present) && present == true)
           removableIndices.Add(index);
         else
           presenceKontroller[sensor.SensorTyp] = true;
