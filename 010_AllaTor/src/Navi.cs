@@ -428,7 +428,7 @@ namespace AllaTor
                 // The limit follows from the message format. The height goes out as a 16-bit
                 // signed count of 0.1 mm, so 3.2767 m × 10000 = 32767, the largest short. Larger
                 // magnitudes are sent as error 7 instead.
-                if (System.Math.Abs(dhMiddle) > 3.2767)
+                if (double.IsNaN(dhMiddle) || System.Math.Abs(dhMiddle) > 3.2767)
                 {
                     Control.Log(String.Format(cultInfo.NumberFormat, "dh bigger than 3.2767!!! DistanceLeft={0:F2}; DistanceRight={1:F2}; DistanceMiddle={2:F2}", dhLeft, dhRight, dhMiddle));
                     obmeno.Util.Logger.writeToLogFile("Though Mastsensor: " + m_dWklMastsensor.ToString() + "; sending error 7 to moba");
