@@ -461,7 +461,7 @@ namespace AllaTor
                             }
                             // The stored name includes the .xml extension, for example
                             // "Default.xml".
-                            CL_GalvoNix_Global.m_clUserConfig.Stab.Name = xmlStab + ".xml";
+                            (how == eModus.permanently ? CL_GalvoNix_Global.m_clUserConfig.Stab : CL_GalvoNix_Global.m_clTmpStab).Name = xmlStab + ".xml";
                             return true;
                         }
                         break;
