@@ -90,7 +90,7 @@ namespace VelmeVex
         {
             // Only the host-name constructor creates this event. Connect() checks it for null to
             // decide whether it must wait for the DNS lookup.
-            addressesSet = new AutoResetEvent(false);
+            addressesSet = new ManualResetEvent(false);
 
             // The lookup runs in the background. addresses stays null until
             // GetHostAddressesCallback sets it.
@@ -157,7 +157,7 @@ namespace VelmeVex
             {
                 try
                 {
-                    // An AutoResetEvent releases one wait per Set, so only the first Connect()
+                    // A ManualResetEvent stays set once the lookup is done, so every Connect()
                     // after the lookup passes here.
                     addressesSet.WaitOne();
                 }
@@ -286,6 +286,7 @@ namespace VelmeVex
                         + "\nMsg: " + err.Message);
                     return;
                 }
+                return;
             }
 
             NetworkStream stream = tcpClient.GetStream();
@@ -368,10 +369,17 @@ namespace VelmeVex
         private void GetHostAddressesCallback(IAsyncResult result)
         {
             // Get the results of the DNS query.
-            addresses = Dns.EndGetHostAddresses(result);
+            try
+            {
+                addresses = Dns.EndGetHostAddresses(result);
+            }
+            catch (Exception e)
+            {
+                Logger.writeToLogFile("*** (GetHostAddressesCallback) host name lookup failed ... ***: " + e.Message);
+            }
 
             // Signal the original thread, which may be blocked, that the DNS query is complete.
-            ((AutoResetEvent)addressesSet).Set();
+            ((ManualResetEvent)addressesSet).Set();
         }
         #endregion Event Handlers
 
