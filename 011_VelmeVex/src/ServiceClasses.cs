@@ -82,8 +82,8 @@ namespace VelmeVex
                 }
 
                 Control.Log("new Connection ...");
-                // Added and registered before connecting, so a failed connect still leaves both
-                // entries in place.
+                // Added and registered before connecting; a failed connect removes both entries
+                // again.
                 connections.Add(new Connection(IPaddress, port, ConnectionCallback, id, clientType));
                 SendConnection = connections[connections.Count - 1];
 
@@ -95,8 +95,16 @@ namespace VelmeVex
 
                 // connect to server
                 bConn = connections[connections.Count - 1].Connect(out detailMessage, id);
+                if (!bConn)
+                {
+                    connections[connections.Count - 1].TcpClient?.Close();
+                    connections.RemoveAt(connections.Count - 1);
+                    Control.dictConnInfo.Remove(clientType);
+                    SendConnection = null;
+                    return;
+                }
 
-                // The monitor is told ClientConnected even when bConn is false.
+                // The monitor is told ClientConnected only after a successful connect.
                 if (Control.ConnectionMonitorCallback != null)
                 {
                     Control.Log("calling ConnectionMonitorCallback.ClientConnected(" + id + ")");
@@ -247,7 +255,7 @@ namespace VelmeVex
         }
 
         /// <summary>
-        /// Builds the id that later calls use. Only the first callback per application name is kept
+        /// Builds the id that later calls use. The latest callback per application name is kept
         /// in dictSubscribers.
         /// </summary>
         public bool Subscribe(out string id, string application, string IPaddress, int port)
@@ -265,8 +273,7 @@ namespace VelmeVex
 
                 // The application name "ConnFake" makes this callback the simulator target used by
                 // TcpReadCallback. A later ConnFake subscriber replaces it.
-                if (!Control.dictSubscribers.Keys.Contains(application))
-                    Control.dictSubscribers[application] = callback;
+                Control.dictSubscribers[application] = callback;
 
                 // init ConnectionFakeCallback
                 if (application == "ConnFake")

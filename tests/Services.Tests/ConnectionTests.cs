@@ -1,4 +1,7 @@
 using System.Collections.Concurrent;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.ServiceModel;
 using System.Text;
 using Devices;
@@ -61,6 +64,15 @@ namespace Services.Tests
                 Assert.True(Wcf.WaitFor(() => !client.Events.IsEmpty));
                 Assert.StartsWith("Exception Ping failed!", Assert.Single(client.Events));
                 Assert.False(conn.Connected(id));
+
+                var device = new TcpListener(IPAddress.Loopback, port);
+                device.Start(); // now it is on: the pilot tries again with the same id
+                try
+                {
+                    conn.Connect("Navi", "127.0.0.1", port, id, 3000, eClientType.NMEA);
+                    Assert.True(Wcf.WaitFor(() => client.Events.Contains("ConnectFinished " + id)));
+                }
+                finally { device.Stop(); }
             }
         }
     }
