@@ -42,8 +42,8 @@ namespace VelviLix
                 // Only one connection is ever accepted. Further clients wait in the backlog.
                 handler = listener.Accept();
 
-                // The loop is left only by an exception, for example when Disconnect closes the
-                // handler during Receive.
+                // The loop is left when the client closes the connection, or by an exception,
+                // for example when Disconnect closes the handler during Receive.
                 while (true)
                 {
                     // A read returns at most 1000 bytes. TCP keeps no message boundaries, so a
@@ -51,6 +51,9 @@ namespace VelviLix
                     bytes = new byte[1000];
 
                     int bytesRec = handler.Receive(bytes);
+
+                    if (bytesRec == 0)
+                        break;
 
                     if (bytesRec > 0)
                     {
@@ -65,6 +68,10 @@ namespace VelviLix
             catch (Exception e)
             {
                 obmeno.Util.Logger.writeToLogFile(e.ToString());
+            }
+            finally
+            {
+                listener.Close();
             }
 
             obmeno.Util.Logger.writeToLogFile("\nStartListening " + ipAddress.ToString() + ":" + this.Port + " done");
