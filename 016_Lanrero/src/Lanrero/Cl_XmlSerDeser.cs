@@ -52,7 +52,7 @@ namespace Lanrero
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(T));
-                FileStream fileStream = new FileStream(csFileName, FileMode.Open);
+                FileStream fileStream = new FileStream(csFileName, FileMode.Open, FileAccess.Read);
                 try
                 {
                     result = (T)serializer.Deserialize(fileStream);
