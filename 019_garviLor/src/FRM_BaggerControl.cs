@@ -210,9 +210,9 @@ namespace garviLor
       if (m_bBagger)
       {
         m_dRotation += d;
-        // Wraps by one turn, so 360 + 1 = 361 becomes 1; the heading stays at or below 360.
-        if( m_dRotation > 360.0d)
-          m_dRotation -= 360d;
+        // Wraps by one turn, so 400 + 1 = 401 becomes 1; the heading stays at or below 400.
+        if( m_dRotation > 400.0d)
+          m_dRotation -= 400d;
       }
       if (m_bLoeffel && m_bSchwenkloeffel)
       {
@@ -229,9 +229,9 @@ namespace garviLor
       if (m_bBagger)
       {
         m_dRotation += d;
-        // Wraps by one turn, so 0 - 1 = -1 becomes 359; the heading stays at or above 0.
+        // Wraps by one turn, so 0 - 1 = -1 becomes 399; the heading stays at or above 0.
         if (m_dRotation < 0.0d)
-          m_dRotation += 360d;
+          m_dRotation += 400d;
       }
       if (m_bLoeffel && m_bSchwenkloeffel)
       {
