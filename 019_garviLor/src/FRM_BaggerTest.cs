@@ -81,7 +81,7 @@ namespace garviLor
                     // With a calibrated swing boom, the spinner range is narrowed to span the
                     // first two measured angles. The start value and the model's rotation are both
                     // set from the third, so the display and the model agree.
-                    if (m_clBagger.CalibrationSchwenkausleger.MeasuredAngles.Count >= 2)
+                    if (m_clBagger.CalibrationSchwenkausleger.MeasuredAngles.Count >= 3)
                     {
                         NUD_RotationSchwenkausleger.Minimum =(decimal)Math.Min(m_clBagger.CalibrationSchwenkausleger.MeasuredAngles[0].AngleDegree, m_clBagger.CalibrationSchwenkausleger.MeasuredAngles[1].AngleDegree);
                         NUD_RotationSchwenkausleger.Maximum =(decimal)Math.Max(m_clBagger.CalibrationSchwenkausleger.MeasuredAngles[0].AngleDegree, m_clBagger.CalibrationSchwenkausleger.MeasuredAngles[1].AngleDegree);
