@@ -234,7 +234,7 @@ namespace garviLor
                 }
                 // Once the reference on an excavator is cleared, the null bucket is dereferenced
                 // by this comparison the next time a bucket is deleted.
-                if (maschine.Value.Bagger.Löffel.Name.Equals(werk))
+                if (maschine.Value.Bagger != null && maschine.Value.Bagger.Löffel != null && maschine.Value.Bagger.Löffel.Name.Equals(werk))
                 {
                     maschine.Value.Bagger.Löffel = null;
                 }
@@ -242,7 +242,7 @@ namespace garviLor
 
             foreach (KeyValuePair<string, zendeNia.Cl_Bagger> bagger in m_AllObjekteMaschine.Bagger)
             {
-                if (bagger.Value.Löffel.Name.Equals(werk))
+                if (bagger.Value.Löffel != null && bagger.Value.Löffel.Name.Equals(werk))
                 {
                     bagger.Value.Löffel = null;
                 }
@@ -329,13 +329,14 @@ namespace garviLor
                 }
 
             }
-            // The same rule applies to the design: OK ends the loading and Cancel continues.
+            // The same rule applies to the design: OK ends the loading and Cancel continues,
+            // unless no design object exists at all.
             if (this.gewerkNew == null || string.IsNullOrEmpty(this.gewerkNew.Name))
             {
                 using (ObmenoMessageBox msgBox = new ObmenoMessageBox(MsgTitle.Warning, ButLayout.OkCancel, "\r\n\r\n    Kein Gewerk eingestellt \r\n\r\n", new Point(0, 0), new Size(720, 560)))
                 {
                     DialogResult DIA_Resultat = msgBox.ShowDialog();
-                    if (DIA_Resultat == DialogResult.OK)
+                    if (DIA_Resultat == DialogResult.OK || this.gewerkNew == null)
                     {
                         msgBox.Dispose();
                         return;
