@@ -96,6 +96,7 @@ namespace garviLor
                     }
                     catch (ObjectDisposedException)
                     {
+                        frmConf = null;
                         Cl_Global.SignalOverviewVisible = false;
                         obmeno.Util.Logger.writeToLogFile("*** ObjectDisposedException in LoadKonfigInst");
                     }
@@ -164,6 +165,7 @@ namespace garviLor
                 }
                 catch (ObjectDisposedException e)
                 {
+                    frmConf = null;
                     obmeno.Util.Logger.writeToLogFile("*** ObjectDisposedException in LoadKonfigInst: " + e.Message);
                     Cl_Global.SignalOverviewVisible = false;
                 }
