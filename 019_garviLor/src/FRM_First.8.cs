@@ -380,8 +380,8 @@ namespace garviLor
                 }
                 else
                 {
-                    // These rover messages read roverNew.Connection.Connected without a null
-                    // check, unlike the backup step above.
+                    // These rover messages treat a missing roverNew.Connection as not connected,
+                    // like the backup step above.
                     if (m_lastReceiverConnection != null && m_lastSensorConnection != null)
                         Logger.writeToLogFile("--- 7 Machine changed:\n" +
                                         "old: " + m_last_machineName + " -> new: " + roverNew.Name + "\n" +
@@ -390,14 +390,14 @@ namespace garviLor
                                         "                    lastConnected: " + m_last_connectedMachine_Name + "\n" +
                                         "                    last GNSS connected: " + m_lastReceiverConnection.Connected.ToString() + "\n" +
                                         "                    last Sensor connected: " + m_lastSensorConnection.Connected.ToString() + "\n" +
-                                        "                    curr GNSS connected: " + roverNew.Connection.Connected.ToString()
+                                        "                    curr GNSS connected: " + (roverNew.Connection != null && roverNew.Connection.Connected).ToString()
                         );
                     else if (m_lastReceiverConnection != null)
                         Logger.writeToLogFile("--- 8 Machine changed:\n" +
                                         "old: " + m_last_machineName + " -> new: " + roverNew.Name + "\n" +
                                         "                    lastConnected: " + m_last_connectedMachine_Name + "\n" +
                                         "                    last GNSS connected: " + m_lastReceiverConnection.Connected.ToString() + "\n" +
-                                        "                    curr GNSS connected: " + roverNew.Connection.Connected.ToString() + "\n" +
+                                        "                    curr GNSS connected: " + (roverNew.Connection != null && roverNew.Connection.Connected).ToString() + "\n" +
                                         " Notice: last machine did not have sensors connected"
                         );
                     else if (m_lastSensorConnection != null)
@@ -405,14 +405,14 @@ namespace garviLor
                                         "old: " + m_last_machineName + " -> new: " + roverNew.Name + "\n" +
                                         "                    lastConnected: " + m_last_connectedMachine_Name + "\n" +
                                         "                    last Sensor connected: " + m_lastSensorConnection.Connected.ToString() + "\n" +
-                                        "                    curr GNSS connected: " + roverNew.Connection.Connected.ToString() + "\n" +
+                                        "                    curr GNSS connected: " + (roverNew.Connection != null && roverNew.Connection.Connected).ToString() + "\n" +
                                         " Notice: last machine did not have a receiver connected"
                         );
                     else
                         Logger.writeToLogFile("--- 10 Machine changed:\n" +
                                         "old: " + m_last_machineName + " -> new: " + roverNew.Name + "\n" +
                                         "                    lastConnected: " + m_last_connectedMachine_Name + "\n" +
-                                        "                    curr GNSS connected: " + roverNew.Connection.Connected.ToString() + "\n" +
+                                        "                    curr GNSS connected: " + (roverNew.Connection != null && roverNew.Connection.Connected).ToString() + "\n" +
                                         " Notice: last machine did not have neither sensors nor a receiver connected"
                         );
                     // A rover never owns a sensor link, so the sensor reference is cleared. The
