@@ -274,9 +274,8 @@ namespace garviLor
                     if (machineNew.Attributes.Typ == MaschinenTyp.Liebherr984 || machineNew.Attributes.Typ == MaschinenTyp.VHH_TerexMastenmaschine)
                     {
                         // Only these two machine types load a zero calibration, read from the
-                        // bucket folder; loeffelNew must be set for them, otherwise the catch ends
-                        // the restore.
-                        if (File.Exists(Path.Combine(loeffelNew.Path, "ZeroCalibration.xml")))
+                        // bucket folder; without a bucket no calibration is loaded.
+                        if (loeffelNew != null && File.Exists(Path.Combine(loeffelNew.Path, "ZeroCalibration.xml")))
                             Cl_Global.Zero_Calibration = obmeno.Util.Cl_XmlSerDeser<ZeroCalibration>.DeserializeXMLFile(Path.Combine(loeffelNew.Path, "ZeroCalibration.xml"));
                     }
 
