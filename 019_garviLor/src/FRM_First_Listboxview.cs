@@ -229,8 +229,8 @@ namespace garviLor {
                     specialAdmin = true;
                     LISTBOX_Edit.DetailsButton.Visible = false;
                     // An attachment needs a machine first. The method returns before
-                    // SwitchCancelMode and before the button is highlighted, but the delegates
-                    // wired above stay registered.
+                    // SwitchCancelMode and before the button is highlighted, and the delegates
+                    // wired above are removed first.
                     if (machineNew == null) {
                         string msgText = "\r\n\r\n    " + aldenor.Tools.CL_aldenorString.DefLinesCrLf(zendeNia.Global.Cl_Global.m_clResources.Translate("FRM_First_Err_Maschine", "Bitte erst Maschine auswählen!")) + " \r\n\r\n";
                         using (OBMENOMessageBoxen.ObmenoMessageBox mBox = new OBMENOMessageBoxen.ObmenoMessageBox(OBMENOMessageBoxen.MsgTitle.WARNING, OBMENOMessageBoxen.ButLayout.STANDARD, msgText, new Point(0, 0), new Size(720, 560))) {
@@ -238,6 +238,7 @@ namespace garviLor {
                                 mBox.Dispose();
                             }
                         }
+                        CancelEntity();
                         return;
                     }
                     // Kran and Rover machines take no attachments. The wiring is only undone if
@@ -247,7 +248,7 @@ namespace garviLor {
                         using (OBMENOMessageBoxen.ObmenoMessageBox mBoxK = new OBMENOMessageBoxen.ObmenoMessageBox(OBMENOMessageBoxen.MsgTitle.INFO, OBMENOMessageBoxen.ButLayout.STANDARD, "\r\n\r\n    Maschinentyp \"Rover\" \r\n\r\n             erlaubt\r\n\r\n    keine Anbaugeräte!", new Point(0, 0), new Size(720, 560))) {
                             if (mBoxK.ShowDialog() == DialogResult.OK) {
                                 mBoxK.Dispose();
-                                Unwire();
+                                CancelEntity();
                                 return;
                             }
                         }
