@@ -44,8 +44,8 @@ namespace garviLor
                 case Global.Entity.Baustelle:
                     #region baustelle
                     // With an empty selection the site and design labels are cleared, and the
-                    // method returns early. That return skips the label, button and Unwire cleanup
-                    // at the end of the method.
+                    // case ends early. The label, button and Unwire cleanup at the end of the
+                    // method still runs.
                     if (LISTBOX_Edit.SelectedString != String.Empty)
                     {
                         // 25.05.2017 nur dann setzen, wenn nicht dieselbe Baustelle gewählt wurde
@@ -57,7 +57,7 @@ namespace garviLor
                     {
                         LBL_Baustelle.Text = String.Empty;
                         LBL_Entwurf.Text = String.Empty;
-                        return;
+                        break;
                     }
 
                     // The site is read back from the data store rather than taken from the
@@ -105,8 +105,10 @@ namespace garviLor
                     }
                     else
                     {
-                        // With nothing selected, the first list entry is used. This assumes the
-                        // list is not empty, since Items[0] on an empty list throws.
+                        // With nothing selected, the first list entry is used. An empty list
+                        // ends the case without changing the machine.
+                        if (LISTBOX_Edit.Items.Count == 0)
+                            break;
                         lState = LISTBOX_Edit.Items[0].Split(' ');
                         LBL_Maschine.Text = LISTBOX_Edit.Items[0];
                     }
