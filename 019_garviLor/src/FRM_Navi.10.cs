@@ -35,9 +35,9 @@ namespace garviLor
     {
         /// <summary>
         /// Refreshes sensor angles, machine pose, labels, logs, JSON output and drawing for one
-        /// update tick. The m_bUpdating flag makes the method non-reentrant. The flag is reset only
-        /// at the end of the outer try, so an exception escaping the inner try/catch leaves it true
-        /// and every later call is ignored.
+        /// update tick. The m_bUpdating flag makes the method non-reentrant. The flag is reset at
+        /// the end of the outer try and in the outer catch, so an exception escaping the inner
+        /// try/catch does not leave it set.
         /// </summary>
         private void UpdateValues(CL_BaseMachine clAktMaschine, eView eAktView, bool bDrawPrimaryDocument)
         {
@@ -574,7 +574,7 @@ namespace garviLor
                         case eJson_Client.TEST:
                             // IPAddress.Parse throws on an invalid configured address. That
                             // exception is caught only by the outer catch, which skips the rest of
-                            // the update and leaves m_bUpdating true.
+                            // the update and resets m_bUpdating.
                             Json_Server.SetupServer(IPAddress.Parse(Cl_Global.UserConfig.Json_IP_Adresse),
                                                             Cl_Global.UserConfig.Json_IP_Port);
                             break;
@@ -636,7 +636,7 @@ namespace garviLor
                             // object. The receiving side parses this exact layout.
                             string jsonString0 =
                                         $"{{\"Talremex\":" +
-                                            $"{{\"TIMESTAMP\":" + string.Format(cultInfo, "{0:hhmmss.fff}", m_clGGAdata.Dt) + "}" +
+                                            $"{{\"TIMESTAMP\":" + string.Format(cultInfo, "{0:HHmmss.fff}", m_clGGAdata.Dt) + "}" +
                                             "{\"GNNS_Antenne_Links_WGS84\":" + string.Format(cultInfo, "L:{0:F9},B:{1:F9},Ell_Z:{2:F3}", DMS_in_DMm(m_clGGAdata.Longitude), DMS_in_DMm(m_clGGAdata.Latitude), m_clGGAdata.Altitude + m_clGGAdata.GeoidalSeparation) + "}" +
                                             "{\"GNNS_Antenne_Links\":" + string.Format(cultInfo, "X:{0:F3},Y:{1:F3},Z:{2:F3}", clBagger0.AktGPS_Position.X, clBagger0.AktGPS_Position.Y, clBagger0.AktGPS_Position.Z) + "}" +
                                             $"{{\"Ausrichtung\":" + string.Format(cultInfo, "{0:F2}", (GNSS.Cl_GNSS_Com.LastHeading().HeadingValue + m_angleCorrection)) + "}" +
@@ -666,7 +666,7 @@ namespace garviLor
                             // The CYTAVIA frame has the same layout as Talremex but without the
                             // bucket name, quality, accuracy or checksum blocks.
                             string jsonString1 = $"{{\"CYTAVIA\":" +
-                                        $"{{\"TIMESTAMP\":" + string.Format(cultInfo, "{0:hhmmss.fff}", m_clGGAdata.Dt) + "}" +
+                                        $"{{\"TIMESTAMP\":" + string.Format(cultInfo, "{0:HHmmss.fff}", m_clGGAdata.Dt) + "}" +
                                         "{\"GNNS_Antenne_Links_WGS84\":" + string.Format(cultInfo, "L:{0:F9},B:{1:F9},Ell_Z:{2:F3}", DMS_in_DMm(m_clGGAdata.Longitude), DMS_in_DMm(m_clGGAdata.Latitude), m_clGGAdata.Altitude + m_clGGAdata.GeoidalSeparation) + "}" +
                                         "{\"GNNS_Antenne_Links\":" + string.Format(cultInfo, "X:{0:F3},Y:{1:F3},Z:{2:F3}", clBagger0.AktGPS_Position.X, clBagger0.AktGPS_Position.Y, clBagger0.AktGPS_Position.Z) + "}" +
                                         $"{{\"Ausrichtung\":" + string.Format(cultInfo, "{0:F2}", (GNSS.Cl_GNSS_Com.LastHeading().HeadingValue + m_angleCorrection)) + "}" +
@@ -1112,13 +1112,14 @@ namespace garviLor
                     Logger.writeToLogFile("UpdateValues: " + ex.Message);
                 }
 
-                // Reached only if nothing threw outside the inner try. The outer catch does not
-                // reset the flag.
+                // Reached only if nothing threw outside the inner try. The outer catch also
+                // resets the flag.
                 m_bUpdating = false;
             }
             catch (Exception ex)
             {
                 Logger.writeToLogFile("UpdateValues_1: " + ex.Message);
+                m_bUpdating = false;
             }
         }
     }
