@@ -335,6 +335,11 @@ namespace garviLor
                             editDistLabel(label3, LBL_VertDistanceRight, vertDistRight, eEquipmentReference.Right);
                         }
 
+                        LayersDgmDefreeze(isLayerDGM1_Frozen, isLayerDGM2_Frozen);
+                        m_bMouseEventOff = false;
+                        PointLineSelectActive = false;
+                        if (this.assistantActive == eAssistantActive.kalibassi)
+                            kalibassi.PointOrLineSelectActive = PointLineSelectActive;
                         return;
                     }
                 }
