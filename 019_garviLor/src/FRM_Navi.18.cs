@@ -529,7 +529,7 @@ namespace garviLor
 			{
 				case eMachineType.Caterpillar:
 					m_clRaupe.ClipDistanceShieldBack = 1;
-					m_clRaupe.ClipDistanceShieldBack = 1;
+					m_clRaupe.ClipDistanceShieldFront = 1;
 					if(eNewView == eView.LengthwiseBack)
 					{
 						m_clBaseUnit.DeleteMe();
@@ -639,7 +639,7 @@ namespace garviLor
 					{
 						case eMachineType.Caterpillar:
 							m_clRaupe.ClipDistanceShieldBack = 8;
-							m_clRaupe.ClipDistanceShieldBack = 8;
+							m_clRaupe.ClipDistanceShieldFront = 8;
 							break;
 						case eMachineType.Excavator:
 							m_clBagger.ClipDistanceBucketBack = 16;
