@@ -431,6 +431,9 @@ namespace garviLor
                 if (frmLocal.ShowDialog() != DialogResult.OK)
                 {
                     frmLocal.Dispose();
+                    m_clBaseUnit.Draw(false, m_eAktView, m_dRotation, true);
+                    m_allPointsAndLines.Lines.DrawAllMeasuredPoints(m_vdDocument1, "OBMENO-Navi", "Control Points");
+                    m_vdDocument1.Redraw(true);
                     m_bUpdating = false;
                     return;
                 }
@@ -462,6 +465,10 @@ namespace garviLor
                     frmLocal.ShowDialog();
                     frmLocal.Dispose();
                 }
+                m_clBaseUnit.Draw(false, m_eAktView, m_dRotation, true);
+                m_allPointsAndLines.Lines.DrawAllMeasuredPoints(m_vdDocument1, "OBMENO-Navi", "Control Points");
+                m_vdDocument1.Redraw(true);
+                m_bUpdating = false;
                 return;
             }
 
