@@ -768,10 +768,10 @@ namespace garviLor
                                             {
                                                 double faktor = 1.0d;
                                                 // Fewer than four calibration items leave the factor
-                                                // at 1. CalibrationContainer is dereferenced here
-                                                // without a null check.
+                                                // at 1, as does missing calibration data.
                                                 if (
-                                                    locSensor.CalibrationContainer.Items.Count
+                                                    locSensor.CalibrationContainer != null
+                                                    && locSensor.CalibrationContainer.Items.Count
                                                     > 3
                                                 )
                                                 {
