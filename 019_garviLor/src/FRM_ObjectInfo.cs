@@ -168,11 +168,11 @@ namespace garviLor
           if (nIndex2 >= 0)
             sPointName0 = sPointName0.Substring(0, nIndex2);
 
-          // If the prefix is one character or less, the whole original text becomes the suffix.
+          // If the prefix is one character or less, the suffix is the text after that prefix.
           if (sPointName0.Length > 1)
             sPointName1 = sPointName.Replace(sPointName0, "");
           else
-            sPointName1 = sPointName;
+            sPointName1 = sPointName.Substring(sPointName0.Length);
         }
         else
         {
