@@ -661,6 +661,7 @@ namespace garviLor
             ctrl.EditModeChanged += new EventHandler(this.ctrl_Ow_EditModeChanged);
             ctrl.DoUse_Changed += new EventHandler(this.ctrl_Ow_DoUse_Changed);
             ctrl._Click += new EventHandler(Cal_Ow_ctrl_Click);
+            ctrl.Tag = eEditMode.NewItem;
             ctrl.Show();
             m_AktCalibration = null;
             m_bEditmode = true;
@@ -1001,7 +1002,7 @@ namespace garviLor
         {
           // Only a cancelled new measurement removes its row. A cancelled edit of a listed row
           // keeps it.
-          if((eEditMode)BUT_New_Messung.Tag == eEditMode.NewItem) //NEUE MESSUNG
+          if(eEditMode.NewItem.Equals(ctrl.Tag)) //NEUE MESSUNG
           {
             Control panel = null;
             if(ctrl.ZeroOrOneEighty == 0) //gesammelte Items unterscheiden zu welchem Panel gehören.
@@ -1027,6 +1028,7 @@ namespace garviLor
             m_AktCalibrationContainer.UpperCarriageCalibration.Add_Position0(ctrl.Neigung, aldenor.GEO.eAldenorUnitAngle.DEG);
           else
             m_AktCalibrationContainer.UpperCarriageCalibration.Add_Position180(ctrl.Neigung, aldenor.GEO.eAldenorUnitAngle.DEG);
+          ctrl.Tag = null;
           SetOwCalibrationData();
         }
         EnableButtons(true);
@@ -1142,9 +1144,8 @@ namespace garviLor
       double schwenkZeroValue = 0;
       double specValue = 0;
       double scaleFactor = 1;
-      // The container is emptied before the first dialog. Cancelling any of the following dialogs
-      // therefore returns with a sensor that has no calibration points.
-      m_AktCalibrationContainer.Items.Clear();
+      // The container is emptied only after all dialogs are confirmed. Cancelling any of the
+      // following dialogs keeps the stored calibration points.
       using(Util.SimplePopup frmsp2 = new Util.SimplePopup("\r\n\r\nLinke Position erreicht?\r\n\r\nJetzt messen!", true))
       {
         EventHandler tickLinks = (e, g) =>
@@ -1206,7 +1207,10 @@ namespace garviLor
         }
         ctrl.InstructionText = "4. Messwerte";
         ctrl.InstructionImage = Forms_Configuration.ImageId.WinkelSchwenkAlles;
-        schwenkZeroValue = (dlg.TextBoxValue != null) ? Double.Parse(dlg.TextBoxValue, cultInfo) : 0;
+        if(dlg.TextBoxValue == null)
+          schwenkZeroValue = 0;
+        else if(!Double.TryParse(dlg.TextBoxValue, NumberStyles.Float | NumberStyles.AllowThousands, cultInfo, out schwenkZeroValue))
+          return;
 
         ctrl.TB_AngleZeroMeasured.Text = String.Format(cultInfo.NumberFormat, "{0:F3}", schwenkZeroValue);
 
@@ -1218,7 +1222,10 @@ namespace garviLor
           dlg.Dispose();
           return;
         }
-        specValue = (dlg.TextBoxValue != null) ? Double.Parse(dlg.TextBoxValue, cultInfo) : 0;
+        if(dlg.TextBoxValue == null)
+          specValue = 0;
+        else if(!Double.TryParse(dlg.TextBoxValue, NumberStyles.Float | NumberStyles.AllowThousands, cultInfo, out specValue))
+          return;
       }
       // The factor maps raw readings between the two stops onto the span the operator entered.
       // Without a magnet on top, left 10, right 50 and span 80 give 80 / (50 - 10) = 2. With
@@ -1263,6 +1270,7 @@ namespace garviLor
       // The four entries go in as left, right, zero, scale factor.
       // CreateCalibrierungSchwenkauslegerSensorControl reads them back by index 0 to 3, so this
       // order must stay. The scale factor is stored as if it were an angle.
+      m_AktCalibrationContainer.Items.Clear();
       m_AktCalibrationContainer.Add(left);
       m_AktCalibrationContainer.Add(right);
       m_AktCalibrationContainer.Add(zero);

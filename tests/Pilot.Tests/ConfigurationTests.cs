@@ -287,5 +287,44 @@ namespace Pilot.Tests
             antennas.Hide();
             frm.Hide();
         }
+
+        [Fact]
+        public void Cancelling_a_new_swing_boom_calibration_keeps_the_stored_one()
+        {
+            var cfg = zendeNia.Global.Cl_Global.MachineUserConfig;
+            var machine = cfg.Machine;
+            var bucket = cfg.Loeffel;
+            var alarm = zendeNia.Global.Cl_Global.m_alarmmonitor.Alarm_Schwenkauslegersensor;
+            var target = alarm.Target;
+            var sensor = new zendeNia.Sensor.CL_Sensor_Modbus(zendeNia.Sensor.eSensor.Schwenkauslegersensor) { CalibrationContainer = new talreLia.Cl_AngleCalibrationContainer() };
+            foreach (double v in new[] { 20.0, 100.0, 60.0, 2.0 })   // left, right, zero, scale factor
+                sensor.CalibrationContainer.Add(new talreLia.Cl_AngleCalibration(v, 0, aldenor.GEO.eAldenorUnitAngle.DEG));
+            cfg.Machine = new GalvoNix.CL_Machine();
+            cfg.Machine.Attributes.Schwenkausleger = true;
+            cfg.Machine.Sensors.Sensoren = new zendeNia.Sensor.Cl_All_Sensoren();
+            cfg.Machine.Sensors.Sensoren.Sensoren_Modbus.Sensoren.Add(sensor);
+            cfg.Loeffel = new GalvoNix.CL_Löffel { Attributes = new GalvoNix.CL_LoeffelAttributes() };
+            alarm.Target = sensor;   // the live reading the measurement steps show
+            try
+            {
+                using (var owner = new Form())
+                using (var frm = new garviLor.FRM_SensorConfig(false) { Owner = owner })
+                {
+                    Call(frm, "FRM_SensorConfig_Load", frm, EventArgs.Empty);
+                    Call(frm, "Button_SelectSensor_Click", frm.GetType().GetField("BUT_Schwenkauslegersensor", Any).GetValue(frm), EventArgs.Empty);
+                    // "New measurement", then Cancel on its first step (left stop)
+                    NextDialog.Answer<Util.SimplePopup>(popup => popup.DialogResult = DialogResult.Cancel);
+                    Call(frm, "BUT_New_Messung_Click", null, EventArgs.Empty);
+
+                    Assert.Equal(new[] { 20.0, 100.0, 60.0, 2.0 }, sensor.CalibrationContainer.Items.Select(i => Math.Round(i.AngleDegree, 6)));
+                }
+            }
+            finally
+            {
+                cfg.Machine = machine;
+                cfg.Loeffel = bucket;
+                alarm.Target = target;
+            }
+        }
     }
 }
