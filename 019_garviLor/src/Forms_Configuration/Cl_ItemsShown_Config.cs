@@ -206,7 +206,7 @@ namespace garviLor.Forms_Configuration
             // Font size follows the smaller ratio, so in the example above text keeps its size
             // while the controls stretch twice as wide.
             f = new Font (Font.Name, Font.Size * (scale.Width <scale.Height ? scale.Width : scale.Height) );
-            Font = f;
+            Font panelFont = f;
             foreach (Control c in Controls)
             {
                 // The child's new font is computed from its current font before Scale runs, with
@@ -215,6 +215,7 @@ namespace garviLor.Forms_Configuration
                 c.Scale (scale);
                 c.Font = f;
             }
+            Font = panelFont;
             // The baseline moves to the new size, so each resize scales relative to the previous
             // one rather than to the design size.
             m_currSize = Size;
@@ -321,10 +322,14 @@ namespace garviLor.Forms_Configuration
             // host form does not run this close logic again.
             if (m_TFRM != null) m_TFRM.DeregisterOK(new Button_Click_delegate(m_Button_OK_Click));
 
+            if (saveChanges) GetUIValues();
+
             if (DialogClose != null)
             {
                 DialogClose(this, EventArgs.Empty);
             }
+
+            if (!saveChanges) return;
 
             // Changes are written into the in-memory Cl_Global.All_Objekte_UserConfig. Nothing in
             // this method writes the file.

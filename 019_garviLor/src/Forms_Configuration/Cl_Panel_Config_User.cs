@@ -67,7 +67,7 @@ namespace garviLor.Forms_Configuration
             newSize = new SizeF(((float)Width / (float)m_currSize.Width), ((float)Height / (float)m_currSize.Height));
             // Fonts grow by the smaller of the two factors so text still fits the tighter
             // direction. With the factors above, 14.25 pt becomes 21.375 pt.
-            Font = new Font(Font.Name, (Font.Size * (newSize.Width < newSize.Height ? newSize.Width : newSize.Height)));
+            var panelFont = new Font(Font.Name, (Font.Size * (newSize.Width < newSize.Height ? newSize.Width : newSize.Height)));
 
             foreach (Control control in Controls)
             {
@@ -77,6 +77,7 @@ namespace garviLor.Forms_Configuration
                 control.Scale(newSize);
                 control.Font = oldSize;
             }
+            Font = panelFont;
 
             // Each resize is measured from this size, so successive factors multiply rather than
             // restarting from the designer size.
