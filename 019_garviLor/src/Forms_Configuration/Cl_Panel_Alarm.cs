@@ -858,6 +858,7 @@ namespace garviLor.Forms_Configuration
                     {
                         if (zendeNia.GNSS.GSVall.fullGsv.SatList != null)
                         {
+                            skyplot.ClearSatellite_List();
                             foreach (zendeNia.GNSS.SatInfo info in zendeNia.GNSS.GSVall.fullGsv.SatList)
                             {
                                 Satellite sa = new Satellite(info.SvPrnNumber, info.SatelliteType, info.Elevation, info.Azimuth, info.Db);
