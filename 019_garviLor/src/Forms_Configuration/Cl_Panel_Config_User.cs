@@ -59,6 +59,7 @@ namespace garviLor.Forms_Configuration
         private void Cl_Panel_ConfigUser_SizeChanged(object sender, EventArgs e)
         {
            if (Cl_Global.DevMode) return;
+            if (Width == 0 || Height == 0) return;
 
             var oldSize = Font;
             var newSize = SizeF.Empty;
