@@ -214,10 +214,12 @@ namespace garviLor.Forms_Configuration
         /// </summary>
         public virtual void PerformCancel()
         {
-            // Cancel is only passed down the chain. When no next control is wired, this control
-            // does nothing on cancel.
+            // Cancel is passed down the chain. When no next control is wired, the cancel
+            // delegate is called if one is set.
             if (m_INextControl != null)
                 m_INextControl.PerformCancel();
+            else if (m_PerformNextDelegateCancel != null)
+                m_PerformNextDelegateCancel();
         }
         ///<summary>
         /// Sets this controls Previous InputControl
