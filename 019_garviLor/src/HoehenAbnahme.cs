@@ -44,7 +44,7 @@ namespace garviLor
             {
                 double hUtm =0d;
                 // A failed parse leaves hUtm at 0, so empty or unparsable text yields 0.
-                if (Double.TryParse(this.textBox1.Text, NumberStyles.Any, cultInfo, out hUtm))
+                if (Double.TryParse(this.textBox1.Text.Replace(',', '.'), NumberStyles.Any, cultInfo, out hUtm))
                 { }
                 return hUtm;
 

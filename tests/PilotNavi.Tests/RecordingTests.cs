@@ -50,5 +50,17 @@ namespace PilotNavi.Tests
             var read = new CL_obmenoPointsAndLines(file);
             Assert.Equal(2, read.Lines.LineEntries.Values.Single().Polyline.Count);
         }
+
+        [Fact]
+        public void HeightTypedWithDecimalCommaIsTakenAsThatHeight()
+        {
+            using (var dlg = new garviLor.HoehenAbnahme(412.75))
+            {
+                // the keypad types the decimal separator of a German system
+                var box = (System.Windows.Forms.TextBox)typeof(garviLor.HoehenAbnahme).GetField("textBox1", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dlg);
+                box.Text = "412,5";
+                Assert.Equal(412.5, dlg.HoehenReferenz);
+            }
+        }
     }
 }
