@@ -94,6 +94,13 @@ namespace garviLor.Sources.Assistenten
                         // no reply arrives after exit.
                         CoPilotWindow.Event_Aktion -= new System.EventHandler<obmeno.CoPilot.Aktion>(Event_Aktion);
                         zendeNia.Sensor.Cl_Modbus_Messung.CopilotMsgReceivedDelegate -= new zendeNia.Sensor.CopilotMsgReceived_delegate(CheckReceivedCoPilotCanString);
+                        StopVemconSendTimer();
+                        if (m_timerSendWhileActive != null)
+                        {
+                            m_timerSendWhileActive.Tick -= new EventHandler(m_t_Tick);
+                            m_timerSendWhileActive.Dispose();
+                            m_timerSendWhileActive = null;
+                        }
                         if(Close != null) Close();
                         break;
                     }
