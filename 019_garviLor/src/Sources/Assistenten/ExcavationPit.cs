@@ -309,6 +309,7 @@ namespace garviLor.Sources.Assistenten {
         #region "Event: Höhenbezug eingeben"
 
         private void bg_HoehenbezugStart(object sender, EventArgs e) {
+            eStateExcavatorPit previousState = stateExcavatorPit;
             stateExcavatorPit = eStateExcavatorPit.heightReferenceStart;
             // The pit form is hidden while the height is chosen; bg_HoehenbezugEnd shows it again.
             frmBaugrube.Hide();
@@ -329,6 +330,8 @@ namespace garviLor.Sources.Assistenten {
                     }
                 } else {
                     // Abbruch Abfrage manuelle Höheneingabe
+                    stateExcavatorPit = previousState;
+                    frmBaugrube.Show();
                 }
             }
         }
