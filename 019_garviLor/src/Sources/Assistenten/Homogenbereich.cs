@@ -163,7 +163,7 @@ namespace garviLor.Sources.Assistenten
         /// </summary>
         private void OnLayerChanged(object sender, EventArgs e)
         {
-            if (CurrentLayer != null && Maincontroller.currentLayer != null)
+            if (Maincontroller.currentLayer != null)
             {
                 for (int i = 0; i < Maincontroller.controlLayers.Layers.Count; ++i)
                 {
@@ -181,8 +181,7 @@ namespace garviLor.Sources.Assistenten
             }
 
             // The sender must be an XML_Layer_HobA; any other sender, or none, leaves CurrentLayer
-            // null, and DoPunktaufnahme and OnShowAllLayersToggled then fail on
-            // CurrentLayer.Bezeichnung.
+            // null, and DoPunktaufnahme then fails on CurrentLayer.Bezeichnung.
             XML_Layer_HobA newCurrentLayer = null;
 
             if (sender != null && sender.GetType().Name == "XML_Layer_HobA")
@@ -318,7 +317,7 @@ namespace garviLor.Sources.Assistenten
         
         /// <summary>
         /// The sender carries the toggle state as a bool. True freezes and hides every layer, false
-        /// thaws and shows them all. The current layer is then always forced visible, so "hide all"
+        /// thaws and shows them all. The current layer, if any, is then forced visible, so "hide all"
         /// still leaves the active layer on screen.
         /// </summary>
         private void OnShowAllLayersToggled(object sender, EventArgs e)
@@ -331,8 +330,11 @@ namespace garviLor.Sources.Assistenten
 
             m_vdDocument.Redraw(true);
 
-            aldenor.VDRAW.CL_aldenorVDRAW.LayerFreeze(CurrentLayer.Bezeichnung, false, m_vdDocument);
-            aldenor.VDRAW.CL_aldenorVDRAW.LayerOnOff(CurrentLayer.Bezeichnung, true, m_vdDocument);
+            if (CurrentLayer != null)
+            {
+                aldenor.VDRAW.CL_aldenorVDRAW.LayerFreeze(CurrentLayer.Bezeichnung, false, m_vdDocument);
+                aldenor.VDRAW.CL_aldenorVDRAW.LayerOnOff(CurrentLayer.Bezeichnung, true, m_vdDocument);
+            }
             m_vdDocument.Redraw(true);
         }
 
