@@ -94,12 +94,13 @@ namespace garviLor.Sources.Assistenten
 
         private void KBReferencePointFromListDefineStart()
         {
+            eStateKalibassi previousState = StateKalibassi;
             frm_Kalibassi.Hide();
             StateKalibassi = eStateKalibassi.referencePointStart;
 
             // Modal point list; the form stays hidden until a point is chosen. If the dialog is
-            // cancelled or nothing is selected, the state stays referencePointStart and the form
-            // stays hidden.
+            // cancelled or nothing is selected, the previous state is restored and the form is
+            // shown again.
             OBMENO_PointList.OBMENO_Dialog_Punktliste pl = new OBMENO_PointList.OBMENO_Dialog_Punktliste(m_allPointsAndLines, m_allFixAndStakeOutPoints, "Navi");
             bool? ret = pl.ShowDialog();
             if ((bool)ret && pl.SelectedPoint != null)
@@ -116,6 +117,12 @@ namespace garviLor.Sources.Assistenten
                 // assign both before a point can be taken from the list.
                 ActivateBUT_PointOrLineSelect.Invoke();
                 StateKalibassi = eStateKalibassi.referencePointEnd;
+            }
+            else
+            {
+                StateKalibassi = previousState;
+                frm_Kalibassi.Show();
+                frm_Kalibassi.BringToFront();
             }
         }
 
