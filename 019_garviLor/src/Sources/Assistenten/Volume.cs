@@ -136,6 +136,9 @@ namespace garviLor.Sources.Assistenten
         /// </summary>
         private void Volumen_FormClose(object sender, EventArgs e)
         {
+            m_MeasurementMode = measurementMode.None;
+            Volumen_MouseSub();
+            if (ClearRubberband != null) ClearRubberband();
             m_UmringLine = null;
             CL_aldenorVDRAW.DeleteAllEntitiesOfLayer(m_csLayerUmring, m_vdDoc);
             CL_aldenorVDRAW.DeleteLayer(m_csLayerUmring, m_vdDoc);
