@@ -77,6 +77,19 @@ namespace Pilot.Tests
         }
 
         /// <summary>Answers the next file dialog (DalteDex.Transfer) as a user would: picks the file and presses OK.</summary>
+        // New design on the start screen: its name as typed on the keyboard, one file picked by the given field's click, then OK.
+        private static void NewDesignWithPickedFile(garviLor.FRM_First frm, GalvoNix.CL_Baustelle site, string name, string file, string pickHandler)
+        {
+            frm.GetType().GetField("baustelleNew", Any).SetValue(frm, site);
+            Call(frm, "BUT_Entwurf_Click", Field(frm, "BUT_Entwurf"), EventArgs.Empty);
+            Call(frm, "ListBox_New_Click", null, EventArgs.Empty);
+            var panel = (garviLor.Sources.Forms_Configuration.Cl_Panel_Define_BaustelleEntwurf)Field(frm, "cl_Panel_Define_BaustelleEntwurf");
+            panel.TXTBaustelleEntwurf.Text = name;
+            PickFileInNextDialog(file);
+            Call(panel, pickHandler, null, EventArgs.Empty);
+            panel.PerformOk();
+        }
+
         private static void PickFileInNextDialog(string file)
         {
             NextDialog.Answer<DalteDex.Transfer>(dlg =>
@@ -128,17 +141,25 @@ namespace Pilot.Tests
             var site = SiteC();
             using (var frm = new garviLor.FRM_First())
             {
-                frm.GetType().GetField("baustelleNew", Any).SetValue(frm, site);
-                Call(frm, "BUT_Entwurf_Click", Field(frm, "BUT_Entwurf"), EventArgs.Empty);
-                Call(frm, "ListBox_New_Click", null, EventArgs.Empty);
-                var panel = (garviLor.Sources.Forms_Configuration.Cl_Panel_Define_BaustelleEntwurf)Field(frm, "cl_Panel_Define_BaustelleEntwurf");
-                panel.TXTBaustelleEntwurf.Text = "N";   // as typed on the keyboard
-                PickFileInNextDialog(csv);
-                Call(panel, "TXT_Absteckpunkte_Click", null, EventArgs.Empty);
-                panel.PerformOk();
+                NewDesignWithPickedFile(frm, site, "N", csv, "TXT_Absteckpunkte_Click");
 
                 Assert.Equal("N", ((Label)Field(frm, "LBL_Entwurf")).Text);
                 Assert.True(File.Exists(Path.Combine(site.Path, "Gewerk", "N", "p.koo")));
+            }
+        }
+
+        [Fact]
+        public void A_new_design_gets_the_picked_terrain_model_copied_into_its_DGM1_folder()
+        {
+            string dg1 = Path.Combine(Path.GetFullPath("import"), "t.dg1");
+            Directory.CreateDirectory(Path.GetDirectoryName(dg1));
+            File.WriteAllText(dg1, "0 0 0\r\n");
+            var site = SiteC();
+            using (var frm = new garviLor.FRM_First())
+            {
+                NewDesignWithPickedFile(frm, site, "D", dg1, "TXT_Dgm1_Click");
+
+                Assert.True(File.Exists(Path.Combine(site.Path, "Gewerk", "D", "DGM1", "t.dg1")));
             }
         }
 

@@ -67,8 +67,7 @@ namespace garviLor.Sources.Forms_Configuration
                 // 18pt.
                 ratio = new System.Drawing.SizeF((float)this.Width / m_currSize.Width, (float)this.Height / m_currSize.Height);
 
-                currFont = new System.Drawing.Font(this.Font.Name, this.Font.Size * (ratio.Width < ratio.Height ? ratio.Width : ratio.Height));
-                this.Font = currFont;
+                System.Drawing.Font panelFont = new System.Drawing.Font(this.Font.Name, this.Font.Size * (ratio.Width < ratio.Height ? ratio.Width : ratio.Height));
 
                 foreach (Control ctrx in this.Controls)
                 {
@@ -78,6 +77,7 @@ namespace garviLor.Sources.Forms_Configuration
                     ctrx.Scale(ratio);
                     ctrx.Font = currFont;
                 }
+                this.Font = panelFont;
                 // Later ratios are relative to this size; without the update, each event would
                 // rescale from the designer size again on top of the earlier scaling.
                 m_currSize = this.Size;
@@ -521,8 +521,9 @@ namespace garviLor.Sources.Forms_Configuration
                                     }
 
                                     m_fullSourcePaths[eFileContentType.DGM1] = FileFullPath;
-                                    // File.Copy creates no directories, so the DGM1 subfolder must
-                                    // already exist under GewerkPath.
+                                    // File.Copy creates no directories, so the DGM1 subfolder is
+                                    // ensured under GewerkPath first.
+                                    System.IO.Directory.CreateDirectory(System.IO.Path.Combine(GewerkPath, "DGM1"));
                                     System.IO.File.Copy(FileFullPath, System.IO.Path.Combine(GewerkPath, "DGM1", SourceFilename), true);
                                     BUT_abwaehlen_dgm1.Visible = true;
                                     break;
@@ -544,7 +545,8 @@ namespace garviLor.Sources.Forms_Configuration
                                     }
 
                                     m_fullSourcePaths[eFileContentType.DGM2] = FileFullPath;
-                                    // As for DGM1, the DGM2 subfolder must already exist.
+                                    // As for DGM1, the DGM2 subfolder is ensured first.
+                                    System.IO.Directory.CreateDirectory(System.IO.Path.Combine(GewerkPath, "DGM2"));
                                     System.IO.File.Copy(FileFullPath, System.IO.Path.Combine(GewerkPath, "DGM2", SourceFilename), true);
                                     BUT_abwaehlen_dgm2.Visible = true;
                                     break;
