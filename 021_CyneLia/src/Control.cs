@@ -58,6 +58,8 @@ namespace CyneLia
             {
                 SensorsId = id;
 
+                if (canbusTimers != null)
+                    canbusTimers.ReleaseTimers();
                 canbusTimers = new CanbusTimers();
                 canbusTimers.AddTimer(20);
                 canbusTimers.Canbus_NoAnswerDelegate += new Canbus_NoAnswer_delegate(Canbus_NoAnswer);
