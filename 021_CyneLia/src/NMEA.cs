@@ -118,6 +118,11 @@ namespace CyneLia {
                     res.SatelliteCount = 0;
                 }
                 try {
+                    res.HDOP = double.Parse(strSplit[8], cultInfo);
+                } catch {
+                    res.HDOP = double.NaN;
+                }
+                try {
                     res.Altitude = double.Parse(strSplit[9], cultInfo);
                 } catch {
                     res.Altitude = double.NaN;
@@ -327,8 +332,8 @@ namespace CyneLia {
                 double dElevation = Double.NaN, dAzimuth = Double.NaN;
                 // Each satellite takes four fields after the three header fields. With the
                 // 4-satellite example, 20 fields give (20-3)/4 = 4 entries; a 17-field sentence
-                // gives 3. The last entry's signal field still carries "*checksum", so its Db
-                // becomes -1.
+                // gives 3. The last entry's signal field carries "*checksum", which is removed
+                // before its Db is parsed.
                 for (int i = 0; i < (strSplit.Length - 3) / 4; i++) {
                     try {
                         iSvPrnNumber = int.Parse(strSplit[4 + i * 4], cultInfo);
@@ -346,7 +351,7 @@ namespace CyneLia {
                         dAzimuth = Double.NaN;
                     }
                     try {
-                        iDb = int.Parse(strSplit[firstIndex + i * 4 + 3], cultInfo);
+                        iDb = int.Parse(strSplit[firstIndex + i * 4 + 3].Split('*')[0], cultInfo);
                     } catch {
                         iDb = -1;
                     }
@@ -477,7 +482,7 @@ namespace CyneLia {
                     res.HRMS = Double.NaN;
                 }
                 try {
-                    res.VRMS = double.Parse(strSplit[(2 * res.NrSat - 2) + 6], cultInfo);
+                    res.VRMS = double.Parse(strSplit[(2 * res.NrSat - 2) + 6].Split('*')[0], cultInfo);
                 } catch {
                     res.VRMS = Double.NaN;
                 }
