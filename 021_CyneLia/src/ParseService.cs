@@ -157,15 +157,15 @@ namespace CyneLia
 
                 // The timer is matched by id suffix, not by client type. This relies on aTimer and
                 // sensors being set by an earlier Connect; if they are null, the exception is
-                // caught and false is returned.
-                if (!string.IsNullOrEmpty(id) && (id.EndsWith("10002") || id.EndsWith("2021") || id.Contains("127.0.0.1_10003")))
+                // caught and false is returned. The sensor branch is skipped when sensors is null.
+                if (!string.IsNullOrEmpty(id) && sensors != null && (id.EndsWith("10002") || id.EndsWith("2021") || id.Contains("127.0.0.1_10003")))
                 {
                     aTimer.Stop();
                     aTimer.Elapsed -= sensors.SendRequest;
                     sensors = null;
                     aTimer = null;
                 }
-                if (!string.IsNullOrEmpty(id) && (id.EndsWith("10003") || id.EndsWith("2031")))
+                else if (!string.IsNullOrEmpty(id) && (id.EndsWith("10003") || id.EndsWith("2031")))
                 {
                     aTimer.Stop();
                     aTimer.Elapsed -= moba.SendAlive;
