@@ -111,10 +111,12 @@ namespace CyneLia
                             Control.Log("NMEA: message: " + s);
                             if (s.StartsWith("$GPGGA") || s.StartsWith("$GNGGA"))
                             {
-                                NMEA.lastGGA = NMEA.ParseGGA(s);
                                 // The callbacks and monitor calls run under ParseMutex so that
                                 // sentences from several streams do not interleave in the clients.
                                 lockParseTaken = Control.ParseMutex.WaitOne();
+                                try
+                                {
+                                NMEA.lastGGA = NMEA.ParseGGA(s);
 
                                 rtcmtoSend = Control.parseCallBack.DataReceivedGGA(id, NMEA.lastGGA.Dt,
                                                                         NMEA.lastGGA.PositionType, NMEA.lastGGA.Latitude, NMEA.lastGGA.Longitude,
@@ -147,21 +149,30 @@ namespace CyneLia
                                                                         NMEA.lastGGA.BaseStationId);
                                 }
 
-                                // If a callback above throws, this release is skipped and the
-                                // mutex stays held by this thread.
-                                Control.ParseMutex.ReleaseMutex();
+                                }
+                                finally
+                                {
+                                    // The release runs even when a callback above throws.
+                                    Control.ParseMutex.ReleaseMutex();
+                                }
                             }
                             else if (s.StartsWith("$GPHDT"))
                             {
                                 Control.connCallBack.nmeaTimers.ResetTimer(eNmea.HDT);
                                 NMEA.lastHead = NMEA.ParseHDT(s);
                                 lockParseTaken = Control.ParseMutex.WaitOne();
+                                try
+                                {
                                 Control.parseCallBack.DataReceivedHDT(id, NMEA.lastHead.HeadingValue);
                                 if (Control.parseMonitorCallback != null)
                                 {
                                     Control.parseMonitorCallback.DataReceivedHDT(id, NMEA.lastHead.HeadingValue);
                                 }
-                                Control.ParseMutex.ReleaseMutex();
+                                }
+                                finally
+                                {
+                                    Control.ParseMutex.ReleaseMutex();
+                                }
                             }
                             else if (s.StartsWith("$GNGMP") || s.StartsWith("$GLGMP") || s.StartsWith("$GPGMP"))
                             {
@@ -179,6 +190,8 @@ namespace CyneLia
                             {
                                 NMEA.lastGST = NMEA.ParseWildcardGST(s);
                                 lockParseTaken = Control.ParseMutex.WaitOne();
+                                try
+                                {
                                 rtcmtoSend = Control.parseCallBack.DataReceivedGST(id, NMEA.lastGST.sdev_latitude, NMEA.lastGST.sdev_longitude, NMEA.lastGST.sdev_altitude);
                                 // A GST reply shorter than 12 bytes is taken as carrying no
                                 // correction data and is not forwarded.
@@ -190,7 +203,11 @@ namespace CyneLia
                                 {
                                     Control.parseMonitorCallback.DataReceivedGST(id, NMEA.lastGST.sdev_latitude, NMEA.lastGST.sdev_longitude, NMEA.lastGST.sdev_altitude);
                                 }
-                                Control.ParseMutex.ReleaseMutex();
+                                }
+                                finally
+                                {
+                                    Control.ParseMutex.ReleaseMutex();
+                                }
                             }
                             else if (s.StartsWith("$GNGSV") || s.StartsWith("$GPGSV") || s.StartsWith("$GLGSV"))
                             {
@@ -203,13 +220,19 @@ namespace CyneLia
                                 Control.connCallBack.nmeaTimers.ResetTimer(eNmea.HRP);
                                 NMEA.lastHRP = NMEA.ParseHRP(s); 
                                 lockParseTaken = Control.ParseMutex.WaitOne();
+                                try
+                                {
                                 Control.parseCallBack.DataReceivedHRP(id, NMEA.lastHRP.heading, NMEA.lastHRP.roll,
                                                         NMEA.lastHRP.pitch);
                                 Control.Log("(HRP)\r\n id = " + id
                                     + "\r\n heading: " + NMEA.lastHRP.heading
                                     + "\r\n roll: " + NMEA.lastHRP.roll
                                     + "\r\n pitch: " + NMEA.lastHRP.pitch);
-                                Control.ParseMutex.ReleaseMutex();
+                                }
+                                finally
+                                {
+                                    Control.ParseMutex.ReleaseMutex();
+                                }
                             }
                             else if (s.StartsWith("$PSSN,RBP"))
                             {
