@@ -11,6 +11,7 @@ using aldenor.VDRAW;
 using obmeno.WPF.OBMENO_Button;
 using System.IO;
 using System.Reflection;
+using System.Globalization;
 
 
 namespace obmeno.Schüttlagenassistent
@@ -165,8 +166,8 @@ namespace obmeno.Schüttlagenassistent
         {
             System.Windows.Forms.TextBox tb = new System.Windows.Forms.TextBox();
             // The display text uses a decimal point. The number pad edits that text, and TryParse
-            // then swaps "." for ",". This assumes a culture that uses a comma as its decimal
-            // separator.
+            // then swaps "," for "." and reads it with the invariant culture, whatever the current
+            // culture's decimal separator.
             tb.Text = txt_Schüttlage.Content.ToString().Replace(m_csMeter, string.Empty).Replace(",", ".");
 
             using (OBMENOTastatur.TastaturNum tas = new OBMENOTastatur.TastaturNum(tb))
@@ -176,7 +177,7 @@ namespace obmeno.Schüttlagenassistent
                 {
                     // If parsing fails, m_dSchütt becomes 0 and the display shows 0.00 m. Taking a
                     // surface is still enabled.
-                    Double.TryParse(tb.Text.Replace(m_csMeter, string.Empty).Replace(".", ","), out m_dSchütt);
+                    Double.TryParse(tb.Text.Replace(m_csMeter, string.Empty).Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out m_dSchütt);
                     txt_Schüttlage.Content = m_dSchütt.ToString("F2").Replace(",", ".") + m_csMeter;
                     btn_Einbaulage_aufnehmen.IsEnabled = true;
                 }
@@ -317,6 +318,7 @@ namespace obmeno.Schüttlagenassistent
             if (!btn_Rohrscheitel_aufnehmen.GetIsSelect())
             {
                 btn_Rohrscheitel_aufnehmen.SetIsSelect(true);
+                btn_Rohrscheitel_aufnehmen.SetIsSelected(false);
                 btn_Einbaulage_aufnehmen.SetIsSelect(false);
 
                 m_eMessMethode = eMessungMethode.Rohrscheitel;
@@ -334,8 +336,7 @@ namespace obmeno.Schüttlagenassistent
                     // the laid layer exist.
                     if (m_liPointsEinbaulage.Count > 0)
                         btn_Rohrscheitel_aufnehmen.SetIsSelected(true);
-                    else
-                        btn_Rohrscheitel_aufnehmen.SetIsSelect(false);
+                    btn_Rohrscheitel_aufnehmen.SetIsSelect(false);
                 }
 
             }
@@ -483,10 +484,10 @@ namespace obmeno.Schüttlagenassistent
             // already stored.
             pt.Z = pt.Z + m_dSchütt;
 
-            // The branch depends on the count of the Einbaulage list, even when the point goes
-            // into the Rohrscheitel list. Up to three points, counted after the add, build a plane
+            // The branch depends on the count of the list that the point goes
+            // into. Up to three points, counted after the add, build a plane
             // patch. From the fourth point on, the measured points are triangulated directly.
-            switch (m_liPointsEinbaulage.Count)
+            switch (List.Count)
             {
                 case 0:
                 case 1:
