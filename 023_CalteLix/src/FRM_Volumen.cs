@@ -1098,7 +1098,7 @@ namespace CalteLix
                 OBMENOTastatur.TastaturNum.Eingabe(textbox);
                 if (textbox.Name.Equals("TXT_Raster_Schrittweite_Hochwert"))
                 {
-                    Double.TryParse(TXT_Raster_Schrittweite_Hochwert.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out m_RasterSchrittweite_Hochwert);
+                    Double.TryParse(TXT_Raster_Schrittweite_Hochwert.Text.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out m_RasterSchrittweite_Hochwert);
                     // On touch devices the font size follows the north step: 20 % of it, rounded
                     // to two decimals, so a step of 10.0 gives 2.0. If the text does not parse,
                     // TryParse writes 0 and the size becomes 0.
@@ -1198,7 +1198,7 @@ namespace CalteLix
             // The top and bottom lists share this handler; the sender's name tells them apart.
             if (listbox.Name.Contains("Oben"))
             {
-                if (m_NameOberesDGM == LST_DGMOben.SelectedItem.ToString())
+                if (LST_DGMOben.SelectedIndex == -1 || m_NameOberesDGM == LST_DGMOben.SelectedItem.ToString())
                 {
                     // The handler is detached while the selection is cleared, so setting
                     // SelectedIndex to -1 does not re-enter this method. Clicking the item that is
@@ -1233,7 +1233,7 @@ namespace CalteLix
             else
             {
 
-                if (m_NameUnteresDGM == LST_DGMUnten.SelectedItem.ToString())
+                if (LST_DGMUnten.SelectedIndex == -1 || m_NameUnteresDGM == LST_DGMUnten.SelectedItem.ToString())
                 {
                     LST_DGMUnten.SelectedIndexChanged -= LST_DGMObenUnten_SelectedIndexChanged;
                     LST_DGMUnten.SelectedIndex = -1;
@@ -1349,17 +1349,16 @@ namespace CalteLix
 
                 // Double.TryParse writes 0 into the field when the text does not parse. Step_RX
                 // then keeps its previous value, but DefineDefaultGrid below receives the field,
-                // which is now 0. NumberStyles.Number with the invariant culture treats a comma as
-                // a group separator, so "10,5" reads as 105, not 10.5.
-                if (Double.TryParse(TXT_Raster_Schrittweite_Rechtswert.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out m_RasterSchrittweite_Rechtswert))
+                // which is now 0. A comma is read as the decimal point, so "10,5" reads as 10.5.
+                if (Double.TryParse(TXT_Raster_Schrittweite_Rechtswert.Text.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out m_RasterSchrittweite_Rechtswert))
                 {
                     m_ParamMassen.m_clGridNet.Step_RX = m_RasterSchrittweite_Rechtswert;
                 }
-                if (Double.TryParse(TXT_Raster_Schrittweite_Hochwert.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out m_RasterSchrittweite_Hochwert))
+                if (Double.TryParse(TXT_Raster_Schrittweite_Hochwert.Text.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out m_RasterSchrittweite_Hochwert))
                 {
                     m_ParamMassen.m_clGridNet.Step_HY = m_RasterSchrittweite_Hochwert;
                 }
-                if (Double.TryParse(TXT_Raster_Schriftgroesse.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out m_RasterSchriftgroesse))
+                if (Double.TryParse(TXT_Raster_Schriftgroesse.Text.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out m_RasterSchriftgroesse))
                 {
                     m_ParamMassen.m_dTextHoehe = m_RasterSchriftgroesse;
                 }
