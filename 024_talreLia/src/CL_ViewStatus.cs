@@ -197,9 +197,8 @@ namespace talreLia
 			foreach (eView eView in m_CurrentEnumViewsInUse)
 			{
 				newSetting = new CL_gV_LayerSettings(clVdDocument);
-				// Add throws on a duplicate key, so calling Initialize twice without clearing the
-				// dictionary fails on the second call.
-				m_dicAllCurrentLayerStates.Add(eView, newSetting);
+				// An existing entry is replaced, so Initialize can be called again.
+				m_dicAllCurrentLayerStates[eView] = newSetting;
 			}
 
 			RegisterDefaultsLayerStatesOfView(clVdDocument, eAktView);
@@ -214,9 +213,8 @@ namespace talreLia
 		{
 			if (m_clLayerSettingsOrigin == null) return;
 
-			// The origin is retaken from the current drawing before being reapplied, so the reset
-			// uses the drawing's present layers rather than the first snapshot.
-			m_clLayerSettingsOrigin = new CL_gV_LayerSettings(clVdDocument);
+			// The stored origin snapshot is reapplied to the drawing before the views are
+			// reinitialised.
 			m_clLayerSettingsOrigin.SetDrawing1(clVdDocument);
 
 			Initialize(clVdDocument, eAktView, false);

@@ -114,6 +114,26 @@ namespace Machine.Tests
         }
 
         [Fact]
+        public void LayerStatesOfAnUnreadableFileAreRebuiltOnTheNextDrawingLoad()
+        {
+            vdDocument doc = new vdDocument();
+            doc.Layers.Add("Design");
+            CL_ViewStatus vs = new CL_ViewStatus();
+            vs.Initialize(doc, eView.Start_3D);
+
+            // the pilot's next drawing load (FRM_Navi.4): the layer file cannot be read, the states are rebuilt
+            string file = Path.Combine(Path.GetTempPath(), "layers_" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "no layer states");
+            try
+            {
+                Assert.False(vs.DeserializeLayerStates(file, true, doc, eView.Start_3D));
+                vs.Initialize(doc, eView.Start_3D);
+                Assert.NotNull(vs.CurrentLayerStates(eView.Top).Find(l => l.LayerName == "Design"));
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
         public void LengthwiseCutTakesTheCutColourAndIsClearedWithTheTerrain()
         {
             vdDocument doc = new vdDocument();
