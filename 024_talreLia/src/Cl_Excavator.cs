@@ -2508,7 +2508,7 @@ namespace talreLia
                     {
                         case eEquipmentType.Bucket:
                             RotateElements_Y(-this.m_clLoeffel.Dimensions.m_dWinkel_GvertJ_Degree, 
-                                this.m_clLoeffel.m_clPosition1, this.m_clLoeffel.m_vdEnts_Equipment1);
+                                this.m_clLoeffel.m_clPosition1_0, this.m_clLoeffel.m_vdEnts_Equipment1);
                             break;
                         default:
                             break;

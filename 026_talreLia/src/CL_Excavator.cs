@@ -2304,7 +2304,7 @@ namespace talreLia
                 if (m_clEquipment.IsTilting)
                 {
                     if (m_eEquipmentType == eEquipmentType.Bucket) // Fahrtrichtung schwenkt mit Korrektur(!)
-                        RotateElements_Y(-m_clLoeffel.Dimensions.m_dWinkel_GvertJ_Degree, m_clLoeffel.m_clPosition1, m_clLoeffel.m_vdEnts_Equipment1);
+                        RotateElements_Y(-m_clLoeffel.Dimensions.m_dWinkel_GvertJ_Degree, m_clLoeffel.m_clPosition1_0, m_clLoeffel.m_vdEnts_Equipment1);
 
                     RotateElements_X(-m_clEquipment.m_dNeigung_Y_NormNull_Degree, m_clEquipment.m_clPosition2_0, m_clEquipment.m_vdEnts_Equipment1);
 
