@@ -333,6 +333,7 @@ namespace talreLia
         /// liegen. Negativer Wert, falls sie unterhalb des Bezugspunktes liegen</returns>
         public double DeltaHeightToSelectedFigure(eEquipmentReference eRefPoint, double dVerticalOffset)
         {
+            if (eRefPoint == eEquipmentReference.Auto) eRefPoint = m_eEquipmentAutoReference;
             Point3D clRefPoint = EquipmentReferencePoint(eRefPoint);
             return DeltaHeightToSelectedFigure(clRefPoint, dVerticalOffset);
         }
