@@ -2201,9 +2201,10 @@ namespace talreLia
             dAngleToRotate *= -1;
             RotateElements_X(dAngleToRotate, m_clAktBasePnt_Drehkreuz, m_vdEnts_Oberwagen1);
 
-            dAngleToRotate = -m_clOberwagenTrans.m_dRotationsWinkel_Y;
+            dAngleToRotate = m_clOberwagenTrans.m_dRotationsWinkel_Y;
             if ((dAngleToRotate > 90) && (dAngleToRotate < 270))
                 dAngleToRotate -= 180;
+            dAngleToRotate *= -1;
             RotateElements_Y(dAngleToRotate, m_clAktBasePnt_Drehkreuz, m_vdEnts_Oberwagen1);
 
             double dSinRotation = Math.Sin(aldenorGeo.Angle2Rad(m_dRotationSchwenkausleger, this.m_eUnitAngles));
@@ -2395,9 +2396,10 @@ namespace talreLia
             dAngleToRotate *= -1;
             RotateElements_X(dAngleToRotate, m_clAktBasePnt_Drehkreuz, m_vdEnts_Oberwagen1);
 
-            dAngleToRotate = -m_clOberwagenTrans.m_dRotationsWinkel_Y;
+            dAngleToRotate = m_clOberwagenTrans.m_dRotationsWinkel_Y;
             if ((dAngleToRotate > 90) && (dAngleToRotate < 270))
                 dAngleToRotate -= 180;
+            dAngleToRotate *= -1;
             RotateElements_Y(dAngleToRotate, m_clAktBasePnt_Drehkreuz, m_vdEnts_Oberwagen1);
 
             double dSinRotation = Math.Sin(aldenorGeo.Angle2Rad(m_dRotationSchwenkausleger, this.m_eUnitAngles));
@@ -2944,7 +2946,7 @@ namespace talreLia
                     clBasisPunkt = new aldenor.GEO.Point3D(this.AktBasisPkt_Drehkreuz);
                     if (this.m_bMitSchwenkausleger)
                     {
-                        clBasisPunkt.Add(m_clAktBasePnt_Ausleger0);
+                        clBasisPunkt.Set(m_clSchwenkauslegerAchspunkt);
                         dRiWkl += aldenorGeo.Angle2Rad(this.m_dRotationSchwenkausleger, this.UnitAngles);
                     }
 
@@ -3118,7 +3120,7 @@ namespace talreLia
                     clBasisPunkt = new aldenor.GEO.Point3D(this.AktBasisPkt_Drehkreuz);
                     if (this.m_bMitSchwenkausleger)
                     {
-                        clBasisPunkt.Add(m_clAktBasePnt_Ausleger0);
+                        clBasisPunkt.Set(m_clSchwenkauslegerAchspunkt);
                         dRiWkl += aldenorGeo.Angle2Rad(this.m_dRotationSchwenkausleger, this.UnitAngles);
                     }
 

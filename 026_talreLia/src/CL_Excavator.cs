@@ -2042,9 +2042,10 @@ namespace talreLia
                 a -= 180.0;
             a = -a;
             RotateElements_X(a, m_clAktBasePnt_Drehkreuz, m_vdEnts_Oberwagen1);
-            a = -m_clOberwagenTrans.m_dRotationsWinkel_Y;
+            a = m_clOberwagenTrans.m_dRotationsWinkel_Y;
             if ((a > 90.0) && (a < 270.0))
                 a -= 180.0;
+            a = -a;
             RotateElements_Y(a, m_clAktBasePnt_Drehkreuz, m_vdEnts_Oberwagen1);
 
             double sinD = Math.Sin(aldenorGeo.Angle2Rad(m_dRotationSchwenkausleger, m_eUnitAngles));
@@ -2218,9 +2219,10 @@ namespace talreLia
                 a -= 180.0;
             a = -a;
             RotateElements_X(a, m_clAktBasePnt_Drehkreuz, m_vdEnts_Oberwagen1);
-            a = -m_clOberwagenTrans.m_dRotationsWinkel_Y;
+            a = m_clOberwagenTrans.m_dRotationsWinkel_Y;
             if ((a > 90.0) && (a < 270.0))
                 a -= 180.0;
+            a = -a;
             RotateElements_Y(a, m_clAktBasePnt_Drehkreuz, m_vdEnts_Oberwagen1);
 
             double sinD = Math.Sin(aldenorGeo.Angle2Rad(m_dRotationSchwenkausleger, m_eUnitAngles));
@@ -2804,9 +2806,8 @@ namespace talreLia
 
                 if (m_bMitSchwenkausleger)
                 {
-                    // The pivot is added to the base point as if it were an offset, and the result
-                    // is used as the view origin.
-                    clDrehPosition.Add(m_clAktBasePnt_Ausleger0);
+                    // The world position of the swing pivot is used as the view origin.
+                    clDrehPosition.Set(m_clSchwenkauslegerAchspunkt);
                     dRad += aldenorGeo.Angle2Rad(m_dRotationSchwenkausleger, UnitAngles);
                 }
 
@@ -2986,7 +2987,7 @@ namespace talreLia
 
                 if (m_bMitSchwenkausleger)
                 {
-                    clDrehPosition.Add(m_clAktBasePnt_Ausleger0);
+                    clDrehPosition.Set(m_clSchwenkauslegerAchspunkt);
                     dRad += aldenorGeo.Angle2Rad(m_dRotationSchwenkausleger, UnitAngles);
                 }
 
