@@ -202,6 +202,7 @@ public static double CosinusSatz1(double dA, double dB, double dC)
     double cosAlpha = (dA2 + dB2 - dC2) / (2 * dA * dB);
     // BucketCalibration catches the exception thrown here and reports it with its step number.
     if (cosAlpha > 1) if (cosAlpha < 1.01) cosAlpha = 1; else throw (new Exception("Undefinied CosinusSatz"));
+    if (cosAlpha < -1) if (cosAlpha > -1.01) cosAlpha = -1; else throw (new Exception("Undefinied CosinusSatz"));
 
     double dAlphaRad = Math.Acos(cosAlpha);
     return (dAlphaRad);
