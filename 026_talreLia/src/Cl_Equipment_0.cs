@@ -776,8 +776,8 @@ namespace talreLia
 
       internal void Rotation_2P_Achse (Point3D clPoint, Point3D clStartPunkt, Point3D clEndPunkt, double dRotation_Rad)
       {
-         // The rotation used is a fixed 25 gon. The dRotation_Rad argument is not read.
-         double dSmallRotation = aldenorGeo.Gon2Rad (25);
+         // The rotation used is the dRotation_Rad argument, given in radians.
+         double dSmallRotation = dRotation_Rad;
 
          CL_aldenorMatrix clMatrixSmallRotate = CL_aldenorMatrix.RotationLine_3D (clStartPunkt, clEndPunkt, dSmallRotation);
          Point3D clMultiplyPoint = clMatrixSmallRotate.Multiply (clPoint);
