@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 
 /// <summary>
-/// Wraps the pipe proxy; every send except the rover ones first checks noClient or a Control flag.
+/// Wraps the pipe proxy; every send first checks noClient or a Control flag.
 /// </summary>
 public class Core : ICoreWpf
 {
@@ -64,18 +64,19 @@ public class Core : ICoreWpf
 
     public void RoverPointFromNavi(List<double> ListActualPoint, List<double> ListGpsPoint)
     {
-        // Unlike the other senders there is no noClient check here, so a failed connect makes this
-        // throw.
+        // Like the other senders, nothing is sent while no client is connected.
+        if (noClient)
+            return;
         if (Control.RoverYesNo)
             Iservice.RoverPoint(ListActualPoint, ListGpsPoint);
-        // The continuous stream is sent on every call, whatever RoverYesNo says.
+        // The continuous stream is sent on every connected call, whatever RoverYesNo says.
         Iservice.RoverContinuous(ListActualPoint, ListGpsPoint);
     }
 
     public void RoverInfo(bool yesNo)
     {
-        // Also sent without a noClient check.
-        Iservice.RoverLoaded(yesNo);
+        if (!noClient)
+            Iservice.RoverLoaded(yesNo);
     }
     public void ValuesGnssLongLatAlt(List<double> listLongLatAlt)
     {
