@@ -40,7 +40,7 @@ namespace Pilot.Tests
         }
 
         /// <summary>
-        /// As FRM_First's machine list "New" opens the machine settings (FRM_First.2, LoadKonfigInst): the name typed on the
+        /// As FRM_First's machine list "New" opens the machine settings (FRM_First.ListBoxNew, LoadKonfigInst): the name typed on the
         /// keyboard, OK, then the type list's row and OK. Load runs by hand: the form is not shown.
         /// </summary>
         private static garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen NewEntry(garviLor.FRM_KonfigInstallation frm, string name, int typeRow)
@@ -212,7 +212,7 @@ namespace Pilot.Tests
         [Fact]
         public void Machine_settings_with_a_dozer_chosen_show_that_dozer()
         {
-            // dz1 with its blade is chosen on the start screen, which then opens the configuration (FRM_First.5, LoadKonfigInst).
+            // dz1 with its blade is chosen on the start screen, which then opens the configuration (FRM_First.KonfigInstallation, LoadKonfigInst).
             FirstScreenTests.Dozer();
             ChooseOnStartScreen("dz1");
             using (var frm = new garviLor.FRM_KonfigInstallation())
@@ -228,7 +228,7 @@ namespace Pilot.Tests
         public void Machine_settings_of_a_chosen_rover_save_its_new_type_and_log_the_change_for_its_rod()
         {
             // rv1 and its rod as a new rover's OK writes them (the rod as Default.xml in its fixed root folder, the README's link),
-            // chosen on the start screen, which then opens the configuration (FRM_First.5, LoadKonfigInst).
+            // chosen on the start screen, which then opens the configuration (FRM_First.KonfigInstallation, LoadKonfigInst).
             string dir = FirstScreenTests.Rover("rv1", false);
             LinkFixedFolder(@"Rover\Stab");
             string stab = new GalvoNix.CL_Stab().Path;
@@ -253,7 +253,7 @@ namespace Pilot.Tests
         [Fact]
         public void A_new_bucket_named_on_the_keyboard_is_saved_by_OK()
         {
-            // As FRM_First's bucket list "New" opens it (FRM_First.2, LoadKonfigInst), for the current machine.
+            // As FRM_First's bucket list "New" opens it (FRM_First.ListBoxNew, LoadKonfigInst), for the current machine.
             zendeNia.Global.Cl_Global.MachineUserConfig.Machine = new GalvoNix.CL_Machine("Exc8");
             var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Anbaugeraete" });
             using (var frm = new garviLor.FRM_KonfigInstallation(tabs))
