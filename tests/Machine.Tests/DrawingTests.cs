@@ -121,7 +121,7 @@ namespace Machine.Tests
             CL_ViewStatus vs = new CL_ViewStatus();
             vs.Initialize(doc, eView.Start_3D);
 
-            // the pilot's next drawing load (FRM_Navi.4): the layer file cannot be read, the states are rebuilt
+            // the pilot's next drawing load (FRM_Navi.Load): the layer file cannot be read, the states are rebuilt
             string file = Path.Combine(Path.GetTempPath(), "layers_" + Guid.NewGuid().ToString("N") + ".xml");
             File.WriteAllText(file, "no layer states");
             try
@@ -160,7 +160,7 @@ namespace Machine.Tests
         {
             vdDocument doc = new vdDocument();
             Cl_Excavator ex = PlacedExcavator(doc);
-            // the pilot's set-up (FRM_Navi.3/.12): terrain layer names and their default per view
+            // the pilot's set-up (FRM_Navi.TranslateAndClosing/.MeasureButtons): terrain layer names and their default per view
             ex.ViewStatus.SetDefaultDgmLayerStatesOfViews(new Dictionary<eDgm, string> { { eDgm.Dgm1, "DGM1" } },
                 new Dictionary<Tuple<eDgm, eView>, bool> { { Tuple.Create(eDgm.Dgm1, eView.Top), true }, { Tuple.Create(eDgm.Dgm1, eView.Lengthwise), false } });
             ex.ViewStatus.Initialize(doc, eView.Start_3D);

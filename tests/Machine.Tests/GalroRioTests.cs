@@ -7,7 +7,7 @@ namespace Machine.Tests
 {
     public class GalroRioTests
     {
-        // the host's order: FRM_Navi.2 (MachineNamePath), .7 (MitSchwenkauslegerDreh, calibrations, oneTimeInit), .10 (DataFromNaviChanged)
+        // the host's order: FRM_Navi.Constructor (MachineNamePath), .Initialize (MitSchwenkauslegerDreh, calibrations, oneTimeInit), .UpdateValues (DataFromNaviChanged)
         static IFLSdata Start(string name, bool swingBoom, bool sensors = true)
         {
             IFLSdata fls = new HlsMain();
@@ -19,11 +19,11 @@ namespace Machine.Tests
                 fls.SensorCalibrationOberwagenNeigung_Y = new Cl_AngleCalibrationUpperCarriage();
                 fls.SensorCalibrationSchwenkausleger = new Cl_AngleCalibration_Schwenkausleger();
             }
-            if (fls.listCabinPoints.Count != 0) fls.oneTimeInit(); // the pilot's guard (FRM_Navi.7.cs:602)
+            if (fls.listCabinPoints.Count != 0) fls.oneTimeInit(); // the pilot's guard (FRM_Navi.Initialize.cs:602)
             return fls;
         }
 
-        // FRM_Navi.10.cs:325 feeds data only under the same guard
+        // FRM_Navi.UpdateValues.cs:325 feeds data only under the same guard
         static void Feed(IFLSdata fls, Point3D gps, double heading, double tiltX, double tiltY, double swing, double boom)
         {
             if (fls.listCabinPoints.Count != 0) fls.DataFromNaviChanged(gps, heading, tiltX, tiltY, swing, boom);

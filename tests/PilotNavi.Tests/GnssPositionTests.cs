@@ -8,8 +8,8 @@ using Xunit;
 namespace PilotNavi.Tests
 {
     /// <summary>
-    /// Guidance cycle (FRM_Navi.5/.6/.8 → GpsPointSet): the antenna position goes into site coordinates through the
-    /// site's localisation, as the NoLoc measurement (.21) writes it and the screen loads it at start (.2).
+    /// Guidance cycle (FRM_Navi.StartUpCaterpillar/.StartUpRoverAndLoader/.CycleTimer → GpsPointSet): the antenna position goes into site coordinates through the
+    /// site's localisation, as the NoLoc measurement (.HeightMeasurementAndWarnings) writes it and the screen loads it at start (.Constructor).
     /// </summary>
     public class GnssPositionTests
     {
@@ -35,7 +35,7 @@ namespace PilotNavi.Tests
         [Fact]
         public void JoystickClickIsKeptInSiteCoordinates()
         {
-            // FRM_Navi.18: in joystick mode the point clicked in the drawing goes through GpsPointSet
+            // FRM_Navi.MouseAndLightbar: in joystick mode the point clicked in the drawing goes through GpsPointSet
             Point3D p = GnssPosition.ToLocal(new Transformation(), eLocType.None, eWorkingMode.joystick, 601234.5, 5303000.25, 0);
             Assert.Equal(new[] { 601234.5, 5303000.25, 0 }, new[] { p.X, p.Y, p.Z });
         }

@@ -5,7 +5,7 @@ using Cl_Global = zendeNia.Global.Cl_Global;
 
 namespace PilotNavi.Tests
 {
-    /// <summary>FRM_Navi.17 (assistants menu) and .17/.20 (survey sheet / DXF menu): shown label back to the choice.</summary>
+    /// <summary>FRM_Navi.Assistants (assistants menu) and .Assistants/.UndoRedoAndExport (survey sheet / DXF menu): shown label back to the choice.</summary>
     public class NaviMenuTests
     {
         static NaviMenuTests()

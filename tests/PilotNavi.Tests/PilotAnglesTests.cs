@@ -6,8 +6,8 @@ using Xunit;
 namespace PilotNavi.Tests
 {
     /// <summary>
-    /// Excavator and loader as FRM_Navi.7 Initialize sets them up (model initialised, set to the pilot's unit, antenna
-    /// from the base point), fed by UpdateValues (FRM_Navi.10) with m_dRotation at true heading 0 (360 − HDT) and the sensor degrees.
+    /// Excavator and loader as FRM_Navi.Initialize Initialize sets them up (model initialised, set to the pilot's unit, antenna
+    /// from the base point), fed by UpdateValues (FRM_Navi.UpdateValues) with m_dRotation at true heading 0 (360 − HDT) and the sensor degrees.
     /// </summary>
     public class PilotAnglesTests
     {

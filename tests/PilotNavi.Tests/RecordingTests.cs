@@ -8,7 +8,7 @@ using Xunit;
 namespace PilotNavi.Tests
 {
     /// <summary>
-    /// Recording on the guidance screen as FRM_Navi.1/.16/.20 do it: a point is drawn, added and saved
+    /// Recording on the guidance screen as FRM_Navi.InitializeAndHelpers/.Messung/.UndoRedoAndExport do it: a point is drawn, added and saved
     /// (InsertPoint), undo takes it out of drawing and file (DeletePoint); a line is built point by point
     /// and kept when ended (AddPointToLine, LineEnd).
     /// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace PilotNavi.Tests
 {
-    /// <summary>FRM_Navi.20 AufmassBlatt → CreatePDF_Aufmassblatt: the survey sheet of the recorded points and lines.</summary>
+    /// <summary>FRM_Navi.UndoRedoAndExport AufmassBlatt → CreatePDF_Aufmassblatt: the survey sheet of the recorded points and lines.</summary>
     public class SurveySheetTests
     {
         [Fact]

@@ -7,8 +7,8 @@ using Xunit;
 namespace PilotNavi.Tests
 {
     /// <summary>
-    /// Calibration assistant (015, started from FRM_Navi.17) saves the swing-boom polynomial; the guidance
-    /// cycle (FRM_Navi.22 PolyCoefficientsRead, .8) reads it from the machine folder and corrects the angle.
+    /// Calibration assistant (015, started from FRM_Navi.Assistants) saves the swing-boom polynomial; the guidance
+    /// cycle (FRM_Navi.CheckPointAndHelpers PolyCoefficientsRead, .CycleTimer) reads it from the machine folder and corrects the angle.
     /// </summary>
     public class SwingBoomCorrectionTests
     {

@@ -14,7 +14,7 @@ namespace NaviUtils
         /// With the GMP localisations (GMP, gpppm, GLONASS with correction) the callers hand the receiver's GMP record
         /// (Hochwert, Rechtswert, height); otherwise the GGA latitude/longitude as sent ((d)ddmm.mmmm) and the
         /// ellipsoidal height, which go through the site's transformation (as 010 Navi GpsPointSet does). In joystick mode
-        /// the point clicked in the drawing (FRM_Navi.18) comes in site coordinates and is kept as given.
+        /// the point clicked in the drawing (FRM_Navi.MouseAndLightbar) comes in site coordinates and is kept as given.
         /// </summary>
         public static Point3D ToLocal(Transformation transformation, eLocType locType, garviLor.eWorkingMode workingMode, double x, double y, double z)
         {
