@@ -184,7 +184,7 @@ namespace garviLor
                 currFont = new Font(this.Font.Name, this.Font.Size * (factor.Width < factor.Height ? factor.Width : factor.Height));
             }
 
-            this.Font = currFont;
+            Font formFont = currFont;
 
             // special buttons
             foreach (Control ctrl in this.Controls)
@@ -202,6 +202,7 @@ namespace garviLor
                 ctrl.Scale(factor);
                 ctrl.Font = currFont;
             }
+            this.Font = formFont;
 
             // sets the last Size
             m_currSize = Size;

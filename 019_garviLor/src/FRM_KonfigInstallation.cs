@@ -208,14 +208,14 @@ namespace garviLor
             factor = new SizeF(((float)base.Width) / ((float)this.m_currSize.Width), ((float)base.Height) / ((float)this.m_currSize.Height));
             // Fonts use the smaller factor (1.25 in the example), so text does not outgrow the
             // tighter direction, while Scale stretches controls by both factors.
-            font = new Font(this.Font.Name, this.Font.Size * ((factor.Width < factor.Height) ? factor.Width : factor.Height));
-            this.Font = font;
+            Font formFont = new Font(this.Font.Name, this.Font.Size * ((factor.Width < factor.Height) ? factor.Width : factor.Height));
             foreach (Control ctr in this.Controls)
             {
                 font = new Font(ctr.Font.Name, ctr.Font.Size * ((factor.Width < factor.Height) ? factor.Width : factor.Height));
                 ctr.Scale(factor);
                 ctr.Font = font;
             }
+            this.Font = formFont;
             // Stores the new size and state, so the next change is measured from here.
             this.m_currSize = base.Size;
             this.m_curr_windowState = base.WindowState;

@@ -136,9 +136,7 @@ namespace jaltaVan
             // Fonts use the smaller axis factor so text fits both ways. For example, 582x38
             // resized to 1164x57 gives factors 2.0 and 1.5, so fonts grow 1.5 times while children
             // scale 2.0 wide and 1.5 high.
-            currFont = new Font(this.Font.Name, this.Font.Size * (tmpSizeF.Width < tmpSizeF.Height ? tmpSizeF.Width : tmpSizeF.Height));
-            // Schriftgröße des Control
-            this.Font = currFont;
+            Font controlFont = new Font(this.Font.Name, this.Font.Size * (tmpSizeF.Width < tmpSizeF.Height ? tmpSizeF.Width : tmpSizeF.Height));
 
 
 
@@ -149,6 +147,8 @@ namespace jaltaVan
                 c.Scale(tmpSizeF);
                 c.Font = currFont;
             }
+            // Schriftgröße des Control
+            this.Font = controlFont;
 
             m_currSize = this.Size;
         }

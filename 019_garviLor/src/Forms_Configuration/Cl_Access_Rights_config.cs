@@ -107,9 +107,8 @@ namespace garviLor.Forms_Configuration
 
       // The smaller factor keeps text inside both dimensions. In the example it is 1.25, so an
       // 8.25 pt font becomes about 10.3 pt.
-      newFont = new Font(Font.Name, Font.Size * (scaleFactor.Width < scaleFactor.Height ?
+      Font panelFont = new Font(Font.Name, Font.Size * (scaleFactor.Width < scaleFactor.Height ?
         scaleFactor.Width : scaleFactor.Height));
-      Font = newFont;
 
       foreach (Control control in Controls)
       {
@@ -119,6 +118,7 @@ namespace garviLor.Forms_Configuration
         control.Scale(scaleFactor);  // Defined by inheriting from Control
         control.Font = newFont;
       }
+      Font = panelFont;
 
       // The new size becomes the baseline for the next resize. In DevMode this line is not
       // reached, so the baseline stays at the last scaled size.

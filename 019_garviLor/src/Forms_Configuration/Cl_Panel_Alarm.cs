@@ -270,10 +270,8 @@ namespace garviLor.Forms_Configuration
             factor = new SizeF((float)this.Width / (float)m_currSize.Width,
      (float)this.Height / (float)m_currSize.Height);
 
-            f = new Font(this.Font.Name, this.Font.Size * (factor.Width < factor.Height ? factor
+            Font panelFont = new Font(this.Font.Name, this.Font.Size * (factor.Width < factor.Height ? factor
                  .Width : factor.Height));
-
-            this.Font = f;
 
             foreach (Control c in this.Controls)
             {
@@ -285,6 +283,7 @@ namespace garviLor.Forms_Configuration
                 c.Scale(factor);
                 c.Font = f;
             }
+            this.Font = panelFont;
 
             // The new size becomes the reference for the next resize.
             m_currSize = this.Size;

@@ -300,8 +300,7 @@ namespace garviLor.Forms_Configuration
             // The smaller of the two ratios keeps text inside controls that grow less in one
             // direction. Example: 954×698 to 1908×1047 gives factors 2.0 and 1.5. Fonts grow by
             // 1.5, while controls scale 2.0 wide and 1.5 high.
-            neueFont = new Font(this.Font.Name, this.Font.Size * (faktor.Width < faktor.Height ? faktor.Width : faktor.Height));
-            this.Font = neueFont;
+            Font panelFont = new Font(this.Font.Name, this.Font.Size * (faktor.Width < faktor.Height ? faktor.Width : faktor.Height));
 
             foreach (Control ctrl in this.Controls)
             {
@@ -310,6 +309,7 @@ namespace garviLor.Forms_Configuration
                 ctrl.Scale(faktor);
                 ctrl.Font = neueFont;
             }
+            this.Font = panelFont;
 
             // Stored after scaling, so the next resize computes its factor relative to this size.
             m_currSize = this.Size;
