@@ -228,7 +228,7 @@ namespace zendeNia
                 XmlSerializer oXmlSerializer = new XmlSerializer(typeof(Cl_All_Objekte));
                 // FileMode.Open throws when the file does not exist; that case is handled by the
                 // outer catch.
-                FileStream oFileStreamReferenceTableReadFromFile = new FileStream(csFileName, FileMode.Open);
+                FileStream oFileStreamReferenceTableReadFromFile = new FileStream(csFileName, FileMode.Open, FileAccess.Read);
 
                 try
                 {

@@ -131,7 +131,7 @@ namespace AllaTor
             {
                 XmlSerializer ser = new XmlSerializer(typeof(CL_MachineUserConfig));
                 // A file that cannot be opened falls to the outer catch.
-                FileStream fs = new FileStream(csFileName, FileMode.Open);
+                FileStream fs = new FileStream(csFileName, FileMode.Open, FileAccess.Read);
                 try
                 {
                     clUserConfigMachine = (CL_MachineUserConfig)ser.Deserialize(fs);

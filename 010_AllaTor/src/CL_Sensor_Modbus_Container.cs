@@ -123,7 +123,7 @@ namespace AllaTor
         System.Xml.Serialization.XmlSerializer xmlS = new System.Xml.Serialization.XmlSerializer(typeof(CL_Sensor_Modbus_Container));
         // Opening the file sits inside the outer try, so a missing file is handled by the outer
         // catch.
-        System.IO.FileStream fs = new System.IO.FileStream(csFileName, System.IO.FileMode.Open);
+        System.IO.FileStream fs = new System.IO.FileStream(csFileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 
         try
         {

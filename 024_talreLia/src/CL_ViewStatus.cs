@@ -636,7 +636,7 @@ namespace talreLia
                 XmlSerializer objXmlse = new XmlSerializer(typeof(List<iSerialDicLayerStatesItem>));
 
 				// A missing or locked file throws here and the outer handler returns false.
-				FileStream objFileStream = new FileStream(strFilename, FileMode.Open);
+				FileStream objFileStream = new FileStream(strFilename, FileMode.Open, FileAccess.Read);
 
 				try
 				{

@@ -1305,7 +1305,7 @@ namespace talreLia
       try
       {
         XmlSerializer serializer = new XmlSerializer(typeof(Cl_Caterpillar));
-        FileStream fs = new FileStream(strFileName, FileMode.Open);
+        FileStream fs = new FileStream(strFileName, FileMode.Open, FileAccess.Read);
 
         try
         {

@@ -3337,7 +3337,7 @@ namespace talreLia
             try
             {
                 System.Xml.Serialization.XmlSerializer s = new System.Xml.Serialization.XmlSerializer(typeof(Cl_Excavator));
-                System.IO.FileStream f = new System.IO.FileStream(strFileName, System.IO.FileMode.Open);
+                System.IO.FileStream f = new System.IO.FileStream(strFileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 
                 // The inner try closes the stream itself on both paths, because the outer catch
                 // has no reference to f. Any failure returns null, never a partially read object.

@@ -1464,7 +1464,7 @@ namespace talreLia
             {
                 // Objekt aus Datei mit Werten füllen
                 System.Xml.Serialization.XmlSerializer objXmlSerializer = new System.Xml.Serialization.XmlSerializer(typeof(Cl_Loader));
-                System.IO.FileStream objFileStream = new System.IO.FileStream(strFileName, System.IO.FileMode.Open);
+                System.IO.FileStream objFileStream = new System.IO.FileStream(strFileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 try
                 {
                     // Deserialisieren

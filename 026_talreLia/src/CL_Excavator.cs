@@ -3146,7 +3146,7 @@ namespace talreLia
             try
             {
                 mySerializer = new System.Xml.Serialization.XmlSerializer(type);
-                myFileStream = new System.IO.FileStream(strFileName, System.IO.FileMode.Open);
+                myFileStream = new System.IO.FileStream(strFileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 
                 try
                 {

@@ -998,7 +998,7 @@ namespace GalvoNix
                 XmlSerializer serializer = new XmlSerializer(typeof(CL_MachineUserConfig));
                 // Opened outside the inner try, so an open failure is reported by the outer
                 // handler.
-                FileStream stream = new FileStream(csFileName, FileMode.Open);
+                FileStream stream = new FileStream(csFileName, FileMode.Open, FileAccess.Read);
                 try
                     {
                     config = (CL_MachineUserConfig)serializer.Deserialize(stream);

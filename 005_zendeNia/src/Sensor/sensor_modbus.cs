@@ -606,7 +606,7 @@ namespace zendeNia.Sensor
 				readerSettings.DtdProcessing = DtdProcessing.Prohibit;
 				readerSettings.XmlResolver   = null;
 				// To read the file, create a FileStream.
-				FileStream myFileStream = new FileStream(csFileName , FileMode.Open);
+				FileStream myFileStream = new FileStream(csFileName , FileMode.Open, FileAccess.Read);
 
 				try
 					{
