@@ -370,7 +370,7 @@ namespace garviLor {
             }
             else if( "elratia" == m_BaggerConfig.Name.ToLower() || "Volvo-ECR2350-Galrabex-463067" == m_BaggerConfig.Name ) {      // Anpassung wegen ECR2350
                 sensor = m_BaggerConfig.Sensors.Sensoren.GetSensor( zendeNia.Sensor.eSensor.OberwagenQuerNeigungssensor );
-                if(null != sensor.CalibrationContainer ) {
+                if(null != sensor && null != sensor.CalibrationContainer ) {
                     clBagger.CalibrationOberwagenNeigung_Y = sensor.CalibrationContainer.UpperCarriageCalibration.Clone();
                     clBagger.CalibrationOberwagenNeigung_Y.ChangeSign = sensor.CalibrationContainer.UpperCarriageCalibration.ChangeSign;     // war bei getMeasuredValues auskommentiert und erst vor Berechnung aktiv gesetzt
                     clBagger.CalibrationOberwagenNeigung_Y.Calculate();
