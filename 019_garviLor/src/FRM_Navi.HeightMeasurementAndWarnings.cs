@@ -466,8 +466,9 @@ namespace garviLor
             List<aldenor.GEO.Point3D> polyline = line.Polyline;
             // Linear interpolation on the first segment only, to the current tip height. Example:
             // Z from 10 to 12 with height 11 gives factor 0.5, the midpoint. Equal end heights
-            // divide by zero, and the factor may fall outside 0..1.
-            double factor = (height - polyline[0].Z) / (polyline[1].Z - polyline[0].Z);
+            // (a flat line) give no height to go by, so the first point is taken; the factor may
+            // fall outside 0..1.
+            double factor = polyline[1].Z == polyline[0].Z ? 0 : (height - polyline[0].Z) / (polyline[1].Z - polyline[0].Z);
             return new aldenor.GEO.Point3D(polyline[0].X + factor * (polyline[1].X - polyline[0].X),
                                        polyline[0].Y + factor * (polyline[1].Y - polyline[0].Y),
                                        height);
