@@ -579,9 +579,10 @@ namespace garviLor
         /// </summary>
         private void DistanceBeep()
         {
-            // A new token source is created on every start. The click handler cancels only the
-            // newest one, so a loop started earlier through this field can no longer be cancelled.
+            // A new token source is created on every start. The loop keeps its own token, so a
+            // cancel of its source still ends it after the field holds a newer one.
             CancelTokenSource = new CancellationTokenSource();
+            var cancelToken = CancelTokenSource.Token;
             var beep = Properties.Resources.ObmenoDistanceBeep;
             PlayerBeep = new SoundPlayer(beep);
             var distanceFactor = 1.0;
@@ -599,7 +600,7 @@ namespace garviLor
                     // The loop has no sleep of its own and only checks for cancellation at the top
                     // of each pass. A cancel that comes during PlaySync takes effect after that
                     // sound finishes.
-                    if(CancelTokenSource.Token.IsCancellationRequested)
+                    if(cancelToken.IsCancellationRequested)
                     {
                         return;
                     }
