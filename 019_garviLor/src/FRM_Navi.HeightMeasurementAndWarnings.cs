@@ -401,6 +401,13 @@ namespace garviLor
         /// </summary>
         private void CheckAllWarnings()
         {
+            // The internal hold entry alone is dropped first, so the empty case below shows it
+            // again only while the measurement is still delayed, and otherwise collapses the panel.
+            if (NaviWarning.IsOnlyInternal())
+            {
+                m_actWarning = NaviWarning.Remove(eReasonForWarning.SignifikanteMessabweichung);
+            }
+
             if (NaviWarning.IsEmpty())
             {
                 // With no real warnings but a delayed measurement, an internal hold warning is
@@ -415,13 +422,6 @@ namespace garviLor
             }
             else
             {
-                // Once a real warning exists the internal hold entry is dropped so it never hides
-                // that warning.
-                if (NaviWarning.IsOnlyInternal())
-                {
-                    m_actWarning = NaviWarning.Remove(eReasonForWarning.SignifikanteMessabweichung);
-                }
-
                 SetSplitcontainerDetails();
                 splitContainer1.Panel2Collapsed = false;
                 if (NaviWarning.IsActive(eReasonForWarning.LocTabuInfo))
