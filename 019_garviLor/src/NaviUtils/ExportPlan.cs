@@ -41,7 +41,7 @@ namespace NaviUtils
 
       /// <summary>
       /// Maps a label in the current language back to its export type. There is no caCA column, so
-      /// that language falls to the German default.
+      /// that language falls to the English default, as GetSelectionStr builds it.
       /// </summary>
       public static eExportWhat GetSelectedType(string typestr)
       {
