@@ -406,6 +406,7 @@ namespace zendeNia
 			    { eMisc.BackhoeLeftGrappleCornerTipX,  "0.5" },
 			    { eMisc.BackhoeRightGrappleCornerTipX, "0.5" },
 			    { eMisc.BackhoeRightGrappleCornerTipY, "0.5" },
+			    { eMisc.AdminPassword,  "obmeno" },
 			};
 
 		// String mapping for misc data

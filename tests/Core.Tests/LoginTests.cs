@@ -39,6 +39,26 @@ namespace Core.Tests
         }
 
         [Fact]
+        public void Password_IsTheOneTheUserConfigFileHolds()
+        {
+            Ui.Scratch();
+            Pilot.Start();
+            Cl_Global.InitApplicationUserConfig(); // first start: the default password written to allObjektUserConf.xml
+            Cl_Global.All_Objekte_UserConfig.MiscEntries.SetValue(eMisc.AdminPassword, "baustelle7");
+            Cl_Global.All_Objekte_UserConfig.SerializeXML(); // the site changes it there
+            Cl_Global.InitApplicationUserConfig(); // next start reads it
+            try
+            {
+                Cl_Global.User.UserRole = eUserRole.Expert;
+                Assert.Equal(DialogResult.Cancel, Login("obmeno"));
+                Assert.Equal(eUserRole.Expert, Cl_Global.User.UserRole);
+                Assert.Equal(DialogResult.OK, Login("baustelle7"));
+                Assert.Equal(eUserRole.Administrator, Cl_Global.User.UserRole);
+            }
+            finally { Ui.Scratch(); Cl_Global.InitApplicationUserConfig(); } // a fresh folder has the default again
+        }
+
+        [Fact]
         public void RoleSwitch_ToExpertEndsInstallationMode_NoviceKeepsIt()
         {
             Ui.Scratch();

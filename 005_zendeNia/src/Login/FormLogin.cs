@@ -50,7 +50,7 @@ namespace zendeNia.Login
 
         private void BUT_Login_Click(object sender, EventArgs e)
         {
-            if (this.TXTBOX_Password.Text.Equals("obmeno"))
+            if (this.TXTBOX_Password.Text.Equals(Cl_Global.All_Objekte_UserConfig.MiscEntries.GetValue(eMisc.AdminPassword)))
             {
                 this.DialogResult = DialogResult.OK;
 

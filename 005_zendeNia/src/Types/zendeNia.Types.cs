@@ -17,7 +17,7 @@ namespace zendeNia
         AccuracyLimit, OrbitView, ConnectionCheckTimeout, SetBucketTipPoints, LinePenwidth, LineScale, LineType, ComPortListWithDetails,
         ServicesLog, ServicesUser, ServicesShow, ServicesInitWait, ServicesIpReceiver, ServicesPortReceiver, ServicesIpSensors,
         ServicesPortSensors, ServicesIpMoba, ServicesPortMoba, WizAvIp, WizAvPort, SplittedWindow, ToggleHighLow, CoPilotEnable,
-        LogCommDebug, HW_Bandit, BackhoeLeftGrappleCornerTipX, BackhoeRightGrappleCornerTipX, BackhoeRightGrappleCornerTipY
+        LogCommDebug, HW_Bandit, BackhoeLeftGrappleCornerTipX, BackhoeRightGrappleCornerTipX, BackhoeRightGrappleCornerTipY, AdminPassword
     }
 
     public enum eUserRole { Novice, Expert, Administrator }
