@@ -4,6 +4,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using zendeNia;
+using GalvoNix;
+using obmeno.Util;
 using Xunit;
 
 namespace Core.Tests
@@ -74,6 +76,22 @@ namespace Core.Tests
             Assert.Equal("new bucket", File.ReadAllText(Path.Combine(current, "neu.txt")));
             Assert.False(File.Exists(Path.Combine(current, "alt.txt")));
             Assert.Equal("old bucket", File.ReadAllText(Path.Combine(backup, "alt.txt")));
+        }
+
+        [Fact]
+        public void Rod_ChosenByName_IsSavedToItsOwnFile()
+        {
+            string dir = Ui.Scratch();
+            Pilot.Start();
+            string stab = Path.Combine(dir, "current", "Maschine", "Rover", "Stab");
+            foreach (string name in new[] { "Default", "Stab2" })
+                Cl_XmlSerDeser<CL_Stab>.SerializeXmlFile(Path.Combine(stab, name + ".xml"), new CL_Stab { Name = name, Path = stab, Hoehe = 2.0 });
+            GalvoNix_Data_Navi.SetEntityObject(GalvoNix_Data_Navi.eEntity.Stab, GalvoNix_Data_Navi.eStatus.Current, "", "", "", "Stab2", GalvoNix_Data_Navi.eModus.permanently);
+            ((CL_Stab)GalvoNix_Data_Navi.GetEntityObject(GalvoNix_Data_Navi.eGeneralizedEntity.Stab, GalvoNix_Data_Navi.eModus.permanently)).Hoehe = 1.8;
+
+            GalvoNix_Data_Navi.UpdateConfig(GalvoNix_Data_Navi.eGeneralizedEntity.Stab, eFileContentType.Default, "Hoehe 1.8", string.Empty, GalvoNix_Data_Navi.eModus.permanently);
+            Assert.Equal(1.8, Cl_XmlSerDeser<CL_Stab>.DeserializeXMLFile(Path.Combine(stab, "Stab2.xml")).Hoehe);
+            Assert.Equal(2.0, Cl_XmlSerDeser<CL_Stab>.DeserializeXMLFile(Path.Combine(stab, "Default.xml")).Hoehe);
         }
     }
 }

@@ -1437,17 +1437,18 @@ namespace GalvoNix
                 case eGeneralizedEntity.Stab:
                     switch (fileContentType)
                     {
-                        // Only the Default content type yields a path, and it always points at
-                        // Default.xml, whatever pole is selected.
+                        // Only the Default content type yields a path: the selected pole's file,
+                        // whose name SetEntityObject stores with the extension (Default.xml when
+                        // no pole is named).
                         case eFileContentType.Default:
                             if (how == eModus.permanently)
                                 return Path.Combine(
                                                         CL_GalvoNix_Global.m_clUserConfig.Stab.Path,
-                                                        "Default.xml");
+                                                        CL_GalvoNix_Global.m_clUserConfig.Stab.Name);
                             else
                                 return Path.Combine(
                                                         CL_GalvoNix_Global.m_clTmpStab.Path,
-                                                        "Default.xml");
+                                                        CL_GalvoNix_Global.m_clTmpStab.Name);
                         default:
                             return string.Empty;
                     }
