@@ -31,7 +31,7 @@ namespace ValraTec
         /// </summary>
         private int m_Zaehler = 0;
         /// <summary>
-        /// The setter is internal, so only this assembly can change the running count.
+        /// The setter is public, as the XML serializer needs it to write and read the pit file.
         /// </summary>
         public int Zaehler
         {
@@ -39,7 +39,7 @@ namespace ValraTec
             {
                 return m_Zaehler;
             }
-            internal set
+            set
             {
                 m_Zaehler = value;
             }

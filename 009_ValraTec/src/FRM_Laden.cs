@@ -128,8 +128,9 @@ namespace ValraTec
 
                     neu.BoeschungsKopfLinie = baugrube.BoeschungsKopfLinie;
 
-                    // Datei löschen
-                    File.Delete(datei);
+                    // Datei löschen, sobald die neue geschrieben ist
+                    if (Cl_XmlSerDeser<Baugrube_neu>.SerializeXmlFile(neu.Dateiname, neu))
+                        File.Delete(datei);
                 }
 
             }

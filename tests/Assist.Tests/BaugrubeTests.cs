@@ -19,7 +19,7 @@ namespace Assist.Tests
         private readonly List<string> ereignisse = new List<string>();
         private string dir;
 
-        private FRM_Baugrube Oeffnen()
+        private FRM_Baugrube Oeffnen(Action vorher = null)
         {
             dir = Ui.Ordner();
             Ui.Neu();
@@ -43,6 +43,7 @@ namespace Assist.Tests
             frm.Gewerk = "Gewerk1";
             frm.PointsAndLines = pal;
             Ui.Antwort("FRM_Laden", Ui.Knopf("BTN_neue"));   // new pit
+            vorher?.Invoke();
             frm.Show();
             Ui.Pump();
             return frm;
@@ -182,6 +183,20 @@ namespace Assist.Tests
             foreach (string n in frm.DGMNamen) Assert.True(File.Exists(Path.Combine(eigene, n + ".dg1")), n + " in " + string.Join(",", Directory.GetFiles(eigene)));
             Assert.Equal(3, pal.Lines.LineEntries.Count);
             Assert.False(frm.Visible);
+        }
+
+        [Fact]
+        public void OldPitFileInTheTradeFolder_IsKeptConvertedInThePitFolder()
+        {
+            string gewerk = Path.Combine(@"C:\obmeno-pilot-data", "current", "Baustelle", "Baustelle1", "Gewerk", "Gewerk1");
+            FRM_Baugrube frm = Oeffnen(() => obmeno.Util.Cl_XmlSerDeser<Baugrube>.SerializeXmlFile(Path.Combine(gewerk, "OBMENO_Baugrube_2015-03-02_00Speichern.xml"), new Baugrube { Sohlhoehe = 97.5, Arbeitsraum = 1.0 }));
+
+            // the load dialog moved the old pit into the pit folder in the new form
+            Assert.False(File.Exists(Path.Combine(gewerk, "OBMENO_Baugrube_2015-03-02_00Speichern.xml")));
+            Baugrube_neu neu = obmeno.Util.Cl_XmlSerDeser<Baugrube_neu>.DeserializeXMLFile(Path.Combine(gewerk, "Baugrube", "OBMENO_Baugrube_2015-03-02_00Speichern.xml"));
+            Assert.Equal(97.5, neu.Sohlhoehe);
+            Assert.Equal(1.0, neu.Arbeitsraum);
+            frm.Close();
         }
 
         [Fact]
