@@ -227,7 +227,7 @@ namespace aldenor.MAP.VD
                 clPolyline2DPktList[3] = new aldenor.GEO.Point3D(m_PickedPktOrDWG.X, m_PickedPktUlDWG.Y, 0.0);
             }
 
-            CL_aldenorVDRAW.CreatePolyline2D(m_vdDocument, 
+            vdHandle hRechteck = CL_aldenorVDRAW.CreatePolyline2D(m_vdDocument, 
                                     clPolyline2DPktList[0],
                                     clPolyline2DPktList[1],
                                     clPolyline2DPktList[2],
@@ -239,11 +239,10 @@ namespace aldenor.MAP.VD
             gPoint clPkt = new gPoint(clPolyline2DPktList[0].X, 
                                         clPolyline2DPktList[0].Y,
                                         clPolyline2DPktList[0].Z);
-            // The "LastObject" selection is expected to hold the polyline just created. The move
-            // and the read-back of vertices 0 and 2 both rely on it being the first item.
+            // The "LastObject" selection holds only the polyline just created, so the move, the
+            // read-back of vertices 0 and 2 and the erase below touch no other entity.
             vdSelection clSelection = m_vdDocument.Selections.Add("LastObject");
-            gPoints inPts = null;
-            clSelection.Select(VectorDraw.Render.RenderSelect.SelectingMode.All, inPts);
+            clSelection.AddItem((vdFigure)m_vdDocument.FindFromHandle(hRechteck, typeof(vdPolyline)), false, vdSelection.AddItemCheck.Nochecking);
 
             m_vdDocument.Prompt("Ausschnitt durch Schieben festlegen: ");
             bool bRes = m_vdDocument.CommandAction.CmdMove(clSelection, clPkt, "USER");
