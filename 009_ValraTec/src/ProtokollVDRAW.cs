@@ -367,17 +367,20 @@ namespace ValraTec
             Maincontroller.Daten.Plan.Document.ActiveLayOut.Printer.PrintExtents();
             Maincontroller.Daten.Plan.Document.ActiveLayOut.Printer.PrintScaleToFit();
             Maincontroller.Daten.Plan.Document.FileProperties.PDFExportProperties = vdFileProperties.PDFExportPropertiesFlags.Center;
-            // Any exception from the save is discarded, so the view restore below still runs when
-            // the PDF cannot be written.
+            // A save that fails or throws is shown to the user, and the view restore below still
+            // runs when the PDF cannot be written.
+            bool gespeichert = true;
             try
             {
                 // SaveAs runs only when the document accepts this path as a save format.
                 if (Maincontroller.Daten.Plan.Document.IsvalidSaveFormat("C:\\obmeno-pilot-data\\test.pdf"))
                 {
-                    Maincontroller.Daten.Plan.Document.SaveAs("C:\\obmeno-pilot-data\\test.pdf");
+                    gespeichert = Maincontroller.Daten.Plan.Document.SaveAs("C:\\obmeno-pilot-data\\test.pdf");
                 }
             }
-            catch { };
+            catch { gespeichert = false; };
+            if (!gespeichert)
+                Util.MeldungAnzeigen(Maincontroller.Daten.Uebersetzung.UebersetzeText("MLD_PDFNichtGespeichert", "PDF konnte nicht gespeichert werden!"), false);
             // Puts the model back to the view saved at the start, undoing the zoom and the VISW
             // setting there.
             Maincontroller.Daten.Plan.Model.SetFromView(vwMyView);
