@@ -139,5 +139,16 @@ namespace Core.Tests
             }
             finally { Cl_Global.MachineUserConfig.Loeffel = before; }
         }
+
+        [Fact]
+        public void Joystick_VerticalRotation_KeepsTheDistance()
+        {
+            // a point 2 m ahead of the pivot, turned up a quarter turn, is 2 m above it
+            aldenor.GEO.Point3D p = zendeNia.Joystick.JS_Util.RotateVertical(new aldenor.GEO.Point3D(1, 1, 1), new aldenor.GEO.Point3D(3, 1, 1), Math.PI / 2);
+            Assert.Equal(1.0, p.X, 9);
+            Assert.Equal(3.0, p.Z, 9);
+            p = zendeNia.Joystick.JS_Util.RotateVertical(new aldenor.GEO.Point3D(1, 1, 1), new aldenor.GEO.Point3D(3, 1, 1), 0);
+            Assert.Equal(3.0, p.X, 9);
+        }
     }
 }

@@ -25,11 +25,10 @@ namespace zendeNia.Joystick
         public static Point3D RotateVertical(Point3D B, Point3D P, double angle)
         {
             Point3D rota = new Point3D();
-            // Scales the offset by the distance itself, so the result is not a length-preserving
-            // rotation. At angle 0 an offset of 2 becomes 4.
-            rota.X = B.X + (P.X - B.X) * dist(P, B) * Math.Cos(angle);
-            rota.Y = B.Y + (P.Y - B.Y) * dist(P, B) * Math.Cos(angle);
-            rota.Z = B.Z + (P.Z - B.Z) * dist(P, B) * Math.Cos(angle) + dist(P, B) * Math.Sin(angle);
+            // The offset keeps its length for P level with B: it is turned up by angle about B.
+            rota.X = B.X + (P.X - B.X) * Math.Cos(angle);
+            rota.Y = B.Y + (P.Y - B.Y) * Math.Cos(angle);
+            rota.Z = B.Z + (P.Z - B.Z) * Math.Cos(angle) + dist(P, B) * Math.Sin(angle);
             return rota;
         }
         //Distance between two points in 3D
