@@ -256,7 +256,7 @@ namespace SELNOZO
 
         /// <summary>
         /// Reads a 16-bit value from four hex characters starting at bitStart, low byte first. The
-        /// sign test always uses payload byte 5, not a byte near bitStart.
+        /// sign is the top bit of the high byte (characters bitStart+2 and bitStart+3).
         /// </summary>
         public int get2ByteUnsigned(byte[] message, int bitStart)
         {
@@ -272,9 +272,8 @@ namespace SELNOZO
 
             byte[] bytes2 = message.Cast<byte>().ToArray();
 
-            // binary[0] is the highest bit of the raw value of byte 5 (an ASCII code), not of a
-            // decoded hex digit.
-            string binary = System.Convert.ToString(bytes2[5], 2).PadLeft(8, '0');
+            // binary[0] is the highest bit of the decoded high byte.
+            string binary = System.Convert.ToString(ParseHexString(Hex3.ToString() + Hex4.ToString()), 2).PadLeft(8, '0');
             int bit0 = 0;
             int.TryParse(binary[0].ToString(), out bit0);
 
@@ -304,7 +303,7 @@ namespace SELNOZO
 
             byte[] bytes2 = message.Cast<byte>().ToArray();
 
-            string binary = System.Convert.ToString(bytes2[5], 2).PadLeft(8, '0');
+            string binary = System.Convert.ToString(ParseHexString(Hex3.ToString() + Hex4.ToString()), 2).PadLeft(8, '0');
             int bit0 = 0;
             int.TryParse(binary[0].ToString(), out bit0);
 

@@ -83,6 +83,18 @@ namespace Parts.Tests
             Assert.Equal(5000, SELNOZO.Control.sollAuflast);
         }
 
+        [Fact]
+        public void Frame_WithNegativeValues_DecodesThemByTheirOwnSignBit()
+        {
+            // low byte first: 04B0 = 1200, FC18 = -1000 (as a magnitude, the callers set the sign), 0x0064 = 100
+            byte[] frame = System.Text.Encoding.ASCII.GetBytes("B00418FC18FC6400");
+            Parse parse = new Parse();
+            Assert.Equal(1200, parse.get2ByteUnsigned(frame, 0));
+            Assert.Equal(1000, parse.get2ByteUnsigned(frame, 4));
+            Assert.Equal(1000.0, parse.getLoad(frame));
+            Assert.Equal(100, parse.get2ByteUnsigned(frame, 12));
+        }
+
         private static Evaluation Pass(int direction, int frq, double load, bool end)
         {
             SELNOZO.Control.sollAuflast = 5000;
