@@ -159,7 +159,7 @@ namespace garviLor
                   this.machineNew.Name);
             else
                 obmeno.Util.Logger.writeToLogFile("--- Last machine: " + this.m_last_machineName + " New machine: " + 
-                  this.roverNew.Name);
+                  this.roverNew?.Name);
             // With neither a machine nor a rover, the tool selection, the specialAdmin reset and
             // the return to view mode are all skipped.
             if (this.machineNew == null && this.roverNew == null)

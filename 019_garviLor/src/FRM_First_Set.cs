@@ -305,11 +305,11 @@ namespace garviLor
                         obmeno.Util.Logger.writeToLogFile("--- Last machine: " + m_last_machineName + " New machine: " + machineNew.Name);
                     }
                     else
-                        obmeno.Util.Logger.writeToLogFile("--- Last machine: " + m_last_machineName + " New machine: " + roverNew.Name);
+                        obmeno.Util.Logger.writeToLogFile("--- Last machine: " + m_last_machineName + " New machine: " + roverNew?.Name);
 
                     // This return skips the label, button and Unwire cleanup at the end of the
-                    // method. The log calls above already dereference machineNew or roverNew
-                    // before this null test runs.
+                    // method. The machine log call above already dereferences machineNew before
+                    // this null test runs; the rover one logs an empty name when no rover is set.
                     if (machineNew == null && roverNew == null)
                         return;
 

@@ -197,6 +197,21 @@ namespace Pilot.Tests
         }
 
         [Fact]
+        public void A_machine_without_a_type_is_picked_and_loaded_for_the_guidance_screen()
+        {
+            Machine("Bagger", "T0", GalvoNix.MaschinenTyp.None, Path.Combine("Löffel", "B0"));
+            using (var frm = new garviLor.FRM_First())   // holds no rover, as after the machine settings tab cleared it
+            {
+                Pick(frm, "BUT_Maschine", "T0");
+                // Next loads the entities named on the screen first (ConnectFirstMachine)
+                Call(frm, "LoadFirstEntities", "A", "D", GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger,
+                    ((Label)Field(frm, "LBL_Maschine")).Text, ((Label)Field(frm, "LBL_Löffel")).Text);
+                Assert.Equal("T0", zendeNia.Global.Cl_Global.MachineUserConfig.Machine.Name);
+                Assert.Equal("B0", zendeNia.Global.Cl_Global.MachineUserConfig.Loeffel.Name);
+            }
+        }
+
+        [Fact]
         public void Picking_a_dozer_takes_it_with_its_blade_and_preselects_it_in_the_machine_list()
         {
             Dozer();
