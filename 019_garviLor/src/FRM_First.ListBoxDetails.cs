@@ -286,8 +286,9 @@ namespace garviLor {
                     // and rovers all share one list, so the name decides which branch runs below.
                     GalvoNix.GalvoNix_Data_Navi.eEntity entity = GalvoNix.GalvoNix_Data_Navi.GetMachineTypeOfEntityName(LISTBOX_Edit.CurSelection);
                     cl_Panel_Connections1.SelectionModus = GalvoNix_Data_Navi.eModus.temporarily;
-                    // In all three branches the result of SetEntityObject is stored in success,
-                    // but it is never checked. Each branch goes straight on to GetEntityObject.
+                    // In all three branches the result of SetEntityObject is stored in success.
+                    // Only the rover branch checks it: a name found in no machine folder ends up
+                    // there, and a failed lookup leaves no rover to show.
                     success = false;
 
                     if (GalvoNix_Data_Navi.GeneralizedEntity[entity] == GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)
@@ -330,6 +331,17 @@ namespace garviLor {
                                 LISTBOX_Edit.CurSelection,
                                 string.Empty,
                                 GalvoNix_Data_Navi.eModus.temporarily);
+                            if (!success)
+                            {
+                                using (ObmenoMessageBox mbox = new ObmenoMessageBox(
+                                      MsgTitle.Achtung, ButLayout.Cancel, "Maschine: " + LISTBOX_Edit.CurSelection + " nicht gefunden!!",  //hardcRet
+                                      new Point(0, 0), new Size(720, 560)))
+                                {
+                                    mbox.ShowDialog();
+                                }
+                                m_editMode = editMode.None;
+                                return;
+                            }
                             roverNewSelected = GalvoNix_Data_Navi.GetEntityObject(GalvoNix.GalvoNix_Data_Navi.eGeneralizedEntity.Rover, GalvoNix_Data_Navi.eModus.temporarily) as CL_Rover;
                             if (roverNewSelected.IsSimulator)
                                 machineTypeNewSelected = GalvoNix.GalvoNix_Data_Navi.eEntity.RoverSimulator;

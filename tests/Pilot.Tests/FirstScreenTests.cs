@@ -271,6 +271,19 @@ namespace Pilot.Tests
         }
 
         [Fact]
+        public void Details_for_a_machine_no_longer_on_disk_says_so_and_opens_no_panel()
+        {
+            using (var frm = new garviLor.FRM_First())
+            {
+                bool told = false;
+                NextDialog.Answer<OBMENOMessageBoxen.ObmenoMessageBox>(box => { told = true; box.Close(); });
+                Details(frm, "G1");   // e.g. the selection the list keeps after its Delete removed G1
+                Assert.True(told);
+                Assert.True(((Button)Field(frm, "BUT_Maschine")).Enabled);
+            }
+        }
+
+        [Fact]
         public void Editing_a_rover_simulators_connection_saves_it_into_its_rover_file()
         {
             string dir = Rover("rv2", true);
