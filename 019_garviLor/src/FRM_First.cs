@@ -233,9 +233,9 @@ namespace garviLor
 
             try
             {
-                // Everything below runs inside a catch that swallows all exceptions, so a null
-                // machine, bucket or rover stops the restore silently at that point and the form
-                // still opens with whatever labels were already set.
+                // The entities are restored inside a catch that swallows all exceptions, so a
+                // null machine or rover, or a machine type without an entity, stops this part
+                // silently; the texts, labels and handlers below are set up either way.
                 baustelleNew = m_UserConf.Baustelle;
                 gewerkNew = m_UserConf.Gewerk;
                 machineNew = m_UserConfMachine.Machine;
@@ -252,11 +252,17 @@ namespace garviLor
                 { machineTypeNew = GalvoNix_Data_Navi.dictMaschinentypEntity[machineNew.Attributes.Typ]; }
                 else
                 { machineTypeNew = roverNew.IsSimulator ? GalvoNix_Data_Navi.eEntity.RoverSimulator : GalvoNix_Data_Navi.eEntity.Rover; }
+            }
+            catch
+            {
+            }
 
+            try
+            {
                 SetGuiTexts();
 
-                // Subscribed only after a successful restore; the close handler removes it again,
-                // so the two must stay paired.
+                // Subscribed on every load, also after a failed restore above; the close handler
+                // removes it again, so the two must stay paired.
                 Cl_Global.SetLanguageDelegate += new SetLanguage_delegate(SetGuiTexts);
 
                 LBL_Baustelle.Text = baustelleNew == null ? LBL_Baustelle.Text : baustelleNew.Name;
