@@ -160,6 +160,29 @@ namespace Pilot.Tests
         }
 
         [Fact]
+        public void OK_on_a_named_new_machine_before_its_type_is_chosen_warns_that_the_type_is_needed_and_saves_nothing()
+        {
+            var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });
+            using (var frm = new garviLor.FRM_KonfigInstallation(tabs))
+            {
+                // As NewEntry, up to the name step.
+                Call(frm, "FRM_KonfigInstallation_Load", frm, EventArgs.Empty);
+                var panel = (garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen)frm.GetType().GetField("m_panel", Any).GetValue(frm);
+                Call(panel, "Cl_Panel_Baggereinstellungen_Load", panel, EventArgs.Empty);
+                // The form's closing step names the alarm panel (ElementHost), which Mono can't load: left out.
+                panel.PerformNextDelegate -= (jaltaVan.DelegatePerformNext)Delegate.CreateDelegate(typeof(jaltaVan.DelegatePerformNext), frm, "EinstellungenSelected");
+                TypeName(panel.Listbox, "exc9");
+                frm.PerformOk();
+                string warning = null;
+                NextDialog.Answer<OBMENOMessageBoxen.ObmenoMessageBox>(box => { warning = box.Controls.OfType<Label>().First().Text; box.DialogResult = DialogResult.OK; });
+                frm.PerformOk();   // OK with no type chosen yet
+
+                Assert.StartsWith("Maschinentyp ist Pflichtfeld!", warning);
+                Assert.False(Directory.Exists(Path.Combine(@"C:\obmeno-pilot-data\current\Maschine\Bagger", "exc9")));
+            }
+        }
+
+        [Fact]
         public void A_new_machines_antenna_point_and_boom_length_typed_in_its_dimensions_editor_are_saved_with_it()
         {
             var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });

@@ -1614,14 +1614,13 @@ namespace garviLor.Forms_Configuration
         private void OkButton_Click()
         {
             // A new entry is saved only once newEntityCreated is set, i.e. both name and type have
-            // been chosen. Until then no entity is saved, and the OK and Cancel handlers stay
-            // subscribed.
+            // been chosen. Until then the type warning shows, no entity is saved, and the OK and
+            // Cancel handlers stay subscribed.
             if (m_NeuerEintrag)
             {
                 // neue Maschine anlegen
-                if (newEntityCreated)
                 {
-                    if (!typeDetermined)
+                    if (!newEntityCreated)
                     {
                         using (ObmenoMessageBox msgB =
                            new ObmenoMessageBox(MsgTitle.WARNING, ButLayout.OK,
