@@ -127,9 +127,7 @@ namespace garviLor
                         this.ActualStabNew = new CL_Stab();
                         this.BUT_Maschineneinstellungen_Click(this.BUT_Maschineneinstellungen, e);
                         this.BUT_Anbaugeraete.Enabled = false;
-                        // This return leaves Load before the window state, the busy callback and
-                        // the connection-lost and next/cancel subscriptions are set up.
-                        return;
+                        break;
 
                     case "Anbaugeraete":
                         // BUT_Anbaugeraete_Click reads m_actualMachineNew, so it is filled from
@@ -891,7 +889,7 @@ namespace garviLor
         }
 
         /// <summary>
-        /// Called once at the end of a normal Load, when it is set.
+        /// Called once at the end of Load, when it is set.
         /// </summary>
         public BusyClose_delegate BusyCloseDelegate
         {

@@ -183,6 +183,21 @@ namespace Pilot.Tests
         }
 
         [Fact]
+        public void New_machine_settings_end_the_busy_animation_once_loaded()
+        {
+            // As FRM_First's machine list "New" opens them (LoadKonfigInst), handing over the end of its busy animation.
+            var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });
+            using (var frm = new garviLor.FRM_KonfigInstallation(tabs))
+            {
+                bool busyEnded = false;
+                frm.BusyCloseDelegate += () => busyEnded = true;
+                Call(frm, "FRM_KonfigInstallation_Load", frm, EventArgs.Empty);
+
+                Assert.True(busyEnded);
+            }
+        }
+
+        [Fact]
         public void A_new_machines_antenna_point_and_boom_length_typed_in_its_dimensions_editor_are_saved_with_it()
         {
             var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });
