@@ -803,6 +803,7 @@ namespace garviLor
             this.StartPosition = FormStartPosition.Manual;
             base.FormClosing += new FormClosingEventHandler(this.FRM_KonfigInstallation_FormClosing);
             base.Load += new EventHandler(this.FRM_KonfigInstallation_Load);
+            base.SizeChanged += new EventHandler(this.FRM_KonfigInstallation_SizeChanged);
             base.Controls.SetChildIndex(this.LBL_Caption, 0);
             base.Controls.SetChildIndex(this.panel1, 0);
             base.Controls.SetChildIndex(this.pictureBox1, 0);
