@@ -270,8 +270,6 @@ namespace SELNOZO
 
             string str = Hex3.ToString() + Hex4.ToString() + Hex1.ToString() + Hex2.ToString();
 
-            byte[] bytes2 = message.Cast<byte>().ToArray();
-
             // binary[0] is the highest bit of the decoded high byte.
             string binary = System.Convert.ToString(ParseHexString(Hex3.ToString() + Hex4.ToString()), 2).PadLeft(8, '0');
             int bit0 = 0;
@@ -300,8 +298,6 @@ namespace SELNOZO
             char Hex4 = Convert.ToChar(bytes[11]);
 
             string str = Hex3.ToString() + Hex4.ToString() + Hex1.ToString() + Hex2.ToString();
-
-            byte[] bytes2 = message.Cast<byte>().ToArray();
 
             string binary = System.Convert.ToString(ParseHexString(Hex3.ToString() + Hex4.ToString()), 2).PadLeft(8, '0');
             int bit0 = 0;
