@@ -45,15 +45,22 @@ namespace Pilot.Tests
         /// </summary>
         private static garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen NewEntry(garviLor.FRM_KonfigInstallation frm, string name, int typeRow)
         {
+            var panel = NamedNewEntry(frm, name);
+            Call(panel, "BUT_BaggerTyp_Click", panel.GetType().GetField("BUT_BaggerTyp", Any).GetValue(panel), EventArgs.Empty);
+            ClickRow(panel.Listbox, typeRow);   // Radbagger, Raupe, Laderaupe, LaderaupeSimulator, Kettenbagger, ..., Rover (7)
+            frm.PerformOk();
+            return panel;
+        }
+
+        /// <summary>As NewEntry, up to the name typed on the keyboard and its OK.</summary>
+        private static garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen NamedNewEntry(garviLor.FRM_KonfigInstallation frm, string name)
+        {
             Call(frm, "FRM_KonfigInstallation_Load", frm, EventArgs.Empty);
             var panel = (garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen)frm.GetType().GetField("m_panel", Any).GetValue(frm);
             Call(panel, "Cl_Panel_Baggereinstellungen_Load", panel, EventArgs.Empty);   // opens the name list in its "New" mode
             // The form's closing step names the alarm panel (ElementHost), which Mono can't load: left out.
             panel.PerformNextDelegate -= (jaltaVan.DelegatePerformNext)Delegate.CreateDelegate(typeof(jaltaVan.DelegatePerformNext), frm, "EinstellungenSelected");
             TypeName(panel.Listbox, name);
-            frm.PerformOk();
-            Call(panel, "BUT_BaggerTyp_Click", panel.GetType().GetField("BUT_BaggerTyp", Any).GetValue(panel), EventArgs.Empty);
-            ClickRow(panel.Listbox, typeRow);   // Radbagger, Raupe, Laderaupe, LaderaupeSimulator, Kettenbagger, ..., Rover (7)
             frm.PerformOk();
             return panel;
         }
@@ -165,14 +172,7 @@ namespace Pilot.Tests
             var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });
             using (var frm = new garviLor.FRM_KonfigInstallation(tabs))
             {
-                // As NewEntry, up to the name step.
-                Call(frm, "FRM_KonfigInstallation_Load", frm, EventArgs.Empty);
-                var panel = (garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen)frm.GetType().GetField("m_panel", Any).GetValue(frm);
-                Call(panel, "Cl_Panel_Baggereinstellungen_Load", panel, EventArgs.Empty);
-                // The form's closing step names the alarm panel (ElementHost), which Mono can't load: left out.
-                panel.PerformNextDelegate -= (jaltaVan.DelegatePerformNext)Delegate.CreateDelegate(typeof(jaltaVan.DelegatePerformNext), frm, "EinstellungenSelected");
-                TypeName(panel.Listbox, "exc9");
-                frm.PerformOk();
+                NamedNewEntry(frm, "exc9");
                 string warning = null;
                 NextDialog.Answer<OBMENOMessageBoxen.ObmenoMessageBox>(box => { warning = box.Controls.OfType<Label>().First().Text; box.DialogResult = DialogResult.OK; });
                 frm.PerformOk();   // OK with no type chosen yet
