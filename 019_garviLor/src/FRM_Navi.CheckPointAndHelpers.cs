@@ -560,9 +560,11 @@ namespace garviLor
             {
                 DistanceBeepActivated = false;
                 BUT_DistanceBeepHeight.ImageIndex = 1;
-                // Cancels the running beeper loop. A sound already started by PlayLooping is not
-                // stopped by this cancel.
+                // Cancels the running beeper loop and stops a sound already started by PlayLooping,
+                // so the next start may loop again.
                 CancelTokenSource.Cancel();
+                PlayerBeep.Stop();
+                DistanceBeepLoop = false;
             }
             else
             {

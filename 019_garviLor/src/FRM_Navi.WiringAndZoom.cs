@@ -756,6 +756,8 @@ namespace garviLor
                 zendeNia.Sources.Json_Server.CloseAllSockets();
                 if (CancelTokenSource != null)
                     CancelTokenSource.Cancel();
+                PlayerBeep?.Stop();
+                DistanceBeepLoop = false;
                 DistanceBeepActivated = false;
                 this.Close();
                 PerformCancel();
