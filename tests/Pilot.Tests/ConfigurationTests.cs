@@ -183,6 +183,23 @@ namespace Pilot.Tests
         }
 
         [Fact]
+        public void The_name_box_opens_its_keypad_again_on_a_second_tap()
+        {
+            var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });
+            using (var frm = new garviLor.FRM_KonfigInstallation(tabs))
+            {
+                var box = (TextBox)typeof(garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen).GetField("TXT_Box_GeraeteName", Any).GetValue(NamedNewEntry(frm, "exc6"));
+                int opened = 0;
+                for (int tap = 0; tap < 2; tap++)
+                {
+                    NextDialog.Answer<OBMENOTastatur.TastaturNum>(pad => { opened++; pad.DialogResult = DialogResult.Cancel; });
+                    Call(box, "OnClick", EventArgs.Empty);
+                }
+                Assert.Equal(2, opened);
+            }
+        }
+
+        [Fact]
         public void New_machine_settings_end_the_busy_animation_once_loaded()
         {
             // As FRM_First's machine list "New" opens them (LoadKonfigInst), handing over the end of its busy animation.

@@ -1815,6 +1815,7 @@ namespace garviLor.Forms_Configuration
 
                 m_frm.TopMost = true;
                 m_frm.ShowDialog();
+                m_frm.Dispose();
             }
         }
 
