@@ -414,7 +414,7 @@ namespace garviLor.Forms_Configuration
 
             //##############################################
 
-            if ((m_tabsRequested != null) && (m_tabsRequested.Count != 0))
+            if (m_NeuerEintrag)
             {
                 aktButton           = BUT_GeraeteName;
                 nxtButton           = BUT_BaggerTyp;
