@@ -576,10 +576,10 @@ namespace talreLia
 		}
 
 
-		public void SerializeLayerStates(String strFileName)
+		public Boolean SerializeLayerStates(String strFileName)
 		{
 			if (strFileName == null || strFileName.Length <= 0)
-				return;
+				return false;
 
 			TextWriter objStreamWriter = null;
 
@@ -599,11 +599,12 @@ namespace talreLia
 
 			try
 			{
-				// An existing file is overwritten; any error is caught and dropped, so the caller
-				// cannot tell if the save failed.
+				// An existing file is overwritten; any error is caught and false is returned, so the
+				// caller can tell if the save failed.
 				objStreamWriter = new StreamWriter(strFileName);
 				XmlSerializer objXmlser = new XmlSerializer(typeof(List<iSerialDicLayerStatesItem>));
 				objXmlser.Serialize(objStreamWriter, liSerializable);
+				return true;
 			}
 			catch (Exception ex)
 			{
@@ -612,6 +613,7 @@ namespace talreLia
 				{
 					String strSubMessage = ex.InnerException.Message;
 				}
+				return false;
 			}
 			finally
 			{

@@ -114,6 +114,17 @@ namespace Machine.Tests
         }
 
         [Fact]
+        public void LayerStatesSavedToAnUnwritablePathReportTheFailure()
+        {
+            vdDocument doc = new vdDocument();
+            doc.Layers.Add("Design");
+            CL_ViewStatus vs = new CL_ViewStatus();
+            vs.Initialize(doc, eView.Start_3D);
+            string dir = Path.Combine(Path.GetTempPath(), "missing_" + Guid.NewGuid().ToString("N"));
+            Assert.False(vs.SerializeLayerStates(Path.Combine(dir, "layers.xml")));
+        }
+
+        [Fact]
         public void LayerStatesOfAnUnreadableFileAreRebuiltOnTheNextDrawingLoad()
         {
             vdDocument doc = new vdDocument();
