@@ -87,14 +87,20 @@ namespace talreLia
             }
         }
         /// <summary>
-        /// The split layout is created once and then reused; switching off only returns to the
-        /// model layout and keeps the split layout in the document.
+        /// The split layout is created once and then reused while its split style stays the same;
+        /// switching off only returns to the model layout and keeps the split layout in the document.
         /// </summary>
         public vdLayoutSplit TurnMultiViewOn(vdDocument clVdDocument, Boolean bOn, vdLayoutSplit.SplitStyleEnum eSplitStyle)
         {
             vdLayoutSplit clLayoutSplit = GetMultiViewLayout(clVdDocument);
 			if (bOn) // Multiview on :
 			{
+				// A layout of another split style is replaced, so its viewports match the view count.
+				if (clLayoutSplit != null && clLayoutSplit.SplitStyle != eSplitStyle)
+				{
+					clVdDocument.LayOuts.RemoveItem(clLayoutSplit);
+					clLayoutSplit = null;
+				}
 				if (clLayoutSplit == null)
 				{
 					clLayoutSplit = new vdLayoutSplit(clVdDocument, "OBMENO-SplittedView", eSplitStyle);

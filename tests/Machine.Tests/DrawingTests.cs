@@ -11,6 +11,7 @@ using obmeno.Plan;
 using talreLia;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;
+using VectorDraw.Professional.vdPrimaries;
 using Xunit;
 
 namespace Machine.Tests
@@ -164,6 +165,18 @@ namespace Machine.Tests
             ex.AktuellesDGM = null;
             ex.DrawSchnitt(90, eView.Lengthwise);
             Assert.Empty(Polylines(doc, "GalvoNix_3A_LW"));
+        }
+
+        [Fact]
+        public void MultiViewTurnedOnAgainWithAnotherSplitStyleHasAViewportPerView()
+        {
+            vdDocument doc = new vdDocument();
+            CL_ViewStatus vs = new CL_ViewStatus();
+            vs.TurnMultiViewOn(doc, true, vdLayoutSplit.SplitStyleEnum.TwoVertical);
+            vs.TurnMultiViewOn(doc, false, vdLayoutSplit.SplitStyleEnum.TwoVertical);
+            vdLayoutSplit split = vs.TurnMultiViewOn(doc, true, vdLayoutSplit.SplitStyleEnum.Four);
+            Assert.Equal(vdLayoutSplit.SplitStyleEnum.Four, vs.GetMultiViewLayout(doc).SplitStyle);
+            Assert.Equal(vs.CountViews, split.Entities.Count);
         }
 
         [Fact]
