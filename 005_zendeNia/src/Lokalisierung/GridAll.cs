@@ -338,8 +338,8 @@ namespace zendeNia.Lokalisierung
                 }
             }
 
-            // If the index is out of range in this block, the catch builds p3 from p2.x and p4.y
-            // with u = 0.
+            // If p3's node is absent, the search index is negative and the indexer throws. The
+            // catch then rejects the cell, as no undulation exists for that corner.
             Point3DUndul p3 = new Point3DUndul() { x = 0, y = 0, u = 0 };
 
             try
@@ -358,7 +358,10 @@ namespace zendeNia.Lokalisierung
             }
             catch
             {
-                p3 = new Point3DUndul() { x = p2.x, y = p4.y, u = 0 };
+                return new Cell(new Point3DUndul { x = 0, y = 0, u = 0 }, 
+                    new Point3DUndul { x = 0, y = 0, u = 0 }, 
+                    new Point3DUndul { x = 0, y = 0, u = 0 }, 
+                    new Point3DUndul { x = 0, y = 0, u = 0 });
             }
 
             if (!CheckBaseRectangle(p1, p2, p3, p4))
