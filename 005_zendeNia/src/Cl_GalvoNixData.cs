@@ -294,18 +294,11 @@ namespace zendeNia
     }
 
     /// <summary>
-    /// Builds paths in the new layout. Every occurrence of "obmeno-pilot-data" in the data
-    /// directory is rewritten to the test folder name, so all results point under that folder.
+    /// Builds paths in the new layout under the configured data directory.
     /// </summary>
     public static string getFilePath(string baustelleName, string gewerkName, baustelleGewerkFileTypes fileType)
     {
       string dataDir = ConfigurationManager.AppSettings["DataDir"];
-      string check = "obmeno-pilot-data";
-      System.Text.RegularExpressions.Regex rgx = new System.Text.RegularExpressions.Regex(check);
-
-      string replace = "obmeno-pilot-data-test";
-
-      dataDir = rgx.Replace(dataDir, replace);
 
       if (String.IsNullOrEmpty(baustelleName)) return dataDir;
 
