@@ -473,10 +473,9 @@ namespace DalteDex
                 DateiAusgewaehlt = File.Exists(LBL_Path.Text);
                 if (DateiAusgewaehlt)
                 {
-                    // Only the first file selected is remembered. BTN_OK_Click hands it back as
+                    // The file selected last is remembered. BTN_OK_Click hands it back as
                     // SelectedPath for Export and Import.
-                    if (AlterDateiname == string.Empty)
-                        AlterDateiname = LBL_Path.Text;
+                    AlterDateiname = LBL_Path.Text;
                     TXT_Dateiname.Text = System.IO.Path.GetFileName(LBL_Path.Text);
                     LBL_Path.Text = System.IO.Path.GetDirectoryName(LBL_Path.Text);
                     if (m_PreviewWindow)
@@ -715,7 +714,7 @@ namespace DalteDex
             }
 
             // This runs even when overwriting was declined. For Export and Import, SelectedPath
-            // ends up as the first file picked in this dialog, or empty if none was picked.
+            // ends up as the last file picked in this dialog, or empty if none was picked.
             switch (m_OKButtonText)
             {
                 case "Export":

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -39,6 +40,39 @@ namespace Parts.Tests
                 Assert.Equal(DialogResult.OK, dlg.ShowDialog());
                 Assert.Equal(chosen, dlg.FileComplete);
                 Assert.Equal("plan.dxf", dlg.FileName);
+            }
+        }
+
+        [Fact]
+        public void Import_ReturnsTheLastFileClicked()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "daltedex_" + Path.GetRandomFileName())).FullName;
+            string first = Path.Combine(dir, "Baustelle_A.zip");
+            string chosen = Path.Combine(dir, "Baustelle_B.zip");
+            File.WriteAllText(first, "a");
+            File.WriteAllText(chosen, "b");
+
+            // as the site import opens it: click one file, then the other, OK and "Ja"
+            using (Transfer dlg = new Transfer("Import", DalteDex.DriveType.Harddisks, string.Empty, dir))
+            {
+                dlg.Shown += delegate
+                {
+                    TreeView tree = UiHelper.Find<TreeView>(dlg);
+                    tree.SelectedNode = FindNode(tree.Nodes, first);
+                    tree.SelectedNode = FindNode(tree.Nodes, chosen);
+                    EventHandler ja = null;
+                    ja = delegate
+                    {
+                        Form box = Application.OpenForms.OfType<OBMENOMessageBoxen.ObmenoMessageBox>().FirstOrDefault();
+                        if (box == null) return;
+                        Application.Idle -= ja;
+                        UiHelper.Find<Button>(box).PerformClick();
+                    };
+                    Application.Idle += ja;
+                    UiHelper.Find<Button>(dlg, "BTN_OK").PerformClick();
+                };
+                Assert.Equal(DialogResult.OK, dlg.ShowDialog());
+                Assert.Equal(chosen, dlg.SelectedPath);
             }
         }
     }
