@@ -270,9 +270,9 @@ namespace CalteLix
                     m_UnteresDGM.DrawAsPNetz();
                     ListboxenAktualisieren();
                     // Both lists hold the same items, so an index found in LST_DGMUnten is valid
-                    // for LST_DGMOben too. m_OberesDGM must already be set here, because its
-                    // BaseName is read.
-                    LST_DGMOben.SelectedIndex = LST_DGMUnten.FindStringExact(m_OberesDGM.BaseName);
+                    // for LST_DGMOben too. Without a top model the top list is left as it is.
+                    if (m_OberesDGM != null)
+                        LST_DGMOben.SelectedIndex = LST_DGMUnten.FindStringExact(m_OberesDGM.BaseName);
                     LST_DGMUnten.SelectedIndex = LST_DGMUnten.FindStringExact(m_UnteresDGM.BaseName);
                 }
             }
@@ -315,10 +315,11 @@ namespace CalteLix
                 {
                     m_OberesDGM.DrawAsPNetz();
                     ListboxenAktualisieren();
-                    // Same lookup as in DateiUnteresDGM. m_UnteresDGM must already be set, because
-                    // its BaseName is read.
+                    // Same lookup as in DateiUnteresDGM. Without a bottom model the bottom list is
+                    // left as it is.
                     LST_DGMOben.SelectedIndex = LST_DGMUnten.FindStringExact(m_OberesDGM.BaseName);
-                    LST_DGMUnten.SelectedIndex = LST_DGMUnten.FindStringExact(m_UnteresDGM.BaseName);
+                    if (m_UnteresDGM != null)
+                        LST_DGMUnten.SelectedIndex = LST_DGMUnten.FindStringExact(m_UnteresDGM.BaseName);
                 }
             }
         }

@@ -59,6 +59,17 @@ namespace Assist.Tests
         }
 
         [Fact]
+        public void BottomModelFile_BeforeAnyTopModel_IsChosenInTheBottomList()
+        {
+            FRM_Volumen frm = Oeffnen("gelaende");
+            frm.DateiUnteresDGM = Path.GetFullPath("gelaende.dg1");
+            Ui.Pump();
+
+            Assert.Equal("gelaende", Ui.Find<ListBox>(frm, "LST_DGMUnten").SelectedItem);
+            frm.Close();
+        }
+
+        [Fact]
         public void Volume_OfOneModel_IsTakenAgainstTheFlatModelOfItsOutline()
         {
             FRM_Volumen frm = Oeffnen("huegel");
