@@ -232,7 +232,7 @@ namespace garviLor
             this.BUT_Empfaengereinstellungen.Enabled = bEnable;
             this.BUT_Fehlersuche.Enabled = bEnable;
             this.BUT_Version.Enabled = bEnable;
-            if (((bEnable && (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)) && ((Cl_Global.MachineUserConfig.Loeffel != null) && !string.IsNullOrEmpty(Cl_Global.MachineUserConfig.Loeffel.Name))) || (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe))
+            if (((bEnable && (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Bagger)) && ((Cl_Global.MachineUserConfig.Loeffel != null) && !string.IsNullOrEmpty(Cl_Global.MachineUserConfig.Loeffel.Name))) || ((bEnable && (GalvoNix_Data_Navi.GeneralizedEntity[Cl_Global.MachineUserConfig.ActualEntity] == GalvoNix_Data_Navi.eGeneralizedEntity.Raupe)) && (Cl_Global.MachineUserConfig.Schild != null)))
             {
                 this.BUT_Anbaugeraete.Enabled = true;
             }

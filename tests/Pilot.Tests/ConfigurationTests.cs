@@ -280,6 +280,22 @@ namespace Pilot.Tests
         }
 
         [Fact]
+        public void While_a_new_machines_name_list_is_open_over_a_chosen_dozer_the_attachments_button_is_off_like_the_others()
+        {
+            FirstScreenTests.Dozer();
+            ChooseOnStartScreen("dz1");
+            // As FRM_First's machine list "New" opens the machine settings (LoadKonfigInst); shown, so the name list shows.
+            var tabs = new System.Collections.Generic.Stack<string>(new[] { "NeuerEintrag", "Maschinenname", "Maschineneinstellungen" });
+            var frm = new garviLor.FRM_KonfigInstallation(tabs);
+            frm.Show();
+            var panel = (garviLor.Forms_Configuration.Cl_Panel_Baggereinstellungen)frm.GetType().GetField("m_panel", Any).GetValue(frm);
+            Assert.True(panel.Listbox.Visible);
+            Assert.False(((Button)frm.GetType().GetField("BUT_Version", Any).GetValue(frm)).Enabled);
+            Assert.False(((Button)frm.GetType().GetField("BUT_Anbaugeraete", Any).GetValue(frm)).Enabled);
+            frm.Hide();
+        }
+
+        [Fact]
         public void Machine_settings_of_a_chosen_rover_save_its_new_type_and_log_the_change_for_its_rod()
         {
             // rv1 and its rod as a new rover's OK writes them (the rod as Default.xml in its fixed root folder, the README's link),
