@@ -334,7 +334,7 @@ namespace garviLor
                             m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.Simulator_Bagger_CK46 || 
                             m_UserConfMachine.Machine.Attributes.Typ == GalvoNix.MaschinenTyp.BaggerSimulator)
                         {
-                            if (m_UserConfMachine.Machine.Connections.SensorConnection.ConnectionData.joystick)
+                            if (m_UserConfMachine.Machine.Connections.SensorConnection != null && m_UserConfMachine.Machine.Connections.SensorConnection.ConnectionData.joystick)
                                 return eWorkingMode.joystick;
                             return eWorkingMode.simulation;
                         }
