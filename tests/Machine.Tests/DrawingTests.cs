@@ -102,7 +102,8 @@ namespace Machine.Tests
             string file = Path.Combine(Path.GetTempPath(), "layers_" + Guid.NewGuid().ToString("N") + ".xml");
             try
             {
-                vs.SerializeLayerStates(file);
+                Assert.True(vs.SerializeLayerStates(file));
+                Assert.False(vs.SerializeLayerStates(Path.Combine(file + ".missing", "layers.xml")));   // its folder does not exist
                 CL_ViewStatus back = new CL_ViewStatus();
                 Assert.True(back.DeserializeLayerStates(file));
 
@@ -112,17 +113,6 @@ namespace Machine.Tests
                 Assert.False(back.DeserializeLayerStates(file + ".missing"));
             }
             finally { File.Delete(file); }
-        }
-
-        [Fact]
-        public void LayerStatesSavedToAnUnwritablePathReportTheFailure()
-        {
-            vdDocument doc = new vdDocument();
-            doc.Layers.Add("Design");
-            CL_ViewStatus vs = new CL_ViewStatus();
-            vs.Initialize(doc, eView.Start_3D);
-            string dir = Path.Combine(Path.GetTempPath(), "missing_" + Guid.NewGuid().ToString("N"));
-            Assert.False(vs.SerializeLayerStates(Path.Combine(dir, "layers.xml")));
         }
 
         [Fact]
